@@ -1,0 +1,4 @@
+namespace LANRITEC.GUI.Controls
+{
+    public delegate void LabelChagedEventHandler(object sender, ChangeShapeLabelEventArgs lce);
+}

@@ -1,0 +1,8 @@
+namespace IXTADOR.AF.Utils.Database
+{
+	public enum DatabaseServerType
+	{
+		NotSet = -1,
+		SQLServer = 1
+	}
+}

@@ -1,0 +1,3 @@
+namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
+{
+}

@@ -1,0 +1,51 @@
+/// Generated with the Generation Agent - DO NOT EDIT!
+#region Using declarations
+using System.Xml.Serialization;
+using System.ComponentModel;
+
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Message;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Repository;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
+
+#endregion
+
+namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
+{
+	#region _SendTask Class Declaration
+
+	public class _SendTask : BPObject
+	{
+		#region Class Data Members
+
+		BPD_Message fMessage = null;
+		[XmlIgnore, Category("Send Task"), Description("Message will be sent by task")]
+		public BPD_Message Message
+		{
+			get
+			{
+				if(fMessage == null && MessageID != null) fMessage = (Tree as BPMNTree).BPMN_Messages[MessageID];
+				return fMessage;
+			}
+			set
+			{
+				fMessage = value;
+				if(fMessage != null) MessageID = fMessage.ID;
+			}
+		}
+		public string MessageID;
+		[Category("BPMN Task"), Description("Technology used to send the message")]
+		public BPD_Object.Implementations Implementation;
+
+		#endregion
+	}
+
+	#endregion
+}

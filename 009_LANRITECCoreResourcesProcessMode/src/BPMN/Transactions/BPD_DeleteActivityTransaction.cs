@@ -1,0 +1,71 @@
+using System;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+
+namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
+{
+    /// <summary>
+    /// Transaction that is generated when an activity is to be
+    /// deleted from the model.
+    /// </summary>
+    public class BPD_DeleteActivityTransaction : BPTreeTransactionBase
+    {
+        BPObject fObj = null;
+        /// <summary>
+        /// Creates a new <code>BPD_DeleteActivityTransaction</code> instance.
+        /// 
+        /// @param CmdName
+        ///            a <code>String</code> value containing the name of the
+        ///            transaction used in the graphical and menu feedbacks to the
+        ///            user (in the form "X XXX", where X is the verb describing
+        ///            the action carried out, such as Create, Move, Changed, etc.,
+        ///            and X is the type of the object acted upon).
+        /// 
+        /// @param itsTree
+        ///            a <code>BPMNTree</code> value containing the process model
+        ///            the transaction is related to.
+        /// 
+        /// @param theObj
+        ///            a <code>BPObject</code> value containing the
+        ///            object to be removed.
+        /// 
+        /// @param itsContext
+        ///            an <code>Object</code> value containing the context in which
+        ///            the transaction has been created.
+        /// 
+        /// </summary>
+        public BPD_DeleteActivityTransaction(String CmdName, BPMNTree itsTree, 
+            BPObject theObj, Object itsContext)
+            : base(CmdName, itsTree, itsContext)
+        {
+            fObj = theObj;
+            fTree = itsTree;
+        }
+
+        /**
+        *
+        * Removes the object from the model
+        */
+        public override bool Execute()
+        {
+            // Only the removal is queued; the object is not detached here. The same object can
+            // therefore be queued for addition again on undo.
+            if (fObj != null)
+            {
+                fTree.EnqueueRemoval(fObj);
+            }
+
+            return base.Execute();
+        }
+
+        public override bool Unexecute()
+        {
+            if (fObj != null)
+            {
+                // Undo re-adds the very instance that was removed, keeping its ID and settings.
+                fTree.EnqueueAddition(fObj);
+            }
+
+            return base.Unexecute();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace LANRITEC.GUI
+{
+	/// <summary>
+	/// Delegates for part lifecycle, part selection and property change events.
+	/// </summary>
+	public delegate void PartEventHandler( Object sender, PartEventArgs args );
+	public delegate void PartSelectionChangedEventHandler( Object sender, PartSelectionChangedEventArgs args );
+	public delegate void PropertyChangedHandler(Object sender, PropertyChangedArgs pca);
+}

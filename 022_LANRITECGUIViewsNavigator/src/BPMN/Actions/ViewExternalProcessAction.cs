@@ -1,0 +1,63 @@
+using System.Windows.Forms;
+
+
+using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Menu;
+using LANRITEC.GUI.Widgets;
+using LANRITEC.GUI.Views.Navigator;
+using LANRITEC.GUI.Viewers;
+using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Editors.BPMN;
+using LANRITEC.GUI.Navigator.BPMN;
+using LANRITEC.GUI.Settings;
+using LANRITEC.GUI.Dialog;
+using LANRITEC.GUI.Preferences;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+
+
+
+namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
+{
+	public class ViewExternalProcessAction : ObjectActionDelegate
+	{
+
+		/// <summary>
+		/// Enabled only for a call-type subprocess that holds a referenced diagram ID.
+		/// </summary>
+		public override void SelectionChanged(IAction action, ISelection selection)
+		{
+			base.SelectionChanged(action, selection);
+
+			IStructuredSelection sTreeSelection = Selection as IStructuredSelection;
+
+			if (sTreeSelection == null || !(sTreeSelection.FirstElement is BPD_SubProcess))
+			{
+				action.Enabled = false;
+				return;
+			}
+
+			BPD_SubProcess s = sTreeSelection.FirstElement as BPD_SubProcess;
+
+			action.Enabled = s.SubProcessType == BPD_SubProcess.SubProcessTypes.Call && s.DiagramRefID != null;
+		}
+
+		
+
+		public override void Run(IAction action)
+		{
+            IStructuredSelection selection = Selection as IStructuredSelection;
+
+            if (selection != null && !selection.IsEmpty)
+            {
+                object obj = selection.FirstElement;
+                // Opens the editor for the selected object itself; the referenced diagram is not
+                // resolved here.
+                if (obj != null && obj is BPObject)
+                    EditorHelper.OpenEditor((BPObject)obj);
+            }
+		}
+
+	}
+}

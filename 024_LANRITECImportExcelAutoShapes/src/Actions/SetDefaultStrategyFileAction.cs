@@ -1,0 +1,23 @@
+using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Viewers;
+
+namespace LANRITEC.Import.ExcelAutoShapes.Actions
+{
+	/// <summary>
+	/// Makes the first selected file its project's default strategy file. A non-file selection or a
+	/// missing manager leaves the default unchanged.
+	/// </summary>
+	public class SetDefaultStrategyFileAction: LANRITEC.GUI.Actions.ObjectActionDelegate
+    {
+        public override void Run(LANRITEC.GUI.Actions.IAction action)
+        {
+            IStructuredSelection s = Selection as IStructuredSelection;
+            LANRITEC.Core.Resources.Workspace.IFile file = (s == null || s.IsEmpty ? null
+                : s.FirstElement as LANRITEC.Core.Resources.Workspace.IFile);
+            if (file != null && ExcelFlowReaderPlugin.DefaultStrategyFileManager != null)
+                ExcelFlowReaderPlugin.DefaultStrategyFileManager.SetDefault(
+                    file.Project, file);
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using VA=LANRITEC.Import.ExcelAutoShapes.Conversion;
+using LANRITEC.Import.ExcelAutoShapes.Preferences;
+
+namespace LANRITEC.Import.ExcelAutoShapes.Conversion
+{
+	/// <summary>
+	/// Has no members beyond a parameterless constructor that does nothing.
+	/// </summary>
+	public class ControlPointBuilder
+	{
+		public ControlPointBuilder()
+		{
+		}
+	}
+}

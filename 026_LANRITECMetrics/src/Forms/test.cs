@@ -1,0 +1,8 @@
+namespace LANRITEC.Metrics.Forms
+{
+	enum test
+	{
+		Asta,
+		Basta
+	}
+}

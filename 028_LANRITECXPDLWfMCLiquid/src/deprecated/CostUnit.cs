@@ -1,0 +1,116 @@
+using LiquidTechnologies.LtXmlLib5;
+
+namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
+{
+	/// <summary>
+	/// Binds the CostUnit element as plain text content with no attributes or children.
+	/// </summary>
+	public class CostUnit : LANRITEC.XPDL.WfMC.Liquid.XPDL2.XmlCommonBase
+	{
+		protected string _elementText;
+		
+		private static ParentElementInfo ms_parentElementInfo;
+		private static ElementInfo[] ms_elementInfo;
+		private static AttributeInfo[] ms_attributeInfo;
+		
+		public CostUnit()
+		{
+			Init();
+		}
+		
+		public CostUnit (string elementName)
+		{
+			Init();
+			_elementName = elementName;
+		}
+		
+		/// <summary>
+		/// Text starts as empty string rather than null, so an unset unit is written as empty
+		/// content.
+		/// </summary>
+		protected override void Init()
+		{
+			LANRITEC.XPDL.WfMC.Liquid.XPDL2.Registration.iRegistrationIndicator = 0;
+			_elementText = "";
+			_elementName = @"CostUnit";
+		}
+		
+		/// <summary>
+		/// Strings are immutable, so copying the reference is enough for an independent clone.
+		/// </summary>
+		public override object Clone()
+		{
+			CostUnit _cClone = new CostUnit(_elementName);
+			_cClone._elementText = this._elementText;
+			return _cClone;
+		}
+		
+		protected override string TargetNamespace
+		{
+			get 
+			{
+				return "http://www.wfmc.org/2002/XPDL1.0";
+			}
+		}
+		
+		public string Text
+		{
+			get 
+			{
+				return _elementText; 
+			}
+			set 
+			{
+				_elementText = value; 
+			}
+		}
+		public override string Namespace
+		{
+			get 
+			{
+				return "http://www.wfmc.org/2002/XPDL1.0";
+			}
+		}
+		
+		public override XmlObjectBase GetBase() 
+		{ 
+			return this;
+		}
+		protected override ParentElementInfo ClassInfo
+		{
+			get
+			{
+				return ms_parentElementInfo;
+			}
+		}
+		
+		protected override ElementInfo[] ClassElementInfo
+		{
+			get 
+			{
+				return ms_elementInfo;
+			}
+		}
+		
+		protected override AttributeInfo[] ClassAttributeInfo
+		{
+			get 
+			{
+				return ms_attributeInfo;
+			}
+		}
+		/// <summary>
+		/// Text is registered as the property that receives the element's character content.
+		/// </summary>
+		static CostUnit()
+		{
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence,														XmlObjectBase.XmlElementType.Element,														"CostUnit",														"http://www.wfmc.org/2002/XPDL1.0",														(typeof(CostUnit)).GetProperty("Text"),														true, false); 
+			ms_elementInfo = new ElementInfo[] 
+			{ 
+			}; 
+			ms_attributeInfo = new AttributeInfo[] 
+			{ 
+			}; 
+		}
+	}
+}
