@@ -133,7 +133,7 @@ namespace LANRITEC.Core.AssociatedDocuments
       BPD_Base baseObject = adaptable as BPD_Base;
       // The element counts as a document container only when it is itself a document artifact; the
       // tag is reset here and rebuilt from the supplier connections below.
-      isDocumentContainer = adaptable is BPD_Artifact && ((BPD_Artifact)adaptable).ArtifactType == BPD_Artifact.ArtifactKind.Document;
+      isDocumentContainer = adaptable is BPD_Artifact && ((BPD_Artifact)adaptable).ArtifactType == BPD_Artifact.ArtifactKind.DataObject;
       containerTag = ContainerTag.None;
 
       // Non-diagram objects, and elements with no connections, end with three empty lists.
@@ -162,16 +162,16 @@ namespace LANRITEC.Core.AssociatedDocuments
         {
           artifact = connectionAssoc.TargetObject as BPD_Artifact;
           // Only document artifacts are sorted; any other target of an association is skipped.
-          if (artifact == null || artifact.ArtifactType != BPD_Artifact.ArtifactKind.Document)
+          if (artifact == null || artifact.ArtifactType != BPD_Artifact.ArtifactKind.DataObject)
             continue;
 
           switch (connectionAssoc.Direction)
           {
-            case BPD_Association.AssociationDirection.Directed:
+            case BPD_Association.AssociationDirection.To:
               // manager added as the source 
               outputs.Add(artifact);
               break;
-            case BPD_Association.AssociationDirection.ReverseDirected:
+            case BPD_Association.AssociationDirection.From:
               // manager added as the target
               inputs.Add(artifact);
               break;
@@ -232,10 +232,10 @@ namespace LANRITEC.Core.AssociatedDocuments
 
       switch (association.Direction)
       {
-        case BPD_Association.AssociationDirection.Directed:
+        case BPD_Association.AssociationDirection.To:
           containerTag |= ContainerTag.OutputIO;
           break;
-        case BPD_Association.AssociationDirection.ReverseDirected:
+        case BPD_Association.AssociationDirection.From:
           containerTag |= ContainerTag.InputIO;
           break;
         default:
@@ -261,7 +261,7 @@ namespace LANRITEC.Core.AssociatedDocuments
           continue;
 
         BPD_Artifact artifact = bpdAssoc.TargetObject as BPD_Artifact;
-        if (artifact == null || artifact.ArtifactType != BPD_Artifact.ArtifactKind.Document)
+        if (artifact == null || artifact.ArtifactType != BPD_Artifact.ArtifactKind.DataObject)
           continue;
 
         tagAdapters.Add(artifact);

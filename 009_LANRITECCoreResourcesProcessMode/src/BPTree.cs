@@ -1978,7 +1978,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
         {
             BP_Process proc = new BP_Process(this, PROCESS_ROOT_ID);
             proc.Name = itsName;
-            proc.Kind = BP_Process.Enumerations.Model;
+            proc.Kind = (short)BP_Process.ProcItemKind.kProcItemModel;
             Processes.Add(proc.ID, proc);
             return proc;
         } // AddRoot

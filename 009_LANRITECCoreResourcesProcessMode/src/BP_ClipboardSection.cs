@@ -3,7 +3,6 @@ using System.Text;
 using System.IO;
 using System.Collections;
 
-using LANRITEC.Core.Resources.Foundation;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;

@@ -1,7 +1,6 @@
 using System;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Objects;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources.StructuredFile;
 using System.Text.RegularExpressions;

@@ -554,17 +554,17 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 			switch (Map.Type)
 			{							
 				// As-is activity
-				case BP_ProcessSpecification.AsIs:
+				case (int)BP_Map.Disposition.AsIs:
 					Index = BPTree.TreeIconIndex.AsisActivity;
 					break;
 
 				// To-be activity
-				case BP_ProcessSpecification.ToBe:
+				case (int)BP_Map.Disposition.ToBe:
 					Index = BPTree.TreeIconIndex.ToBeActivity;
 					break;
 
 				// Automated activity
-				case BP_ProcessSpecification.Automated:
+				case (int)BP_Map.Disposition.Automated:
 					Index = BPTree.TreeIconIndex.AutomatedActivity;
 					break;
 			}

@@ -1,9 +1,5 @@
 using System;
-using LANRITEC.Core.Resources.Common;
-using LANRITEC.Core.Resources.Common.TransactionContext;
-using LANRITEC.Core.Resources.Common.Tracer;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections;
-using LANRITEC.Core.Resources.ProcessModel.ResourceAccess;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 {

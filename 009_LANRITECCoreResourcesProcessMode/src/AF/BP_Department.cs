@@ -221,7 +221,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF {
                     if ((theObject as BP_Department).Ghost > 0 && !theObject.Tree.ShowGhosts)
                         continue;
 
-                    if ((Tree.VisibilityMask & (long) BPTree.VisibilityFlags.ShowDepartments) == 0)
+                    if ((Tree.VisibilityMask & BPTree.SHOW_DEPARTMENTS) == 0)
                         continue;
                 }
 
@@ -229,12 +229,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF {
                     if ((theObject as BP_Role).Ghost > 0 && !theObject.Tree.ShowGhosts)
                         continue;
 
-                    if ((Tree.VisibilityMask & (long) BPTree.VisibilityFlags.ShowRoles) == 0)
+                    if ((Tree.VisibilityMask & BPTree.SHOW_ROLES) == 0)
                         continue;
                 }
-                if ((theObject is BP_Process) && ((Tree.VisibilityMask & (long) BPTree.VisibilityFlags.ShowProcessModel) == 0))
+                if ((theObject is BP_Process) && ((Tree.VisibilityMask & BPTree.SHOW_PROCESSES) == 0))
                     continue;
-                if ((theObject is BP_Workflow) && ((Tree.VisibilityMask & (long) BPTree.VisibilityFlags.ShowWorkflowModel) == 0))
+                if ((theObject is BP_Workflow) && ((Tree.VisibilityMask & BPTree.SHOW_WORKFLOWS) == 0))
                     continue;
                 itsChildren.Add(theObject);
             }

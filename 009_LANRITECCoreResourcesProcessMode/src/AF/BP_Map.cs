@@ -412,7 +412,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 		public override ArrayList OnGetVisualChildren(ArrayList itsChildren)
 		{
 			// When activities are hidden in the tree, the children list is returned unchanged.
-			if ((Tree.VisibilityMask & (long)BPTree.VisibilityOptions.Activities) == 0)
+			if ((Tree.VisibilityMask & BPTree.SHOW_ACTIVITIES) == 0)
 				return itsChildren;
 
 			foreach (BPObjects.AF.Collections.stringBP_ActivityEntry e in Activities)

@@ -2,7 +2,6 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.Adapter
 {
 	using LANRITEC.Core;
 	using System.ComponentModel;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.Persistence;
 
 	/// <summary>
 	/// Kinds of diagram element an adapter can stand for: connectors first, then gateways, events,

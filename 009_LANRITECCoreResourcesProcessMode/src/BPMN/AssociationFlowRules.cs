@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 
-using LANRITEC.Core.Resources.ProcessModel.BPVisitors;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 {

@@ -2,7 +2,6 @@ using System.Xml.Serialization;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 
-using LANRITEC.Core.Resources.ProcessModel.BPVisitors;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 {

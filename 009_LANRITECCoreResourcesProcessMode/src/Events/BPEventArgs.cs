@@ -50,6 +50,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.Events
 
   public class BPWalkEventArgs : BPEventArgs
   {
+    /// <summary>The values of Phase during a walk.</summary>
+    public static class PhaseCodes { public const int StartAtRoot = 0, Walk = 1, Complete = 2; }
+
     public BPWalkEventArgs() : base()
     {
     }

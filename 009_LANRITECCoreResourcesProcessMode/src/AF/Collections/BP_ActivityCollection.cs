@@ -29,7 +29,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 
 	}
 
-	[Serializable] public class BP_ActivityCollection : IstringBP_ActivityDictionary {
+	[Serializable] public class BP_ActivityCollection : IstringBP_ActivityDictionary, ICollection, IDictionary, IEnumerable {
 		Hashtable               _innerHash;
 		private enum Tag { Default }
 
@@ -195,7 +195,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			return clone;
 		}
 
-		private sealed class Enumerator : IstringBP_ActivityEnumerator {
+		private sealed class Enumerator : IstringBP_ActivityEnumerator, IDictionaryEnumerator, IEnumerator {
 			private readonly IDictionaryEnumerator _innerEnumerator;
 			internal Enumerator( BP_ActivityCollection dictionary ) {
 				_innerEnumerator = dictionary._innerHash.GetEnumerator();
@@ -220,7 +220,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			public void Reset()    { _innerEnumerator.Reset(); }
 		}
 
-		[Serializable] private sealed class KeyList : IstringCollection {
+		[Serializable] private sealed class KeyList : IstringCollection, ICollection, IEnumerable {
 			private BP_ActivityCollection _dictionary;
 			internal KeyList( BP_ActivityCollection dictionary ) { _dictionary = dictionary; }
 
@@ -249,7 +249,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			}
 		}
 
-		[Serializable] private sealed class KeyEnumerator : IstringEnumerator {
+		[Serializable] private sealed class KeyEnumerator : IstringEnumerator, IEnumerator {
 			private readonly IEnumerator _innerEnumerator;
 			internal KeyEnumerator( BP_ActivityCollection dictionary ) {
 				_innerEnumerator = dictionary._innerHash.Keys.GetEnumerator();
@@ -262,7 +262,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			public void Reset()    { _innerEnumerator.Reset(); }
 		}
 
-		[Serializable] private sealed class ValueList : IBP_ActivityCollection {
+		[Serializable] private sealed class ValueList : IBP_ActivityCollection, ICollection, IEnumerable {
 			private BP_ActivityCollection _dictionary;
 			internal ValueList( BP_ActivityCollection dictionary ) { _dictionary = dictionary; }
 
@@ -291,7 +291,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			}
 		}
 
-		[Serializable] private sealed class ValueEnumerator : IBP_ActivityEnumerator {
+		[Serializable] private sealed class ValueEnumerator : IBP_ActivityEnumerator, IEnumerator {
 			private readonly IEnumerator _innerEnumerator;
 			internal ValueEnumerator( BP_ActivityCollection dictionary ) {
 				_innerEnumerator = dictionary._innerHash.Values.GetEnumerator();

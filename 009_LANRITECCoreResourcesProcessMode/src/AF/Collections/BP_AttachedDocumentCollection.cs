@@ -66,7 +66,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
     /// Values views read live from it.
     /// </summary>
     [System.Serializable()]
-    public class BP_AttachedDocumentCollection : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringBP_AttachedDocumentDictionary, System.ICloneable {
+    public class BP_AttachedDocumentCollection : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringBP_AttachedDocumentDictionary, System.ICloneable, ICollection, IDictionary, IEnumerable {
         private System.Collections.Hashtable _innerHash;
 
         private KeyList _keyList;
@@ -366,7 +366,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         /// This is invalidated by any change to the collection during enumeration, as the Hashtable
         /// enumerator is.
         /// </summary>
-        private sealed class Enumerator : IstringBP_AttachedDocumentEnumerator {
+        private sealed class Enumerator : IstringBP_AttachedDocumentEnumerator, IDictionaryEnumerator, IEnumerator {
             private readonly System.Collections.IDictionaryEnumerator _innerEnumerator;
             #region Constructors
             internal Enumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection dictionary) {
@@ -455,7 +455,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class KeyList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringCollection {
+        private sealed class KeyList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringCollection, ICollection, IEnumerable {
             private LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection _dictionary;
 
             internal KeyList(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection dictionary) {
@@ -504,7 +504,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class KeyEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringEnumerator {
+        private sealed class KeyEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringEnumerator, IEnumerator {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal KeyEnumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection dictionary) {
                 // This enumerates the Hashtable's keys directly.
@@ -533,7 +533,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class ValueList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_AttachedDocumentCollection {
+        private sealed class ValueList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_AttachedDocumentCollection, ICollection, IEnumerable {
             private LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection _dictionary;
 
             internal ValueList(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection dictionary) {
@@ -582,7 +582,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class ValueEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_AttachedDocumentEnumerator {
+        private sealed class ValueEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_AttachedDocumentEnumerator, IEnumerator {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal ValueEnumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_AttachedDocumentCollection dictionary) {
                 _innerEnumerator = dictionary._innerHash.Values.GetEnumerator();

@@ -219,7 +219,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			if (arrayIndex >= array.Length) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
 			if (_innerHash.Count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
 		}
-		private sealed class Enumerator : IstringBP_CandidateEnumerator
+		private sealed class Enumerator : IstringBP_CandidateEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			public stringBP_CandidateEntry Current
 			{
@@ -273,7 +273,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			private readonly IDictionaryEnumerator _innerEnumerator;
 		}
 		[Serializable]
-		private sealed class KeyList : IstringCollection
+		private sealed class KeyList : IstringCollection, ICollection, IEnumerable
 		{
 			public int Count
 			{
@@ -314,7 +314,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			private BP_CandidateCollection _dictionary;
 		}
 		[Serializable]
-		private sealed class KeyEnumerator : IstringEnumerator
+		private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
 		{
 			public string Current
 			{
@@ -341,7 +341,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			private readonly IEnumerator _innerEnumerator;
 		}
 		[Serializable]
-		private sealed class ValueList : IBP_CandidateCollection
+		private sealed class ValueList : IBP_CandidateCollection, ICollection, IEnumerable
 		{
 			public int Count
 			{
@@ -380,7 +380,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			private BP_CandidateCollection _dictionary;
 		}
 		[Serializable]
-		private sealed class ValueEnumerator : IBP_CandidateEnumerator
+		private sealed class ValueEnumerator : IBP_CandidateEnumerator, IEnumerator
 		{
 			public BP_Candidate Current
 			{

@@ -415,7 +415,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		/// makes the inner enumerator throw.
 		/// </summary>
 		sealed class Enumerator :
-			IstringBP_CategoryEnumerator
+			IstringBP_CategoryEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			public Enumerator(
 				BP_CategoryCollection dictionary)
@@ -483,7 +483,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
 		[Serializable]
 		sealed class KeyList :
-			IstringCollection
+			IstringCollection, ICollection, IEnumerable
 		{
 			public KeyList(
 				BP_CategoryCollection dictionary)
@@ -548,7 +548,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
 		[Serializable]
 		sealed class KeyEnumerator :
-			IstringEnumerator
+			IstringEnumerator, IEnumerator
 		{
 			public KeyEnumerator(
 				BP_CategoryCollection dictionary)
@@ -581,7 +581,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
 		[Serializable]
 		sealed class ValueList :
-			IBP_CategoryCollection
+			IBP_CategoryCollection, ICollection, IEnumerable
 		{
 
 			public ValueList(
@@ -643,7 +643,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
 		[Serializable]
 		sealed class ValueEnumerator :
-			IBP_CategoryEnumerator
+			IBP_CategoryEnumerator, IEnumerator
 		{
 			public ValueEnumerator(
 				BP_CategoryCollection dictionary)

@@ -10,7 +10,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
     /// values; every typed member casts and forwards to the inner table.
     /// </summary>
     [Serializable]
-    public class BP_DepartmentCollection : IstringBP_DepartmentDictionary {
+    public class BP_DepartmentCollection : IstringBP_DepartmentDictionary, ICollection, IDictionary, IEnumerable {
         
         /// <summary>
         /// Every public constructor sets this field; only the private Tag constructor leaves it
@@ -315,7 +315,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         /// <summary>
         /// Typed enumerator that reads each key and value from one Hashtable enumerator.
         /// </summary>
-        private sealed class Enumerator : IstringBP_DepartmentEnumerator {
+        private sealed class Enumerator : IstringBP_DepartmentEnumerator, IDictionaryEnumerator, IEnumerator {
             
             private readonly IDictionaryEnumerator _innerEnumerator;
             
@@ -389,7 +389,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         /// snapshot.
         /// </summary>
         [Serializable()]
-        private sealed class KeyList : IstringCollection {
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable {
             
             private BP_DepartmentCollection _dictionary;
             
@@ -439,7 +439,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
         
         [Serializable()]
-        private sealed class KeyEnumerator : IstringEnumerator {
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator {
             
             private readonly System.Collections.IEnumerator _innerEnumerator;
 
@@ -473,7 +473,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         /// Live, read-only view of the values; it shares the dictionary's sync root.
         /// </summary>
         [Serializable()]
-        private sealed class ValueList : IBP_DepartmentCollection {
+        private sealed class ValueList : IBP_DepartmentCollection, ICollection, IEnumerable {
             
             private BP_DepartmentCollection _dictionary;
             
@@ -522,7 +522,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
         
         [Serializable()]
-        private sealed class ValueEnumerator : IBP_DepartmentEnumerator {
+        private sealed class ValueEnumerator : IBP_DepartmentEnumerator, IEnumerator {
             
             private readonly System.Collections.IEnumerator _innerEnumerator;
             

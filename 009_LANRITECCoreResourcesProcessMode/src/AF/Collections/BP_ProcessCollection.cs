@@ -66,7 +66,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
     /// views read live from it.
     /// </summary>
     [System.Serializable()]
-    public class BP_ProcessCollection : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringBP_ProcessDictionary, System.ICloneable {
+    public class BP_ProcessCollection : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringBP_ProcessDictionary, System.ICloneable, ICollection, IDictionary, IEnumerable {
         private System.Collections.Hashtable _innerHash;
 
         private KeyList _keyList;
@@ -367,7 +367,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         /// Like Hashtable's own enumerator, this becomes invalid if the collection is changed
         /// during enumeration.
         /// </summary>
-        private sealed class Enumerator : IstringBP_ProcessEnumerator {
+        private sealed class Enumerator : IstringBP_ProcessEnumerator, IDictionaryEnumerator, IEnumerator {
             private readonly System.Collections.IDictionaryEnumerator _innerEnumerator;
             #region Constructors
             internal Enumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection dictionary) {
@@ -457,7 +457,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class KeyList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringCollection {
+        private sealed class KeyList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringCollection, ICollection, IEnumerable {
             private LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection _dictionary;
 
             internal KeyList(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection dictionary) {
@@ -506,7 +506,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class KeyEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringEnumerator {
+        private sealed class KeyEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IstringEnumerator, IEnumerator {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal KeyEnumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection dictionary) {
                 // This enumerates the Hashtable's key collection directly rather than going
@@ -536,7 +536,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class ValueList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_ProcessCollection {
+        private sealed class ValueList : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_ProcessCollection, ICollection, IEnumerable {
             private LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection _dictionary;
 
             internal ValueList(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection dictionary) {
@@ -585,7 +585,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         [System.Serializable()]
-        private sealed class ValueEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_ProcessEnumerator {
+        private sealed class ValueEnumerator : LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.IBP_ProcessEnumerator, IEnumerator {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal ValueEnumerator(LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections.BP_ProcessCollection dictionary) {
                 _innerEnumerator = dictionary._innerHash.Values.GetEnumerator();

@@ -59,14 +59,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
   /// existing key.
   /// </summary>
   [Serializable]
-  public class BP_WorkflowCollection : IstringBP_WorkflowDictionary
+  public class BP_WorkflowCollection : IstringBP_WorkflowDictionary, ICollection, IDictionary, IEnumerable
   {
     /// <summary>
     /// A live view of the keys. Count and contents always reflect the owning collection; nothing is
     /// copied when the view is created.
     /// </summary>
     [Serializable]
-    private sealed class KeyList : IstringCollection
+    private sealed class KeyList : IstringCollection, ICollection, IEnumerable
     {
       private BP_WorkflowCollection _dictionary;
 
@@ -119,7 +119,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     }
 
     [Serializable]
-    private sealed class KeyEnumerator : IstringEnumerator
+    private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
     {
       private readonly IEnumerator _innerEnumerator;
 
@@ -154,7 +154,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     /// KeyList.
     /// </summary>
     [Serializable]
-    private sealed class ValueList : IBP_WorkflowCollection
+    private sealed class ValueList : IBP_WorkflowCollection, ICollection, IEnumerable
     {
       private BP_WorkflowCollection _dictionary;
 
@@ -203,7 +203,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     }
 
     [Serializable]
-    private sealed class ValueEnumerator : IBP_WorkflowEnumerator
+    private sealed class ValueEnumerator : IBP_WorkflowEnumerator, IEnumerator
     {
       private readonly IEnumerator _innerEnumerator;
 
@@ -544,7 +544,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     /// Typed entries are built from the current Key and Value, while the non-generic Current and
     /// Entry return the underlying DictionaryEntry.
     /// </summary>
-    private sealed class Enumerator : IstringBP_WorkflowEnumerator
+    private sealed class Enumerator : IstringBP_WorkflowEnumerator, IDictionaryEnumerator, IEnumerator
     {
       private readonly IDictionaryEnumerator _innerEnumerator;
 

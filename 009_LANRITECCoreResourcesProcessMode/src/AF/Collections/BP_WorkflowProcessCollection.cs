@@ -318,7 +318,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         /// Wraps the Hashtable enumerator, so adding or removing entries during enumeration makes
         /// MoveNext throw InvalidOperationException.
         /// </summary>
-        private sealed class Enumerator : IstringBP_WorkflowProcessEnumerator
+        private sealed class Enumerator : IstringBP_WorkflowProcessEnumerator, IDictionaryEnumerator, IEnumerator
         {
             private readonly IDictionaryEnumerator _innerEnumerator;
 
@@ -362,7 +362,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         #region Nested type: KeyList
 
         [Serializable()]
-        private sealed class KeyList : IstringCollection
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable
         {
             /// <summary>
             /// Holds the dictionary itself, not a snapshot of its keys.
@@ -410,7 +410,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         #region Nested type: KeyEnumerator
 
         [Serializable()]
-        private sealed class KeyEnumerator : IstringEnumerator
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
         {
 
             private readonly IEnumerator _innerEnumerator;
@@ -439,7 +439,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         #region Nested type: ValueList
 
         [Serializable()]
-        private sealed class ValueList : IBP_WorkflowProcessCollection
+        private sealed class ValueList : IBP_WorkflowProcessCollection, ICollection, IEnumerable
         {
             /// <summary>
             /// Live view over the dictionary's values, in the same hash order as the keys.
@@ -486,7 +486,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         #region Nested type: ValueEnumerator
 
         [Serializable()]
-        private sealed class ValueEnumerator : IBP_WorkflowProcessEnumerator
+        private sealed class ValueEnumerator : IBP_WorkflowProcessEnumerator, IEnumerator
         {
 
             private readonly IEnumerator _innerEnumerator;

@@ -1,6 +1,5 @@
 using System;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Metrics;
 using System.Collections;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
@@ -53,7 +52,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     [Serializable]
     public class BP_ProductCollection:
         IstringBP_ProductDictionary,
-        ICloneable
+        ICloneable, ICollection, IDictionary, IEnumerable
     {
         /// <summary>
         /// Leaves _innerHash null on purpose, so Clone and Synchronized can assign their own table
@@ -285,7 +284,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         /// Live read-only view of the keys; its Count and contents follow the owning collection.
         /// </summary>
         [Serializable]
-        private sealed class KeyList : IstringCollection {
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable {
             private BP_ProductCollection _dictionary;
 
             internal KeyList(BP_ProductCollection dictionary) {
@@ -327,7 +326,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class KeyEnumerator: IstringEnumerator {
+        private sealed class KeyEnumerator: IstringEnumerator, IEnumerator {
             private readonly IEnumerator _innerEnumerator;
 
             internal KeyEnumerator(BP_ProductCollection dictionary) {
@@ -355,7 +354,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         /// Live read-only view of the values, in the same hash order as the keys.
         /// </summary>
         [Serializable]
-        private sealed class ValueList : IBP_ProductCollection {
+        private sealed class ValueList : IBP_ProductCollection, ICollection, IEnumerable {
             private BP_ProductCollection _dictionary;
 
             internal ValueList(BP_ProductCollection dictionary) {
@@ -395,7 +394,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class ValueEnumerator: IBP_ProductEnumerator {
+        private sealed class ValueEnumerator: IBP_ProductEnumerator, IEnumerator {
             private readonly IEnumerator _innerEnumerator;
 
             internal ValueEnumerator(BP_ProductCollection dictionary) {
@@ -423,7 +422,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         /// Wraps the table's enumerator, so changing the collection during enumeration makes
         /// MoveNext throw InvalidOperationException.
         /// </summary>
-        private sealed class Enumerator : IstringBP_ProductEnumerator {
+        private sealed class Enumerator : IstringBP_ProductEnumerator, IDictionaryEnumerator, IEnumerator {
             private readonly IDictionaryEnumerator _innerEnumerator;
 
             internal Enumerator(BP_ProductCollection dictionary) {
@@ -537,7 +536,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
     [Serializable]
     public class BP_MetricCollection:
         IstringBP_MetricDictionary,
-        ICloneable
+        ICloneable, ICollection, IDictionary, IEnumerable
     {
         /// <summary>
         /// Leaves _innerHash null for Clone and Synchronized to fill in.
@@ -740,7 +739,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class KeyList : IstringCollection {
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable {
             private BP_MetricCollection _dictionary;
 
             internal KeyList(BP_MetricCollection dictionary) {
@@ -780,7 +779,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class KeyEnumerator: IstringEnumerator {
+        private sealed class KeyEnumerator: IstringEnumerator, IEnumerator {
             private readonly IEnumerator _innerEnumerator;
 
             internal KeyEnumerator(BP_MetricCollection dictionary) {
@@ -805,7 +804,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class ValueList : IBP_MetricCollection {
+        private sealed class ValueList : IBP_MetricCollection, ICollection, IEnumerable {
             private BP_MetricCollection _dictionary;
 
             internal ValueList(BP_MetricCollection dictionary) {
@@ -845,7 +844,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         [Serializable]
-        private sealed class ValueEnumerator: IBP_MetricEnumerator {
+        private sealed class ValueEnumerator: IBP_MetricEnumerator, IEnumerator {
             private readonly IEnumerator _innerEnumerator;
 
             internal ValueEnumerator(BP_MetricCollection dictionary) {
@@ -872,7 +871,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         /// <summary>
         /// Enumerating while the collection changes throws on the next MoveNext.
         /// </summary>
-        private sealed class Enumerator : IstringBP_MetricEnumerator {
+        private sealed class Enumerator : IstringBP_MetricEnumerator, IDictionaryEnumerator, IEnumerator {
             private readonly IDictionaryEnumerator _innerEnumerator;
 
             internal Enumerator(BP_MetricCollection dictionary) {

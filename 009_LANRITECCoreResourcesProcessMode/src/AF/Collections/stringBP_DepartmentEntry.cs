@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using LANRITEC.Core.Resources.BizProcess;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;

@@ -1,7 +1,5 @@
 using ADODB;
 using LANRITEC.Core.Resources;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Obsolete;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Obsolete.Transactions;
 using LANRITEC.Core.Runtime;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions

@@ -1,6 +1,5 @@
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Artifacts;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions
 {

@@ -35,7 +35,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions
 			fNewProcess.Name	= fFolderName;
 			fNewProcess.SuperID	= fParentProcess.ID;
             fNewProcess.Description	= fDescription;
-			fNewProcess.Kind =  BP_Process.Type.Folder;
+			fNewProcess.Kind =  (short)BP_Process.ProcItemKind.kProcItemModel;
 			fNewProcess.Parent	= fParentProcess;
 			fNewProcess.ParentID	= fParentProcess.ID;
 

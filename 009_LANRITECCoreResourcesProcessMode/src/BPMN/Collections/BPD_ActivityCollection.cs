@@ -10,7 +10,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// InvalidCastException instead of being stored.
     /// </summary>
     [Serializable]
-    public class BPD_ActivityCollection : IstringBPD_ActivityDictionary
+    public class BPD_ActivityCollection : IstringBPD_ActivityDictionary, ICollection, IDictionary, IEnumerable
     {
         private Hashtable _innerHash;
         private KeyList _keyList;
@@ -311,7 +311,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// Order follows the hash table, not insertion order. Adding or removing entries while
         /// enumerating makes MoveNext throw InvalidOperationException.
         /// </summary>
-        private sealed class Enumerator : IstringBPD_ActivityEnumerator
+        private sealed class Enumerator : IstringBPD_ActivityEnumerator, IDictionaryEnumerator, IEnumerator
         {
             private readonly IDictionaryEnumerator _innerEnumerator;
 
@@ -375,7 +375,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class KeyList : IstringCollection
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable
         {
             private BPD_ActivityCollection _dictionary;
 
@@ -429,7 +429,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class KeyEnumerator : IstringEnumerator
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
 
@@ -466,7 +466,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// the owning collection.
         /// </summary>
         [Serializable]
-        private sealed class ValueList : IBPD_ActivityCollection
+        private sealed class ValueList : IBPD_ActivityCollection, ICollection, IEnumerable
         {
             private BPD_ActivityCollection _dictionary;
 
@@ -518,7 +518,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class ValueEnumerator : IBPD_ActivityEnumerator
+        private sealed class ValueEnumerator : IBPD_ActivityEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
             internal ValueEnumerator( BPD_ActivityCollection dictionary )

@@ -6,7 +6,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 {
 	// String/BPD_Assignment Hashtable
 	[Serializable] 
-	public class BPD_AssignmentCollection : IstringBPD_AssignmentDictionary
+	public class BPD_AssignmentCollection : IstringBPD_AssignmentDictionary, ICollection, IDictionary, IEnumerable
 	{
     /// <summary>
     /// Typed wrapper over a Hashtable from string keys to BPD_Assignment values. Every member
@@ -269,7 +269,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     // nested type: ValueEnumerator
     [Serializable] 
-    private sealed class ValueEnumerator : IBPD_AssignmentEnumerator
+    private sealed class ValueEnumerator : IBPD_AssignmentEnumerator, IEnumerator
     {
 
       /// <summary>
@@ -306,7 +306,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     // nested type: ValueList
     [Serializable] 
-    private sealed class ValueList : IBPD_AssignmentCollection
+    private sealed class ValueList : IBPD_AssignmentCollection, ICollection, IEnumerable
     {
       private BPD_AssignmentCollection _dictionary;
 
@@ -360,7 +360,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     // nested type: KeyList
     [Serializable] 
-    private sealed class KeyList : IstringCollection
+    private sealed class KeyList : IstringCollection, ICollection, IEnumerable
     {
       
       private BPD_AssignmentCollection _dictionary;
@@ -413,7 +413,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     // nested type: KeyEnumerator
     [Serializable] 
-    private sealed class KeyEnumerator : IstringEnumerator
+    private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
     {
       
       private readonly IEnumerator _innerEnumerator;
@@ -444,7 +444,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     }
 
     // nested type: Enumerator
-    private sealed class Enumerator : IstringBPD_AssignmentEnumerator
+    private sealed class Enumerator : IstringBPD_AssignmentEnumerator, IDictionaryEnumerator, IEnumerator
     {
       private readonly IDictionaryEnumerator _innerEnumerator;
 

@@ -65,7 +65,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
     /// values; every typed member casts and forwards to the inner table.
     /// </summary>
     [Serializable()]
-    public class BPD_EntityCollection : IstringBPD_EntityDictionary {
+    public class BPD_EntityCollection : IstringBPD_EntityDictionary, ICollection, IDictionary, IEnumerable {
         
         private Hashtable _innerHash;
 
@@ -361,7 +361,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         /// Typed enumerator over one Hashtable enumerator; the typed Current and Entry build a new
         /// pair on each read.
         /// </summary>
-        private sealed class Enumerator : IstringBPD_EntityEnumerator {
+        private sealed class Enumerator : IstringBPD_EntityEnumerator, IDictionaryEnumerator, IEnumerator {
             
             private readonly IDictionaryEnumerator _innerEnumerator;
             
@@ -432,7 +432,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         /// Live view of the keys; Count and the contents always follow the dictionary.
         /// </summary>
         [Serializable()]
-        private sealed class KeyList : IstringCollection {
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable {
             
             private BPD_EntityCollection _dictionary;
             
@@ -482,7 +482,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         }
         
         [Serializable()]
-        private sealed class KeyEnumerator : IstringEnumerator {
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator {
             
             private readonly IEnumerator _innerEnumerator;
 
@@ -515,7 +515,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         /// Live, read-only view of the entity values, sharing the dictionary's sync root.
         /// </summary>
         [Serializable()]
-        private sealed class ValueList : IBPD_EntityCollection {
+        private sealed class ValueList : IBPD_EntityCollection, ICollection, IEnumerable {
             
             private BPD_EntityCollection _dictionary;
             
@@ -564,7 +564,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         }
         
         [Serializable()]
-        private sealed class ValueEnumerator : IBPD_EntityEnumerator {
+        private sealed class ValueEnumerator : IBPD_EntityEnumerator, IEnumerator {
             
             private readonly IEnumerator _innerEnumerator;
             

@@ -11,7 +11,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// Represents a collection of string and BPD_Connection objects that can be individually accessed by key. 
     /// </summary>
     [Serializable]
-    public class BPD_ConnectionCollection : IstringBPD_ConnectionDictionary
+    public class BPD_ConnectionCollection : IstringBPD_ConnectionDictionary, ICollection, IDictionary, IEnumerable
     {
         /// <summary>
         /// All entries live in this Hashtable and every member delegates to it, so its hash code
@@ -539,7 +539,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// This class represents an enumerator object, capable of iterating over 
 		/// the elements of a <see cref="BPD_ConnectionCollection"/>.
 		/// </summary>
-		private sealed class Enumerator : IstringBPD_ConnectionEnumerator
+		private sealed class Enumerator : IstringBPD_ConnectionEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			private readonly IDictionaryEnumerator _innerEnumerator;
 
@@ -647,7 +647,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// </summary>
 		/// <seealso cref="IstringCollection"/>
 		[Serializable]
-		private sealed class KeyList : IstringCollection
+		private sealed class KeyList : IstringCollection, ICollection, IEnumerable
 		{
 			private BPD_ConnectionCollection _dictionary;
 
@@ -737,7 +737,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		#region KeyEnumerator Class
 
 		[Serializable]
-		private sealed class KeyEnumerator : IstringEnumerator
+		private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 
@@ -779,7 +779,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// </summary>
 		/// <seealso cref="IBPD_ConnectionCollection"/>
 		[Serializable]
-		private sealed class ValueList : IBPD_ConnectionCollection
+		private sealed class ValueList : IBPD_ConnectionCollection, ICollection, IEnumerable
 		{
 			/// <summary>
 			/// Holds the owning collection itself, not a copy, so Count and contents always follow
@@ -869,7 +869,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		#region ValueEnumerator Class
 
 		[Serializable]
-		private sealed class ValueEnumerator : IBPD_ConnectionEnumerator
+		private sealed class ValueEnumerator : IBPD_ConnectionEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 

@@ -56,7 +56,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// has the same structure and behaviour as BPD_ExpressionCollection.
     /// </summary>
     [Serializable]
-    public class BPD_DiagramCollection : ICloneable, IstringBPD_DiagramDictionary
+    public class BPD_DiagramCollection : ICloneable, IstringBPD_DiagramDictionary, ICollection, IDictionary, IEnumerable
     {
         private System.Collections.Hashtable _innerHash;
         private KeyList _keyList;
@@ -409,7 +409,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// Live key view backed by the owning collection.
         /// </summary>
         [Serializable]
-        private sealed class KeyList : IstringCollection
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable
         {
             private BPD_DiagramCollection _dictionary;
 
@@ -458,7 +458,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class KeyEnumerator : IstringEnumerator
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
 
@@ -492,7 +492,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// Live value view backed by the owning collection.
         /// </summary>
         [Serializable]
-        private sealed class ValueList : IBPD_DiagramCollection
+        private sealed class ValueList : IBPD_DiagramCollection, ICollection, IEnumerable
         {
             private BPD_DiagramCollection _dictionary;
 
@@ -541,7 +541,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class ValueEnumerator : IBPD_DiagramEnumerator
+        private sealed class ValueEnumerator : IBPD_DiagramEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
 

@@ -74,12 +74,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 	/// Hashtable's and is not insertion order.
 	/// </summary>
 	[Serializable()]
-	public class BPD_EventCollection : IstringBPD_EventDictionary
+	public class BPD_EventCollection : IstringBPD_EventDictionary, ICollection, IDictionary, IEnumerable
 	{
 		#region // Types
 
 		[Serializable()]
-		private sealed class KeyList : IstringCollection			
+		private sealed class KeyList : IstringCollection, ICollection, IEnumerable			
 		{
 			private BPD_EventCollection _dictionary;
 
@@ -158,7 +158,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 
 		[Serializable()]
-		private sealed class ValueList : IBPD_EventCollection			
+		private sealed class ValueList : IBPD_EventCollection, ICollection, IEnumerable			
 		{
 			private BPD_EventCollection _dictionary;
 
@@ -328,7 +328,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 
 		[Serializable()]
-		private sealed class KeyEnumerator : IstringEnumerator			
+		private sealed class KeyEnumerator : IstringEnumerator, IEnumerator			
 		{
 			internal KeyEnumerator(BPD_EventCollection dictionary)				
 			{
@@ -374,7 +374,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 
 		[Serializable()]
-		private sealed class ValueEnumerator : IBPD_EventEnumerator			
+		private sealed class ValueEnumerator : IBPD_EventEnumerator, IEnumerator			
 		{
 			internal ValueEnumerator(BPD_EventCollection dictionary)				
 			{

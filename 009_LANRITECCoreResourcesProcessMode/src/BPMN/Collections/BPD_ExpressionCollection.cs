@@ -10,7 +10,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// follow the Hashtable rules.
     /// </summary>
     [Serializable]
-    public class BPD_ExpressionCollection : ICloneable, IstringBPD_ExpressionDictionary
+    public class BPD_ExpressionCollection : ICloneable, IstringBPD_ExpressionDictionary, ICollection, IDictionary, IEnumerable
     {
         private System.Collections.Hashtable _innerHash;
         private KeyList _keyList;
@@ -376,7 +376,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// than a copy of its keys.
         /// </summary>
         [Serializable]
-        private sealed class KeyList : IstringCollection
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable
         {
             private BPD_ExpressionCollection _dictionary;
 
@@ -425,7 +425,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class KeyEnumerator : IstringEnumerator
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
 
@@ -459,7 +459,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// Live value view, with the same sharing as KeyList.
         /// </summary>
         [Serializable]
-        private sealed class ValueList : IBPD_ExpressionCollection
+        private sealed class ValueList : IBPD_ExpressionCollection, ICollection, IEnumerable
         {
             private BPD_ExpressionCollection _dictionary;
 
@@ -508,7 +508,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         }
 
         [Serializable]
-        private sealed class ValueEnumerator : IBPD_ExpressionEnumerator
+        private sealed class ValueEnumerator : IBPD_ExpressionEnumerator, IEnumerator
         {
             private readonly IEnumerator _innerEnumerator;
 

@@ -19,7 +19,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// BPD_GroupingCollection
     /// </summary>
     [Serializable]
-    public class BPD_GroupingCollection : IstringBPD_GroupingDictionary
+    public class BPD_GroupingCollection : IstringBPD_GroupingDictionary, ICollection, IDictionary, IEnumerable
     {
         #region Fields
 
@@ -245,7 +245,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// Wraps the table's own enumerator, so modifying the collection during enumeration
         /// invalidates it, just as it would the Hashtable's.
         /// </summary>
-        private sealed class Enumerator : IstringBPD_GroupingEnumerator
+        private sealed class Enumerator : IstringBPD_GroupingEnumerator, IDictionaryEnumerator, IEnumerator
         {
             private readonly System.Collections.IDictionaryEnumerator _innerEnumerator;
             internal Enumerator(BPD_GroupingCollection dictionary)
@@ -291,7 +291,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         #region Nested type: KeyList
 
         [Serializable]
-        private sealed class KeyList : IstringCollection
+        private sealed class KeyList : IstringCollection, ICollection, IEnumerable
         {
             private BPD_GroupingCollection _dictionary;
             internal KeyList(BPD_GroupingCollection dictionary)
@@ -334,7 +334,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         #region Nested type: KeyEnumerator
 
         [Serializable]
-        private sealed class KeyEnumerator : IstringEnumerator
+        private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
         {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal KeyEnumerator(BPD_GroupingCollection dictionary)
@@ -358,7 +358,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         #region Nested type: ValueList
 
         [Serializable]
-        private sealed class ValueList : IBPD_GroupingCollection
+        private sealed class ValueList : IBPD_GroupingCollection, ICollection, IEnumerable
         {
             private BPD_GroupingCollection _dictionary;
             internal ValueList(BPD_GroupingCollection dictionary)
@@ -400,7 +400,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         #region Nested type: ValueEnumerator
 
         [Serializable]
-        private sealed class ValueEnumerator : IBPD_GroupingEnumerator
+        private sealed class ValueEnumerator : IBPD_GroupingEnumerator, IEnumerator
         {
             private readonly System.Collections.IEnumerator _innerEnumerator;
             internal ValueEnumerator(BPD_GroupingCollection dictionary)

@@ -763,7 +763,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// the underlying collection is modified between calling successive enumerators.
         /// </remarks>
         private sealed class Enumerator
-          : IstringBPD_MeasurePointEnumerator
+          : IstringBPD_MeasurePointEnumerator, IDictionaryEnumerator, IEnumerator
         {
             #region Instance Fields
         
@@ -919,7 +919,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// </remarks>
         [Serializable]
         private sealed class KeyEnumerator
-          : IstringEnumerator
+          : IstringEnumerator, IEnumerator
         {
             #region Instance Fields
         
@@ -1015,7 +1015,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// </remarks>
         [Serializable]
         private sealed class KeyList
-          : IstringCollection
+          : IstringCollection, ICollection, IEnumerable
         {
             #region Instance Fields
         
@@ -1171,7 +1171,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// </remarks>
         [Serializable]
         private sealed class ValueList
-          : IBPD_MeasurePointCollection
+          : IBPD_MeasurePointCollection, ICollection, IEnumerable
         {
             #region Instance Fields
         
@@ -1325,7 +1325,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         /// </remarks>
         [Serializable]
         private sealed class ValueEnumerator
-          : IBPD_MeasurePointEnumerator
+          : IBPD_MeasurePointEnumerator, IEnumerator
         {
             #region Instance Fields
         

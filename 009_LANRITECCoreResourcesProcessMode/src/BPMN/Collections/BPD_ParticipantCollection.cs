@@ -9,7 +9,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 	/// A strongly typed collection of <see cref="BPD_Participant"/> objects keyed by <see cref="string"/>.
 	/// </summary>
 	[Serializable()]
-	public class BPD_ParticipantCollection : IstringBPD_ParticipantDictionary
+	public class BPD_ParticipantCollection : IstringBPD_ParticipantDictionary, ICollection, IDictionary, IEnumerable
 	{
 		private Hashtable _innerHash;
 		private KeyList _keyList;
@@ -243,7 +243,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		{
 			Default,
 		}
-		private sealed class Enumerator : IstringBPD_ParticipantEnumerator
+		private sealed class Enumerator : IstringBPD_ParticipantEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			private readonly IDictionaryEnumerator _innerEnumerator;
 			internal Enumerator(BPD_ParticipantCollection dictionary)
@@ -298,7 +298,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class KeyList :
-			IstringCollection
+			IstringCollection, ICollection, IEnumerable
 		{
 			private BPD_ParticipantCollection _dictionary;
 			internal KeyList(BPD_ParticipantCollection dictionary)
@@ -343,7 +343,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class KeyEnumerator :
-			IstringEnumerator
+			IstringEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 			internal KeyEnumerator(BPD_ParticipantCollection dictionary)
@@ -370,7 +370,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 			}
 		}
 		[Serializable()]
-		private sealed class ValueList : IBPD_ParticipantCollection
+		private sealed class ValueList : IBPD_ParticipantCollection, ICollection, IEnumerable
 		{
 			private BPD_ParticipantCollection _dictionary;
 			internal ValueList(BPD_ParticipantCollection dictionary)
@@ -412,7 +412,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 			}
 		}
 		[Serializable()]
-		private sealed class ValueEnumerator : IBPD_ParticipantEnumerator
+		private sealed class ValueEnumerator : IBPD_ParticipantEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 			internal ValueEnumerator(BPD_ParticipantCollection dictionary)

@@ -9,7 +9,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 	///   A strongly typed collection of <see cref="BPD_Grouping"/> objects keyed by a <see cref="string"/>.
 	/// </summary>
 	[Serializable()]
-	public class BPD_PoolCollection : IstringBPD_GroupingList
+	public class BPD_PoolCollection : IstringBPD_GroupingList, ICollection, IEnumerable, IList
 	{
 		private enum Tag { Default }
 		/// <summary>
@@ -337,7 +337,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// MoveNext, Reset and the current-item getters throw.
 		/// </summary>
 		[Serializable()]
-		private sealed class Enumerator : IstringBPD_GroupingEnumerator
+		private sealed class Enumerator : IstringBPD_GroupingEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			internal Enumerator(BPD_PoolCollection collection) { _collection = collection; _version = _collection._version; _index = -1; }
 
@@ -384,7 +384,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// reads pass through to the owning collection.
 		/// </summary>
 		[Serializable()]
-		private sealed class KeyList : IstringList
+		private sealed class KeyList : IstringList, ICollection, IEnumerable, IList
 		{
 			internal KeyList(BPD_PoolCollection collection) { _collection = collection; }
 
@@ -468,7 +468,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 
 		[Serializable()]
-		private sealed class KeyEnumerator : IstringEnumerator
+		private sealed class KeyEnumerator : IstringEnumerator, IEnumerator
 		{
 			internal KeyEnumerator(BPD_PoolCollection collection) { _collection = collection; _version = _collection._version; _index = -1; }
 
@@ -490,7 +490,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		/// This is a read-only view of the values, built the same way as KeyList.
 		/// </summary>
 		[Serializable()]
-		private sealed class ValueList : IBPD_GroupingList
+		private sealed class ValueList : IBPD_GroupingList, ICollection, IEnumerable, IList
 		{
 			internal ValueList(BPD_PoolCollection collection) { _collection = collection; }
 
@@ -574,7 +574,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 
 		[Serializable()]
-		private sealed class ValueEnumerator : IBPD_GroupingEnumerator
+		private sealed class ValueEnumerator : IBPD_GroupingEnumerator, IEnumerator
 		{
 			internal ValueEnumerator(BPD_PoolCollection collection) { _collection = collection; _version = _collection._version; _index = -1; }
 

@@ -63,15 +63,6 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 }
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections 
 {
-	public interface IstringEnumerator
-	{
-		string Current { get; }
-		bool MoveNext();
-		void Reset();
-	}
-}
-namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections 
-{
 	public interface IstringInputSetCollection
 	{
 		int Count { get; }

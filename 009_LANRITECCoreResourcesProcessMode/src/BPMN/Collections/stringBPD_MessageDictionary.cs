@@ -51,7 +51,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 	/// A strongly typed collection of <see cref="BPD_Message"/> objects keyed by <see cref="string"/>.
 	/// </summary>
 	[Serializable()]
-	public class BPD_MessageCollection : IstringBPD_MessageDictionary
+	public class BPD_MessageCollection : IstringBPD_MessageDictionary, ICollection, IDictionary, IEnumerable
 	{
 		private Hashtable _innerHash;
 		private KeyList _keyList;
@@ -279,7 +279,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 			Default
 		}
 		private sealed class Enumerator : 
-			IstringBPD_MessageEnumerator
+			IstringBPD_MessageEnumerator, IDictionaryEnumerator, IEnumerator
 		{
 			private readonly IDictionaryEnumerator _innerEnumerator;
 			internal Enumerator(BPD_MessageCollection dictionary)
@@ -332,7 +332,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class KeyList : 
-			IstringCollection
+			IstringCollection, ICollection, IEnumerable
 		{
 			private BPD_MessageCollection _dictionary;
 			internal KeyList(BPD_MessageCollection dictionary)
@@ -377,7 +377,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class KeyEnumerator : 
-			IstringEnumerator
+			IstringEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 			internal KeyEnumerator(BPD_MessageCollection dictionary)
@@ -404,7 +404,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class ValueList : 
-			IBPD_MessageCollection
+			IBPD_MessageCollection, ICollection, IEnumerable
 		{
 			private BPD_MessageCollection _dictionary;
 			internal ValueList(BPD_MessageCollection dictionary)
@@ -447,7 +447,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		[Serializable()]
 		private sealed class ValueEnumerator : 
-			IBPD_MessageEnumerator
+			IBPD_MessageEnumerator, IEnumerator
 		{
 			private readonly IEnumerator _innerEnumerator;
 			internal ValueEnumerator(BPD_MessageCollection dictionary)

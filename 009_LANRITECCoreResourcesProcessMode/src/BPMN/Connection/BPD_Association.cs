@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Object;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection

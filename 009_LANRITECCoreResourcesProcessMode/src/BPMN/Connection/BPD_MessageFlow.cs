@@ -5,10 +5,7 @@ using System.Xml.Serialization;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Exceptions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.Misc;
-using LANRITEC.Core.Resources.Properties;
-using LANRITEC.Core.Resources.ProcessModel.UserTrack;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using BPObject = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject;
 

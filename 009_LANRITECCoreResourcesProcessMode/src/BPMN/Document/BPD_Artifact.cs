@@ -16,7 +16,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 
-using BPCM;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document
 {

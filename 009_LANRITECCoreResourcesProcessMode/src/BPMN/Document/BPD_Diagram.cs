@@ -200,7 +200,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document
 			 return base.Move(FromParentObject,ToParentObject);
 		}
 
-		public override LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPTree.TreeIconIndex IconIndex() 
+		public override LANRITEC.Core.Resources.ProcessModel.BPObjects.BPTree.TreeIconIndex IconIndex() 
 		{
 			return BPTree.TreeIconIndex.Diagram;
 		}

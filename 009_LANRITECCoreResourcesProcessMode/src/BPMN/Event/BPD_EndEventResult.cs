@@ -4,7 +4,6 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event
     using System.Xml.Serialization;
     using System.Data.OleDb;
 
-    using LANRITEC.Core.Resources.ProcessModel.DataModel;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;

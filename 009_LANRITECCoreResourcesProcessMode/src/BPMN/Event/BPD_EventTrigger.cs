@@ -9,7 +9,6 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
-    using LANRITEC.Core.Resources.ProcessModel.ResourceDisplay;
 
     /// <summary>
     /// Trigger attached to an event. Process, message and rule references are kept as an ID string

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Xml.Serialization;
 
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activity;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Xml.Serialization;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Objects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;

@@ -4,8 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Xml.Serialization;
 using System.Resources;
-using LANRITEC.Core.Resources.ProcessModel.Command;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.MeasurePoint.Collections;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;

@@ -5,7 +5,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.Quantity;
 
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes

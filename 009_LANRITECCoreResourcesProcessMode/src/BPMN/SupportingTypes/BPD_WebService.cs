@@ -1,7 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Documents;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Choreography;
 
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes

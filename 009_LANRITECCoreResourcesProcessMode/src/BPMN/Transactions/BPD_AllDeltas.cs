@@ -8,14 +8,7 @@ using ADODB;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateways;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Tasks;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Diagram;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Swimlanes;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Expressions;
 
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions

@@ -7,7 +7,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 
-using BPCM;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 {

@@ -1,5 +1,4 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.Constants;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 {

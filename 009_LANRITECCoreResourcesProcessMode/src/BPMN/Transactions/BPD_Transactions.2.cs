@@ -3,13 +3,11 @@ using System.Globalization;
 using System.Resources;
 using System.Threading;
 
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activity;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Object;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
-using LANRITEC.Core.Resources.ProcessModel.AOP;
-using LANRITEC.Core.Resources.ProcessModel.AOP.ReadyPoints;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.AdjunctProcessFeatures;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activities;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activities.Events;
 
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 {
