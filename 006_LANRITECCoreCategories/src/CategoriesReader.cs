@@ -69,7 +69,7 @@ namespace LANRITEC.Core.Categories
             monitor = ProgressMonitor.MonitorFor(monitor);
             try
             {
-                monitor.BeginTask(RuntimePlugin.Message.GetString("CategsReader.Progress"), 100);
+                monitor.BeginTask(CategoriesPlugin.Message.GetString("CategsReader.Progress"), 100);
 
                 // An empty root still gets skipped before the throw so the reader is left past the
                 // element.
@@ -294,7 +294,7 @@ namespace LANRITEC.Core.Categories
                                 while (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategory)
                                 {
                                     if (reader.IsStartElement(XmlElemProperties))
-                                        new PersistentPropertiesReader(categorySet).Read(reader, null);
+                                        new PersistentPropertiesReader(category).Read(reader, null);
                                     else
                                         reader.Skip();
                                 }

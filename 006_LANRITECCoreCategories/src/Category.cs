@@ -391,6 +391,7 @@ namespace LANRITEC.Core.Categories {
 	public enum CategoryAttributeType {
 		String = 0,
 		Bool = 1,
+		Boolean = Bool,
 		Decimal = 2,
 		Color = 3,
 	}

@@ -4,7 +4,6 @@ using System.Security.Cryptography;
 using System.IO;
 
 using LANRITEC.Core.Resources.Workspace;
-using LANRITEC.Core.Resources.Resource;
 using LANRITEC.Core.Runtime.Properties;
 
 namespace IXTADOR.AF.Utils.AFObjects
