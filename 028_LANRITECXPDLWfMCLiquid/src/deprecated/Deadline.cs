@@ -65,7 +65,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		}
 
 
-		protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+		protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
 		{
 			// Validate # of occurrences
 			ValidateCount(context);

@@ -374,7 +374,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// The item count is checked before anything is written, so a count outside the bounds
 		/// fails before any child is emitted.
 		/// </summary>
-		protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+		protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
 		{
 			ValidateCount(context);
 		

@@ -217,7 +217,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		}
 		#endregion
 		#region xml methods
-		protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+		protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
 		{
 			ValidateCount(context);
 		

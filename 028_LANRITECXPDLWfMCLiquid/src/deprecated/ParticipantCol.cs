@@ -44,7 +44,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated {
         /// <summary>
         /// Checks the item count against minOccurs and maxOccurs before writing anything.
         /// </summary>
-        protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice) {
+        protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice) {
             this.ValidateCount(context);
             foreach (Participant value in this._coll) {
                 base.ToXml(value.GetBase(), xmlOut, false, this._targetNamespace, context, isOptionalChoice);

@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.deprecated

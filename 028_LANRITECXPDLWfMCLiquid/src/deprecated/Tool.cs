@@ -3,7 +3,7 @@ using System.Xml;
 using System.Reflection;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 {

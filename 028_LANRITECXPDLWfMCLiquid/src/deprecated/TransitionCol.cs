@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 {

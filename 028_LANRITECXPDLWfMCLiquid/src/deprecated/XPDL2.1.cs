@@ -2,8 +2,7 @@ using System ;
 using System.Xml ;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2 ;
 using LiquidTechnologies.LtXmlLib5 ;
-using LiquidTechnologies.LtXmlLib5.ClsInfoTypes ;
-using LiquidTechnologies.LtXmlLib5.Conversions ;
+using static LiquidTechnologies.LtXmlLib5.Conversions ;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 {
@@ -248,7 +247,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
 		#region Implementation
 		
-		protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+		protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
 		 {
   			// The item count is checked against the min/max given at construction before anything
   			// is written.

@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.ComponentModel.Design;
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.RuntimeMessages;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl

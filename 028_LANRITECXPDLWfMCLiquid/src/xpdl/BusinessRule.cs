@@ -3,6 +3,7 @@ using System.Xml;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 using LiquidTechnologies.LtXmlLib5;
+using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 {

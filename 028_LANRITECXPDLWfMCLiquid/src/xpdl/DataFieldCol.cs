@@ -1,4 +1,5 @@
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
+using LiquidTechnologies.LtXmlLib5;
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
  
  /// <summary>

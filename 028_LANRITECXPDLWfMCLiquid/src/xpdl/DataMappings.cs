@@ -1,6 +1,6 @@
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl{
 	using LiquidTechnologies.LtXmlLib5;
-	using LiquidTechnologies.LtXmlLib5.Conversions;
+	using static LiquidTechnologies.LtXmlLib5.Conversions;
 	using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
 	/// <summary>

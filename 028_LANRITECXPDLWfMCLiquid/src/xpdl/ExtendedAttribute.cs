@@ -2,7 +2,7 @@ using System;
 using LiquidTechnologies.LtXmlLib5;
 using System.Xml;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 using System.Reflection;
 using System.Collections; 
 

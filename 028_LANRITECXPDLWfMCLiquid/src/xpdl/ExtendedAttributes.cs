@@ -1,7 +1,7 @@
 using System;
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 using System.Reflection;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {

@@ -1,7 +1,6 @@
 using System.Xml;
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
-using LANRITEC.XPDL.WfMC.Liquid.wpdl;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 {

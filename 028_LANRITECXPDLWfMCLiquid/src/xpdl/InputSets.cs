@@ -1,6 +1,5 @@
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
-using LANRITEC.XPDL.WfMC.Liquid.wpdl;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 {

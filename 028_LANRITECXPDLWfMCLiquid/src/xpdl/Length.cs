@@ -5,7 +5,6 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
  using LiquidTechnologies.LtXmlLib5;
 
  using LANRITEC.XPDL.WfMC.Liquid.xpdl;
- using LANRITEC.XPDL.WfMC.Liquid.xpdl.WorkflowProcess;
  using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
 

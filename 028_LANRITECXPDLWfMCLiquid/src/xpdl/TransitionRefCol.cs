@@ -1,7 +1,7 @@
 using System;
 
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 using Registration = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Registration;
 // Liquid XML Studio generated DataBinder
 // Do not modify this code.

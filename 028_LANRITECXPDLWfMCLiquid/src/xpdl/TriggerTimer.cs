@@ -1,8 +1,7 @@
 using System;
 using System.Reflection;
 using LiquidTechnologies.LtXmlLib5;
-using LiquidTechnologies.LtXmlLib5.CodeGen;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 {

@@ -88,7 +88,7 @@ using LiquidTechnologies.LtXmlLib5;
 		/// <param name="bRegisterNamespaces">This parameter is ignored</param>
 		/// <param name="namespaceUri">This parameter is ignored</param>
 		/// <param name="isOptionalChoice">This parameter is ignored</param>
-		protected override void ToXml(XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+		protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
 		{
 			// The occurrence bounds are checked before anything is written. A collection that
 			// fails the check produces no output.

@@ -1,6 +1,6 @@
 using System.Xml.Schema;
 using System.Reflection;
-using LiquidTechnologies.LtXmlLib5.Conversions;
+using static LiquidTechnologies.LtXmlLib5.Conversions;
 using LiquidTechnologies.LtXmlLib5;
 
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl

@@ -324,7 +324,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /// Checks the item count against the bounds before writing; each item is written with the
         /// collection's namespace.
         /// </summary>
-        protected override void ToXml( XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
+        protected override void ToXml( LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice)
         {
             ValidateCount( context);
 

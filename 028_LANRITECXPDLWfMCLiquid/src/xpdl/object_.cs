@@ -2,7 +2,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
   using System;
   using System.Reflection;
   using LiquidTechnologies.LtXmlLib5;
-  using LiquidTechnologies.LtXmlLib5.Conversions;
+  using static LiquidTechnologies.LtXmlLib5.Conversions;
   using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 
   /// <summary>
