@@ -31,8 +31,13 @@ namespace LiquidTechnologies.LtXmlLib5
 			Changed();
 		}
 
+		/// <summary>
+		/// Removes all items; clearing an empty collection changes nothing and raises no event.
+		/// </summary>
 		public void Clear()
 		{
+			if (_coll.Count == 0)
+				return;
 			_coll.Clear();
 			Changed();
 		}
@@ -247,7 +252,7 @@ namespace LiquidTechnologies.LtXmlLib5
 	/// <summary>
 	/// Attributes of no bound type (the "any attribute" wildcard, or the attributes of an <see cref="Element"/>).
 	/// </summary>
-	public class AttributeCol : IEnumerable
+	public class AttributeCol : XmlObjectBase, IEnumerable
 	{
 		private readonly string _namespaceFilter;
 		private readonly string _processContents;
@@ -281,7 +286,17 @@ namespace LiquidTechnologies.LtXmlLib5
 			get { return _attributes.Count; }
 		}
 
-		public object Clone()
+		public override string Namespace
+		{
+			get { return _targetNamespace; }
+		}
+
+		protected internal override string TargetNamespace
+		{
+			get { return _targetNamespace; }
+		}
+
+		public override object Clone()
 		{
 			AttributeCol copy = new AttributeCol(_namespaceFilter, _processContents, _targetNamespace);
 			foreach (Attribute a in _attributes)

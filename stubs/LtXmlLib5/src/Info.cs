@@ -180,14 +180,18 @@ namespace LiquidTechnologies.LtXmlLib5
 		internal override XmlElement Read(XmlObjectBase owner, XmlElement parent, XmlElement current, XmlSerializationContext context)
 		{
 			XmlCollectionBase col = (XmlCollectionBase)Property.GetValue(owner);
-			XmlElement next = current == null ? null : col.FromXml(parent, current, context, false);
-			col.ValidateCount(context);
+			XmlElement next = current == null ? null : col.FromXml(parent, current, context, IsChoice);
+			// An option of a choice that is not taken holds no items, whatever its bounds.
+			if (!IsChoice || next != current)
+				col.ValidateCount(context);
 			return next;
 		}
 
 		internal override void Write(XmlObjectBase owner, XmlWriter writer, XmlSerializationContext context)
 		{
-			((XmlCollectionBase)Property.GetValue(owner)).ToXml(writer, false, Namespace, context, false);
+			XmlCollectionBase col = (XmlCollectionBase)Property.GetValue(owner);
+			if (!IsChoice || col.Count > 0)
+				col.ToXml(writer, false, Namespace, context, IsChoice);
 		}
 	}
 

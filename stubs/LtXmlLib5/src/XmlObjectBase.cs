@@ -282,7 +282,9 @@ namespace LiquidTechnologies.LtXmlLib5
 			}
 			if (isGroup)
 				return current;
-			if (hasChoice && !chosen && !context.IgnoreMissingChoice)
+			// Mixed content (a class with a text property) may hold text instead of its choice.
+			bool mixed = g != null && g.ClassInfo != null && g.ClassInfo.TextProperty != null;
+			if (hasChoice && !chosen && !mixed && !context.IgnoreMissingChoice)
 				throw new LtInvalidStateException("Element '" + parent.Name + "' holds none of the elements of its choice" + Where(current));
 			if (current != null && !context.IgnoreUnknownElements)
 				throw new LtInvalidStateException("Unexpected element '" + current.Name + "' in '" + parent.Name + "'" + Where(current));
@@ -313,6 +315,9 @@ namespace LiquidTechnologies.LtXmlLib5
 			foreach (XmlNode n in element.ChildNodes)
 				if (n is XmlCharacterData && !(n is XmlComment))
 					text.Append(n.Value);
+			// Indentation around child elements is not text.
+			if (FindFirstSliblingElement(element.FirstChild) != null && text.ToString().Trim() == "")
+				text.Length = 0;
 			g.ClassInfo.TextProperty.SetValue(g, Conversions.FromString(text.ToString(), g.ClassInfo.TextProperty.PropertyType, WhitespaceUtils.WhitespaceRule.Preserve));
 		}
 
