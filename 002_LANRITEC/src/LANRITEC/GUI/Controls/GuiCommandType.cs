@@ -14,7 +14,8 @@ namespace LANRITEC.GUI.Controls
         cmdProperty = 4, //property command
         cmdSpace = 5, //proportional space command
         cmdMoveVertex = 6, //vertex move command
-        cmdMovePort = 7  // port move command
+        cmdMovePort = 7,  // port move command
+        RefreshEditorControl = 8, Move = cmdMove, GraphicScalling = cmdScale
 
     }
 }

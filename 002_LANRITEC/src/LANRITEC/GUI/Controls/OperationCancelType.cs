@@ -16,6 +16,7 @@ namespace LANRITEC.GUI.Controls
         InsertLink = 0x0001,
         Move = 0x0002,
         Scale = 0x0003,
-        Relink = 0x0004
+        Relink = 0x0004,
+        Inserting = InsertShape, Linking = InsertLink, Moving = Move, Scaling = Scale, ReLinking = Relink
     }
 }

@@ -19,7 +19,8 @@ namespace LANRITEC.GUI.Controls
         centerLeft = 7,
         centerRight = 3,
         topCenter = 1,
-        topRight = 2
+        topRight = 2,
+        NW = topLeft, N = topCenter, NE = topRight, E = centerRight, SE = bottomRight, S = bottomCenter, SW = bottomLeft, W = centerLeft, Undefined = -1
     }
 
 }

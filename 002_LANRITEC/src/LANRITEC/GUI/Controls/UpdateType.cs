@@ -15,6 +15,7 @@ namespace LANRITEC.GUI.Controls
         updateOldAndNewPos, //updates the current drawing activity and information of the last activity
         updateDiagramSize, //updates the diagram size
         updatePageSettings, //updates page settings
-        updateDiagramInit //updates information on initialized diagrams
+        updateDiagramInit, //updates information on initialized diagrams
+        HorzLink
     }
 }

@@ -8,7 +8,7 @@ namespace LANRITEC.GUI.Controls.BPMN
     /// <summary>
     /// DiagramControlBPMN class. Derived from DiagramControlBase. 
     /// </summary>
-    public class DiagramControlBPMN : DiagramControlBase
+    public partial class DiagramControlBPMN : DiagramControlBase
     {
         /// <summary>
         /// Raw pointer to an unmanaged macro command, so the class must be compiled with unsafe

@@ -23,6 +23,7 @@ namespace LANRITEC.GUI.Controls.BPMN
         ridProcess = 122,
         ridTask = 121,
         ridTextAnnotation = 126,
+        TaskSmallDark = 130,
 
         //Pool and Lane
         ridLane = 129,
