@@ -22,6 +22,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 		private bool closeButton = true;
 		private string toolTipText = string.Empty;
 		private string tabText;
+		private bool reportedVisible;
 
 		public DockContent()
 		{
@@ -279,6 +280,28 @@ namespace WeifenLuo.WinFormsUI.Docking
 		internal void SetLastShownState(DockState state)
 		{
 			lastShownState = state;
+		}
+
+		/// <summary>
+		/// Raises VisibleChanged once per real change: Mono's forms inside other controls raise it
+		/// twice when the window appears and not at all when shown again after a move.
+		/// </summary>
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			bool visible = Visible;
+			if (visible == reportedVisible)
+				return;
+			reportedVisible = visible;
+			base.OnVisibleChanged(e);
+		}
+
+		/// <summary>
+		/// Raises VisibleChanged when Visible differs from what was last reported.
+		/// </summary>
+		internal void SyncVisible()
+		{
+			if (Visible != reportedVisible)
+				OnVisibleChanged(EventArgs.Empty);
 		}
 
 		protected override void OnTextChanged(EventArgs e)

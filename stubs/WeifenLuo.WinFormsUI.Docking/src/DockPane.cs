@@ -85,6 +85,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 			contents.Add(content);
 			content.Visible = false;
 			host.Controls.Add(content);
+			content.SyncVisible();
 			if (selected == null)
 				Select(content);
 			UpdateStrips();
@@ -99,6 +100,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 			if (index < 0)
 				return;
 			content.Visible = false;
+			content.SyncVisible();
 			contents.RemoveAt(index);
 			host.Controls.Remove(content);
 			if (selected == content)
@@ -120,9 +122,13 @@ namespace WeifenLuo.WinFormsUI.Docking
 			DockContent old = selected;
 			selected = content;
 			if (old != null && old != content)
+			{
 				old.Visible = false;
+				old.SyncVisible();
+			}
 			content.Visible = true;
 			content.BringToFront();
+			content.SyncVisible();
 			UpdateStrips();
 		}
 
