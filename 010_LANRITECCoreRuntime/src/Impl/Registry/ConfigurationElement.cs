@@ -338,6 +338,16 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 			}
 		}
 
+		/// <summary>
+		/// Returns the text (Value) of the first child element of the given name, or null when there
+		/// is none.
+		/// </summary>
+		public string GetText(string childName)
+		{
+			LANRITEC.Core.Runtime.Registry.IConfigurationElement[] found = GetChildren(childName);
+			return found.Length > 0 ? found[0].Value : null;
+		}
+
         public object Parent {
             get{
                 return parent;

@@ -2,6 +2,7 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 {
 	using System;
 	using System.IO;
+	using Path = LANRITEC.Core.Runtime.Path;
 	using System.Xml;
 	using System.Collections;
 	using LANRITEC.Core.Runtime;
