@@ -74,6 +74,9 @@ namespace Obdevo.Tests
 			Assert.False(package.Pools.Pool[1].BoundaryVisible);
 			Assert.Equal("Back office", shop.Lanes.Lane[1].Name);
 			Assert.Equal(400.0, shop.Lanes.Lane[1].Lane_Group.NodeGraphicsInfos.NodeGraphicsInfo[0].Width);
+			Assert.Equal(2, package.MessageFlows.MessageFlows_Group.Count);
+			Assert.Equal("b1", package.MessageFlows.MessageFlows_Group[0].MessageFlow.Target);
+			Assert.False(package.MessageFlows.MessageFlows_Group[1].MessageFlow.IsValidName);
 			Assert.Equal(2, package.WorkflowProcesses.WorkflowProcess.Count);
 			xpdl.WorkflowProcess take = package.WorkflowProcesses.WorkflowProcess[0];
 			Assert.Equal(Enumerations.WorkflowProcess_AdHocOrdering.Sequential, take.AdHocOrdering);

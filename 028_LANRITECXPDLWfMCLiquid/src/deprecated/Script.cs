@@ -1,5 +1,6 @@
 /* Script.cs: the XPDL 1.0 element Script.
-   Written by hand in the style of the generated classes around it (XML namespace http://www.wfmc.org/2002/XPDL1.0). */
+   Added for this build (no generated file held it), in the style of the generated classes around it;
+   XML namespace http://www.wfmc.org/2002/XPDL1.0. */
 using System;
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;

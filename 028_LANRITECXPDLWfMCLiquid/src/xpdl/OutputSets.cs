@@ -1,5 +1,6 @@
 /* OutputSets.cs: the element OutputSets.
-   Written by hand in the style of the generated classes around it (XML namespace http://www.wfmc.org/2004/XPDL2.0alpha). */
+   Added for this build (no generated file held it), in the style of the generated classes around it;
+   XML namespace http://www.wfmc.org/2004/XPDL2.0alpha. */
 using System;
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;

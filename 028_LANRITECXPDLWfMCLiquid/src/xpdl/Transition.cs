@@ -1,5 +1,6 @@
 /* Transition.cs: the element Transition (a sequence flow between two activities).
-   Written by hand in the style of the generated classes around it (XML namespace http://www.wfmc.org/2004/XPDL2.0alpha). */
+   Added for this build (no generated file held it), in the style of the generated classes around it;
+   XML namespace http://www.wfmc.org/2004/XPDL2.0alpha. */
 using System;
 using LiquidTechnologies.LtXmlLib5;
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
@@ -7,7 +8,7 @@ using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 {
     /// <summary>
-    /// A transition from the activity From to the activity To (property To_, as To is used by the attribute table's name).
+    /// A transition from the activity From to the activity To; the attribute To is held in the property To_.
     /// </summary>
     public class Transition : XmlCommonBase
     {
