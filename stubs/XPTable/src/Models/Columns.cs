@@ -270,9 +270,13 @@ namespace XPTable.Models
 				return;
 			}
 			int h = Math.Max(4, bounds.Height - 6);
-			Rectangle swatch = showColorName
-				? new Rectangle(bounds.Left + 3, bounds.Top + 3, h * 2, h)
-				: new Rectangle(AlignedBox(bounds, h).Left - h / 2, bounds.Top + 3, h * 2, h);
+			int w = Math.Max(4, Math.Min(h * 2, bounds.Width - 6));
+			int x = bounds.Left + 3;
+			if (!showColorName && Alignment == ColumnAlignment.Center)
+				x = bounds.Left + (bounds.Width - w) / 2;
+			else if (!showColorName && Alignment == ColumnAlignment.Right)
+				x = bounds.Right - 3 - w;
+			Rectangle swatch = new Rectangle(x, bounds.Top + 3, w, h);
 			using (Brush b = new SolidBrush((Color)cell.Data))
 				g.FillRectangle(b, swatch);
 			g.DrawRectangle(Pens.Black, swatch);

@@ -82,10 +82,12 @@ namespace XPTable.Models
 		/// <summary>Replaces the selection by the cells of the range (corners in any order).</summary>
 		public void SelectCells(int row1, int column1, int row2, int column2)
 		{
+			HashSet<Cell> before = new HashSet<Cell>(cells);
 			int[] old = SelectedIndicies;
 			cells.Clear();
 			AddRange(row1, column1, row2, column2);
-			Changed(old);
+			if (!cells.SetEquals(before))
+				Changed(old);
 		}
 
 		/// <summary>Adds one cell to the selection.</summary>
@@ -97,9 +99,11 @@ namespace XPTable.Models
 		/// <summary>Adds the cells of the range to the selection.</summary>
 		public void AddCells(int row1, int column1, int row2, int column2)
 		{
+			int count = cells.Count;
 			int[] old = SelectedIndicies;
 			AddRange(row1, column1, row2, column2);
-			Changed(old);
+			if (cells.Count != count)
+				Changed(old);
 		}
 
 		/// <summary>Takes one cell out of the selection.</summary>
@@ -109,8 +113,8 @@ namespace XPTable.Models
 			if (cell == null)
 				return;
 			int[] old = SelectedIndicies;
-			cells.Remove(cell);
-			Changed(old);
+			if (cells.Remove(cell))
+				Changed(old);
 		}
 
 		public void Clear()
