@@ -414,6 +414,11 @@ namespace DiagramEngine
 				link.TargetSide = FacingSide(t.Bounds, s.Bounds);
 			Point p1 = PortPoint(s.Bounds, link.SourceSide, link.SourcePort), p2 = PortPoint(t.Bounds, link.TargetSide, link.TargetPort);
 			bool h1 = link.SourceSide % 2 == 1, h2 = link.TargetSide % 2 == 1;
+			// Two middle ports facing each other across an overlap meet in one straight line.
+			if (h1 && h2 && link.SourcePort <= 0 && link.TargetPort <= 0 && Math.Max(s.Bounds.Top, t.Bounds.Top) < Math.Min(s.Bounds.Bottom, t.Bounds.Bottom) && p1.Y != p2.Y)
+				p1.Y = p2.Y = (Math.Max(s.Bounds.Top, t.Bounds.Top) + Math.Min(s.Bounds.Bottom, t.Bounds.Bottom)) / 2;
+			if (!h1 && !h2 && link.SourcePort <= 0 && link.TargetPort <= 0 && Math.Max(s.Bounds.Left, t.Bounds.Left) < Math.Min(s.Bounds.Right, t.Bounds.Right) && p1.X != p2.X)
+				p1.X = p2.X = (Math.Max(s.Bounds.Left, t.Bounds.Left) + Math.Min(s.Bounds.Right, t.Bounds.Right)) / 2;
 			List<Point> pts = new List<Point>();
 			pts.Add(p1);
 			if (h1 && h2 && p1.Y != p2.Y)

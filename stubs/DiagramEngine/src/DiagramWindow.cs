@@ -234,10 +234,10 @@ namespace DiagramEngine
 					DrawShape(g, s);
 				if (Model.LabelShown(s))
 					DrawLabel(g, s);
-				if (s.TemporaryColor != Color.Empty)
+				if (screen && s.TemporaryColor != Color.Empty)
 					using (Pen p = new Pen(s.TemporaryColor, 2))
 						g.DrawRectangle(p, s.Bounds);
-				if (s.ShowFocusRect)
+				if (screen && s.ShowFocusRect)
 					DrawFocus(g, s.Bounds);
 			}
 			if (!screen)
@@ -492,7 +492,7 @@ namespace DiagramEngine
 		}
 
 		/// <summary>
-		/// Writes a canvas area to a file: 1 BMP, 2 JPEG, 3 EMF (a metafile recorded through GDI+).
+		/// Writes a canvas area to a file: 1 BMP, 2 JPEG, 3 EMF (a metafile recorded through GDI+); false when nothing was written.
 		/// </summary>
 		public bool Export(string file, int type, Rectangle area)
 		{
@@ -518,7 +518,8 @@ namespace DiagramEngine
 						Draw(g, false);
 					}
 				}
-				return true;
+				// GDI+ implementations that cannot record metafiles leave the file empty.
+				return new System.IO.FileInfo(file).Length > 0;
 			}
 			using (Bitmap bmp = Render(area))
 				bmp.Save(file, type == 2 ? ImageFormat.Jpeg : ImageFormat.Bmp);
