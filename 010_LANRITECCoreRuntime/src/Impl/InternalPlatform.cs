@@ -436,6 +436,8 @@ namespace LANRITEC.Core.Runtime.Impl
                     applicationName = applicationId != null ? applicationId : AN_DEFAULT_APPLICATION;
                 IConfigurationElement element = null;
                 IExtension extension = registry.GetExtensionPoint("LANRITEC.Core.Runtime.Applications").GetExtension(applicationName);
+                if (extension == null)
+                    Log(new Status(StatusSeverities.Error, "LANRITEC.Core.Runtime", -1, RuntimePlugin.Message.Format("Platform.ApplicationNotFound", applicationName), null));
                 if (extension != null)
                 {
                     IConfigurationElement[] elements = extension.GetConfigurations("run");
