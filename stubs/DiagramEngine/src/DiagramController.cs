@@ -102,7 +102,7 @@ namespace DiagramEngine
 			Selection.Clear();
 			Selection.AddRange(now);
 			Send(DiagramMessage.ShapeSelected, new DiagramNotification());
-			Model.Touch();
+			Model.Repaint();
 		}
 
 		/// <summary>
@@ -328,7 +328,7 @@ namespace DiagramEngine
 					m_valid = ln.Valid;
 					break;
 			}
-			Model.Touch();
+			Model.Repaint();
 		}
 
 		public void MouseUp(uint flags, Point pt)
@@ -394,7 +394,7 @@ namespace DiagramEngine
 						Select(Model.Shapes.Where(x => x.Visible && area.Contains(x.Bounds)).Select(x => x.Id).ToList());
 					break;
 			}
-			Model.Touch();
+			Model.Repaint();
 		}
 
 		/// <summary>
@@ -418,7 +418,7 @@ namespace DiagramEngine
 		{
 			m_track = Track.None;
 			Send(DiagramMessage.CancelOperation, new DiagramNotification { CancelType = type });
-			Model.Touch();
+			Model.Repaint();
 		}
 
 		/// <summary>

@@ -78,6 +78,15 @@ namespace DiagramEngine
 				Changed(this, EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// Asks for a repaint of what changed on screen only (tracking, selection, highlights).
+		/// </summary>
+		public void Repaint()
+		{
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
+		}
+
 		public DiagramShape Get(int id)
 		{
 			DiagramShape s;

@@ -362,7 +362,7 @@ namespace LANRITEC.GUI.Controls
 
 		public void LockSelectionOnShape(int shapeId, bool lockSelection)
 		{
-			Do(shapeId, s => s.SelectionLocked = lockSelection);
+			Do(shapeId, s => s.SelectionLocked = lockSelection, false);
 		}
 
 		#endregion
@@ -520,15 +520,19 @@ namespace LANRITEC.GUI.Controls
 		#region shapes: geometry and labels
 
 		/// <summary>
-		/// Runs an action on a shape by handle and repaints; unknown handles are passed over.
+		/// Runs an action on a shape by handle and repaints; unknown handles are passed over. Only a
+		/// model change marks the diagram dirty.
 		/// </summary>
-		protected void Do(int shapeId, Action<DiagramShape> action)
+		protected void Do(int shapeId, Action<DiagramShape> action, bool modelChange = true)
 		{
 			DiagramShape s = Model.Get(shapeId);
 			if (s == null)
 				return;
 			action(s);
-			Model.Touch();
+			if (modelChange)
+				Model.Touch();
+			else
+				Model.Repaint();
 		}
 
 		protected T Read<T>(int shapeId, Func<DiagramShape, T> read, T def)
@@ -831,17 +835,17 @@ namespace LANRITEC.GUI.Controls
 				Window.Refresh();
 			}
 			else
-				Do(shapeId, s => s.ShowFocusRect = show);
+				Do(shapeId, s => s.ShowFocusRect = show, false);
 		}
 
 		public void SetTemporaryShapeColor(int shapeId, Color color)
 		{
-			Do(shapeId, s => s.TemporaryColor = color);
+			Do(shapeId, s => s.TemporaryColor = color, false);
 		}
 
 		public void ClearTemporaryShapeColor(int shapeId)
 		{
-			Do(shapeId, s => s.TemporaryColor = Color.Empty);
+			Do(shapeId, s => s.TemporaryColor = Color.Empty, false);
 		}
 
 		#endregion
