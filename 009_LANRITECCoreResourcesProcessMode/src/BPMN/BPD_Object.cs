@@ -11,8 +11,6 @@ using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
-using LANRITEC.Core.Runtime.Collections;
-using LANRITEC.Core.Runtime.Xml.Serialization;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;

@@ -105,11 +105,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			/// </summary>
 			private KeyList _keyList;
 		public IstringCollection             Keys         { get { if(_keyList == null) _keyList = new KeyList( this ); return _keyList; } }
-		ICollection        IDictionary.Keys { get { return Keys; } }
+		ICollection        IDictionary.Keys { get { return (ICollection)Keys; } }
 		public object                        SyncRoot     { get { return _innerHash.SyncRoot;    } }
 		private ValueList _valueList;
 		public virtual IBP_ActivityCollection Values       { get { if(_valueList == null) _valueList = new ValueList( this ); return _valueList; } }
-		ICollection      IDictionary.Values        { get { return Values;                     } }
+		ICollection      IDictionary.Values        { get { return (ICollection)Values;                     } }
 
 		public void Add( string key, BP_Activity value ) {
 			// Throws ArgumentException if the key is already present. The indexer setter replaces
@@ -171,11 +171,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 		}
 
 		IDictionaryEnumerator IDictionary.GetEnumerator() {
-			return this.GetEnumerator();
+			return (IDictionaryEnumerator)this.GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() {
-			return this.GetEnumerator();
+			return (IEnumerator)this.GetEnumerator();
 		}
 
 		public void Remove( string key ) {
@@ -245,7 +245,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			}
 
 			IEnumerator IEnumerable.GetEnumerator() {
-				return this.GetEnumerator();
+				return (IEnumerator)this.GetEnumerator();
 			}
 		}
 
@@ -287,7 +287,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			}
 
 			IEnumerator IEnumerable.GetEnumerator() {
-				return this.GetEnumerator();
+				return (IEnumerator)this.GetEnumerator();
 			}
 		}
 

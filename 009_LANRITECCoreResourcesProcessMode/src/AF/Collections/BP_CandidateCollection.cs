@@ -106,7 +106,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		}
 		ICollection IDictionary.Keys
 		{
-			get { return Keys; }
+			get { return (ICollection)Keys; }
 		}
 		public object SyncRoot
 		{
@@ -124,7 +124,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		}
 		ICollection IDictionary.Values
 		{
-			get { return Values; }
+			get { return (ICollection)Values; }
 		}
 		public void Add(string key, BP_Candidate value)
 		{
@@ -182,11 +182,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		}
 		IDictionaryEnumerator IDictionary.GetEnumerator()
 		{
-			return GetEnumerator();
+			return (IDictionaryEnumerator)GetEnumerator();
 		}
 		IEnumerator IEnumerable.GetEnumerator()
 		{
-			return GetEnumerator();
+			return (IEnumerator)GetEnumerator();
 		}
 		public void Remove(string key)
 		{
@@ -309,7 +309,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			}
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				return GetEnumerator();
+				return (IEnumerator)GetEnumerator();
 			}
 			private BP_CandidateCollection _dictionary;
 		}
@@ -375,7 +375,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			}
 			IEnumerator IEnumerable.GetEnumerator()
 			{
-				return GetEnumerator();
+				return (IEnumerator)GetEnumerator();
 			}
 			private BP_CandidateCollection _dictionary;
 		}

@@ -114,7 +114,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
       IEnumerator IEnumerable.GetEnumerator()
       {
-        return GetEnumerator();
+        return (IEnumerator)GetEnumerator();
       }
     }
 
@@ -198,7 +198,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
       IEnumerator IEnumerable.GetEnumerator()
       {
-        return GetEnumerator();
+        return (IEnumerator)GetEnumerator();
       }
     }
 
@@ -378,7 +378,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
     ICollection IDictionary.Keys
     {
-      get { return Keys; }
+      get { return (ICollection)Keys; }
     }
 
     public object SyncRoot
@@ -398,7 +398,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
     ICollection IDictionary.Values
     {
-      get { return Values; }
+      get { return (ICollection)Values; }
     }
 
     #endregion
@@ -475,12 +475,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
     IDictionaryEnumerator IDictionary.GetEnumerator()
     {
-      return GetEnumerator();
+      return (IDictionaryEnumerator)GetEnumerator();
     }
 
     IEnumerator IEnumerable.GetEnumerator()
     {
-      return GetEnumerator();
+      return (IEnumerator)GetEnumerator();
     }
 
     public void Remove(string key)

@@ -158,7 +158,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         ICollection IDictionary.Keys {
-            get { return Keys; }
+            get { return (ICollection)Keys; }
         }
 
         public object SyncRoot {
@@ -174,7 +174,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         ICollection IDictionary.Values {
-            get { return Values; }
+            get { return (ICollection)Values; }
         }
 
         /// <summary>
@@ -241,11 +241,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         IDictionaryEnumerator IDictionary.GetEnumerator() {
-            return GetEnumerator();
+            return (IDictionaryEnumerator)GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator() {
-            return GetEnumerator();
+            return (IEnumerator)GetEnumerator();
         }
 
         public void Remove(string key) {
@@ -309,7 +309,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             }
 
             IEnumerator IEnumerable.GetEnumerator() {
-                return GetEnumerator();
+                return (IEnumerator)GetEnumerator();
             }
 
             public int Count {
@@ -377,7 +377,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             }
 
             IEnumerator IEnumerable.GetEnumerator() {
-                return GetEnumerator();
+                return (IEnumerator)GetEnumerator();
             }
 
             public int Count {
@@ -627,7 +627,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         ICollection IDictionary.Keys {
-            get { return Keys; }
+            get { return (ICollection)Keys; }
         }
 
         public object SyncRoot {
@@ -643,7 +643,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         ICollection IDictionary.Values {
-            get { return Values; }
+            get { return (ICollection)Values; }
         }
 
         /// <summary>
@@ -700,11 +700,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         IDictionaryEnumerator IDictionary.GetEnumerator() {
-            return GetEnumerator();
+            return (IDictionaryEnumerator)GetEnumerator();
         }
 
         IEnumerator IEnumerable.GetEnumerator() {
-            return GetEnumerator();
+            return (IEnumerator)GetEnumerator();
         }
 
         public void Remove(string key) {
@@ -762,7 +762,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             }
 
             IEnumerator IEnumerable.GetEnumerator() {
-                return GetEnumerator();
+                return (IEnumerator)GetEnumerator();
             }
 
             public int Count {
@@ -827,7 +827,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             }
 
             IEnumerator IEnumerable.GetEnumerator() {
-                return GetEnumerator();
+                return (IEnumerator)GetEnumerator();
             }
 
             public int Count {

@@ -137,7 +137,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     ICollection IDictionary.Keys 
     {
-      get { return Keys; }
+      get { return (ICollection)Keys; }
     }
 
     public object SyncRoot 
@@ -155,7 +155,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     ICollection IDictionary.Values 
     {
-      get { return Values; }
+      get { return (ICollection)Values; }
     }
 
     public void Add(string key, BPD_Assignment value) 
@@ -224,12 +224,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     IDictionaryEnumerator IDictionary.GetEnumerator() 
     {
-      return GetEnumerator();
+      return (IDictionaryEnumerator)GetEnumerator();
     }
 
     IEnumerator IEnumerable.GetEnumerator() 
     {
-      return GetEnumerator();
+      return (IEnumerator)GetEnumerator();
     }
 
     public void Remove(string key) 
@@ -354,7 +354,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     
       IEnumerator IEnumerable.GetEnumerator() 
       {
-        return GetEnumerator();
+        return (IEnumerator)GetEnumerator();
       }
     }
 
@@ -407,7 +407,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
   
       IEnumerator IEnumerable.GetEnumerator() 
       {
-        return GetEnumerator();
+        return (IEnumerator)GetEnumerator();
       }
     }
 

@@ -195,7 +195,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
 		public virtual IstringBPD_GroupingEnumerator GetEnumerator() { return new Enumerator(this); }
 
-		IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { return (IEnumerator)GetEnumerator(); }
 
 		public virtual string GetKey(int index)
 		{
@@ -433,7 +433,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
 			public IstringEnumerator GetEnumerator() { return new KeyEnumerator(_collection); }
 
-			IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+			IEnumerator IEnumerable.GetEnumerator() { return (IEnumerator)GetEnumerator(); }
 
 			public int IndexOf(string key) { return _collection.IndexOfKey(key); }
 
@@ -539,7 +539,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
 			public IBPD_GroupingEnumerator GetEnumerator() { return new ValueEnumerator(_collection); }
 
-			IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
+			IEnumerator IEnumerable.GetEnumerator() { return (IEnumerator)GetEnumerator(); }
 
 			public int IndexOf(BPD_Grouping value) { return _collection.IndexOfValue(value); }
 

@@ -205,7 +205,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
             // A null rule is reported as a Warning-severity exception and is not added.
             if (theExpression == null) {
                 string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.IORulesNull");
-                throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Warning, "LANRITEC.Core.Resources.ProcessModel", 0, message));
+                throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Warning, "LANRITEC.Core.Resources.ProcessModel", 0, message, null));
             }
             // The rule is keyed by its ID; what a duplicate ID does depends on the collection's
             // Add.
@@ -274,7 +274,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Reference)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeReferenceError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fReferenceTask = value; 
             }
@@ -295,7 +295,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Manual)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeManualError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fManualTask = value;
             }
@@ -315,7 +315,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Script)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeScriptError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fScriptTask = value; 
             }
@@ -335,7 +335,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.User)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeUserError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fUserTask = value; 
             }
@@ -355,7 +355,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Send)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeSendError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fSendTask = value; 
             }
@@ -375,7 +375,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Receive)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeReceiveError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Task", 0, message, null));
                 }
                 this.fReceiveTask = value; 
             }
@@ -397,7 +397,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
                 if(this.TaskType != BPD_Task.TaskTypes.Service)
                 {
                     string message = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Plugin.GetResourceString("Messages.BPD_Task.TypeServiceError");
-                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task", 0, message));
+                    throw new BPTreeException(new LANRITEC.Core.Runtime.Status(LANRITEC.Core.Runtime.StatusSeverities.Error, "LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task", 0, message, null));
                 }
                 this.fServiceTask = value; 
             }
