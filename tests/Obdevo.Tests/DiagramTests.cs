@@ -120,7 +120,7 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void InsertToolRaisesInsertingOnceAndLinkVetoCancels()
+		public void InsertToolRaisesInsertingOnceLinkVetoCancelsAndRelinkMovesTheEnd()
 		{
 			using (Form form = new Form())
 			{
@@ -141,6 +141,17 @@ namespace Obdevo.Tests
 				DiagramDriver.Drag(dc, new Point(118, 118), new Point(350, 120));
 
 				Assert.Equal(new string[] { "insert 116 {X=501,Y=301}", "link " + a + "-" + b + " 1/3", "cancel " + (int)OperationCancelType.Linking }, seen.ToArray());
+
+				int c = dc.CreateShape(ShapeResourceId.ridTask, "C", "Other", 0);
+				dc.SetShapeOnlyBounds(c, new Rectangle(300, 250, 100, 60));
+				int l = dc.CreateLink(0, 0, a, b, "", true);
+				dc.CanvasSelection = new int[] { l };
+				dc.ShapesAfterReLinking += (s, e) => seen.Add("relink " + e.LinkId + " " + e.MovingHandle + " " + e.TargetId);
+				DiagramDriver.Drag(dc, new Point(300, 118), new Point(350, 280));
+				int side = -1, port = -1;
+				dc.GetPortInformation(l, c, ref side, ref port);
+				Assert.Equal("relink " + l + " 1 " + c, seen[seen.Count - 1]);
+				Assert.Equal(3, side);
 			}
 		}
 

@@ -21,6 +21,7 @@ namespace DiagramEngine
 		ScalingBegin = 1036, ScalingContinue = 1037, ScalingEnd = 1038,
 		InsertingBegin = 1039, InsertingContinue = 1040, InsertingEnd = 1041,
 		LinkingBegin = 1042, LinkingContinue = 1043, LinkingEnd = 1044,
+		RelinkingBegin = 1045, RelinkingContinue = 1046, RelinkingEnd = 1047,
 		ShapeText = 1048,
 		ShapeRemoved = 1049,
 		Rollover = 1050,
@@ -47,9 +48,11 @@ namespace DiagramEngine
 		public int ControlPoint;
 		public int ShapeType;
 		public int ShapeId;
+		/// <summary>Relinking: the link, and the end being dragged (0 source, 1 target).</summary>
+		public int LinkId = -1, MovingHandle;
 		public int SourceId = -1, SourceSide = -1, SourcePort = -1, TargetId = -1, TargetSide = -1, TargetPort = -1;
 		public string Text;
-		/// <summary>Kind of a cancelled operation: 0 insert shape, 1 insert link, 2 move, 3 scale.</summary>
+		/// <summary>Kind of a cancelled operation: 0 insert shape, 1 insert link, 2 move, 3 scale, 4 relink.</summary>
 		public int CancelType;
 	}
 
@@ -60,7 +63,7 @@ namespace DiagramEngine
 	/// </summary>
 	public class DiagramController
 	{
-		private enum Track { None, Pending, Move, Scale, Insert, Link, Select }
+		private enum Track { None, Pending, Move, Scale, Insert, Link, Relink, Select }
 
 		public readonly DiagramModel Model;
 		public readonly List<int> Selection = new List<int>();
@@ -78,7 +81,7 @@ namespace DiagramEngine
 		private Size m_offset;
 		private bool m_valid = true;
 		private double m_sx = 1, m_sy = 1;
-		private int m_cp, m_source = -1, m_target = -1, m_hot;
+		private int m_cp, m_source = -1, m_target = -1, m_hot, m_link, m_end;
 
 		public DiagramController(DiagramModel model)
 		{
@@ -143,6 +146,40 @@ namespace DiagramEngine
 				new Point(r.Right, r.Bottom), new Point(cx, r.Bottom), new Point(r.Left, r.Bottom), new Point(r.Left, cy) };
 		}
 
+		private static bool Near(Point a, Point b)
+		{
+			return Math.Abs(a.X - b.X) <= 4 && Math.Abs(a.Y - b.Y) <= 4;
+		}
+
+		/// <summary>
+		/// A relinking message: the link's ends with the dragged end on the candidate shape.
+		/// </summary>
+		private DiagramNotification Relinking(uint flags, Point pt, int candidate, bool valid)
+		{
+			DiagramShape l = Model.Get(m_link);
+			DiagramNotification n = new DiagramNotification { Flags = flags, Point = pt, LinkId = m_link, MovingHandle = m_end, Valid = valid,
+				SourceId = l.Source, SourceSide = l.SourceSide, SourcePort = l.SourcePort, TargetId = l.Target, TargetSide = l.TargetSide, TargetPort = l.TargetPort };
+			if (candidate >= 0)
+			{
+				DiagramShape c = Model.Get(candidate), other = Model.Get(m_end == 0 ? l.Target : l.Source);
+				DiagramShape probe = new DiagramShape { Source = candidate, Target = other == null ? candidate : other.Id, Form = ShapeForm.Link };
+				Model.Route(probe);
+				if (m_end == 0)
+				{
+					n.SourceId = candidate;
+					n.SourceSide = probe.SourceSide;
+					n.SourcePort = 0;
+				}
+				else
+				{
+					n.TargetId = candidate;
+					n.TargetSide = probe.SourceSide;
+					n.TargetPort = 0;
+				}
+			}
+			return n;
+		}
+
 		private int HandleAt(Point pt)
 		{
 			if (Selection.Count != 1)
@@ -195,7 +232,7 @@ namespace DiagramEngine
 		/// </summary>
 		public Point[] LinkLine
 		{
-			get { return m_track == Track.Link ? new Point[] { m_start, m_current } : null; }
+			get { return m_track == Track.Link || m_track == Track.Relink ? new Point[] { m_start, m_current } : null; }
 		}
 
 		private static Rectangle Span(Point a, Point b)
@@ -231,6 +268,22 @@ namespace DiagramEngine
 			}
 			if (SelectionLocked)
 				return;
+			DiagramShape link = Selection.Count == 1 ? Model.Get(Selection[0]) : null;
+			if (link != null && link.IsLink && link.Points.Count > 1)
+			{
+				m_end = Near(link.Points[0], pt) ? 0 : Near(link.Points[link.Points.Count - 1], pt) ? 1 : -1;
+				if (m_end >= 0)
+				{
+					m_link = link.Id;
+					m_start = link.Points[m_end == 0 ? link.Points.Count - 1 : 0];
+					m_target = -1;
+					if (Send(DiagramMessage.RelinkingBegin, Relinking(flags, pt, -1, true)).Valid)
+						m_track = Track.Relink;
+					else
+						Cancel(4);
+					return;
+				}
+			}
 			int handle = HandleAt(pt);
 			if (handle >= 0)
 			{
@@ -321,6 +374,13 @@ namespace DiagramEngine
 					Rectangle r = Span(m_start, pt);
 					Send(DiagramMessage.InsertingContinue, new DiagramNotification { Flags = flags, Point = r.Location, Size = r.Size, ShapeType = InsertShape });
 					break;
+				case Track.Relink:
+					DiagramShape rl = Model.Get(m_link);
+					int fixedEnd = m_end == 0 ? rl.Target : rl.Source;
+					int[] hits = Model.ShapesAt(pt).Where(i => i != fixedEnd).ToArray();
+					m_target = hits.Length > 0 ? hits[hits.Length - 1] : -1;
+					m_valid = Send(DiagramMessage.RelinkingContinue, Relinking(flags, pt, m_target, m_target > 0)).Valid;
+					break;
 				case Track.Link:
 					int[] under = Model.ShapesAt(pt).Where(i => i != m_source).ToArray();
 					m_target = under.Length > 0 ? under[under.Length - 1] : -1;
@@ -388,6 +448,25 @@ namespace DiagramEngine
 					if (!le.Valid)
 						Cancel(1);
 					break;
+				case Track.Relink:
+					if (!m_valid || m_target <= 0 || !Send(DiagramMessage.RelinkingEnd, Relinking(flags, pt, m_target, true)).Valid)
+					{
+						Cancel(4);
+						break;
+					}
+					DiagramShape moved = Model.Get(m_link);
+					if (m_end == 0)
+					{
+						moved.Source = m_target;
+						moved.SourceAuto = true;
+					}
+					else
+					{
+						moved.Target = m_target;
+						moved.TargetAuto = true;
+					}
+					Model.RouteAll();
+					break;
 				case Track.Select:
 					Rectangle area = Span(m_start, pt);
 					if (area.Width > 2 || area.Height > 2)
@@ -426,7 +505,7 @@ namespace DiagramEngine
 		/// </summary>
 		public void Escape()
 		{
-			int type = InsertShape != 0 ? 0 : InsertLink >= 0 ? 1 : m_track == Track.Move ? 2 : m_track == Track.Scale ? 3 : -1;
+			int type = InsertShape != 0 ? 0 : InsertLink >= 0 ? 1 : m_track == Track.Move ? 2 : m_track == Track.Scale ? 3 : m_track == Track.Relink ? 4 : -1;
 			InsertShape = 0;
 			InsertLink = -1;
 			if (type >= 0)

@@ -144,6 +144,18 @@ namespace LANRITEC.GUI.Controls
 						raise_ShapesAfterLinking(this, l);
 					n.Valid = l.IsValid;
 					break;
+				case DiagramMessage.RelinkingBegin:
+				case DiagramMessage.RelinkingContinue:
+				case DiagramMessage.RelinkingEnd:
+					ShapesReLinkingEventArgs r = new ShapesReLinkingEventArgs(n.Point, n.LinkId, n.MovingHandle, n.SourceId, n.SourceSide, n.SourcePort, n.TargetId, n.TargetSide, n.TargetPort, n.Valid, keys);
+					if (message == DiagramMessage.RelinkingBegin)
+						raise_ShapesBeforeReLinking(this, r);
+					else if (message == DiagramMessage.RelinkingContinue)
+						raise_ShapesDuringReLinking(this, r);
+					else
+						raise_ShapesAfterReLinking(this, r);
+					n.Valid = r.IsValid;
+					break;
 				case DiagramMessage.CancelOperation:
 					raise_OperationCanceled(this, (OperationCancelType)n.CancelType);
 					break;
