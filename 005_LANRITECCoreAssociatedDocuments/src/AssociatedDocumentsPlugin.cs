@@ -2,6 +2,9 @@ namespace LANRITEC.Core.AssociatedDocuments
 {
 	using System;
 	using LANRITEC.Core.Runtime;
+	using LANRITEC.Core.Runtime.Properties;
+	using LANRITEC.Core.Resources.Workspace;
+	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 
 	/// <summary>
 	/// The associated documents plug-in. On startup it registers the factories that give workspace
@@ -22,15 +25,17 @@ namespace LANRITEC.Core.AssociatedDocuments
 		{
 			base.Startup();
 			adaFactory = new ADAFactory();
-			adaFactory.Register();
+			Platform.AdapterManager.RegisterAdapters(adaFactory, typeof(IWorkspaceNode));
+			Platform.AdapterManager.RegisterAdapters(adaFactory, typeof(BPD_Base));
+			Platform.AdapterManager.RegisterAdapters(adaFactory, typeof(IPersistentPropertiesHolder));
 			managerFactory = new ADManagerFactory();
-			managerFactory.Register();
+			Platform.AdapterManager.RegisterAdapters(managerFactory, typeof(IPersistentPropertiesHolder));
 		}
 
 		public override void Shutdown()
 		{
-			managerFactory.Unregister();
-			adaFactory.Unregister();
+			Platform.AdapterManager.UnregisterAdapters(managerFactory);
+			Platform.AdapterManager.UnregisterAdapters(adaFactory);
 			base.Shutdown();
 		}
 	}

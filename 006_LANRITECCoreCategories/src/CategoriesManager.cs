@@ -469,7 +469,7 @@ namespace LANRITEC.Core.Categories
 			{
 				IPersistentPropertiesHolder pph = target as IPersistentPropertiesHolder;
 				if (pph != null)
-					pph.SetPersistentProperty(CategoriesPersistentProperty, null);
+					pph.SetPersistentProperty(CategoriesPersistentProperty, (string)null);
 			}
 			ISessionPropertiesHolder sph = target as ISessionPropertiesHolder;
 			if (sph != null)

@@ -1,5 +1,8 @@
 using System;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Properties;
+using LANRITEC.Core.Resources.Workspace;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 
 namespace LANRITEC.Core.Categories
 {
@@ -47,15 +50,16 @@ namespace LANRITEC.Core.Categories
 			base.Startup();
 			SetMessageBaseName(MessageBaseName);
 			managerAdapterFactory = new CategoriesManager.ManagerAdapterFactory();
-			managerAdapterFactory.Register();
+			Platform.AdapterManager.RegisterAdapters(managerAdapterFactory, typeof(IProject));
 			categoriesAdapterFactory = new CategoriesManager.CategoriesAdapterFactory();
-			categoriesAdapterFactory.Register();
+			Platform.AdapterManager.RegisterAdapters(categoriesAdapterFactory, typeof(IGraphicalObjectAttr));
+			Platform.AdapterManager.RegisterAdapters(categoriesAdapterFactory, typeof(IPersistentPropertiesHolder));
 		}
 
 		public override void Shutdown()
 		{
-			categoriesAdapterFactory.Unregister();
-			managerAdapterFactory.Unregister();
+			Platform.AdapterManager.UnregisterAdapters(categoriesAdapterFactory);
+			Platform.AdapterManager.UnregisterAdapters(managerAdapterFactory);
 			base.Shutdown();
 		}
 

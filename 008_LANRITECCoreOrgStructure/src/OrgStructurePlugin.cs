@@ -1,5 +1,6 @@
 using System;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Resources.Workspace;
 
 namespace LANRITEC.Core.OrgStructure
 {
@@ -22,12 +23,12 @@ namespace LANRITEC.Core.OrgStructure
 		{
 			base.Startup();
 			managerAdapterFactory = new OrgStructureManager.AdapterFactory();
-			managerAdapterFactory.Register();
+			Platform.AdapterManager.RegisterAdapters(managerAdapterFactory, typeof(IProject));
 		}
 
 		public override void Shutdown()
 		{
-			managerAdapterFactory.Unregister();
+			Platform.AdapterManager.UnregisterAdapters(managerAdapterFactory);
 			base.Shutdown();
 		}
 	}
