@@ -7,5 +7,4 @@ namespace LANRITEC.GUI
 	/// </summary>
 	public delegate void PartEventHandler( Object sender, PartEventArgs args );
 	public delegate void PartSelectionChangedEventHandler( Object sender, PartSelectionChangedEventArgs args );
-	public delegate void PropertyChangedHandler(Object sender, PropertyChangedArgs pca);
 }

@@ -1,3 +1,4 @@
+using LANRITEC.Core.Runtime;
 using System.Collections.Generic;
 using LANRITEC.Util;
 using System.Collections;

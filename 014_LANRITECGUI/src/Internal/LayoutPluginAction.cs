@@ -1,3 +1,4 @@
+using LANRITEC.Core.Runtime;
 using System;
 using System.Collections;
 using LANRITEC.GUI.Viewers;

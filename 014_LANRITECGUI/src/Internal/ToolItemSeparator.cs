@@ -4,8 +4,6 @@ using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Resources;
-using LANRITEC.GUI.Widgets;
-using LANRITEC.GUI.Widgets.WorkbenchTab;
 
 namespace LANRITEC.GUI.Internal
 {

@@ -62,7 +62,7 @@ namespace LANRITEC.GUI.Update
             // thread.
             if (GUIPlugin.Workbench.InvokeRequired)
             {
-                GUIPlugin.Workbench.Invoke(new ShowUpdateDialogDelegate(ShowUpdateDialog), installers);
+                GUIPlugin.Workbench.Invoke(new ShowUpdateDialogDelegate(ShowUpdateDialog), new object[] { installers });
             }
             else
             {

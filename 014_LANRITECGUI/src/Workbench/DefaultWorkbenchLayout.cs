@@ -10,7 +10,6 @@ using WeifenLuo.WinFormsUI.Docking;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Util;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.Util;
 using LANRITEC.GUI.Viewers;

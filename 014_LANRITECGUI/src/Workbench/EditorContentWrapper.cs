@@ -1,5 +1,6 @@
 #region Namespace Imports
 
+using LANRITEC.Core.Runtime;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using LANRITEC.Util;
-using LANRITEC.GUI.Dialogs.Menus;
 using LANRITEC.GUI.Actions;
 
 namespace LANRITEC.GUI.Internal.Actions

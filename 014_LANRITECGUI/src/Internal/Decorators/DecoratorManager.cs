@@ -6,7 +6,6 @@ using LANRITEC.Core.Runtime.Registry;
 using System.Collections;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Resources;
-using LANRITEC.GUI.Exceptions;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Actions;
 

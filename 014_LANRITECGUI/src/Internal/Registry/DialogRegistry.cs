@@ -5,7 +5,6 @@ using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Resources;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Registry;
-using LANRITEC.GUI.Plugin.Registry;
 using LANRITEC.GUI.Plugin;
 
 using LANRITEC.Util;
@@ -34,7 +33,7 @@ namespace LANRITEC.GUI.Internal.Registry
 				if (pageType == null || pageType.Equals(String.Empty))
 					dialogs[id] = new DialogDescriptor(element, element.GetText(IWorkbenchConstants.TAG_DESCRIPTION));
 				else
-					dialogs[id] = new WizardDescriptor( element, pageType, element.GetText(IWorkbenchConstants.TAG_DESCRIPTION) );
+					dialogs[id] = new WizardPageDescriptor(null, element, element.GetText(IWorkbenchConstants.TAG_DESCRIPTION));
 			}
 		}
 

@@ -38,7 +38,7 @@ namespace LANRITEC.GUI.Internal.Registry
 				// still register.
 				string description = GetDescription(element);
 				DialogDescriptor message = new DialogDescriptor(element, description);
-				dialogRegistry.Add(message);
+				dialogRegistry.Add(message.ConfigurationElement);
 			}
 			catch (CoreException e) 
 			{

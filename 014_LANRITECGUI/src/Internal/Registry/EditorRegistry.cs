@@ -8,8 +8,6 @@ using System.IO;
 using System.Resources;
 using System.Windows.Forms;
 using WinForms=System.Windows.Forms;
-using LANRITEC.Core.Runtime.PluginSystem;
-using LANRITEC.GUI.Panels.Interfaces;
 using LANRITEC.Util;
 
 namespace LANRITEC.GUI.Internal.Registry {

@@ -1,0 +1,245 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+
+namespace LANRITEC.Util
+{
+	/// <summary>
+	/// Shows the wait cursor while a long operation runs (use with <c>using</c>); nested
+	/// operations keep it until the outermost ends.
+	/// </summary>
+	public sealed class WaitOperation : IDisposable
+	{
+		[ThreadStatic]
+		private static int depth;
+		private static Cursor previous;
+		private bool disposed;
+
+		public WaitOperation()
+		{
+			if (depth++ == 0)
+			{
+				previous = Cursor.Current;
+				Cursor.Current = Cursors.WaitCursor;
+			}
+		}
+
+		public void Dispose()
+		{
+			if (disposed)
+				return;
+			disposed = true;
+			if (--depth == 0)
+				Cursor.Current = previous != null ? previous : Cursors.Default;
+		}
+	}
+
+	/// <summary>
+	/// Runs delegates on the thread that made the queue (the UI thread), waiting for them
+	/// (Invoke) or not (BeginInvoke).
+	/// </summary>
+	public class DelegateQueue : Component
+	{
+		private Control marshal;
+
+		public DelegateQueue(IContainer container)
+		{
+			if (container != null)
+				container.Add(this);
+			marshal = new Control();
+			marshal.CreateControl();
+		}
+
+		public object Invoke(Delegate method, object[] args)
+		{
+			if (marshal == null || !marshal.InvokeRequired)
+				return method.DynamicInvoke(args);
+			return marshal.Invoke(method, args);
+		}
+
+		public IAsyncResult BeginInvoke(Delegate method, object[] args)
+		{
+			return marshal.BeginInvoke(method, args);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && marshal != null)
+			{
+				marshal.Dispose();
+				marshal = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Loads images embedded in the GUI assembly.
+	/// </summary>
+	public sealed class ResourceHelper
+	{
+		private ResourceHelper()
+		{
+		}
+
+		/// <summary>
+		/// The bitmap embedded under the name, or null when there is none.
+		/// </summary>
+		public static Bitmap LoadBitmap(string name)
+		{
+			using (Stream stream = typeof(ResourceHelper).Assembly.GetManifestResourceStream(name))
+			{
+				if (stream == null)
+					return null;
+				return new Bitmap(Image.FromStream(stream));
+			}
+		}
+	}
+
+	/// <summary>
+	/// The icon the Windows shell shows for files of an extension (none elsewhere).
+	/// </summary>
+	public sealed class IconExtractor
+	{
+		public enum IconSize
+		{
+			Large = 0x0,
+			Small = 0x1
+		}
+
+		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+		private struct SHFILEINFO
+		{
+			public IntPtr hIcon;
+			public int iIcon;
+			public uint dwAttributes;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
+			public string szDisplayName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)]
+			public string szTypeName;
+		}
+
+		private const uint SHGFI_ICON = 0x100;
+		private const uint SHGFI_USEFILEATTRIBUTES = 0x10;
+		private const uint FILE_ATTRIBUTE_NORMAL = 0x80;
+
+		[DllImport("shell32.dll", CharSet = CharSet.Auto)]
+		private static extern IntPtr SHGetFileInfo(string path, uint attributes, ref SHFILEINFO info, uint size, uint flags);
+
+		[DllImport("user32.dll")]
+		private static extern bool DestroyIcon(IntPtr handle);
+
+		private IconExtractor()
+		{
+		}
+
+		/// <summary>
+		/// The shell icon of the extension (e.g. ".txt"), or null when the shell gives none.
+		/// </summary>
+		public static Icon IconFromExtensionShell(string extension, IconSize size)
+		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return null;
+			try
+			{
+				SHFILEINFO info = new SHFILEINFO();
+				SHGetFileInfo(extension, FILE_ATTRIBUTE_NORMAL, ref info, (uint)Marshal.SizeOf(info),
+					SHGFI_ICON | SHGFI_USEFILEATTRIBUTES | (uint)size);
+				if (info.hIcon == IntPtr.Zero)
+					return null;
+				Icon icon = (Icon)Icon.FromHandle(info.hIcon).Clone();
+				DestroyIcon(info.hIcon);
+				return icon;
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+	}
+}
+
+namespace LANRITEC.GUI.Controls.FontComboBox
+{
+	/// <summary>
+	/// Win32 LOGFONT (the fields the font lists read, in the native layout).
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+	public struct LOGFONT
+	{
+		public int Height;
+		public int Width;
+		public int Escapement;
+		public int Orientation;
+		public int Weight;
+		public byte Italic;
+		public byte Underline;
+		public byte StrikeOut;
+		public byte CharSetX;
+		public byte OutPrecision;
+		public byte ClipPrecision;
+		public byte Quality;
+		public byte PitchAndFamily;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string FaceName;
+	}
+
+	/// <summary>
+	/// Win32 ENUMLOGFONT.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+	public struct ENUMLOGFONT
+	{
+		public LOGFONT LogFont;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
+		public string FullName;
+		[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 32)]
+		public string Style;
+	}
+
+	/// <summary>
+	/// Win32 NEWTEXTMETRIC.
+	/// </summary>
+	[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
+	public struct NEWTEXTMETRIC
+	{
+		public int tmHeight;
+		public int tmAscent;
+		public int tmDescent;
+		public int tmInternalLeading;
+		public int tmExternalLeading;
+		public int tmAveCharWidth;
+		public int tmMaxCharWidth;
+		public int tmWeight;
+		public int tmOverhang;
+		public int tmDigitizedAspectX;
+		public int tmDigitizedAspectY;
+		public char tmFirstChar;
+		public char tmLastChar;
+		public char tmDefaultChar;
+		public char tmBreakChar;
+		public byte tmItalic;
+		public byte tmUnderlined;
+		public byte tmStruckOut;
+		public byte tmPitchAndFamily;
+		public byte tmCharSet;
+		public int ntmFlags;
+		public int ntmSizeEM;
+		public int ntmCellHeight;
+		public int ntmAvgWidth;
+	}
+
+	/// <summary>
+	/// Font types reported by EnumFontFamilies.
+	/// </summary>
+	public enum FontType
+	{
+		RASTER_FONTTYPE = 0x1,
+		DEVICE_FONTTYPE = 0x2,
+		TRUETYPE_FONTTYPE = 0x4
+	}
+}
