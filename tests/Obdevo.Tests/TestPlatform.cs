@@ -1,11 +1,13 @@
 using System;
+using System.IO;
 using LANRITEC.Core.Runtime.Impl;
 using Xunit;
 
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// Starts the platform once in this test process on build/Plugins, as the loader does
+	/// Starts the platform once in this test process on build/Plugins (and the tests' own
+	/// Data/Plugins folder, when there is one), as the loader does
 	/// (InternalPlatform.Startup), so that tests reach plug-ins through the registry
 	/// (Platform.PluginRegistry, Platform.GetPlugin). Use it through the "Platform" collection:
 	/// <c>[Collection(TestPlatform.Collection)]</c>. It has no member of a plug-in type, because
@@ -33,7 +35,12 @@ namespace Obdevo.Tests
 				if (started)
 					return;
 				PluginAssemblies.Install();
-				InternalPlatform.Startup(new string[] { PluginAssemblies.PluginsRoot }, PluginAssemblies.BuildRoot, new string[0]);
+				// Tests may contribute manifests of their own in Data/Plugins (copied beside the tests).
+				string testPlugins = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Plugins");
+				string[] pluginPaths = Directory.Exists(testPlugins)
+					? new string[] { PluginAssemblies.PluginsRoot, testPlugins }
+					: new string[] { PluginAssemblies.PluginsRoot };
+				InternalPlatform.Startup(pluginPaths, PluginAssemblies.BuildRoot, new string[0]);
 				started = true;
 			}
 		}

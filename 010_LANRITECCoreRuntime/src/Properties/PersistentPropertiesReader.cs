@@ -21,6 +21,7 @@ namespace LANRITEC.Core.Runtime.Properties
 	{
 		private readonly IDictionary table;
 		private readonly IDictionary<string, object> dictionary;
+		private readonly IPersistentPropertiesHolder owner;
 
 		public PersistentPropertiesReader(Hashtable properties)
 		{
@@ -30,6 +31,14 @@ namespace LANRITEC.Core.Runtime.Properties
 		public PersistentPropertiesReader(Dictionary<string, object> properties)
 		{
 			dictionary = properties;
+		}
+
+		/// <summary>
+		/// Reads into the persistent properties of the owner (SetPersistentProperty).
+		/// </summary>
+		public PersistentPropertiesReader(IPersistentPropertiesHolder owner)
+		{
+			this.owner = owner;
 		}
 
 		public virtual IStatus Read(string fileName, IProgressMonitor monitor)
@@ -115,8 +124,10 @@ namespace LANRITEC.Core.Runtime.Properties
 		{
 			if (table != null)
 				table[name] = value;
-			else
+			else if (dictionary != null)
 				dictionary[name] = value;
+			else
+				owner.SetPersistentProperty(name, value);
 		}
 	}
 }
