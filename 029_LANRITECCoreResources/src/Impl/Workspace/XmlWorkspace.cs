@@ -244,15 +244,21 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 		#region XPath
 
 		/// <summary>
-		/// "/" and the project's name, followed by the project's own reference.
+		/// "/" and the project's name, followed by the project's own reference. An object whose project
+		/// cannot be found from it is looked for in every project.
 		/// </summary>
 		public string GetXPath(object target)
 		{
 			if (target == this)
 				return "/";
-			IProject project = FindProject(target);
-			string xpath = project == null ? null : project.GetXPath(target);
-			return xpath == null ? null : "/" + project.Name + xpath;
+			IProject found = FindProject(target);
+			foreach (IProject project in found != null ? new IProject[] { found } : Projects)
+			{
+				string xpath = project.GetXPath(target);
+				if (xpath != null)
+					return "/" + project.Name + xpath;
+			}
+			return null;
 		}
 
 		public object EvaluateXPath(string xpath)
