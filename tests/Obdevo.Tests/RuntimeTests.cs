@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Runtime.Impl;
 using LANRITEC.Core.Runtime.Impl.Registry;
 using LANRITEC.Core.Runtime.Preferences;
@@ -184,6 +185,72 @@ namespace Obdevo.Tests
 			Assert.Equal(new byte[] { 0, 1, 254, 255 }, (byte[])read["blob"]);
 			Assert.Equal(4, read.Count);
 		}
+
+		[Fact]
+		public void FailingJobIsLoggedAndCanBeScheduledAgain()
+		{
+			List<IStatus> logged = new List<IStatus>();
+			System.Threading.ManualResetEvent seen = new System.Threading.ManualResetEvent(false);
+			LoggingEventHandler handler = delegate(object sender, LoggingEventArgs e)
+			{
+				if (e.Status.Message != null && e.Status.Message.Contains("broken job"))
+				{
+					logged.Add(e.Status);
+					seen.Set();
+				}
+			};
+			Platform.Logging += handler;
+			try
+			{
+				DelegateJob job = new DelegateJob("broken job", delegate { throw new InvalidOperationException("no"); });
+				job.Schedule();
+				Assert.True(seen.WaitOne(10000));
+				Assert.Equal(StatusSeverities.Error, logged[0].Severity);
+				Assert.IsType<InvalidOperationException>(logged[0].Exception);
+				System.Threading.SpinWait.SpinUntil(() => job.State == LANRITEC.Core.Runtime.Jobs.Internal.InternalJob.None, 5000);
+				bool ran = false;
+				DelegateJob second = new DelegateJob("second", delegate { ran = true; return Status.OK; });
+				second.Schedule();
+				Assert.True(System.Threading.SpinWait.SpinUntil(() => ran, 10000));
+			}
+			finally
+			{
+				Platform.Logging -= handler;
+			}
+		}
+
+		[Fact]
+		public void UndoAndRedoTakeTheLatestCommandTheFilterAccepts()
+		{
+			UndoStackUtility stack = UndoStackUtility.Instance;
+			stack.ClearAll(null);
+			List<string> trace = new List<string>();
+			CommandMacro macro = new CommandMacro("macro");
+			macro.AddCommand(new TracingCommand("a", trace));
+			macro.AddCommand(new TracingCommand("b", trace));
+			Assert.True(macro.Do());
+			Assert.True(new TracingCommand("other", trace).Do());
+
+			stack.Undo(new NameFilter("macro"));
+			Assert.Equal(new string[] { "+a", "+b", "+other", "-b", "-a" }, trace.ToArray());
+			Assert.True(stack.CanUndo(new NameFilter("other")));
+			Assert.False(stack.CanUndo(new NameFilter("macro")));
+			stack.Redo(new NameFilter("macro"));
+			Assert.Equal("+b", trace[trace.Count - 1]);
+			Assert.True(new TracingCommand("new", trace).Do());
+			Assert.False(stack.CanRedo(null));
+			stack.ClearAll(null);
+		}
+
+		[Fact]
+		public void PathVariablesExpandToPlatformFolders()
+		{
+			IPath[] state = Platform.ExpandPathVariables(new RPath("ignored/${state}/x.txt"));
+			Assert.Single(state);
+			Assert.Equal(InternalPlatform.GetStateLocation(false).Append("x.txt").ToString(), state[0].ToString());
+			IPath[] plain = Platform.ExpandPathVariables(new RPath("a/${unknown}/b"));
+			Assert.Equal("a/${unknown}/b", plain[0].ToString());
+		}
 	}
 
 	/// <summary>
@@ -210,6 +277,58 @@ namespace Obdevo.Tests
 			foreach (IStatus child in status.Children)
 				all.AddRange(Messages(child));
 			return all;
+		}
+	}
+
+	internal class DelegateJob : LANRITEC.Core.Runtime.Jobs.Job
+	{
+		private readonly Func<IStatus> work;
+
+		public DelegateJob(string name, Func<IStatus> work) : base(name)
+		{
+			this.work = work;
+		}
+
+		public override IStatus Run(IProgressMonitor monitor)
+		{
+			return work();
+		}
+	}
+
+	internal class TracingCommand : CommandBase
+	{
+		private readonly List<string> trace;
+
+		public TracingCommand(string name, List<string> trace) : base(name)
+		{
+			this.trace = trace;
+		}
+
+		public override bool Execute()
+		{
+			trace.Add("+" + Name);
+			return base.Execute();
+		}
+
+		public override bool Unexecute()
+		{
+			trace.Add("-" + Name);
+			return base.Unexecute();
+		}
+	}
+
+	internal class NameFilter : ICommandFilter
+	{
+		private readonly string name;
+
+		public NameFilter(string name)
+		{
+			this.name = name;
+		}
+
+		public bool Accept(ICommand command)
+		{
+			return command.Name == name;
 		}
 	}
 }
