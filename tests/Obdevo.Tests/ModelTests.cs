@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Linq;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
+using LANRITEC.Core.Resources.StructuredFile;
+using LANRITEC.Core.Resources.Workspace;
+using LANRITEC.Core.Runtime;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The process model plug-in (009) with the platform started on build/Plugins: .model files
+	/// through their structured file manager, transactions, copy and paste.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class ModelTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "obdevo-model-" + Guid.NewGuid().ToString("N"));
+		readonly IProject project;
+		readonly string dir;
+
+		public ModelTests(TestPlatform platform)
+		{
+			Assert.IsType<ProcessModelPlugin>(Platform.GetPlugin(ProcessModelPlugin.Identifier));
+			dir = Path.Combine(root, "Demo");
+			project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+		}
+
+		public void Dispose()
+		{
+			new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+			if (Directory.Exists(root))
+				Directory.Delete(root, true);
+		}
+
+		/// <summary>
+		/// The model of the tests: a diagram with its pool, two lanes, a start event, two tasks, an
+		/// exclusive gateway, an end event and the sequence flows between them.
+		/// </summary>
+		internal sealed class Sample
+		{
+			public BPMNTree Tree = new BPMNTree();
+			public BPD_Diagram Diagram;
+			public BPD_Pool Pool;
+			public BPD_Swimlane Lane1, Lane2;
+			public BPD_StartEvent Start;
+			public BPD_Task Check, Ship;
+			public BPD_Gateway Gateway;
+			public BPD_EndEvent End;
+
+			public Sample()
+			{
+				Diagram = (BPD_Diagram)Do(new BPD_CreateDiagramTransaction("diagram", Tree, Tree.BPMNRoot, "Orders", "tester", "", true, Tree.BPMNRoot));
+				Pool = (BPD_Pool)Diagram.Pools[0];
+				Lane1 = (BPD_Swimlane)Do(new BPD_CreateLaneTransaction("lane", Tree, Pool, "Sales", Diagram));
+				Lane2 = (BPD_Swimlane)Do(new BPD_CreateLaneTransaction("lane", Tree, Pool, "Store", Diagram));
+				Start = (BPD_StartEvent)Do(new BPD_CreateStartEventTransaction("start", Tree, Lane1, "Order in", BPD_EventTrigger.BPD_Triggers.None, Diagram));
+				Check = (BPD_Task)Do(new BPD_CreateTaskTransaction("task", Tree, Lane1, "Check order", Diagram));
+				Gateway = (BPD_Gateway)Do(new BPD_CreateXORGatewayTransaction("xor", Tree, Lane1, "In stock?", Diagram));
+				Ship = (BPD_Task)Do(new BPD_CreateTaskTransaction("task", Tree, Lane2, "Ship", Diagram));
+				End = (BPD_EndEvent)Do(new BPD_CreateEndEventTransaction("end", Tree, Lane2, "Done", Diagram));
+				Flow(Start, Check);
+				Flow(Check, Gateway);
+				Flow(Gateway, Ship);
+				Flow(Gateway, End);
+				Flow(Ship, End);
+			}
+
+			public BPObject Do(BPTreeTransactionBase t)
+			{
+				Assert.True(t.Do());
+				Assert.NotNull(t.TargetObject);
+				return t.TargetObject;
+			}
+
+			public static IFile AddFile(IProject project, string name)
+			{
+				AddWorkspaceNodeTransaction t = new AddWorkspaceNodeTransaction("Add", Path.Combine(project.RootFolder.URI, name), typeof(IFile).FullName, project.RootFolder);
+				Assert.True(t.Do());
+				return (IFile)t.WorkspaceNode;
+			}
+
+			public BPD_SequenceFlow Flow(BPD_Base from, BPD_Base to)
+			{
+				return (BPD_SequenceFlow)Do(new BPD_CreateSequenceFlowTransaction("flow", Tree, from, "", from, to, Diagram));
+			}
+		}
+
+		[Fact]
+		public void ModelIsSavedAndOpenedAgainEqualWithBackups()
+		{
+			Sample m = new Sample();
+			m.Tree.URI = Path.Combine(dir, "orders.model");
+			m.Tree.BackupGenerations = 2;
+			Assert.True(m.Tree.Save());
+			IFile file = Sample.AddFile(project, "orders.model");
+
+			IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
+			Assert.IsType<ModelFileManager>(manager);
+			manager.Open(file, null);
+			BPMNTree opened = ModelFileManager.GetTree(file);
+			Assert.NotNull(opened);
+			Assert.NotSame(m.Tree, opened);
+			BPObject diagram = opened.FindOneByID(m.Diagram.ID);
+			Assert.True(new BPEquals().Equals(m.Diagram, diagram));
+			BPD_Pool pool = (BPD_Pool)opened.FindOneByID(m.Pool.ID);
+			Assert.Equal(new[] { "Sales", "Store" }, pool.Lanes.Cast<BPD_Swimlane>().Select(l => l.Name).OrderBy(n => n));
+			BPD_Gateway gateway = (BPD_Gateway)opened.FindOneByID(m.Gateway.ID);
+			Assert.Equal(2, gateway.GetTargetList().Count);
+
+			// A changed model differs; saving it again rotates the older files into .1 and .2.
+			((BPD_Task)opened.FindOneByID(m.Ship.ID)).Name = "Ship goods";
+			Assert.False(new BPEquals().Equals(m.Diagram, diagram));
+			string first = File.ReadAllText(file.URI);
+			opened.Save();
+			string second = File.ReadAllText(file.URI);
+			opened.Save();
+			string third = File.ReadAllText(file.URI);
+			opened.Save();
+			Assert.Equal(third, File.ReadAllText(file.URI + ".1"));
+			Assert.Equal(second, File.ReadAllText(file.URI + ".2"));
+			Assert.False(File.Exists(file.URI + ".3"));
+			Assert.DoesNotContain("Ship goods", first);
+			Assert.Contains("Ship goods", second);
+			manager.Close(file, null);
+			Assert.False(manager.IsOpen(file));
+		}
+	}
+}
