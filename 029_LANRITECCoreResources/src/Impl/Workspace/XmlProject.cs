@@ -201,11 +201,17 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 
 		/// <summary>
 		/// Writes an empty project file for a new project; a location without the file name of a
-		/// project is taken as the project's folder.
+		/// project is taken as the project's folder. A project file that is already there is read,
+		/// not overwritten.
 		/// </summary>
 		internal void Create(string path)
 		{
 			uri = ProjectFile(path);
+			if (File.Exists(uri))
+			{
+				Load(uri, null);
+				return;
+			}
 			Directory.CreateDirectory(Location);
 			isOpen = true;
 			Save(uri, null);
