@@ -12,8 +12,8 @@ namespace LANRITEC.Core.Runtime
 	/// </summary>
 	public class Path : IPath
 	{
-		public const char SEPARATOR = '/';
-		public const char DEVICE_SEPARATOR = ':';
+		private const char SEPARATOR = '/';
+		private const char DEVICE_SEPARATOR = ':';
 
 		private static readonly string[] NoSegments = new string[0];
 

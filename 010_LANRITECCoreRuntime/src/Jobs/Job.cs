@@ -8,17 +8,6 @@ namespace LANRITEC.Core.Runtime.Jobs
 	/// </summary>
 	public abstract class Job : InternalJob
 	{
-		/// <summary>Priority of short interactive work.</summary>
-		public const int Interactive = 10;
-		/// <summary>Priority of short work.</summary>
-		public const int Short = 20;
-		/// <summary>Priority of long work (the default).</summary>
-		public const int Long = 30;
-		/// <summary>Priority of build work.</summary>
-		public const int Build = 40;
-		/// <summary>Priority of decoration work.</summary>
-		public const int Decorate = 50;
-
 		protected Job(string name) : base(name)
 		{
 		}

@@ -17,14 +17,6 @@ namespace LANRITEC.Core.Runtime.ProgressMonitors
 		}
 
 		/// <summary>
-		/// The monitor the task runs on.
-		/// </summary>
-		public IProgressMonitor Monitor
-		{
-			get { return monitor; }
-		}
-
-		/// <summary>
 		/// Marks the task done; a second call does nothing.
 		/// </summary>
 		public void Dispose()

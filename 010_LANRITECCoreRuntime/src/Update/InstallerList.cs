@@ -100,7 +100,7 @@ namespace LANRITEC.Core.Runtime.Update
 		/// <summary>
 		/// Reads a manifest from a stream.
 		/// </summary>
-		public static InstallerList Deserialize(Stream input)
+		private static InstallerList Deserialize(Stream input)
 		{
 			return (InstallerList)new XmlSerializer(typeof(InstallerList)).Deserialize(input);
 		}

@@ -198,11 +198,6 @@ namespace LANRITEC.Core.Runtime.Jobs.Internal
 			thread.IsBackground = true;
 		}
 
-		public System.Threading.Thread Instance
-		{
-			get { return thread; }
-		}
-
 		public void Start()
 		{
 			thread.Start();
