@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using LANRITEC.Core.Resources;
@@ -16,6 +18,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Command;
 using Xunit;
 using Path = System.IO.Path;
 
@@ -94,6 +97,11 @@ namespace Obdevo.Tests
 				return (IFile)t.WorkspaceNode;
 			}
 
+			public static string[] Names(BPObject parent)
+			{
+				return ((ICollection)parent.Children.Values).Cast<BPObject>().Select(o => o.Name).OrderBy(n => n).ToArray();
+			}
+
 			public BPD_SequenceFlow Flow(BPD_Base from, BPD_Base to)
 			{
 				return (BPD_SequenceFlow)Do(new BPD_CreateSequenceFlowTransaction("flow", Tree, from, "", from, to, Diagram));
@@ -138,6 +146,85 @@ namespace Obdevo.Tests
 			Assert.Contains("Ship goods", second);
 			manager.Close(file, null);
 			Assert.False(manager.IsOpen(file));
+		}
+
+		/// <summary>
+		/// Undoes and redoes only the command it was made for (the undo stack is shared).
+		/// </summary>
+		internal sealed class Only : ICommandFilter
+		{
+			readonly ICommand command;
+			public Only(ICommand command) { this.command = command; }
+			public bool Accept(ICommand c) { return c == command; }
+		}
+
+		[Fact]
+		public void CreateAndDeleteAreUndoneAndRedone()
+		{
+			Sample m = new Sample();
+			UndoStackUtility stack = UndoStackUtility.Instance;
+			BPD_CreateTaskTransaction create = new BPD_CreateTaskTransaction("task", m.Tree, m.Lane2, "Invoice", m.Diagram);
+			BPD_Task invoice = (BPD_Task)m.Do(create);
+			Assert.Same(invoice, m.Tree.FindOneByID(invoice.ID));
+			stack.Undo(new Only(create));
+			Assert.Null(m.Tree.FindOneByID(invoice.ID));
+			Assert.DoesNotContain("Invoice", Sample.Names(m.Lane2));
+			stack.Redo(new Only(create));
+			Assert.Same(invoice, m.Tree.FindOneByID(invoice.ID));
+			Assert.Contains("Invoice", Sample.Names(m.Lane2));
+
+			// Deleting a task takes its sequence flows along; undo brings both back.
+			int flows = m.Tree.BPMN_Connections.Count;
+			BPD_DeleteTaskTransaction delete = new BPD_DeleteTaskTransaction("delete", m.Tree, m.Ship, m.Diagram);
+			Assert.True(delete.Do());
+			Assert.Null(m.Tree.FindOneByID(m.Ship.ID));
+			Assert.Equal(flows - 2, m.Tree.BPMN_Connections.Count);
+			stack.Undo(new Only(delete));
+			Assert.Same(m.Ship, m.Tree.FindOneByID(m.Ship.ID));
+			Assert.Equal(flows, m.Tree.BPMN_Connections.Count);
+			stack.Redo(new Only(delete));
+			Assert.Null(m.Tree.FindOneByID(m.Ship.ID));
+		}
+
+		[Fact]
+		public void SectionIsCopiedAndPasted()
+		{
+			Sample m = new Sample();
+			BPClipboardData data = new BP_ClipboardSection(new ArrayList { m.Check }).CreateClipboardData();
+			Assert.True(data.IsValidParent(m.Lane2));
+			BP_ClipboardSection section = BP_ClipboardSection.CreateFromClipboardData(data);
+			BPD_PasteSectionTransaction paste = new BPD_PasteSectionTransaction("paste", m.Tree, m.Lane2, section, m.Diagram);
+			Assert.True(paste.Do());
+			BPObject copy = section.GetCopiedRootItems().Single();
+			Assert.IsType<BPD_Task>(copy);
+			Assert.Equal("Check order", copy.Name);
+			Assert.NotEqual(m.Check.ID, copy.ID);
+			Assert.Same(m.Lane2, copy.Parent);
+			Assert.Same(copy, m.Tree.FindOneByID(copy.ID));
+			UndoStackUtility.Instance.Undo(new Only(paste));
+			Assert.Null(m.Tree.FindOneByID(copy.ID));
+			Assert.Same(m.Check, m.Tree.FindOneByID(m.Check.ID));
+		}
+
+		[Fact]
+		public void MalformedModelFileGivesTheReadError()
+		{
+			File.WriteAllText(Path.Combine(dir, "broken.model"), "<Model><BPTreeObjects><BPObject");
+			IFile file = Sample.AddFile(project, "broken.model");
+			List<IStatus> logged = new List<IStatus>();
+			LoggingEventHandler listener = (s, e) => logged.Add(e.Status);
+			Platform.Logging += listener;
+			try
+			{
+				ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Open(file, null);
+			}
+			finally
+			{
+				Platform.Logging -= listener;
+			}
+			IStatus error = logged.Single(st => st.Message.StartsWith("Error while reading"));
+			Assert.Equal(string.Format("Error while reading {0} model file", file.URI), error.Message);
+			Assert.IsType<InvalidOperationException>(error.Exception);
 		}
 	}
 }
