@@ -184,6 +184,17 @@ namespace Obdevo.Tests
 			Assert.Equal(0.25, read["ratio"]);
 			Assert.Equal(new byte[] { 0, 1, 254, 255 }, (byte[])read["blob"]);
 			Assert.Equal(4, read.Count);
+
+			// Inside a larger document the reader goes on after the element.
+			PersistentPropertiesHolder holder = new PersistentPropertiesHolder();
+			System.Xml.XmlReader xml = System.Xml.XmlReader.Create(new StringReader(
+				"<set><properties/><properties><property name='a' value='1.5'/><property name='b'>x</property></properties><next/></set>"));
+			xml.ReadStartElement("set");
+			Assert.True(new PersistentPropertiesReader(holder).Read(xml, null).IsOK);
+			Assert.True(new PersistentPropertiesReader(holder).Read(xml, null).IsOK);
+			Assert.True(xml.IsStartElement("next"));
+			Assert.Equal(1.5, holder.GetPersistentProperty("a", 0.0));
+			Assert.Equal("x", holder.GetPersistentProperty("b", ""));
 		}
 
 		[Fact]

@@ -70,8 +70,13 @@ namespace LANRITEC.Core.Runtime.Properties
 			{
 				if (reader.MoveToContent() != XmlNodeType.Element || reader.LocalName != PersistentPropertiesWriter.XmlElemProperties)
 					return Status.OK;
+				// The whole element is consumed, so that a caller reading a larger document goes on
+				// after it.
 				if (reader.IsEmptyElement)
+				{
+					reader.Read();
 					return Status.OK;
+				}
 				reader.ReadStartElement(PersistentPropertiesWriter.XmlElemProperties);
 				while (reader.MoveToContent() == XmlNodeType.Element)
 				{
@@ -97,6 +102,8 @@ namespace LANRITEC.Core.Runtime.Properties
 						Put(name, value);
 					ProgressMonitor.CheckCancelled(monitor);
 				}
+				if (reader.NodeType == XmlNodeType.EndElement)
+					reader.ReadEndElement();
 			}
 			catch (OperationCancelledException)
 			{
