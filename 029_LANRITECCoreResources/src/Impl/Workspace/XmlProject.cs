@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
@@ -252,11 +251,11 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			XmlElement properties = element[PersistentPropertiesWriter.XmlElemProperties];
 			if (properties == null)
 				return;
-			Hashtable table = new Hashtable();
+			IStatus status;
 			using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(properties.OuterXml)))
-				new PersistentPropertiesReader(table).Read(stream, ProgressMonitor.MonitorFor(monitor));
-			foreach (DictionaryEntry entry in table)
-				holder.SetPersistentProperty((string)entry.Key, entry.Value);
+				status = new PersistentPropertiesReader(holder).Read(stream, ProgressMonitor.MonitorFor(monitor));
+			if (!status.IsOK)
+				ResourcesPlugin.Instance.Log(status);
 		}
 
 		private static void WriteChildren(XmlWriter writer, AbstractFolder folder, IProgressMonitor monitor)
