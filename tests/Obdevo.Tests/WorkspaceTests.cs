@@ -43,6 +43,12 @@ namespace Obdevo.Tests
 		[Fact]
 		public void RenameAndPasteChangeTheDiskAndAreUndone() { using (WorkspaceScenario s = new WorkspaceScenario()) s.RenameAndPasteChangeTheDiskAndAreUndone(); }
 
+		[Fact]
+		public void WorkspaceRemembersItsProjects() { using (WorkspaceScenario s = new WorkspaceScenario()) s.WorkspaceRemembersItsProjects(); }
+
+		[Fact]
+		public void AddRefusesOutsideFilesAndAddsOnce() { using (WorkspaceScenario s = new WorkspaceScenario()) s.AddRefusesOutsideFilesAndAddsOnce(); }
+
 	}
 
 	internal class WorkspaceScenario : IDisposable
@@ -223,6 +229,30 @@ namespace Obdevo.Tests
 			UndoStackUtility.Instance.Undo(new Only(paste));
 			Assert.False(File.Exists(copy));
 			Assert.Empty(sub.Files);
+		}
+
+		public void WorkspaceRemembersItsProjects()
+		{
+			IProject project = NewProject("Kept");
+			project.Close(null, true);
+			((XmlWorkspace)ws).Save(ws.URI, null); // as the navigator does when the workbench closes
+			XmlWorkspace next = new XmlWorkspace(ws.URI);
+			next.Load(null);
+			IProject again = next.FindProject(project.URI);
+			Assert.Equal("Kept", again.Name);
+			Assert.False(again.IsOpen);
+		}
+
+		public void AddRefusesOutsideFilesAndAddsOnce()
+		{
+			IProject project = NewProject("Once");
+			IFile a = (IFile)Add(Path.Combine(root, "Once", "a.txt"), typeof(IFile), project);
+			AddWorkspaceNodeTransaction twice = new AddWorkspaceNodeTransaction("Add", a.URI, typeof(IFile).FullName, project);
+			Assert.False(twice.Do());
+			Assert.Same(a, twice.WorkspaceNode);
+			File.WriteAllText(Path.Combine(root, "outside.txt"), "x");
+			Assert.False(new AddWorkspaceNodeTransaction("Add", Path.Combine(root, "outside.txt"), typeof(IFile).FullName, project).Do());
+			Assert.Equal(new[] { a }, project.RootFolder.Files);
 		}
 
 		/// <summary>
