@@ -121,10 +121,11 @@ namespace LANRITEC.GUI.Internal.Registry
 	}
 
 	/// <summary>
-	/// Reads the ImageRegistry extensions:
-	/// <c>&lt;imageRegistry name="WorkbenchIcons" resource="Images.WorkbenchIcons"/&gt;</c> registers the
-	/// image strip <c>resource</c> (with its <c>resource.Names</c>) of the plug-in's resources under
-	/// <c>name</c>.
+	/// Reads the ImageRegistry extensions. Each <c>&lt;imageRegistry name resource baseName&gt;</c>
+	/// registers an image strip (with its names in <c>resource.Names</c>, '|'-separated, each image
+	/// as wide as the strip is high) under <c>name</c>. With <c>baseName</c> the strip is read from
+	/// that embedded resource table of the plug-in's assembly (e.g. <c>baseName="Main"</c>);
+	/// without it <c>resource</c> is a <c>pr:</c> name of the plug-in's plugin.resources.
 	/// </summary>
 	internal class ImageRegistryReader : RegistryReader
 	{
@@ -135,18 +136,24 @@ namespace LANRITEC.GUI.Internal.Registry
 			if (element.Name != tagImageRegistry)
 				return false;
 			string name = element.GetAttribute("name");
-			string resource = element.GetAttribute("resource");
+			string resource = element.GetAttributeAsIs("resource");
 			if (name == null || name.Length == 0 || resource == null || resource.Length == 0)
 			{
 				LogMissingAttribute(element, name == null || name.Length == 0 ? "name" : "resource");
 				return true;
 			}
 			IPluginDescriptor plugin = element.Extension.PluginDescriptor;
+			string baseName = element.GetAttribute("baseName");
 			try
 			{
+				if (baseName != null && baseName.Length > 0)
+				{
+					GUIPlugin.Instance.AddImageRegistry(name, new ImageListImageRegistry(baseName, plugin.Plugin.GetType().Assembly, resource));
+					return true;
+				}
 				System.Drawing.Image strip = plugin.GetResourceObject(resource) as System.Drawing.Image;
 				string names = plugin.GetResourceString(resource + ImageListImageRegistry.ImageNamesResourceNameSuffix);
-				if (strip == null || names == null)
+				if (strip == null)
 					LogError(element, "Image strip not found: " + resource);
 				else
 					GUIPlugin.Instance.AddImageRegistry(name, new ImageListImageRegistry(strip, names));
