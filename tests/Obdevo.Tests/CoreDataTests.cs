@@ -188,5 +188,23 @@ namespace Obdevo.Tests
 			manager.RemoveOrganizationUnit(m.Pool, opened);
 			Assert.Same(role, manager.GetOrganizationUnit(m.Pool));
 		}
+
+		[Fact]
+		public void CategoriesReaderDropsWhatItCannotUse()
+		{
+			Assert.IsType<CategoriesPlugin>(Platform.GetPlugin(CategoriesPlugin.PluginId));
+			string xml = "<categorySets><categorySet id='A' name='Set A'><xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='category'>"
+				+ "<xs:attribute name='id' type='xs:string'/><xs:attribute name='name' type='xs:string'/><xs:attribute name='size' type='xs:decimal'/>"
+				+ "<xs:attribute name='shape' type='xs:polygon'/></xs:element></xs:schema>"
+				+ "<category id='ok' name='Fine' size='3'/><category id='noname' size='1'/><category id='nosize' name='No size'/></categorySet>"
+				+ "<categorySet id='B'/></categorySets>";
+			CategoriesManager manager = new CategoriesManager();
+			CoreException e = Assert.Throws<CoreException>(() => new CategoriesReader(manager).Read(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)), null));
+			Assert.True(e.Status.Matches((int)StatusSeverities.Error));	// set B, which has no definition
+			CategorySet a = manager.CategorySets.Single();
+			Assert.Equal(new[] { "id", "name", "size" }, a.Definition.Attributes.Select(x => x.Id));
+			Assert.Equal(new[] { "ok" }, a.Categories.Select(c => c.Id));
+			Assert.Equal(3m, a.Categories[0].GetAttributeValue("size", 0m));
+		}
 	}
 }

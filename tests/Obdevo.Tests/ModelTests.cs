@@ -226,5 +226,22 @@ namespace Obdevo.Tests
 			Assert.Equal(string.Format("Error while reading {0} model file", file.URI), error.Message);
 			Assert.IsType<InvalidOperationException>(error.Exception);
 		}
+
+		[Fact]
+		public void ModelAskingForADatabaseOpensFromItsFile()
+		{
+			// No database provider answers here (ADO stand-in), so the read from the database
+			// fails inside the code's own handlers and the model is what its file holds.
+			Sample m = new Sample();
+			m.Tree.Settings.PersistenceOptions = BPTreeSettings.LoadingOptions.AlwaysReadDB;
+			m.Tree.Settings.ConnectionString = "Provider=SQLOLEDB;Data Source=(local);Initial Catalog=AF";
+			m.Tree.URI = Path.Combine(dir, "db.model");
+			Assert.True(m.Tree.Save());
+			IFile file = Sample.AddFile(project, "db.model");
+			ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Open(file, null);
+			BPMNTree opened = ModelFileManager.GetTree(file);
+			Assert.Equal(BPTreeSettings.LoadingOptions.AlwaysReadDB, opened.Settings.PersistenceOptions);
+			Assert.True(new BPEquals().Equals(m.Diagram, opened.FindOneByID(m.Diagram.ID)));
+		}
 	}
 }
