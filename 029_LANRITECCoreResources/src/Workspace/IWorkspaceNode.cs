@@ -115,8 +115,6 @@ namespace LANRITEC.Core.Resources.Workspace
 		/// </summary>
 		void Close(IProgressMonitor monitor, bool save);
 
-		void Save(IProgressMonitor monitor);
-
 		IFile FindFile(string uri);
 
 		IFile FindFile(IPath path);
@@ -164,8 +162,6 @@ namespace LANRITEC.Core.Resources.Workspace
 		void EnqueueAddition(IWorkspaceNode node);
 
 		void EnqueueModification(IWorkspaceNode node);
-
-		void EnqueueRemoval(IWorkspaceNode node);
 
 		/// <summary>
 		/// Raises the events of the queued changes.

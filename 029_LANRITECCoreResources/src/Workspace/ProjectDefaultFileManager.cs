@@ -48,11 +48,6 @@ namespace LANRITEC.Core.Resources.Workspace
 		/// </summary>
 		public event ProjectDefaultFileChangedHandler Changed;
 
-		public string Extension
-		{
-			get { return extension; }
-		}
-
 		protected string PropertyName
 		{
 			get { return PropertyPrefix + extension; }
@@ -98,7 +93,7 @@ namespace LANRITEC.Core.Resources.Workspace
 		/// <summary>
 		/// True for a file with this manager's extension.
 		/// </summary>
-		public bool IsManaged(IFile file)
+		private bool IsManaged(IFile file)
 		{
 			return file != null && string.Equals(file.FileExtension, extension, StringComparison.OrdinalIgnoreCase);
 		}

@@ -51,8 +51,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			get { return project; }
 		}
 
-		[Browsable(false)]
-		public string RelativePath
+		internal string RelativePath
 		{
 			get { return relativePath; }
 		}

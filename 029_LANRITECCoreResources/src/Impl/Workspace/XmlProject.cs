@@ -57,8 +57,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 		/// <summary>
 		/// The folder of the .amproject file.
 		/// </summary>
-		[Browsable(false)]
-		public string Location
+		internal string Location
 		{
 			get { return System.IO.Path.GetDirectoryName(uri); }
 		}
@@ -166,7 +165,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			isOpen = false;
 		}
 
-		public void Save(IProgressMonitor monitor)
+		internal void Save(IProgressMonitor monitor)
 		{
 			Save(uri, monitor);
 		}
@@ -175,7 +174,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 		/// Writes the project file at <paramref name="path"/>. A closed project is not written, so
 		/// that its folders and files are kept.
 		/// </summary>
-		public void Save(string path, IProgressMonitor monitor)
+		internal void Save(string path, IProgressMonitor monitor)
 		{
 			if (!isOpen)
 				return;

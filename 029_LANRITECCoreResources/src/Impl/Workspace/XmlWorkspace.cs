@@ -296,7 +296,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			Enqueue(Change.Modification, node);
 		}
 
-		public void EnqueueRemoval(IWorkspaceNode node)
+		internal void EnqueueRemoval(IWorkspaceNode node)
 		{
 			Enqueue(Change.Removal, node);
 		}

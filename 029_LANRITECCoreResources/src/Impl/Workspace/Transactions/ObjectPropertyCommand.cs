@@ -51,11 +51,6 @@ namespace LANRITEC.Core.Resources.Impl.Workspace.Transactions
 			get { return targetObject; }
 		}
 
-		public PropertyDescriptor Property
-		{
-			get { return descriptor; }
-		}
-
 		public override bool Execute()
 		{
 			if (descriptor == null)
