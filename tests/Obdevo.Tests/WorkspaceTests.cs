@@ -132,6 +132,11 @@ namespace Obdevo.Tests
 			Assert.IsType<TestFileManager>(types.GetManager(typed));
 			Assert.Equal("Obdevo.Tests.TestEditor", types.GetManagerId(typed));
 			Assert.Null(types.GetManager(plain));
+			// The managers the process model and organisation structure plug-ins contribute.
+			IFile model = (IFile)Add(Path.Combine(root, "Typed", "m.MODEL"), typeof(IFile), project);
+			IFile org = (IFile)Add(Path.Combine(root, "Typed", "o.orgstructure"), typeof(IFile), project);
+			Assert.Equal("ModelFileManager", types.GetManager(model).GetType().Name);
+			Assert.Equal("OrgStructureFileManager", types.GetManager(org).GetType().Name);
 			List<IFile> opened = new List<IFile>();
 			types.AfterOpen += (s, a) => opened.Add(a.File);
 			types.GetManager(typed).Open(typed, null);
