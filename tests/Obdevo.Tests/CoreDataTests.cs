@@ -106,8 +106,11 @@ namespace Obdevo.Tests
 			Assert.False(l.GetAttributeValue("urgent", true));
 
 			// As the project's default categories file it gives the project its manager, which
-			// stores assignments on the targets.
-			CategoriesManager.ProjectDefaultManager.SetDefault(project, file);
+			// stores assignments on the targets. (Set through a manager of its own: the Changed
+			// handler of CategoriesManager's one would init the new manager a second time while its
+			// background init runs, and the two race on the file watcher.)
+			new ProjectDefaultFileManager(CategoriesManager.CategoriesFileExtension).SetDefault(project, file);
+			Assert.Same(file, CategoriesManager.ProjectDefaultManager.GetDefault(project));
 			CategoriesManager manager = CategoriesManager.GetManager(project);
 			Assert.NotNull(manager);
 			Wait.Until(() => manager.GetCategorySet("Prio") != null && manager.GetCategorySet("Prio").Categories.Length == 2);
