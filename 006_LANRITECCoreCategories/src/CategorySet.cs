@@ -108,12 +108,7 @@ namespace LANRITEC.Core.Categories
 		/// </summary>
 		public void InsertCategory(int index, Category category)
 		{
-			index = Math.Max(0, Math.Min(index, categories.Length));
-			Category[] newCategories = new Category[categories.Length + 1];
-			Array.Copy(categories, 0, newCategories, 0, index);
-			newCategories[index] = category;
-			Array.Copy(categories, index, newCategories, index + 1, categories.Length - index);
-			categories = newCategories;
+			categories = CategoryArrays.Insert(categories, index, category);
 			category.CategorySet = this;
 			OnModified(category);
 		}
@@ -131,10 +126,7 @@ namespace LANRITEC.Core.Categories
 			if (index < 0 || index >= categories.Length)
 				return;
 			Category category = categories[index];
-			Category[] newCategories = categories.Length > 1 ? new Category[categories.Length - 1] : EmptyCategories;
-			Array.Copy(categories, 0, newCategories, 0, index);
-			Array.Copy(categories, index + 1, newCategories, index, categories.Length - index - 1);
-			categories = newCategories;
+			categories = CategoryArrays.RemoveAt(categories, index, EmptyCategories);
 			OnModified(category);
 		}
 

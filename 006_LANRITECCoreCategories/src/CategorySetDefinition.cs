@@ -71,12 +71,7 @@ namespace LANRITEC.Core.Categories
 		/// </summary>
 		public void InsertAttribute(int index, CategoryAttribute attribute)
 		{
-			index = Math.Max(0, Math.Min(index, attributes.Length));
-			CategoryAttribute[] newAttributes = new CategoryAttribute[attributes.Length + 1];
-			Array.Copy(attributes, 0, newAttributes, 0, index);
-			newAttributes[index] = attribute;
-			Array.Copy(attributes, index, newAttributes, index + 1, attributes.Length - index);
-			attributes = newAttributes;
+			attributes = CategoryArrays.Insert(attributes, index, attribute);
 			OnModified();
 		}
 
@@ -87,10 +82,7 @@ namespace LANRITEC.Core.Categories
 		{
 			if (index < 0 || index >= attributes.Length)
 				return;
-			CategoryAttribute[] newAttributes = attributes.Length > 1 ? new CategoryAttribute[attributes.Length - 1] : EmptyAttributes;
-			Array.Copy(attributes, 0, newAttributes, 0, index);
-			Array.Copy(attributes, index + 1, newAttributes, index, attributes.Length - index - 1);
-			attributes = newAttributes;
+			attributes = CategoryArrays.RemoveAt(attributes, index, EmptyAttributes);
 			OnModified();
 		}
 
@@ -98,6 +90,38 @@ namespace LANRITEC.Core.Categories
 		{
 			if (categorySet != null)
 				categorySet.OnModified(null);
+		}
+	}
+
+	/// <summary>
+	/// Copy-on-write changes of the arrays that sets and definitions hand out, so an array read
+	/// earlier stays as it was.
+	/// </summary>
+	internal static class CategoryArrays
+	{
+		/// <summary>
+		/// A copy with the item at the index, clamped to [0, Length].
+		/// </summary>
+		public static T[] Insert<T>(T[] items, int index, T item)
+		{
+			index = Math.Max(0, Math.Min(index, items.Length));
+			T[] result = new T[items.Length + 1];
+			Array.Copy(items, 0, result, 0, index);
+			result[index] = item;
+			Array.Copy(items, index, result, index + 1, items.Length - index);
+			return result;
+		}
+
+		/// <summary>
+		/// A copy without the item at the index (which must be in range); the empty array when none
+		/// is left.
+		/// </summary>
+		public static T[] RemoveAt<T>(T[] items, int index, T[] empty)
+		{
+			T[] result = items.Length > 1 ? new T[items.Length - 1] : empty;
+			Array.Copy(items, 0, result, 0, index);
+			Array.Copy(items, index + 1, result, index, items.Length - index - 1);
+			return result;
 		}
 	}
 }
