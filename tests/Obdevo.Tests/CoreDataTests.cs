@@ -16,6 +16,10 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
+using IXTADOR.AF.Utils;
+using IXTADOR.AF.Utils.Database;
+using IXTADOR.AF.Utils.Organization;
+using AFOrganization = IXTADOR.AF.Utils.Organization.Organization;
 using Xunit;
 using Path = System.IO.Path;
 
@@ -208,6 +212,18 @@ namespace Obdevo.Tests
 			Assert.Equal(new[] { "id", "name", "size" }, a.Definition.Attributes.Select(x => x.Id));
 			Assert.Equal(new[] { "ok" }, a.Categories.Select(c => c.Id));
 			Assert.Equal(3m, a.Categories[0].GetAttributeValue("size", 0m));
+		}
+
+		[Fact]
+		public void AFUtilsNeedsAnOpenConnectionAndWritesParameters()
+		{
+			Assert.IsType<UtilsPlugin>(Platform.GetPlugin(UtilsPlugin.Identifier));
+			AFOrganization org = new AFOrganization(new DatabaseWrapper(), null);
+			OrganizationException e = Assert.Throws<OrganizationException>(() => org.AddDepartment(new Department()));
+			Assert.Equal(OrganizationException.ExceptionCodes.ConnectionNotInitialized, e.Code);
+			Assert.Equal("The database connection is not initialized.", e.Message);
+			Assert.Equal("UPDATE AF_Role SET Name = @name WHERE RoleID = @id ",
+				new DatabaseWrapper().FormatCommandText("UPDATE AF_Role SET Name = ? WHERE RoleID = ?", new[] { "name", "id" }));
 		}
 	}
 }
