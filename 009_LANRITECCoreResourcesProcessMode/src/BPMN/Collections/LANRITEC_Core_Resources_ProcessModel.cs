@@ -61,6 +61,17 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		void RemoveAt(int index);
 	}
 }
+#if DUPLICATE_DECLARATION // second copy of IstringEnumerator, declared again elsewhere in 009: one copy is built
+namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections 
+{
+	public interface IstringEnumerator
+	{
+		string Current { get; }
+		bool MoveNext();
+		void Reset();
+	}
+}
+#endif
 namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections 
 {
 	public interface IstringInputSetCollection
