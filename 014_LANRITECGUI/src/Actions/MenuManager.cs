@@ -279,6 +279,9 @@ namespace LANRITEC.GUI.Actions
 				rest = path.Substring(separator + 1);
 			}
 			IContributionItem item = Find(id);
+			// Items of action sets and editors stand in the menu inside wrappers.
+			if (item is ContributionItemWrapper)
+				item = ((ContributionItemWrapper)item).WrappedItem;
 			if (rest != null && item is IMenuManager)
 				return ((IMenuManager)item).FindUsingPath(rest);
 			return item;

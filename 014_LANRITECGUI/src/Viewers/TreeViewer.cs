@@ -133,7 +133,56 @@ namespace LANRITEC.GUI.Viewers
 		private void Tree_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
 		{
 			tree.LabelEdit = false;
+			object element = e.Node.Tag;
+			ITextEditProvider provider = GetTextEditProvider(element);
+			// A null label means the edit was cancelled.
+			if (provider == null || e.Label == null)
+				return;
+			TextCancelEventArgs tce = new TextCancelEventArgs(e.Label);
+			provider.OnValidating(element, tce);
+			if (tce.Cancel)
+			{
+				e.CancelEdit = true;
+				if (tce.ErrorMessage != null && tce.ErrorMessage.Length > 0)
+					MessageBox.Show(tree.FindForm(), tce.ErrorMessage, tree.FindForm() == null ? "" : tree.FindForm().Text, tce.ErrorButtons, MessageBoxIcon.Warning);
+				return;
+			}
+			provider.OnValidated(element, new TextEventArgs(tce.Text));
+			// The label is made again from the element.
+			e.CancelEdit = true;
+			DoUpdateItem(e.Node, element, true);
 		}
+
+		/// <summary>
+		/// Who renames the element: the provider set on the viewer, else the active part, else the
+		/// element's adapter.
+		/// </summary>
+		protected virtual ITextEditProvider GetTextEditProvider(object element)
+		{
+			if (textEditProvider != null)
+				return textEditProvider;
+			try
+			{
+				ITextEditProvider part = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.WorkbenchLayout.ActivePart as ITextEditProvider;
+				if (part != null)
+					return part;
+			}
+			catch (LANRITEC.Core.Runtime.CoreException)
+			{
+			}
+			LANRITEC.Core.Runtime.IAdaptable adaptable = element as LANRITEC.Core.Runtime.IAdaptable;
+			return adaptable == null ? null : adaptable.GetAdapter(typeof(ITextEditProvider)) as ITextEditProvider;
+		}
+
+		/// <summary>
+		/// The provider that renames elements in place (null: see GetTextEditProvider).
+		/// </summary>
+		public ITextEditProvider TextEditProvider
+		{
+			get { return textEditProvider; }
+			set { textEditProvider = value; }
+		}
+		private ITextEditProvider textEditProvider;
 
 		#endregion
 
@@ -284,6 +333,15 @@ namespace LANRITEC.GUI.Viewers
 			if (node == null)
 				return;
 			tree.SelectedNode = node;
+			ITextEditProvider provider = GetTextEditProvider(element);
+			if (provider != null)
+			{
+				TextCancelEventArgs tce = new TextCancelEventArgs(node.Text);
+				provider.OnBeginEdit(element, tce);
+				if (tce.Cancel)
+					return;
+				node.Text = tce.Text;
+			}
 			tree.LabelEdit = true;
 			node.BeginEdit();
 		}

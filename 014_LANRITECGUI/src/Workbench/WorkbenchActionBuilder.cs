@@ -13,7 +13,7 @@ namespace LANRITEC.GUI.Workbench
 	/// <list type="bullet">
 	/// <item>File: New, Open, Close (Close, Close All), Save, Print (Page Setup), Additions, Exit</item>
 	/// <item>Edit: Undo (Undo, Redo), Edit, Additions</item>
-	/// <item>Window: ShowView (the Show View menu), Additions, Preferences, Documents (open editors)</item>
+	/// <item>Window: Views (the Show View menu "ShowView"), Additions, Preferences, Documents (open editors)</item>
 	/// <item>Help: About, Update (Check for updates), Additions</item>
 	/// </list>
 	/// </summary>
@@ -113,8 +113,8 @@ namespace LANRITEC.GUI.Workbench
 			MenuManager menu = new MenuManager(WindowMenu, Text("Menu.Window"));
 			MenuManager showView = new MenuManager(ShowViewMenu, Text("Menu.Window.ShowView"));
 			showView.Add(new ShowViewItems(workbench, "ShowViewItems"));
-			menu.Add(new GroupMarkerItem(ShowViewMenu));
-			menu.AppendToGroup(ShowViewMenu, showView);
+			menu.Add(new GroupMarkerItem("Views"));
+			menu.AppendToGroup("Views", showView);
 			menu.Add(new GroupMarkerItem("Additions", true));
 			menu.Add(new GroupMarkerItem("Preferences", true));
 			menu.AppendToGroup("Preferences", new ActionItem(Register(new PreferencesAction(workbench))));

@@ -9,7 +9,7 @@ namespace LANRITEC.GUI.Controls.HtmlWebControl
 	/// Shows a piece of HTML as formatted text: paragraphs, line breaks and list items become
 	/// lines, other tags are dropped and entities decoded.
 	/// </summary>
-	public class HtmlViewerControl : RichTextBox
+	public class HtmlViewerControl : RichTextBox, System.ComponentModel.ISupportInitialize
 	{
 		private string html = string.Empty;
 		private string css = string.Empty;
@@ -52,6 +52,17 @@ namespace LANRITEC.GUI.Controls.HtmlWebControl
 		{
 			get { return ocxState; }
 			set { ocxState = value; }
+		}
+
+		/// <summary>
+		/// Designer initialization brackets (nothing to defer).
+		/// </summary>
+		public void BeginInit()
+		{
+		}
+
+		public void EndInit()
+		{
 		}
 
 		/// <summary>

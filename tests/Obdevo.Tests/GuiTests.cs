@@ -1,0 +1,201 @@
+using System;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Licensing;
+using LANRITEC.Core.Runtime.ProgressMonitors;
+using LANRITEC.Core.Runtime.Registry;
+using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Internal;
+using LANRITEC.GUI.Internal.Registry;
+using LANRITEC.GUI.Workbench;
+using Xunit;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The workbench (LANRITEC.GUI): start, main menu with plug-in action sets, preference pages,
+	/// update check and licence list. The test manifest is Data/Plugins/Obdevo.Tests.Gui.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class GuiTests
+	{
+		public GuiTests(TestPlatform platform)
+		{
+		}
+
+		[Fact]
+		public void StartReachesRunnableAndCreatesTheWorkbench()
+		{
+			IExtension application = Platform.PluginRegistry.GetExtensionPoint("LANRITEC.Core.Runtime.Applications").GetExtension("Application");
+			string runClass = application.GetConfigurations("run")[0].GetAttribute("class");
+			object runnable = Platform.GetPlugin("LANRITEC.GUI").CreateObject(runClass);
+			Assert.IsType<LANRITEC.GUI.Plugin.Runnable>(runnable);
+
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			Assert.Same(layout, LANRITEC.GUI.Plugin.GUIPlugin.Workbench.WorkbenchLayout);
+			IMenuManager menu = layout.MenuManager;
+			foreach (string id in new string[] { "File", "Edit", "Window", "Help" })
+				Assert.NotNull(menu.FindMenuUsingPath(id));
+			Assert.NotNull(menu.FindMenuUsingPath("Window/ShowView"));
+		}
+
+		[Fact]
+		public void ActionSetFromManifestLandsInTheMenuAndRunsItsDelegate()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IMenuManager testMenu = layout.MenuManager.FindMenuUsingPath("TestMenu");
+			Assert.NotNull(testMenu);
+			// Plug-in actions get a running number after their manifest id.
+			ActionItem actionItem = null;
+			foreach (IContributionItem item in testMenu.Items)
+			{
+				IContributionItem inner = item is ContributionItemWrapper ? ((ContributionItemWrapper)item).WrappedItem : item;
+				if (inner is ActionItem && inner.Identifier.StartsWith("Obdevo.Tests.Gui.Hello"))
+					actionItem = (ActionItem)inner;
+			}
+			Assert.NotNull(actionItem);
+			Assert.Equal("&Hello", actionItem.WrappedAction.Text);
+
+			int before = HelloDelegate.Runs;
+			actionItem.WrappedAction.Run();
+			Assert.Equal(before + 1, HelloDelegate.Runs);
+		}
+
+		[Fact]
+		public void PreferencePagesComeFromTheRegistry()
+		{
+			GuiWorkbench.EnsureOpen();
+			WorkbenchPreferenceNode general = null;
+			foreach (WorkbenchPreferenceNode top in new PreferencePagesRegistryReader().GetTreeNodes())
+				foreach (TreeNode child in top.Nodes)
+					if (((WorkbenchPreferenceNode)child).ID == "LANRITEC.GUI.Workbench.General")
+						general = (WorkbenchPreferenceNode)child;
+			Assert.NotNull(general);
+			Assert.IsType<LANRITEC.GUI.PreferencePages.WorkbenchGeneralPreferencePage>(general.GetPreferencePage(true, null));
+		}
+
+		[Fact]
+		public void UpdateCheckOffersTheNewerInstallerAndReportsThePublisherThatDoesNotAnswer()
+		{
+			GuiWorkbench.EnsureOpen();
+			using (HttpListener server = new HttpListener())
+			{
+				server.Prefixes.Add("http://127.0.0.1:18765/updates/");
+				server.Start();
+				ThreadPool.QueueUserWorkItem(delegate { ServeInstallerList(server); });
+
+				LANRITEC.GUI.Update.CheckForUpdateWorker worker = new LANRITEC.GUI.Update.CheckForUpdateWorker();
+				worker.Run(new NullProgressMonitor());
+
+				Assert.True(worker.NetworkError);
+				Assert.False(worker.IsCanceled);
+				LANRITEC.Core.Runtime.Update.InstallerList[] found = worker.GetNewInstallers();
+				Assert.Single(found);
+				Assert.Equal("obdevo-test", found[0].Identifier);
+				Assert.Equal("Test installer", found[0].ThePublisher.Name);
+			}
+		}
+
+		/// <summary>
+		/// Answers one request: the list of "obdevo-test" with a newer workbench plug-in.
+		/// </summary>
+		private static void ServeInstallerList(HttpListener server)
+		{
+			try
+			{
+				HttpListenerContext context = server.GetContext();
+				string xml = context.Request.Url.AbsolutePath == "/updates/obdevo-test.xml"
+					? "<installer id=\"obdevo-test\" name=\"Obdevo test installer\" version=\"9.0.0.0\"><description>Newer workbench</description>"
+					  + "<downloadLocation>http://127.0.0.1:18765/download</downloadLocation><plugin id=\"LANRITEC.GUI\" version=\"9.0.0.0\"/></installer>"
+					: "";
+				context.Response.StatusCode = xml.Length > 0 ? 200 : 404;
+				byte[] body = Encoding.UTF8.GetBytes(xml);
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			}
+			catch (HttpListenerException)
+			{
+			}
+		}
+
+		[Fact]
+		public void LicenceListShowsTrialForAPluginWithoutLicence()
+		{
+			GuiWorkbench.EnsureOpen();
+			Assert.Null(((ILic)Platform.GetPlugin("Obdevo.Tests.Gui")).GetInfo());
+			using (LANRITEC.GUI.Dialogs.LicenseInformationTabPage page = new LANRITEC.GUI.Dialogs.LicenseInformationTabPage())
+			{
+				ListView list = null;
+				foreach (Control c in page.Controls)
+					if (c is ListView)
+						list = (ListView)c;
+				ListViewItem row = null;
+				foreach (ListViewItem item in list.Items)
+					if (item.Text == "Workbench test contributions")
+						row = item;
+				Assert.NotNull(row);
+				Assert.Equal("TRIAL", row.SubItems[1].Text);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Opens the main window once for the tests, as the application's Runnable does.
+	/// </summary>
+	internal static class GuiWorkbench
+	{
+		private static DefaultWorkbenchLayout layout;
+
+		public static void EnsureOpen()
+		{
+			if (layout != null)
+				return;
+			// The workbench plug-in starts first, as when the platform runs its application.
+			Platform.GetPlugin("LANRITEC.GUI");
+			DefaultWorkbench workbench = DefaultWorkbench.Instance;
+			workbench.InitializeWorkbench();
+			layout = (DefaultWorkbenchLayout)workbench.WorkbenchLayout;
+		}
+
+		public static DefaultWorkbenchLayout Layout
+		{
+			get
+			{
+				EnsureOpen();
+				return layout;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The delegate of the test action: counts its runs.
+	/// </summary>
+	internal class HelloDelegate : WorkbenchActionDelegate
+	{
+		public static int Runs;
+
+		public override void Run(IAction action)
+		{
+			Runs++;
+		}
+	}
+
+	/// <summary>
+	/// The test plug-in: it has a licence check and finds no licence; every key is refused.
+	/// </summary>
+	internal class GuiTestPlugin : LANRITEC.Core.Runtime.Plugin, ILic
+	{
+		public EncryptedLicense GetInfo()
+		{
+			return new EncryptedLicenseProvider().GetLicense("Obdevo.Tests.Gui", "obdevo-tests.lic");
+		}
+
+		public bool InstallKey(string key)
+		{
+			return EncryptedLicenseProvider.InstallKey(key, "obdevo-tests.lic", "Obdevo.Tests.Gui");
+		}
+	}
+}
