@@ -266,6 +266,9 @@ namespace LANRITEC.GUI.Workbench {
 			catch (Exception ex) {
 				GUIPlugin.Log(ex.ToString());
 			}
+			// Saved bounds are already scaled; scaling them again at load grows the window at
+			// every start wherever the font differs from the designer's (AutoScaleBaseSize).
+			AutoScale = false;
 			Bounds = defaultBounds;
 			
 			try {
