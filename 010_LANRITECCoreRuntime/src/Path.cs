@@ -26,9 +26,12 @@ namespace LANRITEC.Core.Runtime
 		private readonly bool trailing;
 		private readonly bool unc;
 
+		/// <exception cref="ArgumentNullException">The path is null.</exception>
 		public Path(string fullPath)
 		{
-			string p = fullPath == null ? String.Empty : fullPath.Replace('\\', SEPARATOR);
+			if (fullPath == null)
+				throw new ArgumentNullException("fullPath");
+			string p = fullPath.Replace('\\', SEPARATOR);
 			// A device is the text up to the first ':' when no separator comes before it ("C:").
 			int colon = p.IndexOf(DEVICE_SEPARATOR);
 			int slash = p.IndexOf(SEPARATOR);

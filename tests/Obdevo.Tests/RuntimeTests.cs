@@ -136,6 +136,7 @@ namespace Obdevo.Tests
 			Assert.Equal("b/c.txt", new RPath("/x/b/c.txt").RemoveFirstSegments(1).ToString());
 			Assert.Equal("../up", new RPath("a/../../up").ToString());
 			Assert.True(RPath.Empty.IsEmpty);
+			Assert.Throws<ArgumentNullException>(() => new RPath(null));
 			Assert.Equal("a_b_c", RPath.GetFilteredFileNameSmart("a/b:c"));
 		}
 
