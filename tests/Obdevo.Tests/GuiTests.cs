@@ -7,6 +7,7 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Licensing;
 using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.Core.Runtime.Registry;
+using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Internal;
 using LANRITEC.GUI.Internal.Registry;
@@ -62,6 +63,25 @@ namespace Obdevo.Tests
 			int before = HelloDelegate.Runs;
 			actionItem.WrappedAction.Run();
 			Assert.Equal(before + 1, HelloDelegate.Runs);
+		}
+
+		[Fact]
+		public void ShowViewListsTheRegisteredViewsAndOpensOne()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IMenuManager showView = layout.MenuManager.FindMenuUsingPath("Window/ShowView");
+			ToolStripMenuItem menu = new ToolStripMenuItem();
+			foreach (IContributionItem item in showView.Items)
+				item.FillMenu(menu.DropDownItems, -1);
+			bool listed = false;
+			foreach (ToolStripItem entry in menu.DropDownItems)
+				listed |= entry.Text == "Test notes";
+			Assert.True(listed);
+
+			layout.ShowView("Obdevo.Tests.Gui.NotesView");
+			IView view = layout.GetView("Obdevo.Tests.Gui.NotesView");
+			Assert.IsType<NotesView>(view);
+			Assert.Same(view, layout.ActivePart);
 		}
 
 		[Fact]
@@ -167,6 +187,19 @@ namespace Obdevo.Tests
 				EnsureOpen();
 				return layout;
 			}
+		}
+	}
+
+	/// <summary>
+	/// The test view: a text box.
+	/// </summary>
+	internal class NotesView : LANRITEC.GUI.Workbench.View
+	{
+		private TextBox box = new TextBox();
+
+		public override Control Control
+		{
+			get { return box; }
 		}
 	}
 

@@ -44,6 +44,8 @@ namespace LANRITEC.GUI.Workbench
 			menuBar.Add(CreateFileMenu());
 			menuBar.Add(CreateEditMenu());
 			menuBar.Add(new GroupMarkerItem("Additions"));
+			// Ends the Additions group, so that plug-in menus come before Window and Help.
+			menuBar.Add(new GroupMarkerItem("WindowAdditions"));
 			menuBar.Add(CreateWindowMenu());
 			menuBar.Add(CreateHelpMenu());
 

@@ -137,11 +137,14 @@ namespace LANRITEC.GUI.Workbench
 		}
 
 		/// <summary>
-		/// Sets the site; the memento is the state saved by SaveState (or null).
+		/// Sets the site; the memento is the state saved by SaveState (or null). A view without a
+		/// title of its own takes the name it is registered under.
 		/// </summary>
 		public virtual void Init(IViewSite viewSite, System.Xml.XmlElement memento)
 		{
 			SetSite(viewSite);
+			if (string.IsNullOrEmpty(Title) && viewSite != null)
+				Title = viewSite.RegisteredName;
 		}
 
 		/// <summary>

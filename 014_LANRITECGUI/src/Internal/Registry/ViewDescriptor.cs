@@ -98,7 +98,7 @@ namespace LANRITEC.GUI.Internal.Registry
 			{
 				if (image == null)
 				{
-					string icon = element.GetAttribute(attIcon);
+					string icon = element.GetAttributeAsIs(attIcon);
 					image = (icon == null || icon.Length == 0) ? ImageDescriptor.Empty :
 						ImageDescriptor.FromXmlAttribute(element.Extension.PluginDescriptor.Identifier, icon);
 				}
