@@ -1,10 +1,9 @@
-using LANRITEC.Core.Ids;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Util;
 
 namespace LANRITEC.GUI.Properties
 {
-	public class PropertiesPlugin : Plugin
+	public class PropertiesPlugin : Core.Runtime.Plugin
 	{
 		public const string Identifier = "LANRITEC.GUI.Properties";
 		public const string PI_PROPERTIES = Identifier;

@@ -4,7 +4,6 @@ using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.GUI.Properties;
-using LANRITEC.Core.Ids;
 
 namespace LANRITEC.GUI.Views.Properties
 {
