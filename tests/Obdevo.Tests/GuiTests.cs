@@ -193,7 +193,7 @@ namespace Obdevo.Tests
 	/// <summary>
 	/// The test view: a text box.
 	/// </summary>
-	internal class NotesView : LANRITEC.GUI.Workbench.View
+	internal class NotesView : LANRITEC.GUI.View
 	{
 		private TextBox box = new TextBox();
 

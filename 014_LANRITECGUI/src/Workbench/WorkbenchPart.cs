@@ -118,44 +118,6 @@ namespace LANRITEC.GUI.Workbench
 	}
 
 	/// <summary>
-	/// Base of views: a part shown in a docked pane, with state kept between sessions.
-	/// </summary>
-	public abstract class View : WorkbenchPart, IView
-	{
-		protected View()
-		{
-		}
-
-		public virtual IViewSite ViewSite
-		{
-			get { return Site as IViewSite; }
-		}
-
-		public virtual void Init(IViewSite viewSite)
-		{
-			Init(viewSite, null);
-		}
-
-		/// <summary>
-		/// Sets the site; the memento is the state saved by SaveState (or null). A view without a
-		/// title of its own takes the name it is registered under.
-		/// </summary>
-		public virtual void Init(IViewSite viewSite, System.Xml.XmlElement memento)
-		{
-			SetSite(viewSite);
-			if (string.IsNullOrEmpty(Title) && viewSite != null)
-				Title = viewSite.RegisteredName;
-		}
-
-		/// <summary>
-		/// Writes the view's state into the memento.
-		/// </summary>
-		public virtual void SaveState(System.Xml.XmlElement memento)
-		{
-		}
-	}
-
-	/// <summary>
 	/// Base of editors: a part that edits an input and can save it.
 	/// </summary>
 	public abstract class Editor : WorkbenchPart, IEditor
@@ -234,6 +196,49 @@ namespace LANRITEC.GUI.Workbench
 		public virtual bool IsSaveOnCloseNeeded
 		{
 			get { return IsDirty; }
+		}
+	}
+}
+
+namespace LANRITEC.GUI
+{
+	// Views name their base class from namespaces that also import System.Windows.Forms (which
+	// has an enum View), so the class stands in LANRITEC.GUI, found before any using.
+	/// <summary>
+	/// Base of views: a part shown in a docked pane, with state kept between sessions.
+	/// </summary>
+	public abstract class View : LANRITEC.GUI.Workbench.WorkbenchPart, IView
+	{
+		protected View()
+		{
+		}
+
+		public virtual IViewSite ViewSite
+		{
+			get { return Site as IViewSite; }
+		}
+
+		public virtual void Init(IViewSite viewSite)
+		{
+			Init(viewSite, null);
+		}
+
+		/// <summary>
+		/// Sets the site; the memento is the state saved by SaveState (or null). A view without a
+		/// title of its own takes the name it is registered under.
+		/// </summary>
+		public virtual void Init(IViewSite viewSite, System.Xml.XmlElement memento)
+		{
+			SetSite(viewSite);
+			if (string.IsNullOrEmpty(Title) && viewSite != null)
+				Title = viewSite.RegisteredName;
+		}
+
+		/// <summary>
+		/// Writes the view's state into the memento.
+		/// </summary>
+		public virtual void SaveState(System.Xml.XmlElement memento)
+		{
 		}
 	}
 }
