@@ -186,6 +186,21 @@ namespace LANRITEC.GUI.Viewers
 
 		#endregion
 
+		/// <summary>
+		/// A label provider with an image list gives the tree its images.
+		/// </summary>
+		public override IBaseLabelProvider LabelProvider
+		{
+			get { return base.LabelProvider; }
+			set
+			{
+				IImageListLabelProvider images = value as IImageListLabelProvider;
+				if (images != null && images.ImageList != null)
+					tree.ImageList = images.ImageList;
+				base.LabelProvider = value;
+			}
+		}
+
 		#region Nodes
 
 		protected override object DoFindItem(object element)
@@ -201,14 +216,27 @@ namespace LANRITEC.GUI.Viewers
 			node.Tag = element;
 			ILabelProvider provider = LabelProvider as ILabelProvider;
 			node.Text = provider != null ? provider.GetText(element) : (element == null ? "" : element.ToString());
-			ImageDescriptor image = provider != null ? provider.GetImageDescriptor(element) : null;
-			if (image is ImageListImageDescriptor)
+			IColorProvider colors = LabelProvider as IColorProvider;
+			if (colors != null)
 			{
-				node.ImageIndex = ((ImageListImageDescriptor)image).ImageIndex;
-				node.SelectedImageIndex = node.ImageIndex;
+				node.ForeColor = colors.GetForeColor(element);
+				node.BackColor = colors.GetBackColor(element);
 			}
-			else if (image != null && image != ImageDescriptor.Empty && tree.ImageList != null)
+			ImageDescriptor image = provider != null ? provider.GetImageDescriptor(element) : null;
+			ImageListImageDescriptor listed = image as ImageListImageDescriptor;
+			if (listed != null && listed.ImageList == tree.ImageList)
 			{
+				node.ImageIndex = listed.ImageIndex;
+				node.SelectedImageIndex = listed.ImageIndex;
+			}
+			else if (image != null && image != ImageDescriptor.Empty)
+			{
+				// Images from elsewhere are copied into the tree's image list once.
+				if (tree.ImageList == null)
+				{
+					tree.ImageList = new ImageList();
+					tree.ImageList.ColorDepth = ColorDepth.Depth32Bit;
+				}
 				string key = image.GetHashCode().ToString();
 				if (!tree.ImageList.Images.ContainsKey(key))
 				{
