@@ -85,6 +85,31 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AnEditorIsOpenedOncePerInputAndClosedWithItsDocument()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			int closed = 0;
+			PartEventHandler onClosed = delegate { closed++; };
+			layout.PartClosed += onClosed;
+			try
+			{
+				IEditor editor = layout.OpenEditor(new ObjectEditorInput("notes.guitest"), "Obdevo.Tests.Gui.TextEditor");
+				Assert.IsType<TestTextEditor>(editor);
+				Assert.Equal("notes.guitest", editor.Title);
+				Assert.Same(editor, layout.OpenEditor(new ObjectEditorInput("notes.guitest"), "Obdevo.Tests.Gui.TextEditor"));
+				Assert.Same(editor, layout.ActiveEditor);
+
+				Assert.True(layout.CloseEditor(editor, false));
+				Assert.Equal(1, closed);
+				Assert.DoesNotContain(editor, layout.Editors);
+			}
+			finally
+			{
+				layout.PartClosed -= onClosed;
+			}
+		}
+
+		[Fact]
 		public void PreferencePagesComeFromTheRegistry()
 		{
 			GuiWorkbench.EnsureOpen();
@@ -194,6 +219,19 @@ namespace Obdevo.Tests
 	/// The test view: a text box.
 	/// </summary>
 	internal class NotesView : LANRITEC.GUI.View
+	{
+		private TextBox box = new TextBox();
+
+		public override Control Control
+		{
+			get { return box; }
+		}
+	}
+
+	/// <summary>
+	/// The test editor: a text box.
+	/// </summary>
+	internal class TestTextEditor : Editor
 	{
 		private TextBox box = new TextBox();
 
