@@ -181,16 +181,17 @@ namespace LANRITEC.GUI.Actions
 		private void DropDownOpening(object sender, EventArgs e)
 		{
 			OnAboutToShow(this);
+			// The items are made again only when the list changed (or a dynamic item asks).
 			if (sender is ToolStripDropDownItem && sender != menuItem)
 				Fill(((ToolStripDropDownItem)sender).DropDownItems);
 			else
-				Update(true);
+				Update(false);
 		}
 
 		private void ContextMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			OnAboutToShow(this);
-			Update(true);
+			Update(contextMenu.Items.Count == 0);
 			// An empty context menu is not shown at all.
 			e.Cancel = contextMenu.Items.Count == 0;
 		}
