@@ -82,6 +82,19 @@ namespace Obdevo.Tests
 			IView view = layout.GetView("Obdevo.Tests.Gui.NotesView");
 			Assert.IsType<NotesView>(view);
 			Assert.Same(view, layout.ActivePart);
+
+			// Its context menu holds the action contributed for it, once however often it opens.
+			ContextMenuStrip context = view.Control.ContextMenuStrip;
+			for (int i = 0; i < 2; i++)
+			{
+				context.Show(view.Control, 0, 0);
+				context.Close();
+			}
+			int clear = 0;
+			foreach (ToolStripItem entry in context.Items)
+				if (entry.Text == "&Clear notes")
+					clear++;
+			Assert.Equal(1, clear);
 		}
 
 		[Fact]
@@ -225,6 +238,13 @@ namespace Obdevo.Tests
 		public override Control Control
 		{
 			get { return box; }
+		}
+
+		public override void InitializeUIComponents()
+		{
+			MenuManager menu = new MenuManager();
+			box.ContextMenuStrip = menu.CreateContextMenu();
+			ViewSite.RegisterContextMenu(menu, null);
 		}
 	}
 

@@ -7,7 +7,8 @@ namespace LANRITEC.GUI.Actions
 	/// <summary>
 	/// Manages the items of a menu: a drop-down of a parent menu (<see cref="FillMenu"/>,
 	/// <see cref="CreateMenu"/>) or a context menu (<see cref="CreateContextMenu"/>). Before
-	/// the menu opens, AboutToShow is raised and the menu is rebuilt from the items.
+	/// the menu opens, AboutToShow is raised and the menu is rebuilt from the items; a context
+	/// menu is emptied first, so that its listeners fill it for the current selection.
 	/// </summary>
 	public class MenuManager : ContributionManager, IMenuManager, IDisposable
 	{
@@ -190,8 +191,10 @@ namespace LANRITEC.GUI.Actions
 
 		private void ContextMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			// A context menu is filled afresh by its AboutToShow listeners each time it opens.
+			Clear();
 			OnAboutToShow(this);
-			Update(contextMenu.Items.Count == 0);
+			Update(true);
 			// An empty context menu is not shown at all.
 			e.Cancel = contextMenu.Items.Count == 0;
 		}
