@@ -166,6 +166,9 @@ namespace LANRITEC.GUI.Workbench
 				actionBarsByType.Remove(bars.EditorType);
 				bars.Deactivate(true);
 				bars.Dispose();
+				// The tool bar of the editor type leaves the tool bar panel with its last editor.
+				layout.ToolManager.Remove(bars.EditorType);
+				layout.ToolManager.Update(true);
 			}
 		}
 
