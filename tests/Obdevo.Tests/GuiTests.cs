@@ -111,10 +111,12 @@ namespace Obdevo.Tests
 				Assert.Equal("notes.guitest", editor.Title);
 				Assert.Same(editor, layout.OpenEditor(new ObjectEditorInput("notes.guitest"), "Obdevo.Tests.Gui.TextEditor"));
 				Assert.Same(editor, layout.ActiveEditor);
+				Assert.True(GuiWorkbench.ToolShown("Test tool"), "the editor's tool bar is shown while it is open");
 
 				Assert.True(layout.CloseEditor(editor, false));
 				Assert.Equal(1, closed);
 				Assert.DoesNotContain(editor, layout.Editors);
+				Assert.False(GuiWorkbench.ToolShown("Test tool"), "the editor's tool bar leaves with the editor");
 			}
 			finally
 			{
@@ -218,6 +220,18 @@ namespace Obdevo.Tests
 			layout = (DefaultWorkbenchLayout)workbench.WorkbenchLayout;
 		}
 
+		/// <summary>
+		/// Whether a tool button with the tool tip stands in the tool bar panel.
+		/// </summary>
+		public static bool ToolShown(string toolTip)
+		{
+			foreach (Control strip in Layout.ToolManager.Control.Controls)
+				foreach (ToolStripItem item in ((ToolStrip)strip).Items)
+					if (item.ToolTipText == toolTip)
+						return true;
+			return false;
+		}
+
 		public static DefaultWorkbenchLayout Layout
 		{
 			get
@@ -258,6 +272,32 @@ namespace Obdevo.Tests
 		public override Control Control
 		{
 			get { return box; }
+		}
+	}
+
+	/// <summary>
+	/// Contributes one tool button to the tool bar of the test editors.
+	/// </summary>
+	internal class TestEditorContributor : EditorActionBarContributor
+	{
+		public override void ContributeToToolBar(IToolBarManager toolBarManager)
+		{
+			toolBarManager.Add(new GroupMarkerItem("Test", true));
+			toolBarManager.AppendToGroup("Test", new ActionItem(new TestToolAction()));
+		}
+
+		private class TestToolAction : LANRITEC.GUI.Actions.Action
+		{
+			public TestToolAction()
+			{
+				Identifier = "Obdevo.Tests.Gui.Tool";
+				Text = "Tool";
+				Description = "Test tool";
+			}
+
+			public override void Run()
+			{
+			}
 		}
 	}
 
