@@ -15,7 +15,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
-using LANRITEC.GUI.Model.Editors;
 
 namespace LANRITEC.GUI.Editors.BPMN
 {
@@ -874,7 +873,7 @@ namespace LANRITEC.GUI.Editors.BPMN
     /// <param name="children">The boundary events.</param>
     public static void CollectBoundaryEvents(BPD_Object obj , ArrayList children)
     {
-      IEnumerator iter = obj.Children.GetEnumerator();
+      IEnumerator iter = (IEnumerator)obj.Children.GetEnumerator();
       while (iter.MoveNext()) {
         // Children is enumerated as dictionary entries, and only the values are inspected. Entries
         // that are not intermediate events, or are not attached to a boundary, are skipped.
@@ -910,7 +909,7 @@ namespace LANRITEC.GUI.Editors.BPMN
     {
       string id = obj.ID;
 
-      IEnumerator iter = obj.Children.GetEnumerator();
+      IEnumerator iter = (IEnumerator)obj.Children.GetEnumerator();
       while (iter.MoveNext()) {
         BPD_Connection c = ((DictionaryEntry)iter.Current).Value as BPD_Connection;
         if (c != null) {
@@ -968,7 +967,7 @@ namespace LANRITEC.GUI.Editors.BPMN
       // A null parent or a negative level leaves the list unchanged.
       if (parent == null || subProcessLevel < 0)
         return;
-      IEnumerator iter = parent.Children.GetEnumerator();
+      IEnumerator iter = (IEnumerator)parent.Children.GetEnumerator();
       while (iter.MoveNext()) {
         BPD_Object child = ((DictionaryEntry)iter.Current).Value as BPD_Object;
         if (child != null) {

@@ -9,7 +9,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 
 namespace LANRITEC.GUI.Editors.BPMN {
-	public class BPMNImagePrefixManager : PropertiesPrefixManager {
+	public class BPMNImagePrefixManager : LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.PropertiesPrefixManager {
 
 		public const string Prefix = "BPMNImage";
 

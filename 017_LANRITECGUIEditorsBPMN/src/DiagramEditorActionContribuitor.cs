@@ -1,7 +1,6 @@
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.Editors.BPMN.Actions;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN.Rules;
 using LANRITEC.GUI.Editors.BPMN.DiagramActions;

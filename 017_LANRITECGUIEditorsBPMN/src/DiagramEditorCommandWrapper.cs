@@ -4,7 +4,6 @@ using LANRITEC.GUI.Workbench;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources;
-using ProcessSettings = LANRITEC.Core.Resources.ProcessModel.ProcessSettings;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Plugin;

@@ -1,6 +1,5 @@
 using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Controls.BPMN;
-using LANRITEC.GUI.Controls.BPMN.View.Canvas;
 
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;

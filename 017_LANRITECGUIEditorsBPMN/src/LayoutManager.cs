@@ -8,13 +8,11 @@ using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Rules;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Classes;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Flow;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Artifacts;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 
 using LANRITEC.GUI.Editors.BPMN.Layout;
 
@@ -327,7 +325,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 		public ArrayList GetPools(BPD_Diagram diagram)
 		{
 			ArrayList pools = new ArrayList();
-			IEnumerator iter = diagram.Children.GetEnumerator();
+			IEnumerator iter = (IEnumerator)diagram.Children.GetEnumerator();
 			while(iter.MoveNext())
 			{
 				BPD_Pool pool = ((DictionaryEntry)iter.Current).Value as BPD_Pool;

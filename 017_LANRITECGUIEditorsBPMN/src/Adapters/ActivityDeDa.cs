@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using Diag = DiagramControl;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.Main.Application_Specific;
 
 namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {

@@ -1,6 +1,5 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.Diagram;
 
 using System.Drawing;
 
@@ -20,7 +19,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				// Only text annotations show their own text; data objects and groups fall back to
 				// the base text.
 				if ( artifact != null &&
-					artifact.ArtifactType == BPD_Artifact.ArtifactKind.TextAnnotation )
+					artifact.ArtifactType == BPD_Artifact.ArtifactKind.Annotation )
 				{
 					return artifact.Text;
 				}
@@ -44,7 +43,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 					// All three artifact kinds currently share the minimum activity size.
 					switch ( artifact.ArtifactType )
 					{
-						case BPD_Artifact.ArtifactKind.TextAnnotation:
+						case BPD_Artifact.ArtifactKind.Annotation:
 							s = LayoutManagerConstants.MinimumActivitySize;
 							break;
 
@@ -71,7 +70,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				{
 					switch ( artifact.ArtifactType )
 					{
-						case BPD_Artifact.ArtifactKind.TextAnnotation:
+						case BPD_Artifact.ArtifactKind.Annotation:
 							return BPMNAdapterKind.TextAnnotation;
 
 						case BPD_Artifact.ArtifactKind.DataObject:

@@ -3,25 +3,16 @@ using System.Drawing;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.GUI.Containers;
 using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors.BPMN.DiagramActions;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
-using LANRITEC.GUI.Editors.BPMN.DiagramActions.CommonActions;
-using LANRITEC.GUI.Menus;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Toolbars;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.GUI.Workbench.Menus;
-using LANRITEC.GUI.Workbench.Actions;
-using LANRITEC.GUI.Views;
 using LANRITEC.Util;
-using ProcessSettings = LANRITEC.Core.Resources.ProcessModel.ProcessSettings;
 
 namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {

@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using DiagramControl;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
@@ -115,10 +114,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 
                 // An endpoint with no child adapter keeps handle -1, which is passed to UpdateLink
                 // as it is.
-                sourceChild = Parent.GetChild((Target as BPD_Connection).SourceObject);
+                sourceChild = Parent.GetChild((Target as BPD_Connection).SourceObject) as IDeDa;
                 if (sourceChild != null)
                     sourceHandle = sourceChild.ShapeHandle;
-                targetChild = Parent.GetChild((Target as BPD_Connection).TargetObject);
+                targetChild = Parent.GetChild((Target as BPD_Connection).TargetObject) as IDeDa;
                 if (targetChild != null)
                     targetHandle = targetChild.ShapeHandle;
                 Control.UpdateLink(ShapeHandle
@@ -242,11 +241,11 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 
             // If source/target shapes not been generated yet, need to generate before
             // connection shape...
-            sourceDeDa = Parent.GetChild((Target as BPD_Connection).SourceObject);
+            sourceDeDa = Parent.GetChild((Target as BPD_Connection).SourceObject) as IDeDa;
             if (sourceDeDa != null)
                 if (sourceDeDa.ShapeHandle == -1)
                     sourceDeDa.Load();
-            targetDeDa = Parent.GetChild((Target as BPD_Connection).TargetObject);
+            targetDeDa = Parent.GetChild((Target as BPD_Connection).TargetObject) as IDeDa;
             if (targetDeDa != null)
                 if (targetDeDa.ShapeHandle == -1)
                     targetDeDa.Load();
@@ -267,7 +266,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 
                     // If target is an activity with a compensation connector, need
                     // to change compensation connector's style...
-                    targetDeDa = Parent.GetChild((Target as BPD_Connection).TargetObject);
+                    targetDeDa = Parent.GetChild((Target as BPD_Connection).TargetObject) as IDeDa;
                     if (targetDeDa != null)
                         if (targetDeDa is ActivityDeDa)
                         {

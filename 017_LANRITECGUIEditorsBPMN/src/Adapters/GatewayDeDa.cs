@@ -1,7 +1,6 @@
 using LANRITEC.GUI.Workbench;
 using System.Drawing;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using DDFramework;
 
 namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using Diag = Northwoods.Go;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Editors;

@@ -219,7 +219,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			BPD_SubProcess sp = Target as BPD_SubProcess;
 			if (sp != null)
 			{
-				flags |= IsExpanded ? ShapeFlags.SubProcessExpandedStyle : ShapeFlags.SubProcessCollapsedStyle;
+				flags |= IsExpanded ? ShapeFlags.SubProcessExpanded : ShapeFlags.SubProcessNotExpanded;
 				
 				if (sp.AdHoc)
 					flags |= ShapeFlags.SubProcessAdHoc;
@@ -308,7 +308,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				BPD_SubProcess sp = Target as BPD_SubProcess;
 				if (sp == null)
 					return false;
-				if (sp.SubProcessType != BPD_SubProcess.SubProcessTypes.External)
+				if (sp.SubProcessType != BPD_SubProcess.SubProcessTypes.Independent)
 					return false;
 				// External counts only when there is a diagram reference or an id; without either
 				// it is treated as internal.

@@ -3,8 +3,6 @@ using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.ObjectFactories;
-using Diag = Northwoods.Go;
 using BPM = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.GUI.Controls;

@@ -10,8 +10,6 @@ using LANRITEC.GUI.Editors.BPMN.FlatModel;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Controls;
-using LANRITEC.Diagram;
-using LANRITEC.Diagram.Rendering;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.GUI.Actions;
@@ -21,7 +19,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Util.Runtime;
 
 
 namespace LANRITEC.GUI.Editors.BPMN.DiagramActions

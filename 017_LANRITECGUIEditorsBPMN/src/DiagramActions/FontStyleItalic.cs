@@ -4,21 +4,14 @@ using System.ComponentModel;
 using LANRITEC.GUI.Actions;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Plugin.Exceptions;
 
 using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Controls.BPMN;
-using LANRITEC.GUI.Controls.BPMN.View.HierarchicalView;
-using LANRITEC.GUI.Controls.BPMN.View.Canvas;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
-using LANRITEC.GUI.Editors.BPMN.Commands;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
-using LANRITEC.GUI.Dialog.Properties;
-using LANRITEC.Core.Resources.ProcessModel.BPDModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using GraphLayout.Interop;
 
 namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 {
@@ -32,7 +25,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
         {
             this.Text = EditorsPlugin.Message.GetString("Action.Diagram.FontItalic.Name");
             Description = EditorsPlugin.Message.GetString("Action.Diagram.FontItalic.Name");
-            Style = ActionStyles.Check;
+            Style = ActionStyles.CheckBox;
             Icon = GUIPlugin.Instance.GetImageRegistry("WorkbenchIcons").GetImageDescriptor("Text-italic");
             Checked = false;
         }

@@ -9,8 +9,6 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 	using LANRITEC.Util;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SubProcess;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.Routable.Connectable;
 
 	/// <summary>
 	/// Toolbar check action that shows or hides the labels of the selected shapes and opens the
@@ -22,7 +20,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 		{
 			this.Text = EditorsPlugin.Plugin.GetResourceString("Actions.ShowLabel.Name");
 			this.Description = EditorsPlugin.Plugin.GetResourceString("Actions.ShowLabel.Description");
-			this.Style = ActionStyles.Check;
+			this.Style = ActionStyles.CheckBox;
 			// Starts checked, so a fresh action means labels are shown until UpdateState reads the
 			// selection.
 			this.Checked = true;

@@ -4,12 +4,10 @@ namespace LANRITEC.GUI.Editors.BPMN.FlatModel
 
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 
-	using BPO_Artifact = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Artifact;
 	using BPO_Connection = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 	using BPO_Event = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 	using BPO_Gateway = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 	using BPO_Grouping = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-	using BPO_Task = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Task;
 
 	public class DiagramObject
 	{

@@ -20,7 +20,7 @@ namespace LANRITEC.GUI.Editors.BPMN.FlatModel
 
 			// Collapsed ad-hoc sub-processes enumerate their referenced process, or the referenced
 			// diagram when the process is absent, in place of their own children.
-			if (parent.SubProcessType == BPD_SubProcess.SubProcessTypes.CollapsedAdHoc)
+			if (parent.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
 			{
 				BPObject source = parent.ProcessRef;
 				if (source == null)
@@ -34,7 +34,7 @@ namespace LANRITEC.GUI.Editors.BPMN.FlatModel
 
 			// Collapsed reusable sub-processes enumerate the referenced sub-process recursively,
 			// which can chain through several references.
-			if (parent.SubProcessType == BPD_SubProcess.SubProcessTypes.CollapsedReusable)
+			if (parent.SubProcessType == BPD_SubProcess.SubProcessTypes.Reference)
 			{
 				BPD_SubProcess source = parent.SubProcessRef;
 

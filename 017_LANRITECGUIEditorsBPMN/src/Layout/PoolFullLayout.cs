@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using DiagramControl;
 
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activity;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;

@@ -7,16 +7,8 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activity;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.SequenceFlow;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.DataAssociation;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.MessageFlow;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.Association;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Annotation;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Routing;
 
 
 using LANRITEC.GUI.Controls;

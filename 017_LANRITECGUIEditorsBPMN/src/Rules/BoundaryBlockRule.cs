@@ -8,7 +8,6 @@ using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Rules;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
-using LANRITEC.GUI.Diagram.Shapes;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;

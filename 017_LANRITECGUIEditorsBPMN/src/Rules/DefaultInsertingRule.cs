@@ -6,12 +6,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 	using BPObjects = LANRITEC.Core.Resources.ProcessModel.BPObjects;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Artifact;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Task;
 
 	/// <summary>
 	/// Drawing rule that inserts a new shape into a valid parent.

@@ -12,11 +12,8 @@ using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN.Rules;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
-using LANRITEC.GUI.Diagram.Shapes;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.GUI.Forms;
 
-using LANRITEC.Core.Layout;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Resources;
@@ -28,7 +25,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Adapters;
 using LANRITEC.Util;
 
 namespace LANRITEC.GUI.Editors.BPMN.Rules

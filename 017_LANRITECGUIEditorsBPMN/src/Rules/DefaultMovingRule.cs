@@ -3,16 +3,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using LANRITEC.GUI.Editors.BPMN.Utilities;
 using System.Windows.Forms;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.GUI.Editors.BPMN.Utilities.ExceptionHandling;
 using LANRITEC.GUI.Controls;
-using LANRITEC.GUI.Editors.BPMN.Properties;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
@@ -596,7 +593,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
             BPD_Base parent = daObject.Target is BPD_Pool ? ((BPD_Pool)daObject.Target).Parent as BPD_Base : null;
 
-            int[] shapes = control.GetBPMNShapesAt(location.X, location.Y);
+            int[] shapes = ((DiagramControlBPMN)control).GetBPMNShapesAt(location.X, location.Y);
             for (int ind = shapes.Length - 1; ind >= 0 && parent == null; ind--)
             {
                 IDrawingAdapter da = editor.FindDrawingAdapter(shapes[ind]);

@@ -296,13 +296,13 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
         // Dragging a left or right handle also brings along the groupings anchored to that side.
         // Top and bottom handles take none.
-        if ((scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.NW) ||
-           (scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.W) ||
-           (scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.SW))
+        if ((scaleControlPoint == Controls.ScaleControlPointEnum.NW) ||
+           (scaleControlPoint == Controls.ScaleControlPointEnum.W) ||
+           (scaleControlPoint == Controls.ScaleControlPointEnum.SW))
           anchor = LANRITEC.GUI.Editors.BPMN.Adapters.AnchorPosition.Left;
-        if ((scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.NE) ||
-           (scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.E) ||
-           (scaleControlPoint == AM.GUI.Controls.ScaleControlPointEnum.SE))
+        if ((scaleControlPoint == Controls.ScaleControlPointEnum.NE) ||
+           (scaleControlPoint == Controls.ScaleControlPointEnum.E) ||
+           (scaleControlPoint == Controls.ScaleControlPointEnum.SE))
           anchor = LANRITEC.GUI.Editors.BPMN.Adapters.AnchorPosition.Right;
 
         if (anchor != LANRITEC.GUI.Editors.BPMN.Adapters.AnchorPosition.None)

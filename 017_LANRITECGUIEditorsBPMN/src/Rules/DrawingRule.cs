@@ -3,7 +3,6 @@ using System.Collections;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI.Editors;
-using LANRITEC.Core.Runtime.Planning;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;

@@ -8,7 +8,6 @@ using LANRITEC.GUI.Controls.BPMN;
 
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
-using LANRITEC.GUI.Editors.BPMN.GFX;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
 
 namespace LANRITEC.GUI.Editors.BPMN.Rules

@@ -7,12 +7,8 @@ using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Annotations;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Container;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Container.Data;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.Activities;
 
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;

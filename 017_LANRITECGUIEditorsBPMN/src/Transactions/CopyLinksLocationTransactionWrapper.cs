@@ -4,14 +4,10 @@
 
 using LANRITEC.Core.Runtime.Command;
 
-using GraphLayout.Interop;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPDModel;
-using LANRITEC.GUI.Editors.BPMN.Commands;
-using LANRITEC.GUI.Dialog.Properties;
 
 #endregion Using
 

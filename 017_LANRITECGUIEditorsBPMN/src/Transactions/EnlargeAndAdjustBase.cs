@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using DiagramControl;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
@@ -439,7 +438,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
         {
             // Artifacts count only when they are grouping-text artifacts; other artifacts never
             // push or get pushed.
-            return DefaultMovingRule.IsValidMoveChild(deda) && (!(deda is ArtifactDeDa) || (((BPD_Artifact)deda.Target).ArtifactType == BPD_Artifact.ArtifactKind.GRP_TEXT));
+            return DefaultMovingRule.IsValidMoveChild(deda) && (!(deda is ArtifactDeDa) || (((BPD_Artifact)deda.Target).ArtifactType == BPD_Artifact.ArtifactKind.Annotation));
         }
 
         public virtual bool ConsiderOffsetShape(IDeDa deda)

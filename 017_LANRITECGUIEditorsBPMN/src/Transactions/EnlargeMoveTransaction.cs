@@ -11,12 +11,9 @@ using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 
-using LANRITEC.GUI.Editors.BPMN.GFX;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
-using LANRITEC.GUI.Editors.BPMN.Commands;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPDModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.GUI.Editors.BPMN.Rules;
@@ -176,7 +173,7 @@ public class EnlargeMoveTransaction: EnlargeAndAdjustBase
                     // Only top-anchored shapes moved within one shared parent snap to a dock
                     // position; with forceLayout set, skipTopAdapters is false and nothing snaps.
                     if (skipTopAdapters && deda is IAnchorShape &&
-                            ((deda as IAnchorShape).Anchor & AnchorStyles.Top) == AnchorStyles.Top)
+                            ((deda as IAnchorShape).Anchor & AnchorPosition.Top) == AnchorPosition.Top)
                     {
                         r.Location = GetClosestDockLocation(p as IAnchorParent, r.Location, deda, this.isNudge);
                     }

@@ -176,9 +176,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 				}
 				else
 				{
-					if ( ( modifyType & ModifyType.Left ) > 0 )
+					if ( ( modifyType & ModifyType.cxScale ) > 0 )
 						adapterBounds.Width += nMaxDiffX;
-					if ( ( modifyType & ModifyType.Bottom ) > 0 )
+					if ( ( modifyType & ModifyType.cyScale ) > 0 )
 						adapterBounds.Height += nMaxDiffY;
 					da.Bounds = adapterBounds;
 				}

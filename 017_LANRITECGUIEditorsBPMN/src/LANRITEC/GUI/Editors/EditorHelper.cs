@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Path = System.IO.Path;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
@@ -10,7 +11,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.Editors.Wizards;
 using LANRITEC.GUI.Model;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Workbench;

@@ -5,7 +5,6 @@ namespace LANRITEC.GUI.Editors
 
 	using LANRITEC.Core.Runtime;
 	using LANRITEC.Core.Resources.Workspace;
-	using LANRITEC.Core.Runtime.Adapter;
 	using LANRITEC.GUI.Model;
 	using LANRITEC.GUI.Plugin;
 	using LANRITEC.GUI.Resources;

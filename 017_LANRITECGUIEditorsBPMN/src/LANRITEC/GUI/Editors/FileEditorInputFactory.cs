@@ -3,9 +3,6 @@ using System.Linq;
 using System.IO;
 using System.Xml;
 
-using IXTADOR.S.BPMN.Diagram;
-using LANRITEC.GUI.Editors.Dialogs;
-using LANRITEC.GUI.Editors.IO;
 using LANRITEC.Util;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core;

@@ -6,6 +6,7 @@ namespace LANRITEC.GUI.Editors
 	using LANRITEC.Core.Runtime;
 	using LANRITEC.Core.Runtime.Properties;
 	using LANRITEC.Core.Resources.Workspace;
+	using LANRITEC.GUI.Editors.BPMN;
 	using LANRITEC.GUI.Model;
 	using LANRITEC.GUI.Resources;
 	

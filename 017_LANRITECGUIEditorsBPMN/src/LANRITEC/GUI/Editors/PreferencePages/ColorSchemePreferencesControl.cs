@@ -11,16 +11,9 @@ using System.IO;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.ColorScheme;
 using LANRITEC.GUI.Controls.BPMN;
-using LANRITEC.GUI.PreferencePageUtil;
-using LANRITEC.GUI.Editors.IO.BPMN;
 using LANRITEC.Core;
-using LANRITEC.Defaults;
-using LANRITEC.Util.BPMN;
 using LANRITEC.Core.Resources;
 using LANRITEC.GUI.Controls;
-using IXTADOR.BPM.Diagram.Controls;
-using IXTADOR.BPM.Diagram.Layouting;
-using IXTADOR.BPM.Diagram;
 using LANRITEC.Util;
 
 #endregion // using directives

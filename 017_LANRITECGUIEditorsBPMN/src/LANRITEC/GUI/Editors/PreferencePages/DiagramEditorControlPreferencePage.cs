@@ -1,11 +1,9 @@
 using System.Collections;
 using System.Windows.Forms;
-using LANRITEC.Core.Runtime.Logger;
 using LANRITEC.GUI.Controls;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.Util.IO;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.Util;

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using DiagramControl;
+using LANRITEC.GUI.Editors.BPMN;
 
 namespace LANRITEC.GUI.Editors.PreferencePages
 {

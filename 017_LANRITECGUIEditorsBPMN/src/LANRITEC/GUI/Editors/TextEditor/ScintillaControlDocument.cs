@@ -1,6 +1,3 @@
-using Scintilla.Configuration;
-using Scintilla.Enumerations;
-using Scintilla.Lexing;
 
 namespace LANRITEC.GUI.Editors.TextEditor
 {

@@ -1,0 +1,66 @@
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
+using LANRITEC.GUI.Controls.BPMN;
+
+namespace LANRITEC.GUI.Editors.BPMN.Adapters
+{
+	/// <summary>
+	/// Creates the shape of a model object on the control of its parent adapter: from the
+	/// object's stored persistence when it has one, else a new shape (or link between the shapes
+	/// of its ends) of the adapter's kind. Returns the shape handle.
+	/// </summary>
+	public sealed class ShapeFactory
+	{
+		private static readonly ShapeFactory instance = new ShapeFactory();
+
+		/// <summary>Sub-process shapes start collapsed (activity flag 2).</summary>
+		private const int CollapsedSubProcessFlags = 2;
+
+		private ShapeFactory()
+		{
+		}
+
+		public static ShapeFactory Instance
+		{
+			get { return instance; }
+		}
+
+		public int CreateShapeForObject(BPD_Object target, IParentDrawingAdapter parent)
+		{
+			IDeDa parentDeDa = parent as IDeDa;
+			DiagramControlBPMN control = parentDeDa == null ? null : parentDeDa.Control;
+			if (control == null)
+				return BaseDeDa.HandleNotInitialized;
+
+			IDrawingAdapter adapter = DrawingAdapterFactory.Instance.FindDrawingAdapter(target, parent);
+			BPMNAdapterKind kind = adapter == null ? BPMNAdapterKind.None : adapter.ShapeType;
+			string name = ((BPObject)target).Name ?? string.Empty;
+			string persistence = ((BPObject)target).Persistence;
+			bool stored = persistence != null && persistence.Trim().Length > 0;
+
+			BPD_Connection link = target as BPD_Connection;
+			if (link != null)
+			{
+				int source = HandleOf(parent, link.SourceObject);
+				int targetHandle = HandleOf(parent, link.TargetObject);
+				int linkType = kind == BPMNAdapterKind.None ? (int)BPMNAdapterKind.Sequence : (int)kind;
+				if (stored)
+					return control.CreateLinkShapeFromPersistence(persistence, name, linkType, 0, source, targetHandle);
+				return control.CreateLink(linkType, 0, source, targetHandle, name, true);
+			}
+
+			ShapeResourceId resId = DiagramEditor.BPMNAdapterKindToShapeResId(kind);
+			int flags = kind == BPMNAdapterKind.SubProcess ? CollapsedSubProcessFlags : 0;
+			if (stored)
+				return control.CreateShapeFromPersistence(persistence, name, name, (int)resId, flags);
+			return control.CreateShape(resId, name, name, flags);
+		}
+
+		private static int HandleOf(IParentDrawingAdapter parent, BPD_Base end)
+		{
+			IDeDa deda = end == null ? null : parent.GetChild(end) as IDeDa;
+			return deda == null ? BaseDeDa.HandleNotInitialized : deda.ShapeHandle;
+		}
+	}
+}

@@ -1,0 +1,70 @@
+using System;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Util;
+
+namespace LANRITEC.GUI.Editors.BPMN
+{
+	/// <summary>
+	/// The BPMN diagram editor plug-in: holds the plug-in's message table and its log.
+	/// </summary>
+	public class EditorsPlugin : Core.Runtime.Plugin
+	{
+		public const string PACKAGE_ID = "LANRITEC.GUI.Editors.BPMN";
+		public const string MessageBaseName = "LANRITEC.GUI.Editors.BPMN.Messages";
+
+		private static EditorsPlugin instance = null;
+
+		public EditorsPlugin()
+		{
+			if (instance == null)
+				instance = this;
+		}
+
+		public static EditorsPlugin Instance
+		{
+			get
+			{
+				Assert.IsNotNull(instance, "EditorsPlugin should be initialized before the first call to Instance.");
+				return instance;
+			}
+		}
+
+		/// <summary>
+		/// Synonym for Instance.
+		/// </summary>
+		public static EditorsPlugin Plugin
+		{
+			get { return Instance; }
+		}
+
+		/// <summary>
+		/// The plug-in's message table.
+		/// </summary>
+		public static MessageResourceManager Message
+		{
+			get { return Instance.MessageManager; }
+		}
+
+		public override void Startup()
+		{
+			base.Startup();
+			SetMessageBaseName(MessageBaseName);
+		}
+
+		/// <summary>
+		/// Logs an error message of the plug-in.
+		/// </summary>
+		public static void Log(string message)
+		{
+			Log(new Status(StatusSeverities.Error, PACKAGE_ID, 0, message, null));
+		}
+
+		/// <summary>
+		/// Logs a status into the plug-in's log.
+		/// </summary>
+		public static new void Log(IStatus status)
+		{
+			((Core.Runtime.Plugin)Instance).Log(status);
+		}
+	}
+}
