@@ -166,7 +166,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 		protected override void ShowState(ToolStripItem item)
 		{
 			ToolStripComboBox combo = (ToolStripComboBox)item;
-			int index = combo.Items.IndexOf(action.Text);
+			int index = action.Text == null ? -1 : combo.Items.IndexOf(action.Text);
 			if (combo.SelectedIndex != index)
 				combo.SelectedIndex = index;
 		}

@@ -1,0 +1,121 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.Workspace;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Command;
+using LANRITEC.GUI;
+using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Editors.BPMN;
+using LANRITEC.GUI.Editors.BPMN.Adapters;
+using LANRITEC.GUI.Editors.BPMN.Layout;
+using LANRITEC.GUI.Editors.BPMN.Transactions;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The BPMN diagram editor (017) on the started platform and workbench.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class EditorTests : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "obdevo-editor-" + Guid.NewGuid().ToString("N"));
+
+		public EditorTests(TestPlatform platform)
+		{
+			Directory.CreateDirectory(root);
+			Platform.GetPlugin("LANRITEC.Core.Resources.ProcessModel");
+			Platform.GetPlugin("LANRITEC.GUI.Editors.BPMN");
+		}
+
+		public void Dispose()
+		{
+			if (Directory.Exists(root))
+				Directory.Delete(root, true);
+		}
+
+		[Fact]
+		public void DiagramOpensInTheEditorAndAShapePropertyChangeIsUndone()
+		{
+			EditorCase.OpenAndUndo(root);
+		}
+
+		[Fact]
+		public void PoolGraphOrdersTheFlowAndLinkEndsOfBoundaryEventsAreTheirActivity()
+		{
+			EditorCase.PoolGraph();
+		}
+	}
+
+	/// <summary>
+	/// The test bodies (plug-in types stay out of the public test class's signatures).
+	/// </summary>
+	internal static class EditorCase
+	{
+		public static void OpenAndUndo(string root)
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			m.Tree.URI = Path.Combine(root, "orders.model");
+
+			IEditor opened = EditorHelper.OpenEditor(m.Diagram);
+			DiagramEditor editor = Assert.IsType<DiagramEditor>(opened);
+			try
+			{
+				Assert.Same(editor, EditorHelper.GetEditor(m.Check));
+				Assert.Same(m.Diagram, editor.Diagram);
+				IDeDa task = (IDeDa)editor.GetDrawingAdapter(m.Check);
+				Assert.True(task.ShapeHandle >= 0, "the task has a shape on the canvas");
+				Assert.Same(task, editor.FindDrawingAdapter(task.ShapeHandle));
+				Assert.Equal("Check order", editor.DiagramControl.GetShapeLabel(task.ShapeHandle));
+				// the first layout put the tasks of the flow in order, left to right
+				IDeDa start = (IDeDa)editor.GetDrawingAdapter(m.Start);
+				Assert.True(start.Bounds.Right <= task.Bounds.Left, "start event left of the task after layout");
+
+				Assert.True(task.FontBold == false);
+				ShapePropertyTransaction bold = new ShapePropertyTransaction("FontBold", task, editor, "FontBold", true);
+				Assert.True(bold.Do());
+				Assert.True(task.FontBold);
+				Assert.True(editor.IsDirty);
+				UndoStackUtility.Instance.Undo(new AnyCommand());
+				Assert.False(task.FontBold);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+			Assert.Null(EditorHelper.GetEditor(m.Diagram));
+		}
+
+		public static void PoolGraph()
+		{
+			// 0 -> 1 -> 2 and a loop back 2 -> 1: the loop does not break the order.
+			bool[,] edges = new bool[3, 3];
+			edges[0, 1] = edges[1, 2] = edges[2, 1] = true;
+			Assert.Equal(new int[] { 0, 1, 2 }, new Graph(edges).GetTopologicalOrder());
+			Graph closure = new Graph(edges).MakeTransitiveClosure();
+			Assert.True(closure.Edges[0, 2]);
+			Assert.False(closure.Edges[2, 0]);
+			Graph sub = new Graph(edges).ComputeSubGraph(new Graph(edges), new ArrayList { 2, 1 });
+			Assert.True(sub.Edges[0, 1] && sub.Edges[1, 0]);
+
+			ModelTests.Sample m = new ModelTests.Sample();
+			Assert.Equal(m.Lane2.ID, PoolParser.GetLaneId(m.Ship));
+			Assert.Same(m.Ship, PoolParser.GetLinkEnd(m.Ship));
+		}
+
+		/// <summary>
+		/// Undoes the last command on the stack.
+		/// </summary>
+		sealed class AnyCommand : ICommandFilter
+		{
+			public bool Accept(ICommand c) { return true; }
+		}
+	}
+}
