@@ -9,6 +9,7 @@ using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.Core.Runtime.Registry;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Internal;
 using LANRITEC.GUI.Internal.Registry;
 using LANRITEC.GUI.Workbench;
@@ -122,6 +123,21 @@ namespace Obdevo.Tests
 			{
 				layout.PartClosed -= onClosed;
 			}
+		}
+
+		[Fact]
+		public void PropertiesViewShowsTheSelectionOfTheActivePart()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			layout.ShowView("LANRITEC.GUI.Views.Properties.PropertiesView");
+			LANRITEC.GUI.Views.Properties.PropertiesView properties =
+				(LANRITEC.GUI.Views.Properties.PropertiesView)layout.GetView("LANRITEC.GUI.Views.Properties.PropertiesView");
+			Assert.Equal("Properties", properties.Title);
+
+			layout.ShowView("Obdevo.Tests.Gui.NotesView");
+			IView notes = layout.GetView("Obdevo.Tests.Gui.NotesView");
+			layout.Activate(notes);
+			Assert.Same(notes.Control, ((PropertyGrid)properties.Control).SelectedObject);
 		}
 
 		[Fact]
@@ -259,6 +275,32 @@ namespace Obdevo.Tests
 			MenuManager menu = new MenuManager();
 			box.ContextMenuStrip = menu.CreateContextMenu();
 			ViewSite.RegisterContextMenu(menu, null);
+			ViewSite.SelectionProvider = new BoxSelection(box);
+		}
+
+		/// <summary>
+		/// The view's selection: its text box.
+		/// </summary>
+		private class BoxSelection : ISelectionProvider
+		{
+			private TextBox box;
+
+			public BoxSelection(TextBox box)
+			{
+				this.box = box;
+			}
+
+			public ISelection Selection
+			{
+				get { return new StructuredSelection(box); }
+				set { }
+			}
+
+			public event SelectionChangedEventHandler SelectionChanged
+			{
+				add { }
+				remove { }
+			}
 		}
 	}
 
