@@ -87,6 +87,47 @@ namespace LANRITEC.Util
 		}
 
 		/// <summary>
+		/// The cursor embedded under the name in the calling assembly (else in any loaded
+		/// assembly), or null when there is none.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public static Cursor LoadCursor(string name)
+		{
+			Assembly caller = Assembly.GetCallingAssembly();
+			Cursor cursor = LoadCursor(caller, name);
+			if (cursor != null)
+				return cursor;
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				if (assembly == caller || assembly.IsDynamic)
+					continue;
+				cursor = LoadCursor(assembly, name);
+				if (cursor != null)
+					return cursor;
+			}
+			return null;
+		}
+
+		private static Cursor LoadCursor(Assembly assembly, string name)
+		{
+			Stream stream = assembly.GetManifestResourceStream(name);
+			if (stream == null)
+				return null;
+			using (stream)
+			{
+				try
+				{
+					return new Cursor(stream);
+				}
+				catch (Exception)
+				{
+					// Not a cursor the platform can read.
+					return null;
+				}
+			}
+		}
+
+		/// <summary>
 		/// The bitmap embedded under the name, or null when there is none.
 		/// </summary>
 		public static Bitmap LoadBitmap(string name)
@@ -97,6 +138,77 @@ namespace LANRITEC.Util
 					return null;
 				return new Bitmap(Image.FromStream(stream));
 			}
+		}
+	}
+
+	public delegate void EmptyEventHandler();
+
+	/// <summary>
+	/// Tells when the contents of the clipboard change. The clipboard is looked at on the UI
+	/// thread twice a second while anybody listens: a change of its formats or of its text counts.
+	/// </summary>
+	public sealed class ClipboardViewer
+	{
+		private static EmptyEventHandler changed;
+		private static Timer timer;
+		private static string lastSignature;
+
+		private ClipboardViewer()
+		{
+		}
+
+		public static event EmptyEventHandler ClipboardChanged
+		{
+			add
+			{
+				changed += value;
+				if (timer == null)
+				{
+					lastSignature = Signature();
+					timer = new Timer();
+					timer.Interval = 500;
+					timer.Tick += new EventHandler(Timer_Tick);
+					timer.Start();
+				}
+			}
+			remove
+			{
+				changed -= value;
+				if (changed == null && timer != null)
+				{
+					timer.Dispose();
+					timer = null;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Formats and text of the clipboard, or null when it cannot be read.
+		/// </summary>
+		private static string Signature()
+		{
+			try
+			{
+				IDataObject data = Clipboard.GetDataObject();
+				if (data == null)
+					return string.Empty;
+				string text = data.GetDataPresent(DataFormats.UnicodeText) ? data.GetData(DataFormats.UnicodeText) as string : null;
+				return string.Join("|", data.GetFormats()) + "#" + (text == null ? "" : text.GetHashCode().ToString());
+			}
+			catch (Exception)
+			{
+				return null;
+			}
+		}
+
+		private static void Timer_Tick(object sender, EventArgs e)
+		{
+			string signature = Signature();
+			if (signature == null || signature == lastSignature)
+				return;
+			lastSignature = signature;
+			if (changed != null)
+				changed();
 		}
 	}
 
