@@ -161,7 +161,12 @@ namespace LANRITEC.GUI.Editors.BPMN
 
 			layoutManager = new LayoutManager(this);
 			if (neverLaidOut)
+			{
+				// The first layout is kept in the diagram, so later layouts are partial ones that
+				// keep what the user places.
 				layoutManager.Layout(true);
+				diagramAdapter.Save();
+			}
 
 			control.CanvasSelectionChanged += new EventHandler(OnCanvasSelectionChanged);
 			control.CanvasIsDirtyChanged += new EventHandler(OnCanvasDirtyChanged);
@@ -169,7 +174,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 			control.OperationCanceled += new OperationCancelEventHandler(OnOperationCanceled);
 			HookTree(true);
 			CreateActions();
-			IsDirty = false;
+			IsDirty = neverLaidOut;
 		}
 
 		private void CreateActions()

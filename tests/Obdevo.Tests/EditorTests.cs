@@ -77,6 +77,11 @@ namespace Obdevo.Tests
 				// the first layout put the tasks of the flow in order, left to right
 				IDeDa start = (IDeDa)editor.GetDrawingAdapter(m.Start);
 				Assert.True(start.Bounds.Right <= task.Bounds.Left, "start event left of the task after layout");
+				// the first layout is kept in the diagram, so later layouts keep what the user moves
+				Assert.False(string.IsNullOrWhiteSpace(m.Diagram.Persistence));
+				// only drawn objects get shapes (not the gateway's gates)
+				foreach (IDrawingAdapter a in editor.DiagramAdapter.AllChildren)
+					Assert.True(BPDUtil.IsShape(a.Target), a.Target.GetType().Name + " has no shape");
 
 				Assert.True(task.FontBold == false);
 				ShapePropertyTransaction bold = new ShapePropertyTransaction("FontBold", task, editor, "FontBold", true);

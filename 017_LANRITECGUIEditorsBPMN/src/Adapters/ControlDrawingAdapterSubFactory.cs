@@ -5,7 +5,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {
 	/// <summary>
 	/// Makes the live drawing adapters (shapes on an editor's control) of objects whose parent
-	/// adapter is itself a live adapter: the kind of adapter follows the object's class.
+	/// adapter is itself a live adapter: the kind of adapter follows the object's class. Objects
+	/// that are not drawn (gates, properties, ...) get none.
 	/// </summary>
 	public class ControlDrawingAdapterSubFactory : DrawingAdapterSubFactory
 	{
@@ -17,7 +18,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 		{
 			BPD_Object obj = adaptableObject as BPD_Object;
 			IParentDrawingAdapter parent = key as IParentDrawingAdapter;
-			if (obj == null || !(key is IDeDa) || parent == null || !typeof(IDrawingAdapter).Equals(adapterType))
+			if (obj == null || !(key is IDeDa) || parent == null || !typeof(IDrawingAdapter).Equals(adapterType)
+				|| !BPDUtil.IsShape(obj))
 				return null;
 			return new DeDaFactory(null).CreateDrawingAdapter(obj, parent);
 		}
