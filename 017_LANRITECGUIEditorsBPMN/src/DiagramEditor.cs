@@ -271,12 +271,13 @@ namespace LANRITEC.GUI.Editors.BPMN
 		}
 
 		/// <summary>
-		/// Interactive layout (preference LANRITEC.GUI.Editors.Preferences/InteractiveLayout).
+		/// Interactive layout (workbench preference LANRITEC.GUI.Editors.Preferences/InteractiveLayout,
+		/// off by default, as the AutoLayout action reads it).
 		/// </summary>
 		public bool AutoLayout
 		{
-			get { return EditorsPlugin.Instance.Preferences.GetValue(PreferencesSection, "InteractiveLayout", true); }
-			set { EditorsPlugin.Instance.Preferences.SetValue(PreferencesSection, "InteractiveLayout", value); }
+			get { return ((IReadOnlyPreferences)GUIPlugin.Workbench.Preferences).GetValue(PreferencesSection, "InteractiveLayout", false); }
+			set { GUIPlugin.Workbench.Preferences.SetValue(PreferencesSection, "InteractiveLayout", value); }
 		}
 
 		public bool CanDelete
@@ -531,17 +532,26 @@ namespace LANRITEC.GUI.Editors.BPMN
 		}
 
 		/// <summary>
-		/// Passes the label preferences (section LANRITEC.GUI.Editors.Preferences) to the canvas.
+		/// Passes the label preferences of the preference page (workbench preferences, section
+		/// LANRITEC.GUI.Editors.Preferences, keyed by the page's control names, with its defaults)
+		/// to the canvas: orientation, percentage along and distance from a line, the kinds whose
+		/// labels show (bits: connecting objects 1, events 2, activities 4, gateways 8, boundary
+		/// events 16) and vertical text.
 		/// </summary>
 		public void ForwardPreferencesToCanvas()
 		{
-			IPreferences p = EditorsPlugin.Instance.Preferences;
-			int orientation = p.GetValue(PreferencesSection, "LabelOrientation", 8);
-			int percent = p.GetValue(PreferencesSection, "PercentAlongLine", 50);
-			int distance = p.GetValue(PreferencesSection, "DistanceFromLine", 20);
-			int flags = p.GetValue(PreferencesSection, "ShowLabels", 31);
+			IReadOnlyPreferences p = GUIPlugin.Workbench.Preferences;
+			int orientation = p.GetValue(PreferencesSection, "cmbGraphicalObjectsLabelOrientation", 8);
+			int percent = p.GetValue(PreferencesSection, "txtPercentageAlongLine", 50);
+			int distance = p.GetValue(PreferencesSection, "txtDistanceFromLine", 20);
+			string[] kinds = { "chckConnecting", "chckEvents", "chckActivities", "chckGateways", "chckBoundaryEvents" };
+			int[] defaults = { 0, 1, 1, 0, 0 };
+			int flags = 0;
+			for (int i = 0; i < kinds.Length; i++)
+				if (p.GetValue(PreferencesSection, kinds[i], defaults[i]) != 0)
+					flags |= 1 << i;
 			control.SetPreferenceSettings(orientation, percent, distance, flags);
-			control.SetTategaki(p.GetValue(PreferencesSection, "Tategaki", false));
+			control.SetTategaki(p.GetValue(PreferencesSection, "chckTategaki", 0) != 0);
 		}
 
 		/// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
@@ -9,6 +10,9 @@ using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.GUI;
+using LANRITEC.GUI.Internal.Registry;
+using LANRITEC.GUI.Workbench;
+using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
@@ -44,6 +48,12 @@ namespace Obdevo.Tests
 		public void DiagramOpensInTheEditorAndAShapePropertyChangeIsUndone()
 		{
 			EditorCase.OpenAndUndo(root);
+		}
+
+		[Fact]
+		public void PreferencePageFromTheRegistrySendsItsSettingsToOpenEditors()
+		{
+			EditorCase.PreferencePage();
 		}
 
 		[Fact]
@@ -96,6 +106,45 @@ namespace Obdevo.Tests
 				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
 			Assert.Null(EditorHelper.GetEditor(m.Diagram));
+		}
+
+		public static void PreferencePage()
+		{
+			GuiWorkbench.EnsureOpen();
+			IPreferences prefs = DefaultWorkbench.Instance.Preferences;
+			prefs.SetValue(DiagramEditor.PreferencesSection, "txtDistanceFromLine", 35);
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				WorkbenchPreferenceNode node = null;
+				foreach (WorkbenchPreferenceNode top in new PreferencePagesRegistryReader().GetTreeNodes())
+					foreach (WorkbenchPreferenceNode n in new[] { top }.Concat(top.Nodes.Cast<WorkbenchPreferenceNode>()))
+						if (n.ID == "LANRITEC.GUI.Editors.Preferences")
+							node = n;
+				Assert.NotNull(node);
+				IWorkbenchPreferencePage page = node.GetPreferencePage(true, new WorkbenchPreferences());
+				Assert.Equal("Diagram editor", page.Title);
+				// the page shows the stored distance and writes it back on OK; the open editor takes it
+				Assert.True(page.PerformOK());
+				Assert.Equal(35, ((IReadOnlyPreferences)prefs).GetValue(DiagramEditor.PreferencesSection, "txtDistanceFromLine", 0));
+				Assert.Contains("d=\"35\"", editor.DiagramControl.GetModelPersistence());
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A page container on the workbench preferences, as the preferences dialog is.
+		/// </summary>
+		sealed class WorkbenchPreferences : IPreferencePageContainer
+		{
+			public void UpdateButtons() { }
+			public void UpdateMessages() { }
+			public void UpdateTitle() { }
+			public IPreferences Prefrences { get { return DefaultWorkbench.Instance.Preferences; } }
 		}
 
 		public static void PoolGraph()
