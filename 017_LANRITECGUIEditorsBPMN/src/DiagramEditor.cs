@@ -428,19 +428,12 @@ namespace LANRITEC.GUI.Editors.BPMN
 			BPDUtil.CollectChildren(diagram, children, subProcessLevel);
 		}
 
-		public static void CollectChildrenAdapters(IDeDa parent, Type adapterType, ArrayList adapters)
+		/// <summary>
+		/// Collects the adapters of the given type below a parent adapter (diagram, pool, lane, ...).
+		/// </summary>
+		public static void CollectChildrenAdapters(IDrawingAdapter parent, Type adapterType, ArrayList adapters)
 		{
-			BPDUtil.CollectChildrenAdapters((IDrawingAdapter)parent, adapterType, adapters);
-		}
-
-		public static void CollectChildrenAdapters(DiagramDeDa parent, Type adapterType, ArrayList adapters)
-		{
-			BPDUtil.CollectChildrenAdapters((IDrawingAdapter)parent, adapterType, adapters);
-		}
-
-		public static void CollectChildrenAdapters(GroupingDeDa parent, Type adapterType, ArrayList adapters)
-		{
-			BPDUtil.CollectChildrenAdapters((IDrawingAdapter)parent, adapterType, adapters);
+			BPDUtil.CollectChildrenAdapters(parent, adapterType, adapters);
 		}
 
 		public void CollectChildrenAdapters(BPD_Diagram diagram, Type adapterType, ArrayList adapters)

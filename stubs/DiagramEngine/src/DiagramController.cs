@@ -430,7 +430,7 @@ namespace DiagramEngine
 					int type = InsertShape;
 					InsertShape = 0;
 					bool click = r.Width < 5 && r.Height < 5;
-					Send(DiagramMessage.InsertingEnd, new DiagramNotification { Flags = flags, Point = click ? pt : r.Location, Size = click ? Size.Empty : r.Size, ShapeType = type });
+					Send(DiagramMessage.InsertingEnd, new DiagramNotification { Flags = flags, Point = click ? pt : r.Location, Size = click ? DiagramShape.DefaultSize(type, 0) : r.Size, ShapeType = type });
 					break;
 				case Track.Link:
 					int kind = InsertLink;
