@@ -6,6 +6,7 @@ using System.Linq;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
@@ -54,6 +55,12 @@ namespace Obdevo.Tests
 		public void PreferencePageFromTheRegistrySendsItsSettingsToOpenEditors()
 		{
 			EditorCase.PreferencePage();
+		}
+
+		[Fact]
+		public void AnExpressionOpensAsTextAndIsSavedBack()
+		{
+			EditorCase.ExpressionText();
 		}
 
 		[Fact]
@@ -145,6 +152,28 @@ namespace Obdevo.Tests
 			public void UpdateMessages() { }
 			public void UpdateTitle() { }
 			public IPreferences Prefrences { get { return DefaultWorkbench.Instance.Preferences; } }
+		}
+
+		public static void ExpressionText()
+		{
+			GuiWorkbench.EnsureOpen();
+			BPD_Expression expression = new BPD_Expression("amount > 100");
+			LANRITEC.GUI.Editors.TextEditor.TextEditor editor =
+				Assert.IsType<LANRITEC.GUI.Editors.TextEditor.TextEditor>(EditorHelper.OpenEditor(expression));
+			try
+			{
+				Assert.Equal("amount > 100", editor.ScintillaControl.Text);
+				Assert.False(editor.IsDirty);
+				editor.ScintillaControl.Text = "amount > 200";
+				Assert.True(editor.IsDirty);
+				editor.DoSave(null);
+				Assert.Equal("amount > 200", expression.Expression);
+				Assert.False(editor.IsDirty);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
 		}
 
 		public static void PoolGraph()
