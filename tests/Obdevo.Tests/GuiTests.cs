@@ -126,6 +126,36 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void EditorActionsFromAManifestShowWithTheirEditorAndAreGivenIt()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IEditor editor = layout.OpenEditor(new ObjectEditorInput("count.guitest"), "Obdevo.Tests.Gui.TextEditor");
+			try
+			{
+				IMenuManager menu = layout.MenuManager.FindMenuUsingPath("TestEditorMenu");
+				Assert.NotNull(menu);
+				Assert.True(menu.Visible, "the editor's menu shows while the editor is active");
+				ActionItem actionItem = null;
+				foreach (IContributionItem item in menu.Items)
+				{
+					IContributionItem inner = item is ContributionItemWrapper ? ((ContributionItemWrapper)item).WrappedItem : item;
+					if (inner is ActionItem && inner.Identifier.StartsWith("Obdevo.Tests.Gui.Count"))
+						actionItem = (ActionItem)inner;
+				}
+				Assert.NotNull(actionItem);
+				EditorHelloDelegate.LastEditor = null;
+				actionItem.WrappedAction.Run();
+				Assert.Same(editor, EditorHelloDelegate.LastEditor);
+			}
+			finally
+			{
+				layout.CloseEditor(editor, false);
+			}
+			IMenuManager after = layout.MenuManager.FindMenuUsingPath("TestEditorMenu");
+			Assert.True(after == null || !after.Visible, "the editor's menu leaves with the editor");
+		}
+
+		[Fact]
 		public void PropertiesViewShowsTheSelectionOfTheActivePart()
 		{
 			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
@@ -340,6 +370,19 @@ namespace Obdevo.Tests
 			public override void Run()
 			{
 			}
+		}
+	}
+
+	/// <summary>
+	/// The delegate of the test editor action: keeps the editor it ran for.
+	/// </summary>
+	internal class EditorHelloDelegate : EditorActionDelegate
+	{
+		public static IEditor LastEditor;
+
+		public override void Run(IAction action)
+		{
+			LastEditor = Editor;
 		}
 	}
 

@@ -146,6 +146,8 @@ namespace LANRITEC.GUI.Workbench
 					bars.EditorContributor = contributor;
 					contributor.Init(bars);
 				}
+				// Menus and actions other plug-ins contribute to this editor type (EditorActions).
+				new EditorActionBuilder().ReadActionExtensions(desc.Identifier, bars);
 				ToolItemMultiToolManager tools = bars.ToolBarManager as ToolItemMultiToolManager;
 				if (tools != null)
 					tools.CreateToolContributionItems();

@@ -86,6 +86,9 @@ namespace LANRITEC.GUI.Workbench
             add
             {
                 selectionChangedEvent += value;
+                // A new subscriber has not seen the last event, so the next one is raised even
+                // when it equals it (a view opened after the selection was last reported).
+                previousArgs = null;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
