@@ -464,7 +464,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
                 IDataObject iData = Clipboard.GetDataObject();
                 // GetDataObject can return foreign content, so the custom format is checked before
                 // reading, and a failed cast also leaves clipData null, which disables the action.
-                if (iData.GetDataPresent(BPClipboardData.FormatName))
+                if (iData != null && iData.GetDataPresent(BPClipboardData.FormatName))
                     clipData = iData.GetData(BPClipboardData.FormatName) as BPClipboardData;
 
                 //if not valid clipdata, exit procedure
