@@ -171,6 +171,60 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AnEditInThePropertiesViewIsUndoneToTheValueBeforeIt()
+		{
+			GuiWorkbench.EnsureOpen();
+			LANRITEC.GUI.Views.Properties.PropertiesViewer viewer = new LANRITEC.GUI.Views.Properties.PropertiesViewer();
+			Form form = new Form();
+			viewer.Control.Dock = DockStyle.Fill;
+			form.Controls.Add(viewer.Control);
+			try
+			{
+				form.Show();
+				EditedThing thing = new EditedThing();
+				thing.Name = "before";
+				viewer.CurrentSelection = new StructuredSelection(thing);
+				Application.DoEvents();
+				PropertyGrid grid = (PropertyGrid)viewer.Control;
+				Assert.Same(thing, grid.SelectedObject);
+
+				// Edit through the grid item, as the grid's text box does.
+				GridItem root = grid.SelectedGridItem;
+				while (root.Parent != null)
+					root = root.Parent;
+				GridItem name = FindItem(root, "Name");
+				Assert.NotNull(name);
+				System.Reflection.MethodInfo setValue = null;
+				foreach (System.Reflection.MethodInfo m in name.GetType().GetMethods(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+					if (m.Name == "SetValue")
+						setValue = m;
+				Assert.NotNull(setValue);
+				setValue.Invoke(name, setValue.GetParameters().Length == 2 ? new object[] { "after", null } : new object[] { "after" });
+				Assert.Equal("after", thing.Name);
+
+				LANRITEC.Core.Runtime.Command.UndoStackUtility.Instance.Undo(null);
+				Assert.Equal("before", thing.Name);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		private static GridItem FindItem(GridItem parent, string label)
+		{
+			foreach (GridItem item in parent.GridItems)
+			{
+				if (item.Label == label)
+					return item;
+				GridItem found = FindItem(item, label);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
 		public void PreferencePagesComeFromTheRegistry()
 		{
 			GuiWorkbench.EnsureOpen();
@@ -370,6 +424,20 @@ namespace Obdevo.Tests
 			public override void Run()
 			{
 			}
+		}
+	}
+
+	/// <summary>
+	/// An object edited in the Properties view.
+	/// </summary>
+	public class EditedThing
+	{
+		private string name;
+
+		public string Name
+		{
+			get { return name; }
+			set { name = value; }
 		}
 	}
 

@@ -58,6 +58,49 @@ namespace LANRITEC.GUI.Views.Properties
 			// Only the parameterless constructor records edits as undoable commands; a grid passed
 			// to the other constructor gets no value-changed handler.
 			grid.PropertyValueChanged += new PropertyValueChangedEventHandler(PropertyGrid_PropertyValueChanged);
+			grid.SelectedObjectsChanged += new System.EventHandler(Grid_SelectionChanged);
+			grid.SelectedGridItemChanged += new SelectedGridItemChangedEventHandler(Grid_SelectedGridItemChanged);
+		}
+
+		// Values of the shown object's properties before an edit. Mono's PropertyGrid passes the
+		// new value as PropertyValueChangedEventArgs.OldValue, so undo would restore the new value;
+		// the value kept here is used instead when OldValue equals the new value.
+		private System.Collections.Hashtable valuesBeforeEdit = new System.Collections.Hashtable();
+
+		private void Grid_SelectionChanged(object sender, System.EventArgs e) {
+			KeepValues();
+		}
+
+		private void Grid_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e) {
+			KeepValues();
+		}
+
+		private void KeepValues() {
+			valuesBeforeEdit.Clear();
+			object shown = grid.SelectedObject;
+			if (shown == null) return;
+			foreach (System.ComponentModel.PropertyDescriptor desc in System.ComponentModel.TypeDescriptor.GetProperties(shown)) {
+				try {
+					valuesBeforeEdit[desc.Name] = desc.GetValue(shown);
+				}
+				catch (System.Exception) {
+					// A property that cannot be read is not kept; its edits use the grid's OldValue.
+				}
+			}
+		}
+
+		/// <summary>
+		/// The value the changed property had before the edit.
+		/// </summary>
+		private object ValueBeforeEdit(PropertyValueChangedEventArgs e) {
+			object old = e.OldValue;
+			System.ComponentModel.PropertyDescriptor desc = e.ChangedItem.PropertyDescriptor;
+			// Only top-level properties of the shown object are kept (a nested item's parent is
+			// another property).
+			bool topLevel = e.ChangedItem.Parent == null || e.ChangedItem.Parent.GridItemType != GridItemType.Property;
+			if (desc != null && topLevel && valuesBeforeEdit.ContainsKey(desc.Name) && object.Equals(old, e.ChangedItem.Value))
+				old = valuesBeforeEdit[desc.Name];
+			return old;
 		}
 
 		public PropertiesViewer(PropertyGrid grid)
@@ -203,11 +246,13 @@ namespace LANRITEC.GUI.Views.Properties
 		/// Do is called to record it.
 		/// </summary>
 		protected virtual void PropertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e) {
+			object oldValue = ValueBeforeEdit(e);
+			KeepValues();
 			BPObject bpo = grid.SelectedObject as BPObject;
 			CommandBase command = null;
 			// add a command to undo the property changed
 			if (bpo != null) {
-				command = new BPObjectPropertyCommand(bpo, e.ChangedItem.PropertyDescriptor, e.OldValue);
+				command = new BPObjectPropertyCommand(bpo, e.ChangedItem.PropertyDescriptor, oldValue);
 				IEditor editor = EditorHelper.GetEditor(bpo);
 				// With an owning editor, the command goes through that editor's wrapper; without
 				// one it runs on its own.
@@ -218,10 +263,10 @@ namespace LANRITEC.GUI.Views.Properties
 				// gets the BP command.
 				if (grid.SelectedObject is IWorkspaceNode)
 					command = new WorkspacePropertyCommand((IWorkspaceNode) grid.SelectedObject,
-						e.ChangedItem.PropertyDescriptor, e.OldValue);
+						e.ChangedItem.PropertyDescriptor, oldValue);
 				else if (grid.SelectedObject != null) {
 					command = new ObjectPropertyCommand(grid.SelectedObject,
-						e.ChangedItem.PropertyDescriptor, e.OldValue);
+						e.ChangedItem.PropertyDescriptor, oldValue);
 				}
 			}
 			// With nothing selected, no command is created and the edit goes unrecorded.
