@@ -64,6 +64,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AlignAndNudgeMoveTheShapesAndAreUndone()
+		{
+			EditorCase.Arrange();
+		}
+
+		[Fact]
 		public void PoolGraphOrdersTheFlowAndLinkEndsOfBoundaryEventsAreTheirActivity()
 		{
 			EditorCase.PoolGraph();
@@ -152,6 +158,37 @@ namespace Obdevo.Tests
 			public void UpdateMessages() { }
 			public void UpdateTitle() { }
 			public IPreferences Prefrences { get { return DefaultWorkbench.Instance.Preferences; } }
+		}
+
+		public static void Arrange()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				IDeDa check = (IDeDa)editor.GetDrawingAdapter(m.Check), ship = (IDeDa)editor.GetDrawingAdapter(m.Ship);
+				Rectangle checkBefore = check.Bounds, shipBefore = ship.Bounds;
+				Assert.NotEqual(checkBefore.Top, shipBefore.Top);
+				// align to the first shape's top edge, and back
+				Assert.True(new AlignShapesTransaction(new IDeDa[] { check, ship }, editor, AlignShapesTransaction.ShapeAlign.alignTop).Do());
+				Assert.Equal(checkBefore, check.Bounds);
+				Assert.Equal(checkBefore.Top, ship.Bounds.Top);
+				Assert.Equal(shipBefore.Left, ship.Bounds.Left);
+				UndoStackUtility.Instance.Undo(new AnyCommand());
+				Assert.Equal(shipBefore, ship.Bounds);
+				// nudge both 5 to the right, and back
+				Assert.True(new MoveShapesTransaction(new IDeDa[] { check, ship }, editor, new Size(5, 0)).Do());
+				Assert.Equal(checkBefore.Left + 5, check.Bounds.Left);
+				Assert.Equal(shipBefore.Left + 5, ship.Bounds.Left);
+				UndoStackUtility.Instance.Undo(new AnyCommand());
+				Assert.Equal(checkBefore, check.Bounds);
+				Assert.Equal(shipBefore, ship.Bounds);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
 		}
 
 		public static void ExpressionText()
