@@ -8,7 +8,7 @@ namespace LANRITEC.Core.Runtime.Command
 	/// </summary>
 	public class CommandMacro : CommandBase
 	{
-		private readonly List<ICommand> commands = new List<ICommand>();
+		protected readonly List<ICommand> commands = new List<ICommand>();
 
 		public CommandMacro(string name) : base(name)
 		{

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Reflection;
 
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
@@ -278,10 +277,6 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 	/// </summary>
 	public class MoveComamndMacro : CommandMacro
 	{
-		// CommandMacro keeps its commands private; they are read from its list.
-		private static readonly FieldInfo commandsField =
-			typeof(CommandMacro).GetField("commands", BindingFlags.Instance | BindingFlags.NonPublic);
-
 		public MoveComamndMacro(string name) : base(name)
 		{
 		}
@@ -291,8 +286,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 		/// </summary>
 		public ICommand GetAt(int index)
 		{
-			IList commands = commandsField.GetValue(this) as IList;
-			return (ICommand)commands[index];
+			return commands[index];
 		}
 	}
 }
