@@ -11,7 +11,7 @@ namespace LANRITEC.Core.Resources
 	/// The workspace plug-in: the workspace of projects, folders and files, the structured file
 	/// managers, the workspace tree adapter and the product licence.
 	/// </summary>
-	public sealed class ResourcesPlugin : Plugin
+	public sealed class ResourcesPlugin : Plugin, ILic
 	{
 		public const string Identifier = "LANRITEC.Core.Resources";
 		public const string MessageBaseName = "LANRITEC.Core.Resources.Messages";
