@@ -74,6 +74,15 @@ namespace LiquidTechnologies.LtXmlLib5
 		{
 			return element != null && XmlObjectBase.DoesElementNameMatch(context, element, Name, Namespace);
 		}
+
+		/// <summary>
+		/// Throws when a mandatory entry is absent, unless the context lets mandatory elements be missing.
+		/// </summary>
+		protected void CheckMissing(bool mandatory, XmlElement parent, XmlElement current, XmlSerializationContext context)
+		{
+			if (mandatory && !context.IgnoreMissingMandatoryElements)
+				throw new LtInvalidStateException("Element '" + parent.Name + "' lacks the mandatory element '" + Name + "'" + XmlObjectBase.Where(current));
+		}
 	}
 
 	/// <summary>
@@ -115,8 +124,7 @@ namespace LiquidTechnologies.LtXmlLib5
 			}
 			if (!Matches(current, context))
 			{
-				if (_mandatory && !context.IgnoreMissingMandatoryElements)
-					throw new LtInvalidStateException("Element '" + parent.Name + "' lacks the mandatory element '" + Name + "'" + XmlObjectBase.Where(current));
+				CheckMissing(_mandatory, parent, current, context);
 				return current;
 			}
 			child._elementName = Name;
@@ -279,8 +287,7 @@ namespace LiquidTechnologies.LtXmlLib5
 		{
 			if (!Matches(current, context))
 			{
-				if (Mandatory && !context.IgnoreMissingMandatoryElements)
-					throw new LtInvalidStateException("Element '" + parent.Name + "' lacks the mandatory element '" + Name + "'" + XmlObjectBase.Where(current));
+				CheckMissing(Mandatory, parent, current, context);
 				return current;
 			}
 			Property.SetValue(owner, Conversions.FromString(current.InnerText, Property.PropertyType, _rule));
