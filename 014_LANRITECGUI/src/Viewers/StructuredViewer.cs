@@ -111,24 +111,12 @@ namespace LANRITEC.GUI.Viewers
 		/// </summary>
 		protected virtual object[] Filter(object[] elements)
 		{
-			if (filters == null)
-				return elements;
-			ArrayList result = new ArrayList(elements.Length);
-			foreach (object element in elements)
+			if (filters != null)
 			{
-				bool add = true;
 				foreach (IViewerFilter filter in filters)
-				{
-					if (!filter.Select(this, Root, element))
-					{
-						add = false;
-						break;
-					}
-				}
-				if (add)
-					result.Add(element);
+					elements = filter.Filter(this, Root, elements);
 			}
-			return result.ToArray();
+			return elements;
 		}
 
 		public virtual void AddFilter(IViewerFilter filter)
