@@ -20,7 +20,6 @@ namespace LANRITEC.Core.Runtime.Properties
 	public class PersistentPropertiesReader
 	{
 		private readonly IDictionary table;
-		private readonly IDictionary<string, object> dictionary;
 		private readonly IPersistentPropertiesHolder owner;
 
 		public PersistentPropertiesReader(Hashtable properties)
@@ -30,7 +29,7 @@ namespace LANRITEC.Core.Runtime.Properties
 
 		public PersistentPropertiesReader(Dictionary<string, object> properties)
 		{
-			dictionary = properties;
+			table = properties;
 		}
 
 		/// <summary>
@@ -131,8 +130,6 @@ namespace LANRITEC.Core.Runtime.Properties
 		{
 			if (table != null)
 				table[name] = value;
-			else if (dictionary != null)
-				dictionary[name] = value;
 			else
 				owner.SetPersistentProperty(name, value);
 		}
