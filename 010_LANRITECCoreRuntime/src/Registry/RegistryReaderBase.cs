@@ -21,8 +21,8 @@ namespace LANRITEC.Core.Runtime.Registry
 		/// </summary>
 		protected virtual string GetDescription(IConfigurationElement config)
 		{
-			IConfigurationElement[] children = config.GetChildren(tagDescription);
-			return children.Length > 0 && children[0].Value != null ? children[0].Value : String.Empty;
+			string description = config.GetText(tagDescription);
+			return description != null ? description : String.Empty;
 		}
 
 		/// <summary>
