@@ -18,10 +18,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 		{
 		}
 
-		private static object Get(Hashtable context, string key, object defaultValue)
+		private static T Get<T>(Hashtable context, string key, T defaultValue)
 		{
 			object value = context[key];
-			return value == null ? defaultValue : value;
+			return value == null ? defaultValue : (T)value;
 		}
 
 		/// <summary>
@@ -42,7 +42,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Moment GetMoment(Hashtable context)
 		{
-			return (Moment)Get(context, "Moment", Moment.None);
+			return Get(context, "Moment", Moment.None);
 		}
 
 		public static void SetMoment(Hashtable context, Moment value)
@@ -52,7 +52,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Operation GetOperation(Hashtable context)
 		{
-			return (Operation)Get(context, "Operation", Operation.None);
+			return Get(context, "Operation", Operation.None);
 		}
 
 		public static void SetOperation(Hashtable context, Operation value)
@@ -62,7 +62,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Keys GetKeys(Hashtable context)
 		{
-			return (Keys)Get(context, "Keys", Keys.None);
+			return Get(context, "Keys", Keys.None);
 		}
 
 		public static void SetKeys(Hashtable context, Keys value)
@@ -72,7 +72,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Keys GetPreviousKeys(Hashtable context)
 		{
-			return (Keys)Get(context, "PreviousKeys", Keys.None);
+			return Get(context, "PreviousKeys", Keys.None);
 		}
 
 		public static void SetPreviousKeys(Hashtable context, Keys value)
@@ -82,7 +82,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Size GetOffset(Hashtable context)
 		{
-			return (Size)Get(context, "Offset", Size.Empty);
+			return Get(context, "Offset", Size.Empty);
 		}
 
 		public static void SetOffset(Hashtable context, Size value)
@@ -92,7 +92,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static bool GetIsValidMove(Hashtable context)
 		{
-			return (bool)Get(context, "IsValidMove", true);
+			return Get(context, "IsValidMove", true);
 		}
 
 		public static void SetIsValidMove(Hashtable context, bool value)
@@ -102,7 +102,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int[] GetTrackingSelection(Hashtable context)
 		{
-			return (int[])Get(context, "TrackingSelection", new int[0]);
+			return Get(context, "TrackingSelection", new int[0]);
 		}
 
 		public static void SetTrackingSelection(Hashtable context, int[] value)
@@ -112,7 +112,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static IDeDa[] GetEditorSelection(Hashtable context)
 		{
-			return (IDeDa[])Get(context, "EditorSelection", new IDeDa[0]);
+			return Get(context, "EditorSelection", new IDeDa[0]);
 		}
 
 		public static void SetEditorSelection(Hashtable context, IDeDa[] value)
@@ -122,7 +122,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetCommandId(Hashtable context)
 		{
-			return (int)Get(context, "CommandId", -1);
+			return Get(context, "CommandId", -1);
 		}
 
 		public static void SetCommandId(Hashtable context, int value)
@@ -132,7 +132,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static double GetScaleX(Hashtable context)
 		{
-			return (double)Get(context, "ScaleX", 1.0);
+			return Get(context, "ScaleX", 1.0);
 		}
 
 		public static void SetScaleX(Hashtable context, double value)
@@ -142,7 +142,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static double GetScaleY(Hashtable context)
 		{
-			return (double)Get(context, "ScaleY", 1.0);
+			return Get(context, "ScaleY", 1.0);
 		}
 
 		public static void SetScaleY(Hashtable context, double value)
@@ -152,7 +152,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static ScaleControlPointEnum GetScaleControlPoint(Hashtable context)
 		{
-			return (ScaleControlPointEnum)Get(context, "ScaleControlPoint", ScaleControlPointEnum.Undefined);
+			return Get(context, "ScaleControlPoint", ScaleControlPointEnum.Undefined);
 		}
 
 		public static void SetScaleControlPoint(Hashtable context, ScaleControlPointEnum value)
@@ -162,7 +162,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Point GetInsertPoint(Hashtable context)
 		{
-			return (Point)Get(context, "InsertPoint", Point.Empty);
+			return Get(context, "InsertPoint", Point.Empty);
 		}
 
 		public static void SetInsertPoint(Hashtable context, Point value)
@@ -172,7 +172,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static Size GetInsertSize(Hashtable context)
 		{
-			return (Size)Get(context, "InsertSize", Size.Empty);
+			return Get(context, "InsertSize", Size.Empty);
 		}
 
 		public static void SetInsertSize(Hashtable context, Size value)
@@ -182,7 +182,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static BPMNAdapterKind GetInsertShapeType(Hashtable context)
 		{
-			return (BPMNAdapterKind)Get(context, "InsertShapeType", BPMNAdapterKind.None);
+			return Get(context, "InsertShapeType", BPMNAdapterKind.None);
 		}
 
 		public static void SetInsertShapeType(Hashtable context, BPMNAdapterKind value)
@@ -192,7 +192,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetSourceId(Hashtable context)
 		{
-			return (int)Get(context, "SourceId", -1);
+			return Get(context, "SourceId", -1);
 		}
 
 		public static void SetSourceId(Hashtable context, int value)
@@ -202,7 +202,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetTargetId(Hashtable context)
 		{
-			return (int)Get(context, "TargetId", -1);
+			return Get(context, "TargetId", -1);
 		}
 
 		public static void SetTargetId(Hashtable context, int value)
@@ -212,7 +212,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetSourceSide(Hashtable context)
 		{
-			return (int)Get(context, "SourceSide", -1);
+			return Get(context, "SourceSide", -1);
 		}
 
 		public static void SetSourceSide(Hashtable context, int value)
@@ -222,7 +222,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetTargetSide(Hashtable context)
 		{
-			return (int)Get(context, "TargetSide", -1);
+			return Get(context, "TargetSide", -1);
 		}
 
 		public static void SetTargetSide(Hashtable context, int value)
@@ -232,7 +232,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetSourcePortIndex(Hashtable context)
 		{
-			return (int)Get(context, "SourcePortIndex", -1);
+			return Get(context, "SourcePortIndex", -1);
 		}
 
 		public static void SetSourcePortIndex(Hashtable context, int value)
@@ -242,7 +242,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetTargetPortIndex(Hashtable context)
 		{
-			return (int)Get(context, "TargetPortIndex", -1);
+			return Get(context, "TargetPortIndex", -1);
 		}
 
 		public static void SetTargetPortIndex(Hashtable context, int value)
@@ -252,7 +252,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetLinkId(Hashtable context)
 		{
-			return (int)Get(context, "LinkId", -1);
+			return Get(context, "LinkId", -1);
 		}
 
 		public static void SetLinkId(Hashtable context, int value)
@@ -262,7 +262,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static int GetLinkMovingHandle(Hashtable context)
 		{
-			return (int)Get(context, "LinkMovingHandle", -1);
+			return Get(context, "LinkMovingHandle", -1);
 		}
 
 		public static void SetLinkMovingHandle(Hashtable context, int value)
@@ -272,7 +272,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static bool GetValidLinking(Hashtable context)
 		{
-			return (bool)Get(context, "ValidLinking", true);
+			return Get(context, "ValidLinking", true);
 		}
 
 		public static void SetValidLinking(Hashtable context, bool value)
@@ -282,7 +282,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
 		public static bool GetTrackControl(Hashtable context)
 		{
-			return (bool)Get(context, "TrackControl", false);
+			return Get(context, "TrackControl", false);
 		}
 
 		public static void SetTrackControl(Hashtable context, bool value)
