@@ -67,8 +67,7 @@ namespace LANRITEC.Core.Resources.StructuredFile
 				}
 				catch (Exception e)
 				{
-					ResourcesPlugin.Instance.Log(new Status(StatusSeverities.Error, ResourcesPlugin.Identifier, 0,
-						ResourcesPlugin.Message.Format("StructuredFile.CreateError", entry.Id), e));
+					ResourcesPlugin.Instance.Log(ResourcesPlugin.CreateError(0, ResourcesPlugin.Message.Format("StructuredFile.CreateError", entry.Id), e));
 				}
 			}
 			return entry.Manager;
