@@ -40,7 +40,7 @@ namespace LiquidTechnologies.LtXmlLib5
 		}
 		#endregion
 
-		private const string XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
+		internal const string XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
 		private const string XmlnsNamespace = "http://www.w3.org/2000/xmlns/";
 
 		/// <summary>
@@ -398,14 +398,12 @@ namespace LiquidTechnologies.LtXmlLib5
 	/// </summary>
 	public abstract class ClassFactoryBase
 	{
-		private const string XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
-
 		/// <summary>
 		/// The local name of the element's xsi:type, or "" when it has none.
 		/// </summary>
 		public static string GetElementType(XmlElement element)
 		{
-			string type = element.GetAttribute("type", XsiNamespace);
+			string type = element.GetAttribute("type", XmlObjectBase.XsiNamespace);
 			int colon = type.IndexOf(':');
 			return colon < 0 ? type : type.Substring(colon + 1);
 		}
@@ -415,7 +413,7 @@ namespace LiquidTechnologies.LtXmlLib5
 		/// </summary>
 		public static string GetElementTypeNamespaceUri(XmlElement element)
 		{
-			string type = element.GetAttribute("type", XsiNamespace);
+			string type = element.GetAttribute("type", XmlObjectBase.XsiNamespace);
 			int colon = type.IndexOf(':');
 			return element.GetNamespaceOfPrefix(colon < 0 ? "" : type.Substring(0, colon));
 		}
