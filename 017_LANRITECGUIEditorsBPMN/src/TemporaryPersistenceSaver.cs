@@ -31,19 +31,24 @@ namespace LANRITEC.GUI.Editors.BPMN
 			if (obj == null || editor == null)
 				return;
 			IDrawingAdapter adapter = editor.GetDrawingAdapter(obj);
-			if (adapter != null && !oldPersistence.ContainsKey(obj))
-			{
-				oldPersistence[obj] = obj.Persistence;
-				obj.Persistence = adapter.Persistence;
-			}
+			if (adapter == null)
+				return;
+			Swap(obj, adapter);
 			IParentDrawingAdapter parent = adapter as IParentDrawingAdapter;
 			if (parent != null)
 				foreach (IDrawingAdapter child in parent.AllChildren)
-					if (!oldPersistence.ContainsKey(child.Target))
-					{
-						oldPersistence[child.Target] = ((BPObject)child.Target).Persistence;
-						((BPObject)child.Target).Persistence = child.Persistence;
-					}
+					Swap((BPObject)child.Target, child);
+		}
+
+		/// <summary>
+		/// Keeps an object's persistence (once) and puts its adapter's in its place.
+		/// </summary>
+		private void Swap(BPObject obj, IDrawingAdapter adapter)
+		{
+			if (oldPersistence.ContainsKey(obj))
+				return;
+			oldPersistence[obj] = obj.Persistence;
+			obj.Persistence = adapter.Persistence;
 		}
 
 		public void Dispose()
