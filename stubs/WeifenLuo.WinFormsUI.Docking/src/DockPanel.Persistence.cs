@@ -137,18 +137,16 @@ namespace WeifenLuo.WinFormsUI.Docking
 						continue;
 					DockState state = ParseState(element.GetAttribute("DockState"));
 					DockState last = ParseState(element.GetAttribute("LastDockState"));
+					if (content.DockPanel != null && content.DockPanel != this)
+						content.DockPanel.RemoveContent(content, true);
 					if (state == DockState.Hidden || !content.IsDockStateAllowed(state))
 					{
-						if (content.DockPanel != null && content.DockPanel != this)
-							content.DockPanel.RemoveContent(content, true);
 						AddContent(content);
 						HideContent(content);
 						if (last != DockState.Unknown && last != DockState.Hidden && content.IsDockStateAllowed(last))
 							content.SetLastShownState(last);
 						continue;
 					}
-					if (content.DockPanel != null && content.DockPanel != this)
-						content.DockPanel.RemoveContent(content, true);
 					Place(content, state, false);
 					if (element.GetAttribute("Selected") == "True")
 						selected.Add(content);
