@@ -90,23 +90,11 @@ namespace LANRITEC.GUI.Internal
 
 		private void Join(ToolStrip strip)
 		{
-			string saved = GUIPlugin.Workbench.Preferences.GetValue(StateSection, strip.Name, (string)null);
-			Point location;
-			if (saved != null && TryParse(saved, out location))
-				control.Join(strip, location);
+			Point? location = GUIPlugin.Workbench.Preferences.GetValue<Point?>(StateSection, strip.Name, null);
+			if (location.HasValue)
+				control.Join(strip, location.Value);
 			else
 				control.Join(strip, control.Rows.Length > 0 ? control.Rows.Length - 1 : 0);
-		}
-
-		private static bool TryParse(string text, out Point location)
-		{
-			location = Point.Empty;
-			string[] parts = text.Split(',');
-			int x, y;
-			if (parts.Length != 2 || !int.TryParse(parts[0], out x) || !int.TryParse(parts[1], out y))
-				return false;
-			location = new Point(x, y);
-			return true;
 		}
 
 		/// <summary>
@@ -120,7 +108,7 @@ namespace LANRITEC.GUI.Internal
 			{
 				ToolStrip strip = c as ToolStrip;
 				if (strip != null && strip.Name != null && strip.Name.Length > 0)
-					GUIPlugin.Workbench.Preferences.SetValue(StateSection, strip.Name, strip.Location.X + "," + strip.Location.Y);
+					GUIPlugin.Workbench.Preferences.SetValue(StateSection, strip.Name, strip.Location);
 			}
 		}
 
