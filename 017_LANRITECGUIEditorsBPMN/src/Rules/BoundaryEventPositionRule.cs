@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 
@@ -26,7 +27,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 				foreach (BPD_Object evt in BPDUtil.GetBoundaryEvents(moved.Target))
 				{
 					IDeDa eventAdapter = moved.Parent.GetChild(evt) as IDeDa;
-					if (eventAdapter == null || eventAdapter.ShapeHandle < 0 || Contains(selection, eventAdapter))
+					if (eventAdapter == null || eventAdapter.ShapeHandle < 0 || Array.IndexOf(selection, eventAdapter) >= 0)
 						continue;
 					Rectangle r = eventAdapter.Bounds;
 					r.Offset(offset.Width, offset.Height);
@@ -34,14 +35,6 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 				}
 			}
 			return base.AcceptAfter(context);
-		}
-
-		private static bool Contains(IDeDa[] selection, IDeDa adapter)
-		{
-			foreach (IDeDa d in selection)
-				if (d == adapter)
-					return true;
-			return false;
 		}
 	}
 }
