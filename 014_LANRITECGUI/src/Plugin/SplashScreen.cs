@@ -23,12 +23,7 @@ namespace LANRITEC.GUI.Plugin
 			Size = new Size(400, 240);
 			Text = "ActiveModeler Obdevo";
 
-			Image logo = null;
-			using (System.IO.Stream stream = typeof(SplashScreen).Assembly.GetManifestResourceStream("Logo.bmp"))
-			{
-				if (stream != null)
-					logo = new Bitmap(Image.FromStream(stream));
-			}
+			Image logo = LANRITEC.Util.ResourceHelper.LoadBitmap("Logo.bmp");
 			if (logo != null)
 			{
 				PictureBox picture = new PictureBox();
