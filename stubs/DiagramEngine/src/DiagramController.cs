@@ -189,7 +189,7 @@ namespace DiagramEngine
 				return -1;
 			Point[] h = HandlePoints(s.Bounds);
 			for (int i = 0; i < h.Length; i++)
-				if (Math.Abs(h[i].X - pt.X) <= 4 && Math.Abs(h[i].Y - pt.Y) <= 4)
+				if (Near(h[i], pt))
 					return i;
 			return -1;
 		}
