@@ -49,32 +49,31 @@ namespace XPTable.Models
 		/// <summary>Ends editing; the editor's value goes into the cell unless EditingStopped cancels.</summary>
 		public void StopEditing()
 		{
-			CellEditor current = editor;
-			if (current == null)
-				return;
-			editor = null;
-			CellEditEventArgs e = new CellEditEventArgs(current.EditingCell, current, editRow, editColumn);
-			if (EditingStopped != null)
-				EditingStopped(this, e);
-			bool hadFocus = current.Control != null && current.Control.ContainsFocus;
-			current.Finish(!e.Cancel);
-			if (hadFocus)
-				Focus();
-			Invalidate();
+			EndEditing(true);
 		}
 
 		/// <summary>Ends editing without taking the editor's value.</summary>
 		public void CancelEditing()
+		{
+			EndEditing(false);
+		}
+
+		/// <summary>
+		/// Raises EditingStopped (keep) or EditingCancelled, then takes the editor away; the value goes into the
+		/// cell only when kept and not cancelled.
+		/// </summary>
+		private void EndEditing(bool keep)
 		{
 			CellEditor current = editor;
 			if (current == null)
 				return;
 			editor = null;
 			CellEditEventArgs e = new CellEditEventArgs(current.EditingCell, current, editRow, editColumn);
-			if (EditingCancelled != null)
-				EditingCancelled(this, e);
+			CellEditEventHandler handler = keep ? EditingStopped : EditingCancelled;
+			if (handler != null)
+				handler(this, e);
 			bool hadFocus = current.Control != null && current.Control.ContainsFocus;
-			current.Finish(false);
+			current.Finish(keep && !e.Cancel);
 			if (hadFocus)
 				Focus();
 			Invalidate();
