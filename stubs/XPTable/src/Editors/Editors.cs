@@ -244,10 +244,7 @@ namespace XPTable.Editors
 
 		protected override void SetEditValue(Cell cell)
 		{
-			NumberColumn column = null;
-			TableModel model = cell.Row == null ? null : cell.Row.TableModel;
-			if (model != null && model.Table != null && model.Table.ColumnModel != null && cell.Index < model.Table.ColumnModel.Columns.Count)
-				column = model.Table.ColumnModel.Columns[cell.Index] as NumberColumn;
+			NumberColumn column = EditingTable.ColumnModel.Columns[cell.Index] as NumberColumn;
 			NumericUpDown.Minimum = column != null ? column.Minimum : decimal.MinValue;
 			NumericUpDown.Maximum = column != null ? column.Maximum : decimal.MaxValue;
 			NumericUpDown.Increment = column != null ? column.Increment : 1;
