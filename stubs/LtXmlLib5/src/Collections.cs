@@ -142,7 +142,7 @@ namespace LiquidTechnologies.LtXmlLib5
 			Element e = new Element(xml.LocalName);
 			e._namespace = xml.NamespaceURI;
 			foreach (XmlAttribute a in xml.Attributes)
-				if (a.NamespaceURI != "http://www.w3.org/2000/xmlns/")
+				if (a.NamespaceURI != XmlnsNamespace)
 					e._attributes.Add(a.LocalName, a.NamespaceURI).Value = a.Value;
 			foreach (XmlNode n in xml.ChildNodes)
 			{

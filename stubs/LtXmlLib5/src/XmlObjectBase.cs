@@ -41,7 +41,7 @@ namespace LiquidTechnologies.LtXmlLib5
 		#endregion
 
 		internal const string XsiNamespace = "http://www.w3.org/2001/XMLSchema-instance";
-		private const string XmlnsNamespace = "http://www.w3.org/2000/xmlns/";
+		internal const string XmlnsNamespace = "http://www.w3.org/2000/xmlns/";
 
 		/// <summary>
 		/// The tag this object is read from and written as.
