@@ -120,9 +120,15 @@ namespace XPTable.Models
 			Changed();
 		}
 
+		/// <summary>The model the rows are in (for sub rows, their row's), or null.</summary>
+		internal TableModel Model
+		{
+			get { return OwnerModel ?? (OwnerRow != null ? OwnerRow.TableModel : null); }
+		}
+
 		private void Detach(Row row)
 		{
-			TableModel model = OwnerModel ?? (OwnerRow != null ? OwnerRow.TableModel : null);
+			TableModel model = Model;
 			if (model != null)
 				model.Selections.Forget(row);
 			row.owner = null;
@@ -130,7 +136,7 @@ namespace XPTable.Models
 
 		private void Changed()
 		{
-			TableModel model = OwnerModel ?? (OwnerRow != null ? OwnerRow.TableModel : null);
+			TableModel model = Model;
 			if (model != null)
 				model.OnChanged();
 		}

@@ -102,14 +102,7 @@ namespace XPTable.Models
 		/// <summary>The model holding the row (for a sub row, its parent's), or null.</summary>
 		public TableModel TableModel
 		{
-			get
-			{
-				if (owner == null)
-					return null;
-				if (owner.OwnerModel != null)
-					return owner.OwnerModel;
-				return owner.OwnerRow.TableModel;
-			}
+			get { return owner == null ? null : owner.Model; }
 		}
 
 		/// <summary>Position in the model's rows (for a sub row, in its parent's SubRows), or -1.</summary>
