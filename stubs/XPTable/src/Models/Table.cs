@@ -410,10 +410,7 @@ namespace XPTable.Models
 			ComparerBase comparer = (ComparerBase)Activator.CreateInstance(type, tableModel, column, sortOrder);
 			int sign = sortOrder == SortOrder.Descending ? -1 : 1;
 			Row focused = focusedRow >= 0 && focusedRow < tableModel.Rows.Count ? tableModel.Rows[focusedRow] : null;
-			List<Row> rows = new List<Row>();
-			foreach (Row row in tableModel.Rows)
-				rows.Add(row);
-			List<Row> sorted = rows.OrderBy(r => r, Comparer<Row>.Create(delegate (Row a, Row b)
+			List<Row> sorted = tableModel.Rows.Cast<Row>().OrderBy(r => r, Comparer<Row>.Create(delegate (Row a, Row b)
 			{
 				return sign * comparer.Compare(CellOf(a, column), CellOf(b, column));
 			})).ToList();
