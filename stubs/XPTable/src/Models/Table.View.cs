@@ -317,8 +317,7 @@ namespace XPTable.Models
 						if (cell != null && r.Width > 0)
 						{
 							bool cellSelected = showSelection && (fullRowSelect ? rowSelected
-								: (!d.IsSub && tableModel.Selections.Contains(cell)) ||
-								  (d.IsSub && familyRowSelect && selectionRow != null && selectionRow.SelectedItems.Length > 0));
+								: (!d.IsSub && tableModel.Selections.Contains(cell)) || (d.IsSub && rowSelected));
 							if (cellSelected && !fullRowSelect)
 								using (Brush b = new SolidBrush(selBack))
 									g.FillRectangle(b, r);
