@@ -12,6 +12,7 @@ namespace LANRITEC.GUI.Controls {
 	public class URLComboBox : System.Windows.Forms.ComboBox {
 		[Flags]
 		public enum AutoCompleteFlags {
+			Default = 0x00000000, // The file system and the URL history and MRU.
 			FileSystem = 0x00000001, // Include the file system
 			URLHistory = 0x00000002, // Include the URL history.
 			URLMRU = 0x00000004, // Include the URL's most recently used.
@@ -73,8 +74,9 @@ namespace LANRITEC.GUI.Controls {
 						_mruKey, writable);
 					break;
 				case MRUKeyHives.CurrentUser:
-					explorerKey = Registry.CurrentUser.OpenSubKey(
-						_mruKey, writable);
+					// Writing creates the key where no browser made it (as under Mono's registry).
+					explorerKey = writable ? Registry.CurrentUser.CreateSubKey(_mruKey) :
+						Registry.CurrentUser.OpenSubKey(_mruKey, false);
 					break;
 			}
 			return explorerKey;
@@ -175,6 +177,11 @@ namespace LANRITEC.GUI.Controls {
 			// The base call comes first so the handle exists before the edit box is looked up.
 			base.OnHandleCreated(e);
 			if (this.DesignMode) return;
+			// The shell's autocomplete is Windows' own (user32, shlwapi); elsewhere the box has none.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT) {
+				MRUFill();
+				return;
+			}
 			ComboBoxInfo info = new ComboBoxInfo();
 			// The text box we want to apply the auto-complete for is owned
 			// and controlled by the combo box. First determine the handle

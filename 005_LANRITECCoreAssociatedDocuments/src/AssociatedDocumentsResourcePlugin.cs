@@ -10,20 +10,38 @@ namespace LANRITEC.Core.AssociatedDocuments
 	/// The associated documents plug-in. On startup it registers the factories that give workspace
 	/// nodes, model elements and property holders their document adapters and managers.
 	/// </summary>
-	public sealed class AssociatedDocumentsPlugin : Plugin
+	public sealed class AssociatedDocumentsResourcePlugin : Plugin
 	{
 		/// <summary>
 		/// The plug-in identifier.
 		/// </summary>
 		public const string Identifier = "LANRITEC.Core.AssociatedDocuments";
 
+		public const string MessageBaseName = Identifier + ".Messages";
+
+		private static AssociatedDocumentsResourcePlugin instance = null;
 
 		private ADAFactory adaFactory;
 		private ADManagerFactory managerFactory;
 
+		public AssociatedDocumentsResourcePlugin()
+		{
+			if (instance == null)
+				instance = this;
+		}
+
+		/// <summary>
+		/// Gets the message table: the names of the document tags.
+		/// </summary>
+		public static MessageResourceManager Message
+		{
+			get { return instance.MessageManager; }
+		}
+
 		public override void Startup()
 		{
 			base.Startup();
+			SetMessageBaseName(MessageBaseName);
 			adaFactory = new ADAFactory();
 			Platform.AdapterManager.RegisterAdapters(adaFactory, typeof(IWorkspaceNode));
 			Platform.AdapterManager.RegisterAdapters(adaFactory, typeof(BPD_Base));
