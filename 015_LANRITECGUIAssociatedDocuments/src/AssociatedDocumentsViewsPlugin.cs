@@ -8,7 +8,7 @@ namespace LANRITEC.GUI.AssociatedDocuments
 	/// Plugin entry point that keeps the first instance as the static singleton and registers the
 	/// message resources.
 	/// </summary>
-	public sealed class AssociatedDocumentsViewsPlugin : Plugin
+	public sealed class AssociatedDocumentsViewsPlugin : LANRITEC.Core.Runtime.Plugin
 	{
 		// Required identifier for plugin operation for GUI registry and factory mechanism.
 		public const string Identifier = "LANRITEC.GUI.AssociatedDocuments";

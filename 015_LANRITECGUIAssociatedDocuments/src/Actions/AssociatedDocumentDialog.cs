@@ -106,7 +106,7 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 				return ;
 
 			viewer.Selection = new StructuredSelection(selectedObject);
-			viewer.EnsureSelectionVisible();
+			viewer.EnsureVisible(selectedObject);
 
 			if (!projectTree.Visible)
 				showProjectTreeButton_Click(this, EventArgs.Empty);
@@ -135,7 +135,7 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
             resources.ApplyResources(this.cmbDocumentName, "cmbDocumentName");
             this.cmbDocumentName.Flags = LANRITEC.GUI.Controls.URLComboBox.AutoCompleteFlags.Default;
             this.cmbDocumentName.MRUKey = "Software\\Microsoft\\Internet Explorer\\TypedURLs";
-            this.cmbDocumentName.MRUKeyHive = LANRITEC.GUI.Controls.URLComboBox.MRUKeyHives.HKCURoot;
+            this.cmbDocumentName.MRUKeyHive = LANRITEC.GUI.Controls.URLComboBox.MRUKeyHives.CurrentUser;
             this.cmbDocumentName.Name = "cmbDocumentName";
             resources.ApplyResources(this.buttonOK, "buttonOK");
             this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;

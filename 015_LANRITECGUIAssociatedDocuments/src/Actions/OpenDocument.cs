@@ -1,9 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Views;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 
