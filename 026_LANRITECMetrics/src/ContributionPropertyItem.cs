@@ -1,4 +1,5 @@
 using System;
+using LANRITEC.Core.Runtime;
 using LANRITEC.GUI;
 
 namespace LANRITEC.Metrics

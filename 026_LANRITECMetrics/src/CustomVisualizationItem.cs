@@ -9,32 +9,6 @@ namespace LANRITEC.Metrics
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
 	using System.IO;
 
-	public interface IMetricsManager:IContributionPropertyManager
-	{
-
-		string Name
-		{
-			get;
-			set;
-		}		
-
-		IContributionPropertyItem FindUsingPath(string path);
-
-        IMetricsManager FindMenuUsingPath(string path);
-
-		void UpdateAll(bool force);
-
-		void ClearProperties(PropertyTable bag);
-		
-		void Fire_UpdateMetrics(LANRITEC.GUI.Viewers.ISelection selection);
-
-		event MetricsUpdateHandler UpdateMetrics;
-
-		void SaveMetricsValues(object selectionObject,PropertyTable bag);
-
-
-		PropertyTable GetPropertyTable(object selectionObject);
-	}
 	/// <summary>
 	/// Summary description for MetricsManager.
 	/// </summary>

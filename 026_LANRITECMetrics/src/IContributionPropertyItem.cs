@@ -1,5 +1,6 @@
 using System;
 
+using LANRITEC.Core.Runtime;
 using LANRITEC.GUI;
 
 namespace LANRITEC.Metrics

@@ -103,6 +103,6 @@ namespace LANRITEC.Metrics
 		/// <summary>
 		/// PropertyChanged Event 
 		/// </summary>      
-		event LANRITEC.GUI.PropertyChangedHandler PropertyChanged;
+		event LANRITEC.Core.Runtime.PropertyChangedHandler PropertyChanged;
 	}
 }

@@ -15,6 +15,7 @@ namespace LANRITEC.Metrics
 	/// </summary>
 	public interface IMetricsManager : IContributionPropertyManager, IContributionPropertyItem
 	{		
+		string Name { get; set; }
 		IContributionPropertyItem FindUsingPath(string path);
 		IMetricsManager FindMenuUsingPath(string path);
 		PropertyTable GetPropertyTable(object selectionObject);
@@ -24,6 +25,9 @@ namespace LANRITEC.Metrics
 		/// the table.
 		/// </summary>
 		void SaveMetricsValues(object selectionObject, PropertyTable bag);
+		void UpdateAll(bool force);
+		void ClearProperties(PropertyTable bag);
+		void Fire_UpdateMetrics(ISelection selection);
 
 		event MetricsUpdateHandler UpdateMetrics;
 	}	

@@ -1,6 +1,5 @@
 using System.Collections;
 using LANRITEC.GUI;
-using LANRITEC.GUI.Commands;
 using LANRITEC.GUI.Viewers;
 
 namespace LANRITEC.Metrics

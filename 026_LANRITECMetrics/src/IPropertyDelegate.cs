@@ -1,7 +1,6 @@
 using System;
 
 using LANRITEC.GUI;
-using LANRITEC.GUI.Commands;
 using LANRITEC.GUI.Viewers;
 
 namespace LANRITEC.Metrics

@@ -3,13 +3,10 @@ using System.Windows.Forms;
 using System.Resources;
 
 using LANRITEC.GUI.Viewers;
-using LANRITEC.GUI.Properties;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPS;
-using LANRITEC.Core.Resources.ProcessModel.Utilities;
 using LANRITEC.Metrics.Properties;
 using LANRITEC.Metrics.Calculate;
 

@@ -68,11 +68,8 @@ namespace LANRITEC.Metrics
             return null;
         }
 
-        public override IProject GetProject(Dictionary<string, object> context, object source)
+        public virtual IProject GetProject(Dictionary<string, object> context, object source)
         {
-            IProject project = base.GetProject(context, source);
-            if (project != null)
-                return project;
             // Walks up through workbench adapters until it reaches a project. It stops with null
             // when an object has no adapter or is not adaptable.
             while (source is IAdaptable && !(source is IProject))

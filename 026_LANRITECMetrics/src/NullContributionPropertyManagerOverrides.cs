@@ -1,8 +1,5 @@
 using System.Windows.Forms;
 
-using LANRITEC.Core.Resources.Content;
-using LANRITEC.Core.Resources.Content.Contribution;
-using LANRITEC.Core.Resources.Runtime;
 
 using LANRITEC.GUI;
 

@@ -1,5 +1,3 @@
-using LANRITEC.Core.Resources.Resources;
-using LANRITEC.Core.Resources.Resources.Resources;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Registry;
 

@@ -4,10 +4,7 @@ using System.Collections;
 using LANRITEC.Core.Runtime.Registry;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.FileChooser;
-using LANRITEC.GUI.Dialogs.About;
 using LANRITEC.Metrics;
-using LANRITEC.GUI.Plugin.Action;
 
 namespace LANRITEC.Metrics
 {

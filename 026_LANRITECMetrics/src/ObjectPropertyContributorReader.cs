@@ -1,6 +1,5 @@
 using System;
 using LANRITEC.Core.Runtime.Registry;
-using LANRITEC.Core.Runtime.Diagnostics;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI.Internal.Registry;
 

@@ -1,10 +1,7 @@
 using System;
 
-using LANRITEC.Core.Resources.Resources;
-using LANRITEC.Core.Resources.Resources.Resources;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Registry;
-using LANRITEC.Core.Runtime.Slots;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Viewers;
 

@@ -5,11 +5,21 @@ namespace LANRITEC.Metrics
 {
 	public class PropertyTable : PropertyBag {
 		private Hashtable propValues = null;
+		private object owner = null;
 
 		public PropertyTable() {
 			propValues = new Hashtable();
 		}
 		
+		/// <summary>
+		/// The object (model element, workspace node, department or role) whose metrics the
+		/// table holds.
+		/// </summary>
+		public object Owner {
+			get { return owner; }
+			set { owner = value; }
+		}
+
 		public object this[string key] {
 			get {
 				return propValues[key];

@@ -5,6 +5,7 @@ using LANRITEC.Metrics;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Jobs;
+using Semaphore = System.Threading.SemaphoreSlim;
 
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
@@ -12,8 +13,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Pool;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activity;
 
 using LANRITEC.Metrics.Properties.General;
 using LANRITEC.Metrics.Properties.Cost;

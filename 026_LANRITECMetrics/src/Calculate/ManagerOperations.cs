@@ -13,10 +13,8 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
-using LANRITEC.Core.Resources.Workspace.Metrics;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
 using LANRITEC.Metrics.Properties.General;
-using LANRITEC.Metrics.Properties.Organization;
 using LANRITEC.Metrics.Properties.Cost;
 using LANRITEC.Metrics.Properties.Volume;
 using LANRITEC.Metrics.Properties.Time;
@@ -215,7 +213,7 @@ namespace LANRITEC.Metrics.Calculate
 				// recalculated in its place.
 				if (enu.Current != null && enu.Current is BPD_Event && (enu.Current as BPD_Event).IsBoundaryEvent) {
 					BPD_Event be = enu.Current as BPD_Event;
-					BPD_Object parentActivity = be.Parent;
+					BPD_Object parentActivity = be.Parent as BPD_Object;
 					activityObject = parentActivity;
 					manager = MetricsManagerHash.Instance.GetMetricsManager(activityObject);
 				} else {
@@ -254,7 +252,7 @@ namespace LANRITEC.Metrics.Calculate
 				while (enu.MoveNext()) {
 					BPD_SubProcess subp = enu.Current as BPD_SubProcess;
 					if (subp != null) {
-						if (subp.SubProcessType == LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Expanded)
+						if (subp.SubProcessType == LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Independent)
 							this.RefreshMetrics(subp.DiagramRef);
 					}
 				}

@@ -56,18 +56,18 @@ namespace LANRITEC.Metrics.Calculate
 					// Expanded sub-processes sum their own children. Other sub-processes use the
 					// referenced process, falling back to the referenced diagram.
 					if ( modelObject is BPD_SubProcess && 
-						((modelObject as BPD_SubProcess).SubProcessType==BPD_SubProcess.SubProcessTypes.Expanded ) )
-						ide = BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
+						((modelObject as BPD_SubProcess).SubProcessType==BPD_SubProcess.SubProcessTypes.Embedded ) )
+						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
 					else if ( modelObject is BPD_SubProcess )
 					{
 						BPObject bpo = ( modelObject as BPD_SubProcess ).ProcessRef;
 						if (bpo==null)
 							bpo = ( modelObject as BPD_SubProcess ).DiagramRef;
 						if ( bpo!=null )
-							ide = BPObjectCollection.Synchronized(bpo.Children).GetEnumerator();
+							ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(bpo.Children).GetEnumerator();
 					}
 					else
-						ide = BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
+						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
 
 					// A collapsed sub-process with neither reference is left unsaved.
 					if ( ide==null )

@@ -39,11 +39,11 @@ namespace LANRITEC.Metrics.Calculate
 					{
 						TimeSpan localTime;
                         IEnumerator items =null;
-                        // An ad hoc sub-process sums the children of its ProcessRef, or of its
+                        // An independent sub-process sums the children of its ProcessRef, or of its
                         // DiagramRef when that is null. With neither, it returns without writing a
                         // total.
-                        if (!(table.Owner is BPD_SubProcess) || (table.Owner as BPD_SubProcess).SubProcessType != BPD_SubProcess.SubProcessTypes.ADHOC)
-                            items = BPObjectCollection.Synchronized((table.Owner as BPD_Base).Children).GetEnumerator();
+                        if (!(table.Owner is BPD_SubProcess) || (table.Owner as BPD_SubProcess).SubProcessType != BPD_SubProcess.SubProcessTypes.Independent)
+                            items = (IEnumerator)BPObjectCollection.Synchronized((table.Owner as BPD_Base).Children).GetEnumerator();
                         else
                         {
                             if (table.Owner is BPD_SubProcess)
@@ -51,9 +51,9 @@ namespace LANRITEC.Metrics.Calculate
                                 BPObject b = (table.Owner as BPD_SubProcess).ProcessRef;
                                 if (b == null) b = (table.Owner as BPD_SubProcess).DiagramRef;
                                 if (b != null)
-                                    items = BPObjectCollection.Synchronized(b.Children).GetEnumerator();
+                                    items = (IEnumerator)BPObjectCollection.Synchronized(b.Children).GetEnumerator();
                             }
-                            else items = BPObjectCollection.Synchronized((table.Owner as BPD_Base).Children).GetEnumerator();
+                            else items = (IEnumerator)BPObjectCollection.Synchronized((table.Owner as BPD_Base).Children).GetEnumerator();
                         }
 
                         if (items == null)

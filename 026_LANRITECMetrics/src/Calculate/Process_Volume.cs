@@ -34,21 +34,21 @@ namespace LANRITEC.Metrics.Calculate
 				{
 					double maxVolume = 0.0;
 					IEnumerator tEnumerator = null;
-					// Ad hoc subprocesses are walked through their own children. Other
+					// Embedded subprocesses are walked through their own children. Other
 					// subprocesses are walked through the referenced process, or through the
 					// referenced diagram when no process is set.
-					if ((tNewObject is BPD_SubProcess) && ((tNewObject as BPD_SubProcess).SubProcessType == BPD_SubProcess.SubProcessTypes.Ad_Hoc))
-						tEnumerator = BPObjectCollection.Synchronized((tNewObject as BPD_Base).Children).GetEnumerator();
+					if ((tNewObject is BPD_SubProcess) && ((tNewObject as BPD_SubProcess).SubProcessType == BPD_SubProcess.SubProcessTypes.Embedded))
+						tEnumerator = (IEnumerator)BPObjectCollection.Synchronized((tNewObject as BPD_Base).Children).GetEnumerator();
 					else if (tNewObject is BPD_SubProcess)
 					{
 						BPObject tProcess = (tNewObject as BPD_SubProcess).ProcessRef;
 						if (tProcess == null)
 							tProcess = (tNewObject as BPD_SubProcess).DiagramRef;
 						if (tProcess != null)
-							tEnumerator = BPObjectCollection.Synchronized(tProcess.Children).GetEnumerator();
+							tEnumerator = (IEnumerator)BPObjectCollection.Synchronized(tProcess.Children).GetEnumerator();
 					}
 					else
-						tEnumerator = BPObjectCollection.Synchronized((tNewObject as BPD_Base).Children).GetEnumerator();
+						tEnumerator = (IEnumerator)BPObjectCollection.Synchronized((tNewObject as BPD_Base).Children).GetEnumerator();
 
 					// A subprocess with neither reference has nothing to walk, so no MaxVolume is
 					// written.

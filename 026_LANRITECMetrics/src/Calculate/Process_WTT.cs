@@ -45,18 +45,18 @@ namespace LANRITEC.Metrics.Calculate
 				// An embedded sub-process holds its children directly, while any other sub-process
 				// is summed over the process it references, or failing that its diagram.
 				if(table.Owner is BPD_SubProcess  &&
-				   ((table.Owner  as BPD_SubProcess).SubProcessType == BPD_SubProcess.SubProcessTypes.EMBEDDED ))
-				   enumerator =  BPObjectCollection.Synchronized ((table.Owner as BPD_Base).Children ).GetEnumerator();
+				   ((table.Owner  as BPD_SubProcess).SubProcessType == BPD_SubProcess.SubProcessTypes.Embedded ))
+				   enumerator =  (IEnumerator)BPObjectCollection.Synchronized ((table.Owner as BPD_Base).Children ).GetEnumerator();
 				else if(table.Owner is BPD_SubProcess )
 				{
 					BPObject ownerReference = (table.Owner as BPD_SubProcess).ProcessRef;
 					if(ownerReference == null)
 						ownerReference = (table.Owner as BPD_SubProcess).DiagramRef;
 					if(ownerReference != null)
-					   enumerator =  BPObjectCollection.Synchronized (ownerReference.Children ).GetEnumerator();
+					   enumerator =  (IEnumerator)BPObjectCollection.Synchronized (ownerReference.Children ).GetEnumerator();
 				}
 				else
-				   enumerator = BPObjectCollection.Synchronized ((table.Owner as BPD_Base).Children ).GetEnumerator();
+				   enumerator = (IEnumerator)BPObjectCollection.Synchronized ((table.Owner as BPD_Base).Children ).GetEnumerator();
 
 				// A non-embedded sub-process with neither a process nor a diagram reference leaves
 				// no enumerator, so nothing is saved for it.

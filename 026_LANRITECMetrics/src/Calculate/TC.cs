@@ -1,9 +1,6 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.Expressions;
-using LANRITEC.Core.Runtime.Expressions;
 using Table = LANRITEC.Metrics;
-using LANRITEC.Metrics.Rules;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Metrics.Calculate;
 using LANRITEC.Metrics.Properties.Cost;

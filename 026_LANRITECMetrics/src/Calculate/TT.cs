@@ -1,10 +1,7 @@
 using System;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.Expressions;
-using LANRITEC.Core.Runtime.Expressions;
 using Table = LANRITEC.Metrics;
-using LANRITEC.Metrics.Rules;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Metrics.Properties.Time;
 using LANRITEC.Metrics.Calculate;

@@ -1,4 +1,3 @@
-using LANRITEC.Core.Resources.Resources;
 using LANRITEC.GUI.Editors;
 
 

@@ -11,7 +11,6 @@ namespace LANRITEC.Metrics.Calculate
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
 
 	/// <summary>
 	/// This class propagates volume metrics through a diagram, starting from a changed element. It
@@ -79,7 +78,7 @@ namespace LANRITEC.Metrics.Calculate
 		public bool IsControlledOutput(BPD_Connection conn)
 		{
 			if( conn is BPD_SequenceFlow)
-				return ((conn as BPD_SequenceFlow).ConditionType != BPD_SequenceFlow.FlowCondition.NONE);
+				return ((conn as BPD_SequenceFlow).ConditionType != BPD_SequenceFlow.FlowCondition.None);
 			return false;
 		}
 

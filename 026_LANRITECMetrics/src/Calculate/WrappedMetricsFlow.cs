@@ -1,7 +1,4 @@
 using System;
-using LANRITEC.Core.Resources.Content;
-using LANRITEC.Core.Resources.Content.Contribution;
-using LANRITEC.Core.Resources.Runtime;
 
 namespace LANRITEC.Metrics.Calculate
 {

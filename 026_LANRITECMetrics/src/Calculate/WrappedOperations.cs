@@ -1,8 +1,5 @@
 using System;
 
-using LANRITEC.Core.Resources.Content;
-using LANRITEC.Core.Resources.Content.Contribution;
-using LANRITEC.Core.Resources.Runtime;
 
 namespace LANRITEC.Metrics.Calculate
 {

@@ -3,8 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using LANRITEC.GUI.Editors;
 using System.Windows.Forms;
-using LANRITEC.Core.Resources.Resources;
-using LANRITEC.Core.Resources.Editors;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using LANRITEC.Core.Runtime.Globalization;
-using LANRITEC.Core.Resources.ProcessModel.Expressions;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.GUI.Editors;
 using LANRITEC.Metrics.Properties;

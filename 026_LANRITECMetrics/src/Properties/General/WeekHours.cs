@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
-using LANRITEC.Core.Resources.Runtime;
 
-using LANRITEC.Core.Resources.Content.Contribution;
 
 namespace LANRITEC.Metrics.Properties.General
 {

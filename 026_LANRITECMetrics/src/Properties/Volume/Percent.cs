@@ -1,13 +1,6 @@
 using System;
 using System.Globalization;
 
-using LANRITEC.Core.Resources.Editors;
-using LANRITEC.Core.Resources.Resources;
-using LANRITEC.Core.Resources.ProcessModel.BPARM;
-using LANRITEC.Core.Resources.ProcessModel.BPARM.BPARM;
-using LANRITEC.Core.Resources.ProcessModel.BPARM.BPARM.Attributes;
-using LANRITEC.Core.Resources.ProcessModel.BPARM.BPARM.Elements;
-using LANRITEC.Core.Resources.Resources.Resources;
 using LANRITEC.GUI.Editors;
 
 

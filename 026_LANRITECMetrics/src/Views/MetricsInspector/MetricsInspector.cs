@@ -4,7 +4,6 @@ using LANRITEC.GUI;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Descendant;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
@@ -18,7 +17,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 	/// <summary>
 	/// View resposnsável por exibir as informações de custo, capacidade, frequência e tempo de cada tarefa.
 	/// </summary>
-	public class MetricsInspector : View
+	public class MetricsInspector : LANRITEC.GUI.View
 	{
 		#region Fields
 		/// <summary>

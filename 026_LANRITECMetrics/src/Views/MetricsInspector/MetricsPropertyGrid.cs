@@ -5,7 +5,6 @@ using LANRITEC.GUI.Viewers;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Descendant;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
@@ -15,12 +14,10 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Metrics.Properties;
 using LANRITEC.Metrics.Properties.Cost;
-using LANRITEC.Metrics.Properties.Capacity;
 using LANRITEC.Metrics.Properties.Time;
 using LANRITEC.Metrics.Properties.Volume;
 using LANRITEC.Metrics.Calculate;
 using LANRITEC.Metrics;
-using LANRITEC.Metrics.Rules;
 
 namespace LANRITEC.Metrics.Views.MetricsInspector
 {
@@ -497,7 +494,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 						BPD_SubProcess subproces=e.BPObj as BPD_SubProcess;
 				// Only minimized subprocesses are recalculated here, through JobType 2 with no
 				// grid, operations or metrics manager.
-				if (subproces!=null && subproces.SubProcessType==BPD_SubProcess.SubProcessTypes.Minimized){
+				if (subproces!=null && subproces.SubProcessType==BPD_SubProcess.SubProcessTypes.Independent){
                     MetricsManager manager = MetricsManagerHash.Instance.GetMetricsManager(subproces);
                     PropertyTable table = manager.GetPropertyTable(subproces);
                     table.Owner = subproces;
