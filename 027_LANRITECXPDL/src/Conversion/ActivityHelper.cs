@@ -75,7 +75,7 @@ namespace LANRITEC.XPDL.Conversion
 					switch(p.Type)
 					{
 						case System.TypeCode.String:
-							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.STRING;
+							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.string_;
 							break;
 						case System.TypeCode.Int32:
 							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.INTEGER;
@@ -98,15 +98,15 @@ namespace LANRITEC.XPDL.Conversion
 							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.DATETIME;
 							break;
 						case System.TypeCode.Boolean:
-							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.BOOLEAN;
+							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.boolean_;
 							break;
 						case System.TypeCode.Single:
-							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.FLOAT;
+							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.float_;
 							df.DataType.BasicType.Precision = new Precision();
 							df.DataType.BasicType.Precision.Text = "single";
 							break;
 						case System.TypeCode.Double:
-							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.FLOAT;
+							df.DataType.BasicType.Type = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.BasicType_TypeA.float_;
 							df.DataType.BasicType.Precision = new Precision();		
 							df.DataType.BasicType.Precision.Text = "double";
 							break;
@@ -138,10 +138,10 @@ namespace LANRITEC.XPDL.Conversion
 						switch((d.Value as BPD_Assignment).AssignTime)
 						{
 							case BPD_Assignment.AssignTimes.Start :
-								assignment.AssignTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Assignment_AssignTime.START;
+								assignment.AssignTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Assignment_AssignTime.Start;
 								break;
 							case BPD_Assignment.AssignTimes.End :
-								assignment.AssignTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Assignment_AssignTime.END;
+								assignment.AssignTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Assignment_AssignTime.End;
 								break;
 						}
 						BPD_Expression ex = (d.Value as BPD_Assignment).From;
@@ -230,7 +230,7 @@ namespace LANRITEC.XPDL.Conversion
 			if ((act.Activity_Choice!=null)&&(act.Activity_Choice.Route != null))
 			{
 				BPD_Gateway g = null;
-				BPD_Transaction ctg = null;
+				BPTreeTransactionBase ctg = null;
 				// When the graphics info names a valid lane, the object is created inside that
 				// lane instead of the given parent.
 				if (EnclosingLane(act) != null)
@@ -243,19 +243,19 @@ namespace LANRITEC.XPDL.Conversion
 						else
 							ctg = new BPD_CreateANDGatewayTransaction("create AND", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram);
 						break;
-					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.COMPLEX :
+					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.Complex :
 						if (Preferences.ImportExternalIDs)
 							ctg = new BPD_CreateComplexGatewayTransaction("create complex", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram, act.Id);
 						else
 							ctg = new BPD_CreateComplexGatewayTransaction("create complex", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram);
 						break;
-					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.INCLUSIVE :
+					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.OR :
 						if (Preferences.ImportExternalIDs)
 							ctg = new BPD_CreateORGatewayTransaction("create OR", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram, act.Id);
 						else
 							ctg = new BPD_CreateORGatewayTransaction("create OR", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram);
 						break;
-					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.EXCLUSIVE :
+					case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.XOR :
 						if (Preferences.ImportExternalIDs)
 							ctg = new BPD_CreateXORGatewayTransaction("create XOR", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram, act.Id);
 						else
@@ -344,7 +344,7 @@ namespace LANRITEC.XPDL.Conversion
 			if ((act.Activity_Choice != null) && (act.Activity_Choice.event_ != null))
 			{
 				if (act.Activity_Choice.event_.IntermediateEvent != null)
-					if (act.Activity_Choice.event_.IntermediateEvent.Trigger == LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.IntermediateEvent_Trigger.MULTIPLE)
+					if (act.Activity_Choice.event_.IntermediateEvent.Trigger == LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.IntermediateEvent_Trigger.Multiple)
 					{
 						// Intermediate events with a MULTIPLE trigger are not built here. They are
 						// queued in DoLater and null is returned, so whoever drives the import
@@ -366,7 +366,7 @@ namespace LANRITEC.XPDL.Conversion
 				if (EnclosingLane(act) != null)
 					parent = EnclosingLane(act);
 				string path = act.Activity_Choice.Implementation.SubFlow.PackageRef;
-				BPD_Transaction btc = null;
+				BPTreeTransactionBase btc = null;
 				if (Preferences.ImportExternalIDs)
 					btc = new BPD_CreateSubProcessTransaction("create subprocess activity", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram, act.Id);
 				else
@@ -379,7 +379,7 @@ namespace LANRITEC.XPDL.Conversion
 						sub.Name = act.Name;
 					else
 						sub.Name = act.Id;
-					sub.SubProcessType = BPD_SubProcess.SubProcessTypes.External;
+					sub.SubProcessType = BPD_SubProcess.SubProcessTypes.Independent;
 					// PackageRef is first treated as a diagram path and then as a diagram id. If
 					// neither matches, DiagramRef stays unset but the subprocess is still created
 					// and registered.
@@ -407,7 +407,7 @@ namespace LANRITEC.XPDL.Conversion
 			{
 				if (EnclosingLane(act) != null)
 					parent = EnclosingLane(act);
-				BPD_Transaction btc = null;
+				BPTreeTransactionBase btc = null;
 				if (Preferences.ImportExternalIDs)
 					btc = new BPD_CreateSubProcessTransaction("create block activity", parent.Tree as BPMNTree, parent, "", parent.ParentDiagram, act.Id);
 				else
@@ -625,43 +625,43 @@ namespace LANRITEC.XPDL.Conversion
 				if (a.LoopType == BPD_Activity.LoopTypes.Standard)
 				{
 					act.Loop.LoopStandard = new LANRITEC.XPDL.WfMC.Liquid.xpdl.LoopStandard();
-					act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.STANDARD;
+					act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.Standard;
 					if (a.TestTime == BPD_Activity.TestTimes.Before)
-						act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.BEFORE;
+						act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.Before;
 					else
-						act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.AFTER;
+						act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.After;
 				}
 				else
 				{
 					act.Loop.LoopMultiInstance = new LANRITEC.XPDL.WfMC.Liquid.xpdl.LoopMultiInstance();
-					act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.MULTIINSTANCE;
+					act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.MultiInstance;
 				}
 				act.StartQuantity = a.StartQuantity;
 				switch(a.Status)
 				{
 					case BPD_Activity.ActivityStatuses.Cancelled :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.CANCELLED;
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Cancelled;
 						break;
-					case BPD_Activity.ActivityStatuses.Complete :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.COMPLETED;
+					case BPD_Activity.ActivityStatuses.Completed :
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Completed;
 						break;
-					case BPD_Activity.ActivityStatuses.Open_NotRunning :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_RUNNING;
+					case BPD_Activity.ActivityStatuses.Ready :
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Ready;
 						break;
-					case BPD_Activity.ActivityStatuses.Open_Running :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.RUNNING;
+					case BPD_Activity.ActivityStatuses.Active :
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Active;
 						break;
-					case BPD_Activity.ActivityStatuses.Open_NotStarted_NotAssigned :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_STARTED_AND_NOT_ASSIGNED;
+					case BPD_Activity.ActivityStatuses.None :
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.None;
 						break;
-					case BPD_Activity.ActivityStatuses.Open_NotStarted_Assigned :
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_STARTED_BUT_ASSIGEND;
+					case BPD_Activity.ActivityStatuses.Completing :
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Completing;
 						break;
-					case BPD_Activity.ActivityStatuses.Suspended_Resume:
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.SUSPENDED_AND_RESUMED;
+					case BPD_Activity.ActivityStatuses.Aborting:
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Aborting;
 						break;
-					case BPD_Activity.ActivityStatuses.Suspended_Run:
-						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.SUSPENDED_AND_RUNNING;
+					case BPD_Activity.ActivityStatuses.Aborted:
+						act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Aborted;
 						break;
 				}
 				
@@ -698,43 +698,43 @@ namespace LANRITEC.XPDL.Conversion
 					if (a.LoopType == BPD_Task.LoopTypes.Standard)
 					{
 						act.Loop.LoopStandard = new LANRITEC.XPDL.WfMC.Liquid.xpdl.LoopStandard();
-						act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.STANDARD;
+						act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.Standard;
 						if (a.TestTime == BPD_Task.TestTimes.Before)
-							act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.BEFORE;
+							act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.Before;
 						else
-							act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.AFTER;
+							act.Loop.LoopStandard.TestTime = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.LoopStandard_TestTime.After;
 					}
 					else
 					{
 						act.Loop.LoopMultiInstance = new LANRITEC.XPDL.WfMC.Liquid.xpdl.LoopMultiInstance();
-						act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.MULTIINSTANCE;
+						act.Loop.LoopType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Loop_LoopType.MultiInstance;
 					}
 					act.StartQuantity = a.StartQuantity;
 					switch(a.Status)
 					{
 						case BPD_Task.ActivityStatuses.Cancelled :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.CANCELLED;
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Cancelled;
 							break;
-						case BPD_Task.ActivityStatuses.Complete :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.COMPLETED;
+						case BPD_Task.ActivityStatuses.Completed :
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Completed;
 							break;
-						case BPD_Task.ActivityStatuses.Open_NotRunning :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_RUNNING;
+						case BPD_Task.ActivityStatuses.Ready :
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Ready;
 							break;
-						case BPD_Task.ActivityStatuses.Open_Running :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.RUNNING;
+						case BPD_Task.ActivityStatuses.Active :
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Active;
 							break;
-						case BPD_Task.ActivityStatuses.Open_NotStarted_NotAssigned :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_STARTED_AND_NOT_ASSIGNED;
+						case BPD_Task.ActivityStatuses.None :
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.None;
 							break;
-						case BPD_Task.ActivityStatuses.Open_NotStarted_Assigned :
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.NOT_STARTED_BUT_ASSIGEND;
+						case BPD_Task.ActivityStatuses.Completing :
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Completing;
 							break;
-						case BPD_Task.ActivityStatuses.Suspended_Resume:
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.SUSPENDED_AND_RESUMED;
+						case BPD_Task.ActivityStatuses.Aborting:
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Aborting;
 							break;
-						case BPD_Task.ActivityStatuses.Suspended_Run:
-							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.SUSPENDED_AND_RUNNING;
+						case BPD_Task.ActivityStatuses.Aborted:
+							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Aborted;
 							break;
 					}
 					// Categories, metrics and IO rules are added only inside the looping branch.
@@ -766,7 +766,7 @@ namespace LANRITEC.XPDL.Conversion
 		/// </summary>
 		public static void MakeActivitySet(BPD_SubProcess a, xpdl.WorkflowProcess proc)
 		{
-			if (a.SubProcessType == BPD_SubProcess.SubProcessTypes.Local)
+			if (a.SubProcessType == BPD_SubProcess.SubProcessTypes.Embedded)
 			{
 				xpdl.Activity act = proc.Activities.Activity.Add();
 				act.Activity_Choice = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice();
@@ -790,9 +790,9 @@ namespace LANRITEC.XPDL.Conversion
 					set.DefaultStartActivityId = IDHelper.Id(start);
 				set.AdHoc = a.AdHoc;
 				if (a.AdHocOrdering == BPD_SubProcess.AdHocOrderings.Parallel)
-					set.AdHocOrdering = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ActivitySet_AdHocOrdering.PARALLEL;
+					set.AdHocOrdering = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ActivitySet_AdHocOrdering.Parallel;
 				else
-					set.AdHocOrdering = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ActivitySet_AdHocOrdering.SEQUENTIAL;
+					set.AdHocOrdering = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ActivitySet_AdHocOrdering.Sequential;
 				if (set.Activities == null)
 					set.Activities = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Activities();
 				// Only direct BPD_Task children are copied into the set. Gateways, events and
@@ -816,7 +816,7 @@ namespace LANRITEC.XPDL.Conversion
 			}
 			else
 			{
-				if (a.SubProcessType == BPD_SubProcess.SubProcessTypes.External)
+				if (a.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
 				{
 					xpdl.Activity act = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity();
 					if (act.Activity_Choice == null)
@@ -857,23 +857,23 @@ namespace LANRITEC.XPDL.Conversion
 
 		/// <summary>
 		/// MarkerVisible defaults to true, and only an XOR gateway overrides it with its own flag.
-		/// The final Id comes from IDHelper, not from the name. Gateway subtypes not listed keep
-		/// the Route's default GatewayType.
+		/// The Id comes from IDHelper. Gateway subtypes not listed keep the Route's default
+		/// GatewayType.
 		/// </summary>
 		public static void MakeRoute(BPD_Gateway o,xpdl.Activity act)
 		{
 			act.Activity_Choice = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice();
 			act.Activity_Choice.Route = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Route();
 			act.Activity_Choice.Route.MarkerVisible = true;
-			act.Id = o.Name;
+			act.Name = o.Name;
 			act.Id = IDHelper.Id(o);
 			if (o is BPD_OR)
 			{
-				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.INCLUSIVE;
+				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.OR;
 			}
 			else if (o is BPD_XOR)
 			{
-				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.EXCLUSIVE;
+				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.XOR;
 				act.Activity_Choice.Route.MarkerVisible = (o as BPD_XOR).MarkerVisible;
 			}
 			else if (o is BPD_AND)
@@ -882,7 +882,7 @@ namespace LANRITEC.XPDL.Conversion
 			}
 			else if (o is BPD_Complex)
 			{
-				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.COMPLEX;
+				act.Activity_Choice.Route.GatewayType = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Route_GatewayType.Complex;
 			}
 		}
 	}

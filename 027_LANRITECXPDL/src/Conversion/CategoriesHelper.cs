@@ -2,13 +2,12 @@ using System;
 using LANRITEC.Core.Categories;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LANRITEC.GUI.Editors;
 using LANRITEC.Core.Runtime.Registry;
-using LANRITEC.Core.Runtime.Platform;
+using static LANRITEC.Core.Runtime.Platform;
 using LANRITEC.GUI;
 using System.Collections;
-using LANRITEC.Core.Categories.Adapters;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Runtime;
 

@@ -1,17 +1,14 @@
 using System;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.UserObjects;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SubProcess;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Task;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2 ;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ;
 using LANRITEC.XPDL.WfMC.Liquid.xpdl ;
 
 using System.Collections;
@@ -50,7 +47,7 @@ namespace LANRITEC.XPDL.Conversion
 			switch (p.Type)
 			{
 				case System.TypeCode.String:
-					field.DataType.BasicType.Type = BasicType_TypeA.STRING;
+					field.DataType.BasicType.Type = BasicType_TypeA.string_;
 					break;
 				case System.TypeCode.Int32:
 					field.DataType.BasicType.Type = BasicType_TypeA.INTEGER;
@@ -71,15 +68,15 @@ namespace LANRITEC.XPDL.Conversion
 					field.DataType.BasicType.Type = BasicType_TypeA.DATETIME;
 					break;
 				case System.TypeCode.Boolean:
-					field.DataType.BasicType.Type = BasicType_TypeA.BOOLEAN;
+					field.DataType.BasicType.Type = BasicType_TypeA.boolean_;
 					break;
 				case System.TypeCode.Single:
-					field.DataType.BasicType.Type = BasicType_TypeA.FLOAT;
+					field.DataType.BasicType.Type = BasicType_TypeA.float_;
 					field.DataType.BasicType.Precision = new XPDL.WfMC.Liquid.xpdl.Precision();
 					field.DataType.BasicType.Precision.Text ="single";
 					break;
 				case System.TypeCode.Double:
-					field.DataType.BasicType.Type = BasicType_TypeA.FLOAT;
+					field.DataType.BasicType.Type = BasicType_TypeA.float_;
 					field.DataType.BasicType.Precision = new XPDL.WfMC.Liquid.xpdl.Precision();
 					field.DataType.BasicType.Precision.Text ="double";
 					break;

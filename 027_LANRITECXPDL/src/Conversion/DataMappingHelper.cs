@@ -2,7 +2,7 @@ using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;			
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;			
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
@@ -34,7 +34,7 @@ namespace LANRITEC.XPDL.Conversion
                     association = de.Value as BPD_Association;
 					// Only FromObject associations count as inputs; OutputFields and IOFields
 					// apply the same scan to ToObject and Bidirectional.
-					if (association.Direction != BPD_Association.AssociationDirection.FromObject)
+					if (association.Direction != BPD_Association.AssociationDirection.From)
                         continue;
 					ar = association.TargetObject as BPD_Artifact;
 					if(ar != null)
@@ -74,7 +74,7 @@ namespace LANRITEC.XPDL.Conversion
 				if (de.Value is BPD_Association)
 				{
                     association = de.Value as BPD_Association;
-					if (association.Direction != BPD_Association.AssociationDirection.ToObject)
+					if (association.Direction != BPD_Association.AssociationDirection.To)
                         continue;
 					ar = association.TargetObject as BPD_Artifact;
 					if(ar != null)
@@ -111,7 +111,7 @@ namespace LANRITEC.XPDL.Conversion
 				if (de.Value is BPD_Association)
 				{
                     association = de.Value as BPD_Association;
-					if (association.Direction != BPD_Association.AssociationDirection.Bidirectional)
+					if (association.Direction != BPD_Association.AssociationDirection.Both)
                         continue;
 					ar = association.TargetObject as BPD_Artifact;
 					if(ar != null)
@@ -164,7 +164,7 @@ namespace LANRITEC.XPDL.Conversion
 							    if (p.Name == expr.Name)
 								{
 									dm = new DataMapping();
-									dm.Direction = DataMapping_Direction.IN;
+									dm.Direction = DataMapping_Direction.in_;
 									dm.Actual = new ExpressionType();
 									// The actual text is the expression name and the formal is the
 									// expression itself.
@@ -187,7 +187,7 @@ namespace LANRITEC.XPDL.Conversion
 								if (p.Name == expr.Name)
 								{
 									dm = new DataMapping();
-									dm.Direction = DataMapping_Direction.OUT;
+									dm.Direction = DataMapping_Direction.out_;
 									dm.Actual = new ExpressionType();
 									dm.Actual.Text = expr.Name;
 									dm.Formal = expr.Expression;

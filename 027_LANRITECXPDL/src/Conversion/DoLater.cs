@@ -6,20 +6,12 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.FlowControl;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.GUI;
-using LANRITEC.GUI.RootManagement.State.BPD;
 using LANRITEC.Metrics;
-using LANRITEC.Helpers;
-using LANRITEC.Runtime;
-using LANRITEC.XPDL.General;
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
-using LANRITEC.XPDL.WfMC.Liquid.xpdl_ext;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
-using LANRITEC.XPDL.WfMC.Liquid.xpdl_ext.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LiquidTechnologies.LtXmlLib5;
 
 namespace LANRITEC.XPDL.Conversion

@@ -2,9 +2,8 @@ using LANRITEC.XPDL.WfMC.Liquid.xpdl;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
-using LANRITEC.Core.Resources.XPath;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.XPDL;
 
@@ -62,7 +61,7 @@ namespace LANRITEC.XPDL.Conversion {
             switch (ee.Trigger) {
                 case BPD_EventTrigger.BPD_Triggers.Cancel: res = EndEvent_Result.Cancel; break;
                 case BPD_EventTrigger.BPD_Triggers.Compensation: res = EndEvent_Result.Compensation; break;
-                case BPD_EventTrigger.BPD_Triggers.Error: res = EndEvent_Result.Error; break;
+                case BPD_EventTrigger.BPD_Triggers.Exception: res = EndEvent_Result.Error; break;
                 case BPD_EventTrigger.BPD_Triggers.Link: res = EndEvent_Result.Link; break;
                 case BPD_EventTrigger.BPD_Triggers.Message: res = EndEvent_Result.Message; break;
                 case BPD_EventTrigger.BPD_Triggers.Multiple: res = EndEvent_Result.Multiple; break;

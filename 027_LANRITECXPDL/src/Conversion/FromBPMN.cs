@@ -8,7 +8,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
-using LANRITEC.Core.Resources.ProcessModel.WfMC;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Categories;
 using LANRITEC.Core.Resources;
@@ -178,7 +177,7 @@ namespace LANRITEC.XPDL.Conversion
                             xpdlpart.ParticipantType.Type = XPDL2.Enumerations.ParticipantType_TypeA.ROLE;
                             break;
 
-                        case ParticipantTypes.Organization:
+                        case ParticipantTypes.Entity:
                             xpdlpart.ParticipantType = new xpdl.ParticipantType();
                             xpdlpart.ParticipantType.Type = XPDL2.Enumerations.ParticipantType_TypeA.ORGANIZATIONAL_UNIT;
                             break;
@@ -228,16 +227,16 @@ namespace LANRITEC.XPDL.Conversion
                         association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.None;
                         break;
 
-                        case BPD_Association.AssociationDirection.One:
-                        association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.One;
+                        case BPD_Association.AssociationDirection.To:
+                        association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.From;
                         break;
 
                         case BPD_Association.AssociationDirection.Both:
                         association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.Both;
                         break;
 
-                        case BPD_Association.AssociationDirection.Undefined:
-                        association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.Undefined;
+                        case BPD_Association.AssociationDirection.From:
+                        association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.To_;
                         break;
                     }
                     aAssoc.Association              = association;

@@ -1,5 +1,5 @@
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 
@@ -30,7 +30,7 @@ namespace LANRITEC.XPDL.Conversion {
                     case BPD_Object.Implementations.Other: (o as IntermediateEvent).Implementation = IntermediateEvent_Implementation.Other; break;
                     // The interchange format has no Tool value here, so Tool is written as Other.
                     // Values not listed leave the element's Implementation unchanged.
-                    case BPD_Object.Implementations.Tool: (o as IntermediateEvent).Implementation = IntermediateEvent_Implementation.Other; break;
+                    case BPD_Object.Implementations.ActiveFlow: (o as IntermediateEvent).Implementation = IntermediateEvent_Implementation.Other; break;
                 }
             } else if (o is EndEvent) {
                 switch ((a as BPD_EndEvent).Implementation) {
@@ -39,7 +39,7 @@ namespace LANRITEC.XPDL.Conversion {
                     case BPD_Object.Implementations.Other: (o as EndEvent).Implementation = EndEvent_Implementation.Other; break;
                     // As with intermediate events, Tool is exported as Other, and values not
                     // listed leave Implementation as it was.
-                    case BPD_Object.Implementations.Tool: (o as EndEvent).Implementation = EndEvent_Implementation.Other; break;
+                    case BPD_Object.Implementations.ActiveFlow: (o as EndEvent).Implementation = EndEvent_Implementation.Other; break;
                 }                
             }
         }

@@ -2,33 +2,22 @@ using System;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.UserObjects;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections;
 
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SubProcess;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Task;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
 using LANRITEC.GUI;
 using System.Drawing;
 
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LANRITEC.GUI.Editors;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LiquidTechnologies.LtXmlLib5;
 
-using LANRITEC.Metrics.Graphs;
-using LANRITEC.Metrics.Cost;
-using LANRITEC.Metrics.Simulation;
-using LANRITEC.Metrics.Complexity;
-using LANRITEC.Metrics.Totals;
-using LANRITEC.Metrics.Trace;
-using LANRITEC.Metrics.Responsibility;
 
 namespace LANRITEC.XPDL.Conversion
 {

@@ -1,9 +1,6 @@
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Datamanagement;
 using LANRITEC.Core.Categories;
 using LANRITEC.Metrics;
-using LANRITEC.Metrics.XPDLMetrics;
-using v5 = LtXmlLib5;
 
 namespace LANRITEC.XPDL.Conversion
 {

@@ -2,13 +2,11 @@ using System;
 using LiquidTechnologies.LtXmlLib5;
 
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Resources.ProcessModel.Analysis;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.FlowObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 
 using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
 using deprecated = LANRITEC.XPDL.WfMC.Liquid.deprecated;
 using Transactions = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
@@ -104,11 +102,12 @@ namespace LANRITEC.XPDL.Conversion
                 }
                 // Transitions resolve From and To through IDHelper, so every activity of this
                 // process has to be registered first. An endpoint that is unknown or was not
-                // created gives a null from or to.
+                // created gives a null from or to. A process may have no Transitions element.
+                if (wp.Transitions != null)
                 foreach (deprecated.Transition t in wp.Transitions.Transition)
                 {
                     LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base from = IDHelper.ReverseCanon(t.From) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
-                    LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base to = IDHelper.ReverseCanon(t.To_) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
+                    LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base to = IDHelper.ReverseCanon(t.To) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
                     Transactions.BPD_CreateSequenceFlowTransaction t2 = null;
                     if (Preferences.ImportExternalIDs) t2 = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram, t.Id);
                     else t2 = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram);
@@ -152,7 +151,7 @@ namespace LANRITEC.XPDL.Conversion
             Transactions.BPD_CreateDiagramTransaction create_diagram = null;
             string TransDesc = "XPDL create diagram";
 
-            if (Preferences.ImportExternalIDs) create_diagram = new Transactions.BPD_CreateDiagramTransaction(TransDesc, insertionpoint.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, insertionpoint, xpdl2package.Name, System.Windows.Forms.SystemInformation.UserName, "", true, insertionpoint);
+            if (!Preferences.ImportExternalIDs) create_diagram = new Transactions.BPD_CreateDiagramTransaction(TransDesc, insertionpoint.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, insertionpoint, xpdl2package.Name, System.Windows.Forms.SystemInformation.UserName, "", true, insertionpoint);
             else create_diagram = new Transactions.BPD_CreateDiagramTransaction(TransDesc, insertionpoint.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, insertionpoint, "", xpdl2package.Id, System.Windows.Forms.SystemInformation.UserName, "", true, insertionpoint);
 
 
@@ -197,29 +196,29 @@ namespace LANRITEC.XPDL.Conversion
                         participant.ID = p.Id;
                     if (p.IsValidName) 
                         participant.Name = p.Name;
-                    if (p.Description.Text != null)
+                    if (p.Description != null && p.Description.Text != null)
                         participant.Description = p.Description.Text;
 
                     switch (p.ParticipantType.Type)
                     {
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.System:
-                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Webservice;
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.SYSTEM:
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Entity;
                             break;
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.Role:
-                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Webservice;
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.ROLE:
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Role;
                             break;
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.Organization:
-                            // Organization leaves the participant type at its default. Every other
-                            // listed kind except Group maps to Webservice.
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.ORGANIZATIONAL_UNIT:
+                            // An organizational unit is an entity, as is every listed kind but a role.
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Entity;
                             break;
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.Resource:
-                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Webservice;
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.RESOURCE:
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Entity;
                             break;
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.Group:
-                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Func;
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.RESOURCE_SET:
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Entity;
                             break;
-                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.Position:
-                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Webservice;
+                        case LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.ParticipantType_TypeA.HUMAN:
+                            participant.ParticipantType = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes.ParticipantTypes.Entity;
                             break;
                     }
 
@@ -278,8 +277,9 @@ namespace LANRITEC.XPDL.Conversion
                 foreach (Activity l in wp.Activities.Activity)
                     ActivityHelper.ToBPObject(pool, l, wp);
 
-                foreach (Transition m in wp.Transitions.Transition)
-                    TransitionsHelper.ToBPMN(m);
+                if (wp.Transitions != null)
+                    foreach (Transition m in wp.Transitions.Transition)
+                        TransitionsHelper.ToBPMN(m);
             }
 
 

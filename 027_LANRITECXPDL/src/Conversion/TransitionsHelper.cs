@@ -3,40 +3,20 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 
-using LANRITEC.Core.Resources.ModelItem;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.ActivityState;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.FlowControl;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions.Expanded;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Categories;
-using LANRITEC.Core.Categories.ProcessModel;
-using LANRITEC.Core.Categories.Objects;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Editors;
-using LANRITEC.GUI.GraphicObjects;
-using LANRITEC.GUI.Panels;
-using LANRITEC.GUI.Panels.Tree;
-using LANRITEC.GUI.PropertiesEditor;
-using LANRITEC.GUI.PropertiesEditor.Controls;
-using LANRITEC.GUI.RootManagement.State;
-using LANRITEC.GUI.RootManagement.State.BPD;
 using LANRITEC.Metrics;
-using LANRITEC.Helpers;
-using LANRITEC.Runtime;
-using LANRITEC.XPDL.General;
-using LANRITEC.XPDL.WfMC.Liquid.ConversionHelpers;
 using LANRITEC.XPDL.WfMC.Liquid.xpdl;
-using LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
-using LANRITEC.XPDL.WfMC.Liquid.xpdl_ext;
-using LANRITEC.XPDL.WfMC.Liquid.xpdl_ext.Enumerations;
+using static LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations;
 using LiquidTechnologies.LtXmlLib5;
 
 
@@ -68,7 +48,7 @@ namespace LANRITEC.XPDL.Conversion
 			// Reset first so a caller's stale true never leaks through when the transition has no
 			// condition.
 			IsExceptionFlow = false;
-			BPD_SequenceFlow.FlowCondition retCondition = BPD_SequenceFlow.FlowCondition.NONE;
+			BPD_SequenceFlow.FlowCondition retCondition = BPD_SequenceFlow.FlowCondition.None;
 			// A transition without a Condition element maps to NONE and is never an exception
 			// flow.
 			if (transition.Condition != null) // handle default transition flows...
@@ -78,23 +58,23 @@ namespace LANRITEC.XPDL.Conversion
 				// OTHERWISE and DEFAULTEXCEPTION both become CONDITIONAL; on export CONDITIONAL
 				// turns back into OTHERWISE or DEFAULTEXCEPTION depending on the exception flag.
 				case Condition_Type.OTHERWISE:
-					retCondition = BPD_SequenceFlow.FlowCondition.CONDITIONAL;
+					retCondition = BPD_SequenceFlow.FlowCondition.Default;
 					break;
 				case Condition_Type.CONDITION:
-					retCondition = BPD_SequenceFlow.FlowCondition.EXPRESSION;
+					retCondition = BPD_SequenceFlow.FlowCondition.Expression;
 					break;
 				// A plain EXCEPTION carries no condition here, so its expression text is not
 				// imported; export writes it back as EXCEPTION only when the flow's type is
 				// EXPRESSION.
 				case Condition_Type.EXCEPTION:
-					retCondition = BPD_SequenceFlow.FlowCondition.NONE;
+					retCondition = BPD_SequenceFlow.FlowCondition.None;
 					IsExceptionFlow = true;
 					break;
 				case Condition_Type.DEFAULTEXCEPTION:
-					retCondition = BPD_SequenceFlow.FlowCondition.CONDITIONAL;
+					retCondition = BPD_SequenceFlow.FlowCondition.Default;
 					IsExceptionFlow = true;
 					break;
-				default: retCondition = BPD_SequenceFlow.FlowCondition.NONE;
+				default: retCondition = BPD_SequenceFlow.FlowCondition.None;
 					break;
 				}
 			}
@@ -175,7 +155,7 @@ namespace LANRITEC.XPDL.Conversion
 							seqFlow.ConditionType = conditionType;
 							// Only CONDITIONAL flows keep imported expression text; EXPRESSION
 							// flows keep none, matching export which writes empty text for them.
-							if (seqFlow.ConditionType == BPD_SequenceFlow.FlowCondition.CONDITIONAL) 
+							if (seqFlow.ConditionType == BPD_SequenceFlow.FlowCondition.Default) 
 							{
 								// Condition is known non-null here because CONDITIONAL only comes
 								// from a present Condition element.
@@ -285,7 +265,7 @@ namespace LANRITEC.XPDL.Conversion
 									// crossing in step with the other association mapping.
 									newAssoc.Direction = BPD_Association.AssociationDirection.To;
 									break;
-								case Association_AssociationDirection.To:			
+								case Association_AssociationDirection.To_:			
 									newAssoc.Direction = BPD_Association.AssociationDirection.From;
 									break;
 								}
@@ -371,7 +351,7 @@ namespace LANRITEC.XPDL.Conversion
 								// Same From/To swap as in ToBPMNCompensationAssociation.
 								newAssoc.Direction = BPD_Association.AssociationDirection.To;
 								break;
-							case Association_AssociationDirection.To:			
+							case Association_AssociationDirection.To_:			
 								newAssoc.Direction = BPD_Association.AssociationDirection.From;
 								break;
 							}
@@ -457,7 +437,7 @@ namespace LANRITEC.XPDL.Conversion
                         // figure out conditions / exceptions etc.
                         switch ( flow.ConditionType )
                         {
-                            case BPD_SequenceFlow.FlowCondition.NONE:
+                            case BPD_SequenceFlow.FlowCondition.None:
                                 // Errors without conditions = Default Exception flows - no conditions
                                 if ( flow.IsExceptionFlow )
                                 {
@@ -472,7 +452,7 @@ namespace LANRITEC.XPDL.Conversion
                                 // default flows are no conditions?
                                 break;
 
-                            case BPD_SequenceFlow.FlowCondition.CONDITIONAL:
+                            case BPD_SequenceFlow.FlowCondition.Default:
                                 //BPMN conditional is our 'otherwise'
                                 trans.Condition = new XPDL.WfMC.Liquid.xpdl.Condition();
                                 if ( flow.IsExceptionFlow )
@@ -486,7 +466,7 @@ namespace LANRITEC.XPDL.Conversion
 									trans.Condition.Expression.Text = flow.ConditionExpression.Expression;
                                 break;
 
-                            case BPD_SequenceFlow.FlowCondition.EXPRESSION:
+                            case BPD_SequenceFlow.FlowCondition.Expression:
                                 // non error cases without expressions(type we have) = ??? (probaly data from the old expression editor)
                                 trans.Condition = new XPDL.WfMC.Liquid.xpdl.Condition();
                                 if ( flow.IsExceptionFlow )
@@ -558,7 +538,7 @@ namespace LANRITEC.XPDL.Conversion
                         // figure out conditions / exceptions etc.
                         switch ( flow.ConditionType )
                         {
-                            case BPD_SequenceFlow.FlowCondition.NONE:
+                            case BPD_SequenceFlow.FlowCondition.None:
                                 // Errors without conditions = Default Exception flows - no conditions
                                 if ( flow.IsExceptionFlow )
                                 {
@@ -571,7 +551,7 @@ namespace LANRITEC.XPDL.Conversion
                                 // default flows are no conditions?
                                 break;
 
-                            case BPD_SequenceFlow.FlowCondition.CONDITIONAL:
+                            case BPD_SequenceFlow.FlowCondition.Default:
                                 //BPMN conditional is our 'otherwise'. May be 'default exception flow as well
                                 trans.Condition = new XPDL.WfMC.Liquid.xpdl.Condition();
                                 if ( flow.IsExceptionFlow )
@@ -583,7 +563,7 @@ namespace LANRITEC.XPDL.Conversion
 									trans.Condition.Expression.Text = flow.ConditionExpression.Expression;
                                 break;
 
-                            case BPD_SequenceFlow.FlowCondition.EXPRESSION:
+                            case BPD_SequenceFlow.FlowCondition.Expression:
                                 // non error cases without expressions(type we have) = ??? (probaly data from the old expression editor)
                                 trans.Condition = new XPDL.WfMC.Liquid.xpdl.Condition();
                                 if ( flow.IsExceptionFlow )

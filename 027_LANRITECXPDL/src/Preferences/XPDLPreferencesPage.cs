@@ -3,8 +3,6 @@ using System.Windows.Forms;
 
 using LANRITEC.GUI;
 using LANRITEC.GUI.Controls;
-using LANRITEC.GUI.Datamanagement;
-using LANRITEC.GUI.Datamanagement.Domain;
 using LANRITEC.GUI.Plugin;
 
 using LANRITEC.Util;
