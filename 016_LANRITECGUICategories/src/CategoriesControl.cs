@@ -11,6 +11,8 @@ namespace LANRITEC.GUI.Categories {
 
     using LANRITEC.Core.Categories;
     using LANRITEC.Core.Runtime;
+    // The categories' attribute, not System.ComponentModel's.
+    using CategoryAttribute = LANRITEC.Core.Categories.CategoryAttribute;
 
     using LANRITEC.GUI.Editors;
 

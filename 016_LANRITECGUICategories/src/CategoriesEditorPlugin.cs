@@ -6,11 +6,8 @@ namespace LANRITEC.GUI.Categories
 
     using LANRITEC.GUI.Internal;
     using LANRITEC.GUI.Viewers;
-    using LANRITEC.GUI.Preferences;
     using LANRITEC.Core.Resources.Workspace;
-    using LANRITEC.Core.Resources.Workspace.Global;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-    using LANRITEC.Core.Reconcilers;
     using LANRITEC.Core.Runtime;
     using LANRITEC.Core.Runtime.Properties;
     using LANRITEC.Core.Categories;

@@ -39,7 +39,7 @@ namespace LANRITEC.GUI.Categories.Actions
             }
             // Checkbox style makes the menu draw the tick from Checked, which the menu manager
             // sets from the selection's shared categories.
-            this.Style = ActionStyles.Checkbox;
+            this.Style = ActionStyles.CheckBox;
             this.Checked = isChecked;
         }
 

@@ -13,7 +13,6 @@ using LANRITEC.Core.Resources.Impl.Workspace;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 
 using LANRITEC.Core.Resources.Workspace;
-using LANRITEC.Core.Resources.Workspace.Files;
 
 namespace LANRITEC.GUI.Categories.Actions
 {

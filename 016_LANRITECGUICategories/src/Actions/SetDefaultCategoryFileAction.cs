@@ -4,7 +4,6 @@ using LANRITEC.GUI.Viewers;
 using LANRITEC.Core.Resources;
 
 using LANRITEC.Core.Resources.Workspace;
-using LANRITEC.Core.Resources.Workspace.Files;
 
 using LANRITEC.Core.Categories;
 
