@@ -192,7 +192,7 @@ namespace LANRITEC.GUI.Log
 			// one tool bar without clashing.
 			this.Identifier = this.GetType().FullName + "." + severity.ToString();
 			this.Icon = GetStatusImage(severity);
-			this.Style = ActionStyles.CheckBoxDown;
+			this.Style = ActionStyles.CheckBox;
 			this.Enabled = true;
 			// Starts checked; UpdateState later replaces this with the stored setting.
 			this.Checked = true;
@@ -245,10 +245,11 @@ namespace LANRITEC.GUI.Log
 
 		private void UpdateTitle()
 		{
-			string text = LogPlugin.Message.GetString(string.Format("Severity.{0}", severity.ToString()));
+			// The key is named here: the severity's ToString may give another of the names of its value.
+			string text = LogPlugin.Message.GetString(string.Format("Severity.{0}", severity == StatusSeverities.Error ? "Error" : severity == StatusSeverities.Cancel ? "Cancel" : "Information"));
 			// The count is shown only while the severity is visible. For example, with five errors
 			// logged a checked filter reads "Error (5)", and an unchecked one reads just "Error".
-			Text = Checked ? string.Format("{1} ({0})", LogReader.CountEntries(severity), text) : text;
+			Text = Checked ? string.Format("{1} ({0})", LogReader.CountEntries(severity == StatusSeverities.Cancel ? StatusSeverities.Warning : severity), text) : text;
 			Description = Text;
 		}
 	}
