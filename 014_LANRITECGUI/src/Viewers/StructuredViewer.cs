@@ -254,7 +254,16 @@ namespace LANRITEC.GUI.Viewers
 		/// </summary>
 		public virtual void Refresh(object element)
 		{
-			PreservingSelection(delegate { InternalRefresh(element, true); });
+			Refresh(element, true);
+		}
+
+		/// <summary>
+		/// Rebuilds the part of the control that shows the element; updateLabels: the labels of
+		/// the elements that stay are made again too.
+		/// </summary>
+		public virtual void Refresh(object element, bool updateLabels)
+		{
+			PreservingSelection(delegate { InternalRefresh(element, updateLabels); });
 		}
 
 		protected abstract void InternalRefresh(object element, bool updateLabels);

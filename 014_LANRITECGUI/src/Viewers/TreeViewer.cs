@@ -177,7 +177,7 @@ namespace LANRITEC.GUI.Viewers
 		/// <summary>
 		/// The provider that renames elements in place (null: see GetTextEditProvider).
 		/// </summary>
-		public ITextEditProvider TextEditProvider
+		public ITextEditProvider EditProvider
 		{
 			get { return textEditProvider; }
 			set { textEditProvider = value; }
@@ -330,6 +330,15 @@ namespace LANRITEC.GUI.Viewers
 			if (expand)
 				parentNode.Expand();
 			return FindItem(element) as TreeNode;
+		}
+
+		/// <summary>
+		/// Shows a new child of the element: the parent's nodes are brought in line with its
+		/// children.
+		/// </summary>
+		public virtual void Add(object parentElement, object childElement)
+		{
+			Refresh(parentElement);
 		}
 
 		public virtual bool GetExpandedElement(object element)

@@ -1,7 +1,7 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.GUI.Workbench;
 
-namespace LANRITEC.GUI.Model
+namespace LANRITEC.GUI.Editors.BPMN
 {
 	/// <summary>
 	/// Editor input of a model object (a diagram, a sub-process): named after the object; two
@@ -16,14 +16,14 @@ namespace LANRITEC.GUI.Model
 		/// <summary>
 		/// The edited model object.
 		/// </summary>
-		public BPObject BPObject
+		public BPObject BPObj
 		{
 			get { return TargetObject as BPObject; }
 		}
 
 		public override string Name
 		{
-			get { return BPObject == null ? string.Empty : BPObject.Name; }
+			get { return BPObj == null ? string.Empty : BPObj.Name; }
 		}
 	}
 }

@@ -1,0 +1,28 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+
+namespace LANRITEC.Util.Win32Api{
+	/// <summary>
+	/// The shell's ShellExecute, done through Process.Start with the shell (so it also runs under
+	/// Mono, where shell32 is missing). Returns a value above 32 on success, as ShellExecute does.
+	/// </summary>
+	public abstract class Shell{
+		public static int ShellExecute(IntPtr hwnd, string operation, string file, string parameters, string directory, int showCmd)
+		{
+			ProcessStartInfo info = new ProcessStartInfo(file, parameters);
+			info.UseShellExecute = true;
+			info.Verb = operation;
+			info.WorkingDirectory = directory;
+			try
+			{
+				Process.Start(info);
+				return 33;
+			}
+			catch (Win32Exception ex)
+			{
+				return ex.NativeErrorCode;
+			}
+		}
+	}
+}
