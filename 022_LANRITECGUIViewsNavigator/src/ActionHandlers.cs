@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using LANRITEC.Core.Localization;
+using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources.Impl.Workspace;
@@ -16,9 +16,7 @@ using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Resources;
 using LANRITEC.GUI.Viewers;
-using LANRITEC.GUI.Wizards;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.GUI.Wizards.Pages;
 using LANRITEC.Util;
 using System.Collections;
 using Action = LANRITEC.GUI.Actions.Action;
@@ -209,8 +207,8 @@ namespace LANRITEC.GUI.Views.Navigator
 					{
                         // Dirty editors on the node are offered for saving first, so the copied
                         // files reflect unsaved work; declining cancels the copy.
-                        ArrayList list = GUI.Editors.EditorUtil.GetSortedDirtyEditors(seletedElement);
-						bool ret = GUI.Editors.EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Description"));
+                        ArrayList list = EditorUtil.GetSortedDirtyEditors(seletedElement);
+						bool ret = EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Description"));
                         if(!ret){return;}
 
 						IWorkspaceNode node = seletedElement as IWorkspaceNode;
@@ -321,7 +319,7 @@ namespace LANRITEC.GUI.Views.Navigator
 					ArrayList list = EditorUtil.GetSortedDirtyEditors(openedEditors);
 					// A false result means the user declined to save, and the cut stops before any
 					// editor is closed or anything is removed.
-					bool ret = GUI.Editors.EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Cut.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Cut.SaveEditors.Description"));
+					bool ret = EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Cut.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Cut.SaveEditors.Description"));
 					if (!ret)
 						return;
                    
@@ -517,7 +515,7 @@ namespace LANRITEC.GUI.Views.Navigator
 						MessageBox.Show("1-" + ex.ToString());
 					}
 					ArrayList list = EditorUtil.GetSortedDirtyEditors(openedEditors);
-					bool ret = GUI.Editors.EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Delete.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Delete.SaveEditors.Description"));
+					bool ret = EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Delete.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Delete.SaveEditors.Description"));
 					if (!ret)
 						return;
 

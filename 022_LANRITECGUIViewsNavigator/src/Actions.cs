@@ -19,8 +19,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.GUI.Workbench.GUIElement;
-using LANRITEC.GUI.Workbench.GUIElement.Navigator;
 using LANRITEC.GUI.Plugin;
 
 using System.Windows.Forms;

@@ -57,7 +57,7 @@ namespace LANRITEC.GUI.Views.Navigator
 					if ( folder != null )
 					{
 						//Test for Trial monitor resource and project use
-						if (TrialMonitor.Configuration() == TrialMonitor.RTCfg.A && LANRITEC.Core.Resources.ResourcesPlugin.IsLicensed)
+						if (TrialMonitor.Configuration() == TrialMonitor.RTCfg.H && LANRITEC.Core.Resources.ResourcesPlugin.IsLicensed)
 						{
 							if (folder.Resources.Length >= 10)
 							{

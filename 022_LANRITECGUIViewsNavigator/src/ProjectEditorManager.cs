@@ -4,7 +4,6 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Editors;
-using LANRITEC.GUI.SWT;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Core.Resources.StructuredFile;

@@ -18,12 +18,10 @@ using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.Core.Runtime.Command;
 
 using LANRITEC.Core.Resources;
-using LANRITEC.Core.Resources.Impl.ProcessModel;
 using LANRITEC.Core.Resources.Impl.Workspace;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Resources.ProcessModel;
-using LANRITEC.Core.Resources.ProcessModel.XPDL;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
@@ -41,7 +39,7 @@ namespace LANRITEC.GUI.Views.Navigator
     /// </summary>
     public class ResourceNavigator : View, ITextEditProvider
     {
-        static readonly public char[] InvalidFileNameChars = Path.GetInvalidFileNameChars();
+        static readonly public char[] InvalidFileNameChars = System.IO.Path.GetInvalidFileNameChars();
         static private ResourceNavigator instance = null; // singleton
         static public ResourceNavigator Instance
         {
@@ -130,6 +128,22 @@ namespace LANRITEC.GUI.Views.Navigator
         }
 
         /// <summary>
+        /// Whether a call has to be sent to the thread that owns the navigator's control.
+        /// </summary>
+        public bool InvokeRequired
+        {
+            get { return viewer.Control.InvokeRequired; }
+        }
+
+        /// <summary>
+        /// Runs the method on the thread that owns the navigator's control.
+        /// </summary>
+        public object Invoke(Delegate method, object[] args)
+        {
+            return viewer.Control.Invoke(method, args);
+        }
+
+        /// <summary>
         /// The viewer has to become the site's selection provider and get the workspace as its
         /// input before saved tree state is restored, since RestoreState works on the loaded tree.
         /// </summary>
@@ -140,9 +154,9 @@ namespace LANRITEC.GUI.Views.Navigator
             viewSite.SelectionProvider = viewer;
 
             viewer.Input = ResourcesPlugin.Workspace; // root
-            ResourcesPlugin.Workspace.AddEvent += new Workspace.WorkspaceEventHandler(Workspace_AddEvent);
-            ResourcesPlugin.Workspace.RemoveEvent += new Workspace.WorkspaceEventHandler(Workspace_RemoveEvent);
-            ResourcesPlugin.Workspace.ModifyEvent += new Workspace.WorkspaceEventHandler(Workspace_ModifyEvent);
+            ResourcesPlugin.Workspace.AddEvent += new WorkspaceEventHandler(Workspace_AddEvent);
+            ResourcesPlugin.Workspace.RemoveEvent += new WorkspaceEventHandler(Workspace_RemoveEvent);
+            ResourcesPlugin.Workspace.ModifyEvent += new WorkspaceEventHandler(Workspace_ModifyEvent);
 
             projectEditorManager = new ProjectEditorManager();
             projectEditorManager.Init(); // load editors from config
@@ -462,7 +476,7 @@ namespace LANRITEC.GUI.Views.Navigator
                     BPObject obj = (BPObject)source;
                     // Text annotations show their annotation text instead of a name, so editing
                     // their label has to change the "Annotation" property.
-                    if (obj is BPD_Artifact && (obj as BPD_Artifact).ArtifactType == BPD_Artifact.ArtifactKind.TextAnnotation)
+                    if (obj is BPD_Artifact && (obj as BPD_Artifact).ArtifactType == BPD_Artifact.ArtifactKind.Annotation)
                         prop = "Annotation";
 
                     // This enables undo/redo.
@@ -611,7 +625,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (viewer.Control.InvokeRequired)
             {
                 viewer.Control.Invoke(
-                    new Workspace.WorkspaceEventHandler(Workspace_AddEvent),
+                    new WorkspaceEventHandler(Workspace_AddEvent),
                     new object[] { sender, args });
                 return;
             }
@@ -644,7 +658,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (viewer.Control.InvokeRequired)
             {
                 viewer.Control.Invoke(
-                    new Workspace.WorkspaceEventHandler(Workspace_RemoveEvent),
+                    new WorkspaceEventHandler(Workspace_RemoveEvent),
                     new object[] { sender, args });
                 return;
             }
@@ -675,7 +689,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (viewer.Control.InvokeRequired)
             {
                 viewer.Control.Invoke(
-                    new Workspace.WorkspaceEventHandler(Workspace_ModifyEvent),
+                    new WorkspaceEventHandler(Workspace_ModifyEvent),
                     new object[] { sender, args });
                 return;
             }

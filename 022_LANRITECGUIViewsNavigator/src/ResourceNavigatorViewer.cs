@@ -22,12 +22,10 @@ namespace LANRITEC.GUI.Views.Navigator
 	using LANRITEC.Core.Runtime.Command;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Procedure;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 	using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
-	using LANRITEC.GUI.Editors.BPMN.Commands;
 
 
 	public class ResourceNavigatorViewer : TreeViewer
@@ -541,7 +539,6 @@ namespace LANRITEC.GUI.Views.Navigator
 	using LANRITEC.GUI.Plugin;
 	using LANRITEC.GUI.Views.Navigator;
 	using LANRITEC.GUI.Viewers;
-	using LANRITEC.GUI.Editors.BPMN.Commands;
 
 	public class ActionUtil
 	{

@@ -129,7 +129,7 @@ namespace LANRITEC.GUI.Views.CallTree
                     BPObjects.BPMN.Process.BPD_SubProcess sp = bpobj as BPObjects.BPMN.Process.BPD_SubProcess;
                     // Only diagram-type sub-processes with a DiagramRef are listed; AddDiagram and
                     // AddChildren dereference DiagramRef without a further check.
-                    if (sp.SubProcessType == BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Diagram && sp.DiagramRef != null)
+                    if (sp.SubProcessType == BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Independent && sp.DiagramRef != null)
                         list.Add(sp);
                 }
             }

@@ -5,7 +5,6 @@ using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Core.Resources;
 using LANRITEC.GUI.Viewers;
-using LANRITEC.GUI.Workbench.Preferences;
 using LANRITEC.GUI.Editors;
 
 namespace LANRITEC.GUI.Views.Navigator.BPMN

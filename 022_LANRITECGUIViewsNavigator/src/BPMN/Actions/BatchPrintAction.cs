@@ -1,7 +1,6 @@
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Progress;
-using LANRITEC.GUI.Graphics;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.GUI.Dialogs;

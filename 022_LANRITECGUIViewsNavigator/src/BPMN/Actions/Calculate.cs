@@ -1,22 +1,15 @@
 using System.Windows.Forms;
 
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Settings;
-using LANRITEC.GUI.Models.BPMN;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
 using LANRITEC.GUI.Editors.BPMN.Layout;
-using LANRITEC.GUI.Editors.BPMN.Layout.MultiContainer;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Artifact;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.GUI.Utility;
-using LANRITEC.GUI.Task.Types;
-using LANRITEC.GUI.Widgets;
 using LANRITEC.GUI.Views.Navigator;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.Util;

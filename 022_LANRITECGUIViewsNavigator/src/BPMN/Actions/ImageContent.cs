@@ -233,10 +233,9 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 
 		private string GetDirFromPath(string path)
 		{
-			// The directory is everything before the last backslash, so for "C:\models\" it is
-			// "C:\models"; a path with no backslash gives -1 here and Remove then throws.
-			int pos = path.LastIndexOf("\\");
-			return path.Remove(pos, path.Length - pos);
+			// The directory is everything before the last separator, so for "C:\models\" it is
+			// "C:\models".
+			return System.IO.Path.GetDirectoryName(path);
 		}
 
 		//

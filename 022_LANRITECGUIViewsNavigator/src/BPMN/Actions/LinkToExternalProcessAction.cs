@@ -11,7 +11,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Runtime.Resource;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
@@ -50,7 +49,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 				action.Enabled = false;
 				// A normal sub process may be linked only while it is empty; a sub process of any
 				// other type skips this check.
-				if(subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Normal)
+				if(subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Embedded)
 				{
 					// Check if it contains flow nodes or artifacts, if so disable the action
 					bool bContain = false;

@@ -43,7 +43,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 			listView1.LargeImageList = null;
 			listView1.StateImageList = null;
 			listView1.SmallImageList = (GUIPlugin.Instance.GetImageRegistry("BPIcons") as ImageListImageRegistry).ImageList;
-			listView1.View = View.Details;
+			listView1.View = System.Windows.Forms.View.Details;
 
 			// set windows default language
 			columnHeader1.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.ColumnName");

@@ -3,14 +3,12 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Actions.Filters;
 using LANRITEC.GUI.Editors;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using LANRITEC.GUI.Viewers;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNJobObjects.BPMNFileObjects.Files;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 {
@@ -120,7 +118,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
               BPD_CreateEventTriggerTransaction transaction = new BPD_CreateEventTriggerTransaction(
                         newNameSuffix, myObject.Tree as BPMNTree,
                         myObject as BPD_Event, "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.Details, "", "",
+                        BPD_EventTrigger.BPD_Triggers.None, "", "",
                         (myObject as BPD_Base).ParentDiagram);
               if (transaction != null)
               {
@@ -354,7 +352,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
     public class ChangeToANDGate : ChangeGateway
     {
       public ChangeToANDGate()
-        : base(BPD_Gateway.GatewayKind.and)
+        : base(BPD_Gateway.GatewayKind.AND)
       {
 
       }
@@ -366,7 +364,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
     public class ChangeToComplexGate : ChangeGateway
     {
       public ChangeToComplexGate()
-        : base(BPD_Gateway.GatewayKind.complex)
+        : base(BPD_Gateway.GatewayKind.Complex)
       {
 
       }
@@ -378,7 +376,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
     public class ChangeToORGate : ChangeGateway
     {
       public ChangeToORGate()
-        : base(BPD_Gateway.GatewayKind.or)
+        : base(BPD_Gateway.GatewayKind.OR)
       {
 
       }
@@ -390,7 +388,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
     public class ChangeToXORGate : ChangeGateway
     {
       public ChangeToXORGate()
-        : base(BPD_Gateway.GatewayKind.xor)
+        : base(BPD_Gateway.GatewayKind.XOR)
       {
 
       }

@@ -1,6 +1,5 @@
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Runtime.Resource;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.Core.Runtime.Preferences;
-using LANRITEC.Core.Runtime.Resource;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Plugin;

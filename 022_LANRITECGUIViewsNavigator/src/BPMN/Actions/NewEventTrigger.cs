@@ -58,7 +58,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.MESSAGE,
+                        BPD_EventTrigger.BPD_Triggers.Message,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -117,7 +117,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.TIMER,
+                        BPD_EventTrigger.BPD_Triggers.Timer,
                         DateTime.Now.ToString(),                        
                         "1",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -172,7 +172,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.TERMINATE,
+                        BPD_EventTrigger.BPD_Triggers.Terminate,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -226,7 +226,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.LINK,
+                        BPD_EventTrigger.BPD_Triggers.Link,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -280,7 +280,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.COMPENSATION,
+                        BPD_EventTrigger.BPD_Triggers.Compensation,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -334,7 +334,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.CANCEL,
+                        BPD_EventTrigger.BPD_Triggers.Cancel,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -388,7 +388,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.EXCEPTION,
+                        BPD_EventTrigger.BPD_Triggers.Exception,
                         "666",                        
                         "0",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);
@@ -442,7 +442,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         target.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree,
                         target as BPD_Event,                        
                         "Trigger ",
-                        BPD_EventTrigger.BPD_Triggers.RULE,
+                        BPD_EventTrigger.BPD_Triggers.Rule,
                         "",                        
                         "",
                         ((target as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object).ParentDiagram);

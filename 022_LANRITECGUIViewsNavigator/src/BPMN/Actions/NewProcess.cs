@@ -3,7 +3,6 @@ using System.Collections;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Runtime.Resource;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Plugin;

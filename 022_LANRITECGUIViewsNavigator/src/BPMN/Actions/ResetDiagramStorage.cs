@@ -2,12 +2,9 @@ using System.Collections;
 
 
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Menu;
-using LANRITEC.GUI.Widgets;
 using LANRITEC.GUI.Views.Navigator;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Editors;
-using LANRITEC.GUI.Settings;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;

@@ -5,13 +5,8 @@ using System.Windows.Forms;
 
 
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Menu;
-using LANRITEC.GUI.Widgets;
 using LANRITEC.GUI.Views.Navigator;
 using LANRITEC.GUI.Viewers;
-using LANRITEC.GUI.Navigator.BPMN;
-using LANRITEC.GUI.Settings;
-using LANRITEC.GUI.Dialog;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.GUI.Editors;

@@ -3,11 +3,9 @@ using System.Windows.Forms;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Runtime.Resource;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Viewers;
-using LANRITEC.Core.Plugin;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;

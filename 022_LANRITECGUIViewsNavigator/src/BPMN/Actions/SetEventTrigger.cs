@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.Internal;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Runtime.Command;
 using LANRITEC.GUI.Actions;
@@ -129,7 +128,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventMessageTrigger()
-            :base(BPD_EventTrigger.BPD_Triggers.MESSAGE)
+            :base(BPD_EventTrigger.BPD_Triggers.Message)
         {
         }
 
@@ -145,7 +144,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         /// fixed when the action object is constructed, not when it runs.
         /// </summary>
         public SetEventTimerTrigger() :
-            base(BPD_EventTrigger.BPD_Triggers.TIMER, DateTime.Now.ToString(), "1")
+            base(BPD_EventTrigger.BPD_Triggers.Timer, DateTime.Now.ToString(), "1")
         {
         }
 
@@ -157,7 +156,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventTerminateTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.TERMINATE)
+            base(BPD_EventTrigger.BPD_Triggers.Terminate)
         {
         }
 
@@ -169,7 +168,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventLinkTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.LINK)
+            base(BPD_EventTrigger.BPD_Triggers.Link)
         {
         }
 
@@ -181,7 +180,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventCompensationTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.COMPENSATION)
+            base(BPD_EventTrigger.BPD_Triggers.Compensation)
         {
         }
 
@@ -193,7 +192,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventCancelTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.CANCEL)
+            base(BPD_EventTrigger.BPD_Triggers.Cancel)
         {
         }
 
@@ -208,7 +207,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         /// These expression values are passed through unchanged to the created trigger.
         /// </summary>
         public SetEventExceptionTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.EXCEPTION, "666", "0")
+            base(BPD_EventTrigger.BPD_Triggers.Exception, "666", "0")
         {
         }
 
@@ -220,7 +219,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventRuleTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.RULE)
+            base(BPD_EventTrigger.BPD_Triggers.Rule)
         {
         }
 
@@ -232,7 +231,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         #region Constructors & Destructor
 
         public SetEventSignalTrigger() : 
-            base(BPD_EventTrigger.BPD_Triggers.SIGNAL)
+            base(BPD_EventTrigger.BPD_Triggers.Signal)
         {
         }
 

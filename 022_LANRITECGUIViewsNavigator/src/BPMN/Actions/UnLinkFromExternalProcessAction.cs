@@ -41,7 +41,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 				BPD_SubProcess subProcess = sel.FirstElement as BPD_SubProcess;
 				// Only a sub process already linked as an external process can be unlinked; normal
 				// sub processes leave the action disabled.
-				action.Enabled = subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.ExternalProcess;
+				action.Enabled = subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent;
 			}
 		}
 

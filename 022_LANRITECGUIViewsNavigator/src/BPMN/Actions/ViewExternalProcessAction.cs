@@ -2,16 +2,10 @@ using System.Windows.Forms;
 
 
 using LANRITEC.GUI.Actions;
-using LANRITEC.GUI.Menu;
-using LANRITEC.GUI.Widgets;
 using LANRITEC.GUI.Views.Navigator;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.Navigator.BPMN;
-using LANRITEC.GUI.Settings;
-using LANRITEC.GUI.Dialog;
-using LANRITEC.GUI.Preferences;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
@@ -40,7 +34,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 
 			BPD_SubProcess s = sTreeSelection.FirstElement as BPD_SubProcess;
 
-			action.Enabled = s.SubProcessType == BPD_SubProcess.SubProcessTypes.Call && s.DiagramRefID != null;
+			action.Enabled = s.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent && s.DiagramRefID != null;
 		}
 
 		

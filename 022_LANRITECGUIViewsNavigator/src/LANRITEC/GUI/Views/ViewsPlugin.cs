@@ -50,7 +50,7 @@ namespace LANRITEC.GUI.Views {
         /// </summary>
         public AdapterFactory BPObjectWorkbenchAdapterFactory = new AdapterFactory(
             new LANRITEC.GUI.Views.Navigator.BPMN.BPObjectWorkbenchAdapter(
-                LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.TreeAdapterFactory.Adapter),
+                (IDelayedTreeAdapter)LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.TreeAdapterFactory.Adapter),
                 new Type[] { typeof(ITreeAdapter), typeof(IWorkbenchAdapter) },
                 typeof(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject));
 
@@ -59,7 +59,7 @@ namespace LANRITEC.GUI.Views {
         /// </summary>
         public AdapterFactory ResourceWorkbenchAdapterFactory = new AdapterFactory(
             new LANRITEC.GUI.Views.Navigator.ResourceWorkbenchAdapter(
-                LANRITEC.Core.Resources.ResourcesPlugin.TreeAdapterFactory.Adapter),
+                (IDelayedTreeAdapter)LANRITEC.Core.Resources.ResourcesPlugin.TreeAdapterFactory.Adapter),
                 new Type[] { typeof(ITreeAdapter), typeof(IWorkbenchAdapter) },
                 typeof(LANRITEC.Core.Resources.Workspace.IWorkspaceNode));
 

@@ -1,10 +1,5 @@
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Views.Navigator;
-using LANRITEC.GUI.Workbench.Jobs;
-using LANRITEC.Plugins.Controls.Internal.Dialogs.JobQueue;
-using LANRITEC.Plugins.Registration;
-using LANRITEC.Plugins.Registration.Jobs;
-using LANRITEC.Plugins.Registration.Views.Dialogs;
 using System;
 
 namespace LANRITEC.GUI.Views.Registration {

@@ -5,17 +5,12 @@ using System.Security;
 using System.Windows.Forms;
 
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Util;
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Runtime.Plugin;
-using LANRITEC.Core.Runtime.Event;
 using LANRITEC.Core.Runtime.Licensing;
 using LANRITEC.Core.Resources;
 
-using LANRITEC.Exceptions;
 using System.Text;
 using System.Resources;
-using System.Web.Services.Protocols;
 using System.IO;
 using System.Reflection;
 using System.Configuration.Assemblies;
