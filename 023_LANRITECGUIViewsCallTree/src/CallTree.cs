@@ -26,6 +26,13 @@ namespace LANRITEC.GUI.Views.CallTree
 		public const string MessageBaseName =  "LANRITEC.GUI.Views.CallTree.Messages";
 		#endregion
 
+		#region Constructor
+		public CallTreePlugin()
+		{
+			instance = this;
+		}
+		#endregion
+
 		#region Public Properties
 		public static R.Plugin Plugin 
 		{
@@ -370,7 +377,7 @@ namespace LANRITEC.GUI.Views.CallTree
         {
         }
     }
-    public class CallTreeView : W.View
+    public class CallTreeView : GUI.View
 	{
 		#region Public Methods
         public CallTreeView()
@@ -405,7 +412,7 @@ namespace LANRITEC.GUI.Views.CallTree
             }
         }
 
-        public override void Init(W.IViewSite viewSite, System.Xml.XmlElement memento)
+        public override void Init(GUI.IViewSite viewSite, System.Xml.XmlElement memento)
         {
             // The view rebuilds its tree from workbench selection changes, so the layout must
             // implement ISelectionService.
