@@ -320,10 +320,15 @@ namespace LANRITEC.GUI.Viewers
 			}
 			set
 			{
+				// Setting the selection tells the listeners once: the control raises its event when
+				// its selection changes, the viewer when it stays (e.g. empty after a new input).
+				ISelection old = Selection;
 				IStructuredSelection selection = value as IStructuredSelection;
 				ControlSelection = selection == null ? new object[0] : selection.ToArray();
 				if (selection != null && !selection.IsEmpty)
 					EnsureVisible(selection.FirstElement);
+				if (Selection.Equals(old))
+					OnSelectionChanged(old);
 			}
 		}
 
