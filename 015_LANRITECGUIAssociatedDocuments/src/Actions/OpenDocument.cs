@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.InteropServices;
 
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Viewers;
@@ -12,15 +11,24 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 	/// </summary>
 	internal class OpenDocument : ADActionBase
 	{
-		[DllImport("shell32.dll")]
-		public static extern IntPtr ShellExecute(
-			IntPtr hwnd,
-			[MarshalAs(UnmanagedType.LPStr)] string lpOperation,
-			[MarshalAs(UnmanagedType.LPStr)] string lpFile,
-			[MarshalAs(UnmanagedType.LPStr)] string lpParameters,
-			[MarshalAs(UnmanagedType.LPStr)] string lpDirectory,
-			int nShowCmd
-			);
+		/// <summary>
+		/// Opens the file as the shell's "open" does, through Process.Start with the shell (which
+		/// Mono hands to xdg-open); like shell32's ShellExecute it returns a value of 32 or less
+		/// on failure.
+		/// </summary>
+		public static IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile,
+			string lpParameters, string lpDirectory, int nShowCmd)
+		{
+			try
+			{
+				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lpFile) { UseShellExecute = true });
+				return (IntPtr)33;
+			}
+			catch (Exception)
+			{
+				return IntPtr.Zero;
+			}
+		}
 		
 		public OpenDocument(DocumentsViewer viewer) : base(viewer)
 		{
