@@ -1,7 +1,6 @@
 using System;
 
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Model;
 
 using LANRITEC.Core.VersionControl.Internal.Registry;
 

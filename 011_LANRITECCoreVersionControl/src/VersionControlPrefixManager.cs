@@ -4,6 +4,7 @@ using System.Text;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.VersionControl.Commands;
+using LANRITEC.Core.VersionControl.CvsCore;
 using LANRITEC.Core.Runtime.Properties;
 using LANRITEC.Core.Runtime;
 
@@ -100,6 +101,15 @@ namespace LANRITEC.Core.VersionControl
 				}
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// The file the properties are asked for: the source itself, or the file it adapts to.
+		/// </summary>
+		private static IFile GetFile(Dictionary<string, object> context, object source)
+		{
+			IAdaptable adaptable = source as IAdaptable;
+			return source as IFile ?? (adaptable == null ? null : adaptable.GetAdapter(typeof(IFile)) as IFile);
 		}
 
 		#endregion

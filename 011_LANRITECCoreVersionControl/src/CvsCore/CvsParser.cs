@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace LANRITEC.Core.VersionControl.CvsCore
 {
@@ -293,6 +294,14 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					continue;
 				}
 
+				// GNU cvs 1.12 ("rls -e -R") heads the entries of each folder with "path:" ("." for
+				// the top) instead of "Directory path".
+				if (line.EndsWith(":") && !line.StartsWith("/") && !line.StartsWith("D/"))
+				{
+					currentRemotePath = line == ".:" ? string.Empty : line.Substring(0, line.Length - 1);
+					continue;
+				}
+
 				ICvsEntry entry = null;
 				if (line.StartsWith("Directory "))
 				{
@@ -315,6 +324,10 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					if (currentRemotePath == "CVSROOT" || currentRemotePath.StartsWith("CVSROOT/"))
 						continue;
 					entry = SimpleCvsEntry.Parse(line, currentRemotePath);
+					// GNU cvs lists a folder as an entry of its parent ("D/name////"); the
+					// administrative CVSROOT folder is left out as above.
+					if (entry != null && entry.IsDirectory && entry.Name == "CVSROOT" && currentRemotePath.Length == 0)
+						continue;
 				}
 
 				if (entry != null)
@@ -336,6 +349,10 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				string oldRevision = "?.?";
 
 				bool isDelete = false;
+				// GNU cvs 1.12 heads a record with "<repository file>,v  <--  dir/a.c" and ends it
+				// with the revision line, without "done".
+				const string gnuHeader = ",v  <--  ";
+				bool isGnuRecord = false;
 
 				// Lines before the next "Checking in " or "Removing " header are skipped. Only
 				// these headers start a commit record.
@@ -348,13 +365,17 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 						isDelete = true;
 						break;
 					}
+					if (isGnuRecord = line.IndexOf(gnuHeader) > 0)
+						break;
 				}
 				if (line == null)
 					break;
 
 				// The header ends with ';', which is cut off together with the prefix. For
 				// "Checking in dir/a.c;", this leaves "dir/a.c".
-				if (isDelete)
+				if (isGnuRecord)
+					line = line.Substring(line.IndexOf(gnuHeader) + gnuHeader.Length);
+				else if (isDelete)
 					line = line.Substring("Removing ".Length, line.Length - "Removing ".Length - ";".Length);
 				else
 					line = line.Substring("Checking in ".Length, line.Length - "Checking in ".Length - ";".Length);
@@ -383,6 +404,9 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					// separator and "1.4" after it.
 					newRevision = line.Substring("new revision: ".Length, semiIndex - "new revision: ".Length);
 					oldRevision = line.Substring(semiIndex + "; ".Length + "previous revision: ".Length);
+					// GNU cvs reports a removal as "new revision: delete; previous revision: 1.4".
+					if (isGnuRecord && newRevision == "delete")
+						isDelete = true;
 					cvsCommitAction = new CvsCommitAction(Path.Combine(module, path), fileName, oldRevision, newRevision, isDelete ? CvsCommitActionType.Deleted : CvsCommitActionType.Modified);
 				}
 
@@ -391,7 +415,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 
 				// The rest of the record up to "done" is consumed, so the next pass starts after
 				// this file's output.
-				for (; line != null && line != "done"; line = ReadNextOutputLine(stdout))
+				for (; !isGnuRecord && line != null && line != "done"; line = ReadNextOutputLine(stdout))
 				{
 				}
 
@@ -576,6 +600,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 			{
 				if (errorLine.Length == 0)
 					continue;
+				errorLine = ServerForm(errorLine, "commit", false);
 
 				// Conflict-marker warnings, failed up-to-date checks and unmodified conflicts are
 				// each turned into a typed notification instead of an error.
@@ -596,6 +621,15 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					needupdate(file);
 					continue;
 				}
+				// GNU cvs: "cvs commit: Up-to-date check failed for `dir/a.c'".
+				else if (errorLine.StartsWith("cvs server: Up-to-date check failed for `") &&
+					errorLine.EndsWith("'"))
+				{
+					int position = errorLine.Length - "cvs server: Up-to-date check failed for `".Length - "'".Length;
+					file = errorLine.Substring("cvs server: Up-to-date check failed for `".Length, position);
+					needupdate(file);
+					continue;
+				}
 				else if (errorLine.StartsWith("cvs server: file `") &&
 					errorLine.EndsWith("' had a conflict and has not been modified"))
 				{
@@ -607,7 +641,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 
 				found = false;
 				for (i = 0; i < len && !found; i++)
-					found = errorLine.Trim().IndexOf(ignoreLines[i]) < 0;
+					found = errorLine.Trim().IndexOf(ignoreLines[i]) >= 0;
 
 				if (found)
 					continue;
@@ -636,6 +670,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 			{
 				if (errorLine.Length == 0)
 					continue;
+				errorLine = ServerForm(errorLine, "update", true);
 
 				// Known update messages are mapped to typed results. The text between the fixed
 				// prefix and suffix is taken as the file name.
@@ -653,18 +688,18 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					file = errorLine.Substring("cvs server: conflicts found in ".Length, position);
 					updateDelegate(new CvsUpdateResult(file, CvsUpdateResultType.FileMerge));
 				}
-				else if (errorLine.StartsWith("cvs update: cannot remove ") &&
+				else if (errorLine.StartsWith("cvs server: cannot remove ") &&
 					errorLine.EndsWith(": Directory not empty"))
 				{
-					position = errorLine.Length - "cvs update: cannot remove ".Length - ": Directory not empty".Length;
-					file = errorLine.Substring("cvs update: cannot remove ".Length, position);
+					position = errorLine.Length - "cvs server: cannot remove ".Length - ": Directory not empty".Length;
+					file = errorLine.Substring("cvs server: cannot remove ".Length, position);
 					updateDelegate(new CvsUpdateResult(file, CvsUpdateResultType.DirectoryNotEmpty));
 				}
-				else if (errorLine.StartsWith("cvs update: move away ") &&
+				else if (errorLine.StartsWith("cvs server: move away ") &&
 					errorLine.EndsWith("; it is in the way"))
 				{
-					position = errorLine.Length - "cvs update: move away ".Length - "; it is in the way".Length;
-					file = errorLine.Substring("cvs update: move away ".Length, position);
+					position = errorLine.Length - "cvs server: move away ".Length - "; it is in the way".Length;
+					file = errorLine.Substring("cvs server: move away ".Length, position);
 					updateDelegate(new CvsUpdateResult(file, CvsUpdateResultType.FileInTheWay));
 				}
 				else if (errorLine.StartsWith("cvs server: conflict: ") &&
@@ -721,6 +756,25 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 
 			done();
 		}
+		#endregion
+
+		#region ServerForm
+
+		/// <summary>
+		/// GNU cvs 1.12 names the command where the messages read below name the server ("cvs
+		/// update: conflicts found in a.c" for "cvs server: conflicts found in a.c"), also for the
+		/// messages of the client itself ("cvs update: move away a.c; it is in the way"), and its
+		/// update messages quote file names as `./a.c'. Gives the line in the form read below.
+		/// </summary>
+		private static string ServerForm(string line, string command, bool unquote)
+		{
+			string prefix = "cvs " + command + ": ";
+			if (!line.StartsWith(prefix))
+				return line;
+			line = "cvs server: " + line.Substring(prefix.Length);
+			return unquote ? Regex.Replace(line, @"`(\./)?([^']*)'", "$2") : line;
+		}
+
 		#endregion
 
 		#region ParseNothing

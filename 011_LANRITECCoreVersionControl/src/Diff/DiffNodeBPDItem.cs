@@ -5,7 +5,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Platform;
+using static LANRITEC.Core.Runtime.Platform;
 using LANRITEC.Core.Runtime.ProgressMonitors;
 
 namespace LANRITEC.Core.VersionControl.Diff

@@ -27,7 +27,7 @@ namespace LANRITEC.Core.VersionControl.Model
 
 		private	Mutex					mutex					= null;
 		
-		private	IStatus					status					= Status.OK_STATUS;
+		private	IStatus					status					= Status.OK;
 		#endregion ------ 							Members end				-------		
 		
 		#region 	-------						Constructors 				-------
