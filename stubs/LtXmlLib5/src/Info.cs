@@ -114,6 +114,9 @@ namespace LiquidTechnologies.LtXmlLib5
 
 		internal override XmlElement Read(XmlObjectBase owner, XmlElement parent, XmlElement current, XmlSerializationContext context)
 		{
+			// An optional group is absent when no element is left, even one whose first element is mandatory.
+			if (IsGroup && !_mandatory && current == null)
+				return current;
 			XmlObjectBase child = (XmlObjectBase)Activator.CreateInstance(_type);
 			if (IsGroup)
 			{
