@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Drawing.Text;
 using System.Runtime.InteropServices;
 
@@ -39,6 +40,15 @@ namespace LANRITEC.GUI.Controls.FontComboBox
         private LOGFONT[] GetFonts(FontType ftype)
         {
             fontType = ftype;
+            // Without Win32 (Mono elsewhere) there is no screen DC: the families come from GDI+.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                logFonts = new List<LOGFONT>();
+                foreach (FontFamily installed in new InstalledFontCollection().Families)
+                    if (this.family == null || installed.Name == this.family)
+                        logFonts.Add(new LOGFONT { FaceName = installed.Name });
+                return logFonts.ToArray();
+            }
             // A zero window handle gets the screen DC, which the finally block always releases.
             IntPtr dc = GetDC(IntPtr.Zero);
             try

@@ -654,7 +654,8 @@ namespace LANRITEC.GUI.Editors.PreferencePages {
         }
         
         private void listViewColorScheme_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e) {
-            BPMNColorScheme theScheme = this.listViewColorScheme.SelectedItems.Count > 0 ? this.listViewColorScheme.SelectedItems[0].Tag as BPMNColorScheme : null;
+            // Taken from the event: Mono's list gives no SelectedItems before its handle exists.
+            BPMNColorScheme theScheme = e.IsSelected ? e.Item.Tag as BPMNColorScheme : null;
             // The preview is only redrawn when the selected scheme actually changes. Deselecting
             // yields null and leaves the preview as it was.
             if(theScheme == this.currentScheme) return;
