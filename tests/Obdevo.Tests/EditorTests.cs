@@ -3,6 +3,7 @@ using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
@@ -17,6 +18,8 @@ using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
+using LANRITEC.GUI.Editors.BPMN.ColorScheme;
+using LANRITEC.GUI.Editors.PreferencePages;
 using LANRITEC.GUI.Editors.BPMN.Layout;
 using LANRITEC.GUI.Editors.BPMN.Transactions;
 using Xunit;
@@ -58,6 +61,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ColorSchemePageFromTheRegistryKeepsTheSchemeMadeDefaultThere()
+		{
+			EditorCase.ColorSchemePage();
+		}
+
+		[Fact]
 		public void AnExpressionOpensAsTextAndIsSavedBack()
 		{
 			EditorCase.ExpressionText();
@@ -67,6 +76,12 @@ namespace Obdevo.Tests
 		public void AlignAndNudgeMoveTheShapesAndAreUndone()
 		{
 			EditorCase.Arrange();
+		}
+
+		[Fact]
+		public void CtrlZAndCtrlYOnTheDiagramUndoAndRedoItsLastTransaction()
+		{
+			EditorCase.UndoKeys();
 		}
 
 		[Fact]
@@ -130,13 +145,7 @@ namespace Obdevo.Tests
 			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
 			try
 			{
-				WorkbenchPreferenceNode node = null;
-				foreach (WorkbenchPreferenceNode top in new PreferencePagesRegistryReader().GetTreeNodes())
-					foreach (WorkbenchPreferenceNode n in new[] { top }.Concat(top.Nodes.Cast<WorkbenchPreferenceNode>()))
-						if (n.ID == "LANRITEC.GUI.Editors.Preferences")
-							node = n;
-				Assert.NotNull(node);
-				IWorkbenchPreferencePage page = node.GetPreferencePage(true, new WorkbenchPreferences());
+				IWorkbenchPreferencePage page = Page("LANRITEC.GUI.Editors.Preferences");
 				Assert.Equal("Diagram editor", page.Title);
 				// the page shows the stored distance and writes it back on OK; the open editor takes it
 				Assert.True(page.PerformOK());
@@ -146,6 +155,71 @@ namespace Obdevo.Tests
 			finally
 			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// The preference page of the id, from the registry's page tree, as the preferences dialog builds it.
+		/// </summary>
+		static IWorkbenchPreferencePage Page(string id)
+		{
+			WorkbenchPreferenceNode node = null;
+			foreach (WorkbenchPreferenceNode top in new PreferencePagesRegistryReader().GetTreeNodes())
+				foreach (WorkbenchPreferenceNode n in new[] { top }.Concat(top.Nodes.Cast<WorkbenchPreferenceNode>()))
+					if (n.ID == id)
+						node = n;
+			Assert.NotNull(node);
+			return node.GetPreferencePage(true, new WorkbenchPreferences());
+		}
+
+		public static void ColorSchemePage()
+		{
+			GuiWorkbench.EnsureOpen();
+			IPreferences prefs = DefaultWorkbench.Instance.Preferences;
+			string before = ((IReadOnlyPreferences)prefs).GetValue(BPMNColorScheme.ColorSchemePreferencesSection, BPMNColorScheme.ColorSchemePreferencesName, "");
+			Directory.CreateDirectory(BPMNColorScheme.SchemeLocationPath);
+			string harbour = Path.Combine(BPMNColorScheme.SchemeLocationPath, "test-harbour.bpmn-scheme");
+			string task = "<BPMNShape><Style ff=\"FF0000FF\" fst=\"4\" /></BPMNShape>";
+			File.WriteAllText(harbour, "<bpmn-color-scheme name='Harbour'><shape-scheme id='14'>" + task + "</shape-scheme></bpmn-color-scheme>");
+			string made = null;
+			try
+			{
+				// a new scheme and the one made default, as the page's buttons do
+				using (Form form = new Form())
+				{
+					IWorkbenchPreferencePage page = Page("LANRITEC.GUI.Editors.Preferences.ColorScheme");
+					Assert.Equal("Colour schemes", page.Title);
+					ColorSchemePreferencesControl control = Assert.IsType<ColorSchemePreferencesControl>(page.Control);
+					form.Controls.Add(control);
+					form.Show();
+					ListView list = (ListView)control.Controls["listViewColorScheme"];
+					int count = list.Items.Count;
+					((Button)control.Controls["buttonNew"]).PerformClick();
+					Assert.Equal(count + 1, list.Items.Count);
+					made = ((BPMNColorScheme)list.Items[count].Tag).FileName;
+					list.Items.Cast<ListViewItem>().Single(i => ((BPMNColorScheme)i.Tag).FileName == harbour).Selected = true;
+					((Button)control.Controls["buttonSetDefault"]).PerformClick();
+					Assert.True(page.PerformOK());
+				}
+				// the page opened again reads both back from their files, Harbour as the default
+				using (Form form = new Form())
+				{
+					ColorSchemePreferencesControl control = (ColorSchemePreferencesControl)Page("LANRITEC.GUI.Editors.Preferences.ColorScheme").Control;
+					form.Controls.Add(control);
+					form.Show();
+					Assert.Equal(harbour, control.DefaultScheme.FileName);
+					Assert.Equal("Harbour", control.DefaultScheme.SchemeName);
+					Assert.Equal(task, control.DefaultScheme.GetSchemeFor(BPMNAdapterKind.Task));
+					ListView list = (ListView)control.Controls["listViewColorScheme"];
+					Assert.Contains(list.Items.Cast<ListViewItem>(), i => ((BPMNColorScheme)i.Tag).FileName == made);
+				}
+			}
+			finally
+			{
+				prefs.SetValue(BPMNColorScheme.ColorSchemePreferencesSection, BPMNColorScheme.ColorSchemePreferencesName, before);
+				File.Delete(harbour);
+				if (made != null)
+					File.Delete(made);
 			}
 		}
 
@@ -189,6 +263,38 @@ namespace Obdevo.Tests
 			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
+		}
+
+		public static void UndoKeys()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				IDeDa check = (IDeDa)editor.GetDrawingAdapter(m.Check);
+				Rectangle before = check.Bounds;
+				Assert.True(new MoveShapesTransaction(new IDeDa[] { check }, editor, new Size(5, 0)).Do());
+				// the keys as the message loop hands them to the focused canvas
+				Control canvas = editor.DiagramControl;
+				Assert.True(Key(canvas, Keys.Control | Keys.Z));
+				Assert.Equal(before, check.Bounds);
+				Assert.True(Key(canvas, Keys.Control | Keys.Y));
+				Assert.Equal(before.Left + 5, check.Bounds.Left);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A key press (WM_KEYDOWN, modifiers in the key data) handed to the control as the message loop does.
+		/// </summary>
+		static bool Key(Control control, Keys keys)
+		{
+			Message down = Message.Create(control.Handle, 0x100, (IntPtr)(int)keys, IntPtr.Zero);
+			return control.PreProcessMessage(ref down);
 		}
 
 		public static void ExpressionText()

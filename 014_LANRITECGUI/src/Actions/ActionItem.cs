@@ -71,22 +71,23 @@ namespace LANRITEC.GUI.Actions {
             // catch menu item checked events as well:
             menuItem.CheckedChanged += new EventHandler(ToolStripItem_CheckedChanged);
 
+            //
+            // Give it an update before it joins the menu: Mono takes up a menu item's shortcut
+            // key only when the item has it on joining a menu (or is shown).
+            //
+            this.stripItem = menuItem;
+            this.Update();
+
             // A negative index appends; any other index inserts at that position.
             if (index < 0)
                 items.Add(menuItem);
             else
                 items.Insert(index, menuItem);
-            this.stripItem = menuItem;
 
             //
             // add property change listener:
             //
             this.action.PropertyChanged += new PropertyChangedHandler(this.ActionPropertyChanged);
-
-            //
-            // Give it an update
-            //
-            this.Update();
         }
 
         public override void FillToolBar(ToolStripItemCollection items, int index)
