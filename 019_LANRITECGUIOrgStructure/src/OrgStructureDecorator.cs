@@ -8,14 +8,6 @@ using System.Text;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.Planning;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.Planning.AF;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.General.AF;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.Risk.AF;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.Value;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.Risk;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Analysis.General;
 
 namespace LANRITEC.GUI.OrgStructure
 {

@@ -1,12 +1,7 @@
 using System;
 using LANRITEC.GUI;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Logging;
-using LANRITEC.Core.Runtime.Logging.Components;
 using System.Resources;
-using LANRITEC.Core.Runtime.SourceEditor;
-using LANRITEC.GUI.Editors.SourceEditor;
-using LANRITEC.GUI.Layers;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
 

@@ -2,8 +2,19 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Threading;
+using LANRITEC.Core.OrgStructure;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
+using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI.Log;
+using LANRITEC.GUI.OrgStructure;
+using LANRITEC.GUI.OrgStructure.Actions;
 using Xunit;
 
 namespace Obdevo.Tests
@@ -70,6 +81,47 @@ namespace Obdevo.Tests
 				LogViewSettings.UseLogLimit = saved[3];
 				LogViewSettings.ShowAllSessions = saved[4];
 				File.Delete(file);
+			}
+		}
+	
+		[Fact]
+		public void LaneIsLinkedToADepartmentThroughTheTransactionAndItsLabelShowsIt()
+		{
+			Platform.GetPlugin(OrgStructureGuiPlugin.Identifier);
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obdevo-org-" + Guid.NewGuid().ToString("N"));
+			IProject project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			try
+			{
+				BPMNTree org = new BPMNTree();
+				BPTreeCreateDepartmentTransaction sales = new BPTreeCreateDepartmentTransaction("dept", org, "Sales", "", "S", "", org.OrganizationRoot);
+				Assert.True(sales.Do());
+				Assert.True(new BPTreeCreateRoleTransaction("role", org, "Clerk", "", "C", (BP_Department)sales.TargetObject).Do());
+				Assert.True(org.ProcessModel.SaveAs(System.IO.Path.Combine(dir, "company.orgstructure")));
+				OrgStructureManager.ProjectDefaultManager.SetDefault(project, ModelTests.Sample.AddFile(project, "company.orgstructure"));
+				ModelTests.Sample m = new ModelTests.Sample();
+				m.Tree.URI = System.IO.Path.Combine(dir, "orders.model");
+				Assert.True(m.Tree.Save());
+				IFile file = ModelTests.Sample.AddFile(project, "orders.model");
+				ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Open(file, null);
+				BPD_Grouping lane = (BPD_Grouping)ModelFileManager.GetTree(file).FindOneByID(m.Lane1.ID);
+				OrgStructureManager manager = OrgStructureManager.GetManager(lane);
+				BP_Department department = manager.GetDepartment(sales.TargetObject.ID);
+
+				ChangeOrganizationTranzaction link = new ChangeOrganizationTranzaction(lane, new object[] { department });
+				Assert.True(link.Do());
+				Assert.Equal(new object[] { department }, manager.GetOrganizationUnits(lane));
+				Assert.Equal(" [Sales]", new OrgStructureDecorator().DecorateText(string.Empty, lane));
+				// Undone, the lane has no unit again and its label no suffix.
+				Assert.True(link.Unexecute());
+				Assert.Empty(manager.GetOrganizationUnits(lane));
+				Assert.Equal(string.Empty, new OrgStructureDecorator().DecorateText(string.Empty, lane));
+			}
+			finally
+			{
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
 			}
 		}
 	}

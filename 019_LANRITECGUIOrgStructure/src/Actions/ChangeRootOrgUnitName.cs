@@ -7,8 +7,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
 using LANRITEC.Core.Runtime;
-using LANRITEC.GUI.Search.Actions;
-using LANRITEC.GUI.Search;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Actions;
@@ -56,7 +55,7 @@ namespace LANRITEC.GUI.OrgStructure.Actions
 				// failure without touching the base command.
 				if (fCmd != null && (ret = fCmd.Execute()))
 				{
-					targetObject = fCmd.TargetObject;
+					targetObject = fCmd.TargetObject as BPObject;
 				}
 			}
 

@@ -5,8 +5,6 @@ using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
-using LANRITEC.GUI.Search.Actions;
-using LANRITEC.GUI.Search;
 using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Actions;
