@@ -234,16 +234,16 @@ namespace LANRITEC.Core.VersionControl
 			// Add the Owner to the ACL ....
 			RegistryKey CVSKey = null;
 			RegistrySecurity CVSSecurity = new RegistrySecurity();
-			// Grants the current user Delete on the key so that the InstallPath value below can be
-			// removed.
-			CVSSecurity.AddAccessRule(new RegistryAccessRule(Environment.UserDomainName + @"\" + Environment.UserName,
-				RegistryRights.Delete,
-				InheritanceFlags.ObjectInherit,
-				PropagationFlags.InheritOnly,
-				AccessControlType.Allow));
 
 			try 
 			{
+				// Grants the current user Delete on the key so that the InstallPath value below can be
+				// removed. (Where the account has no Windows name, as under Mono, this throws too.)
+				CVSSecurity.AddAccessRule(new RegistryAccessRule(Environment.UserDomainName + @"\" + Environment.UserName,
+					RegistryRights.Delete,
+					InheritanceFlags.ObjectInherit,
+					PropagationFlags.InheritOnly,
+					AccessControlType.Allow));
 				// OpenSubKey without the writable flag opens the key read-only; any failure here
 				// is traced and the CurrentUser key is still tried.
 				CVSKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\CVS");

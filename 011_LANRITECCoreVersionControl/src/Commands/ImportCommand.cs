@@ -53,7 +53,7 @@ namespace LANRITEC.Core.VersionControl.Commands
 				if (!status.IsOK)
 					return status;
 				project.SetSessionProperty(CvsManager.IsInCvsProperty, true);
-				return new CommitCommand(ConnectionString, project, false, true).Execute(new SubProgressMonitor(monitor, 70));
+				return new CommitCommand(ConnectionString, project, false, true).Execute(ProgressMonitor.SubMonitorFor(monitor, 70));
 			}
 		}
 	}

@@ -600,6 +600,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 			{
 				if (errorLine.Length == 0)
 					continue;
+				string rawLine = errorLine;
 				errorLine = ServerForm(errorLine, "commit", false);
 
 				// Conflict-marker warnings, failed up-to-date checks and unmodified conflicts are
@@ -646,7 +647,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				if (found)
 					continue;
 
-				error(errorLine);
+				error(rawLine);
 			}
 
 			done();
@@ -670,6 +671,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 			{
 				if (errorLine.Length == 0)
 					continue;
+				string rawLine = errorLine;
 				errorLine = ServerForm(errorLine, "update", true);
 
 				// Known update messages are mapped to typed results. The text between the fixed
@@ -750,7 +752,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 					if (!found)
 						continue;
 
-					error(errorLine);
+					error(rawLine);
 				}
 			}
 

@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.Workspace;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Core.VersionControl;
+using LANRITEC.Core.VersionControl.Commands;
+using LANRITEC.Core.VersionControl.CvsCore;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The version control core (011) with Debian's cvs client against a pserver the test serves
+	/// on 127.0.0.1 (CvsServer): share, check out, commit, update, log; the parser on the client's
+	/// lines.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class CvsTests
+	{
+		// The bodies are in CvsScenario: xunit reflects this public class before the plug-in
+		// assemblies can be resolved, so it names no plug-in type.
+		[Fact]
+		public void ShareThenCheckOutGivesTheProjectsFiles() { using (CvsScenario s = new CvsScenario()) s.ShareThenCheckOutGivesTheProjectsFiles(); }
+
+		[Fact]
+		public void CommitThenUpdateBringsTheChangeAndLogListsRevisions() { using (CvsScenario s = new CvsScenario()) s.CommitThenUpdateBringsTheChangeAndLogListsRevisions(); }
+
+		[Fact]
+		public void WrongPasswordGivesAnErrorStatus() { using (CvsScenario s = new CvsScenario()) s.WrongPasswordGivesAnErrorStatus(); }
+
+		[Fact]
+		public void ParserReadsUpdateAndCommitLines() { CvsScenario.ParserReadsUpdateAndCommitLines(); }
+
+		[Fact]
+		public void ParserReadsListingsAndLogs() { CvsScenario.ParserReadsListingsAndLogs(); }
+	}
+
+	internal sealed class CvsScenario : IDisposable
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "obdevo-cvs-" + Guid.NewGuid().ToString("N"));
+		readonly CvsServer server = new CvsServer();
+		readonly List<IProject> projects = new List<IProject>();
+
+		public CvsScenario()
+		{
+			Assert.IsType<CvsCorePlugin>(Platform.GetPlugin(CvsCorePlugin.Identifier));
+		}
+
+		public void Dispose()
+		{
+			foreach (IProject project in projects)
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+			server.Dispose();
+			if (Directory.Exists(root))
+				Directory.Delete(root, true);
+		}
+
+		CvsConnectionString Connection(string password)
+		{
+			CvsConnectionString cs = new CvsConnectionString();
+			cs.Host = "127.0.0.1";
+			cs.User = CvsServer.User;
+			cs.Password = password;
+			cs.RepositoryPath = server.Repository;
+			cs.UseDefaultPort = false;
+			cs.Port = server.Port;
+			cs.ModuleName = "Alpha";
+			cs.ModuleAlias = "Alpha";
+			return cs;
+		}
+
+		IProject Project(string dir)
+		{
+			IProject project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			projects.Add(project);
+			return project;
+		}
+
+		static IFile AddFile(IProject project, string name, string text)
+		{
+			string path = Path.Combine(project.RootFolder.URI, name);
+			if (text != null)
+				File.WriteAllText(path, text);
+			AddWorkspaceNodeTransaction t = new AddWorkspaceNodeTransaction("Add", path, typeof(IFile).FullName, project.RootFolder);
+			Assert.True(t.Do());
+			return (IFile)t.WorkspaceNode;
+		}
+
+		/// <summary>
+		/// Shares project Alpha (a model and a text file) as module Alpha and checks it out as Beta.
+		/// </summary>
+		IProject ShareAndCheckOut(CvsConnectionString cs, out IProject alpha)
+		{
+			alpha = Project(Path.Combine(root, "a", "Alpha"));
+			ModelTests.Sample model = new ModelTests.Sample();
+			model.Tree.URI = Path.Combine(alpha.RootFolder.URI, "process.model");
+			Assert.True(model.Tree.Save());
+			AddFile(alpha, "process.model", null);
+			AddFile(alpha, "notes.txt", "first line\n");
+			CvsDefaults.FillLogMessage("shared");
+			IStatus status = new ImportCommand(cs, alpha).Execute(null);
+			Assert.True(status.IsOK, status.Message);
+
+			string parent = Path.Combine(root, "b");
+			Directory.CreateDirectory(parent);
+			CvsConnectionString checkout = cs.Copy();
+			checkout.ModuleAlias = "Beta";
+			status = new CheckOutCommand(checkout, parent).Execute(null);
+			Assert.True(status.IsOK, status.Message);
+			return Project(Path.Combine(parent, "Beta"));
+		}
+
+		public void ShareThenCheckOutGivesTheProjectsFiles()
+		{
+			IProject alpha;
+			IProject beta = ShareAndCheckOut(Connection(CvsServer.Password), out alpha);
+			string betaFolder = beta.RootFolder.URI;
+			Assert.True(File.Exists(Path.Combine(betaFolder, ".amproject")));
+			Assert.Equal("first line\n", File.ReadAllText(Path.Combine(betaFolder, "notes.txt")));
+			Assert.Equal(File.ReadAllText(Path.Combine(alpha.RootFolder.URI, "process.model")), File.ReadAllText(Path.Combine(betaFolder, "process.model")));
+			// the shared folder is a working folder of the module, with the connection in CVS/Root
+			Assert.True(CvsManager.GetCvsString(alpha).IsValid);
+			Assert.Equal("Alpha", CvsManager.GetCvsName(beta.RootFolder));
+			Assert.Equal("1.1", CvsManager.ForceIsInCvs(beta.RootFolder.FindFile("notes.txt")).Version);
+		}
+
+		public void CommitThenUpdateBringsTheChangeAndLogListsRevisions()
+		{
+			CvsConnectionString cs = Connection(CvsServer.Password);
+			IProject alpha;
+			IProject beta = ShareAndCheckOut(cs, out alpha);
+			File.AppendAllText(Path.Combine(alpha.RootFolder.URI, "notes.txt"), "second line\n");
+			CvsDefaults.FillLogMessage("more notes");
+			CommitCommand commit = new CommitCommand(cs, alpha, false, true);
+			IStatus status = commit.Execute(null);
+			Assert.True(status.IsOK, status.Message);
+			CvsCommitAction action = Assert.Single(commit.Entries);
+			Assert.Equal("notes.txt", action.FileName);
+			Assert.Equal(CvsCommitActionType.Modified, action.ActionType);
+			Assert.Equal("1.2", action.NewRevision);
+
+			UpdateCommand update = new UpdateCommand(cs, beta, false, null, null, false, null);
+			status = update.Execute(null);
+			Assert.True(status.IsOK, status.Message);
+			Assert.Equal("first line\nsecond line\n", File.ReadAllText(Path.Combine(beta.RootFolder.URI, "notes.txt")));
+			Assert.Contains(update.Entries, a => a.FileName == "notes.txt" && (a.Action == CvsActionType.Patched || a.Action == CvsActionType.Updated));
+
+			beta.Open(null);
+			LogCommand log = new LogCommand(cs, beta.RootFolder.FindFile("notes.txt"));
+			status = log.Execute(null);
+			Assert.True(status.IsOK, status.Message);
+			Assert.Equal(new[] { "1.2", "1.1" }, log.Entries.Select(e => e.Revision));
+			Assert.All(log.Entries, e => Assert.Equal(CvsServer.User, e.Author));
+			Assert.Equal(new[] { "more notes", "shared" }, log.Entries.Select(e => e.LogText.Trim()));
+		}
+
+		public void WrongPasswordGivesAnErrorStatus()
+		{
+			ListCommand list = new ListCommand(Connection("wrong"));
+			IStatus status = list.Execute(null);
+			Assert.Equal(StatusSeverities.Error, status.Severity);
+			Assert.Contains("authorization failed", status.Message);
+			Assert.Empty(list.Entries);
+		}
+
+		static StreamReader Lines(params string[] lines)
+		{
+			return new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(string.Join("\n", lines) + "\n")));
+		}
+
+		public static void ParserReadsUpdateAndCommitLines()
+		{
+			List<CvsAction> actions = new List<CvsAction>();
+			CvsParser.ParseAction(Lines("U notes.txt", "C sub/a.txt", "M process.model", "? stray.txt"), actions.Add, delegate { });
+			Assert.Equal(new[] { CvsActionType.Updated, CvsActionType.Conflict, CvsActionType.Modified, CvsActionType.Unknown }, actions.Select(a => a.Action).ToArray());
+			Assert.Equal("sub", actions[1].Directory);
+
+			List<CvsUpdateResult> results = new List<CvsUpdateResult>();
+			List<string> errors = new List<string>();
+			CvsParser.ParseUpdateError(Lines("rcsmerge: warning: conflicts during merge", "cvs update: conflicts found in sub/a.txt",
+				"cvs update: move away `./zz.txt'; it is in the way", "cvs update: `old.txt' is no longer in the repository",
+				"cvs update: conflict: `gone.txt' is modified but no longer in the repository", "cvs server: conflicts found in b.txt",
+				"cvs [update aborted]: connect to 127.0.0.1:1 failed"), results.Add, errors.Add, delegate { });
+			Assert.Equal(new[] { "sub/a.txt:FileMerge", "zz.txt:FileInTheWay", "old.txt:FileDeleted", "gone.txt:FileDeleteConflict", "b.txt:FileMerge" },
+				results.Select(r => r.File + ":" + r.ResultType));
+			Assert.Equal(new[] { "cvs [update aborted]: connect to 127.0.0.1:1 failed" }, errors);
+
+			List<CvsCommitAction> commits = new List<CvsCommitAction>();
+			CvsParser.ParseCommit(Lines("/repo/Alpha/a.txt,v  <--  a.txt", "new revision: 1.2; previous revision: 1.1",
+				"/repo/Alpha/sub/new.txt,v  <--  sub/new.txt", "initial revision: 1.1",
+				"/repo/Alpha/old.txt,v  <--  old.txt", "new revision: delete; previous revision: 1.3"), string.Empty, commits.Add, delegate { });
+			Assert.Equal(new[] { "a.txt:Modified:1.1:1.2", "new.txt:Added:N/A:1.1", "old.txt:Deleted:1.3:delete" },
+				commits.Select(c => c.FileName + ":" + c.ActionType + ":" + c.OldRevision + ":" + c.NewRevision));
+			Assert.Equal("sub", commits[1].Directory);
+
+			List<CvsCommitResult> commitResults = new List<CvsCommitResult>();
+			List<string> needUpdate = new List<string>();
+			errors.Clear();
+			CvsParser.ParseCommitError(Lines("cvs commit: file `a.txt' had a conflict and has not been modified",
+				"cvs commit: Up-to-date check failed for `sub/c.txt'", "cvs [commit aborted]: correct above errors first!",
+				"cvs commit: authorization failed: server 127.0.0.1 rejected access"), commitResults.Add, needUpdate.Add, errors.Add, delegate { });
+			Assert.Equal("a.txt", Assert.Single(commitResults).File);
+			Assert.Equal(CvsCommitResultType.FileConflict, commitResults[0].ResultType);
+			Assert.Equal(new[] { "sub/c.txt" }, needUpdate);
+			Assert.Equal(new[] { "cvs commit: authorization failed: server 127.0.0.1 rejected access" }, errors);
+		}
+
+		public static void ParserReadsListingsAndLogs()
+		{
+			List<ICvsEntry> entries = new List<ICvsEntry>();
+			CvsParser.ParseList(Lines(".:", "D/Alpha////", "D/CVSROOT////", "", "Alpha:", "/.amproject/1.1/Mon Dec 14 03:41:17 2026//",
+				"D/sub////", "", "Alpha/sub:", "/c.txt/1.2/Mon Dec 14 03:41:17 2026//", "", "CVSROOT:", "/config/1.1/Mon Dec 14 03:41:02 2026//"),
+				string.Empty, entries.Add, delegate { });
+			Assert.Equal(new[] { "Alpha/", "Alpha/.amproject 1.1", "Alpha/sub/", "Alpha/sub/c.txt 1.2" },
+				entries.Select(e => e + (e.IsDirectory ? "/" : " " + e.Version)));
+
+			List<CvsLogEntry> log = new List<CvsLogEntry>();
+			CvsParser.ParseLogEntry(Lines("", "RCS file: /repo/Alpha/a.txt,v", "Working file: a.txt", "head: 1.2", "branch:",
+				"total revisions: 2;\tselected revisions: 2", "description:", "----------------------------", "revision 1.2",
+				"date: 2026-12-14 03:41:39 +0000;  author: tester;  state: Exp;  lines: +1 -0;  commitid: 1006B1F65736FF6B605;",
+				"second", "two lines", "----------------------------", "revision 1.1",
+				"date: 2026-12-14 03:41:17 +0000;  author: other;  state: dead;  commitid: 1006B1F655D6A120A83;", "first",
+				"============================================================================="), log.Add, delegate { });
+			Assert.Equal(new[] { "1.2", "1.1" }, log.Select(e => e.Revision));
+			Assert.Equal("second" + Environment.NewLine + "two lines", log[0].LogText.Trim());
+			Assert.Equal(new DateTime(2026, 12, 14, 3, 41, 39, DateTimeKind.Utc), log[0].Date.ToUniversalTime());
+			Assert.Equal(new[] { "tester", "other" }, log.Select(e => e.Author));
+			Assert.Equal(new[] { false, true }, log.Select(e => e.IsDeleted));
+			Assert.Equal("a.txt", log[0].File);
+		}
+	}
+}
