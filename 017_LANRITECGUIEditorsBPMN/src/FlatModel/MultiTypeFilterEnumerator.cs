@@ -22,7 +22,7 @@ namespace LANRITEC.GUI.Editors.BPMN.FlatModel
 			:this(new ProcessChildrenEnumerator(parent), filterTypes)
 		{ }
 
-		public MultiTypeFilterEnumerator(ChildrenEnumerator child, Type[] filterTypes) : base(child)
+		public MultiTypeFilterEnumerator(ChildrenEnumerator child, params Type[] filterTypes) : base(child)
 		{
 			SkipDelegate = new ChildrenEnumeratorSkipDelegate(SkipNotTypes);
 			this.filterTypes = filterTypes;

@@ -30,7 +30,8 @@ namespace LANRITEC.GUI.Views.Registration
 		// TrialMonitor.C - Commercial plugin with evaluation license
 		//       .H - Home plugin, will just run a silent check for IsLicensed property
 		//       .O - Open, no monitoring
-		public enum RTCfg { H, C, O };
+		//       .Demo - Demo installation (the MS Project export compares with it)
+		public enum RTCfg { H, C, O, Demo };
 		
 		/// <summary>
 		/// Constructor
