@@ -226,7 +226,7 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// A page container on the workbench preferences, as the preferences dialog is.
 		/// </summary>
-		sealed class WorkbenchPreferences : IPreferencePageContainer
+		internal sealed class WorkbenchPreferences : IPreferencePageContainer
 		{
 			public void UpdateButtons() { }
 			public void UpdateMessages() { }

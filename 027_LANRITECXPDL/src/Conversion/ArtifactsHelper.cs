@@ -24,7 +24,8 @@ namespace LANRITEC.XPDL.Conversion
 		public static BPD_Artifact BPMNArtifactEx(xpdl.Artifacts_Group grp, BPD_Diagram diagram)
 		{
 			xpdl.Artifact a = grp.Artifact;
-			BPObject parent = ActivityHelper.EnclosingLane(grp);
+			// Only an artifact with content (data object, graphics) can name a lane.
+			BPObject parent = a.Artifact_Group != null ? ActivityHelper.EnclosingLane(grp) : null;
 			if (parent == null)
 				parent = diagram;
 			BPMNTree tree = diagram.Tree as BPMNTree;
