@@ -330,8 +330,9 @@ namespace LANRITEC.GUI.Log
 				LogEntry entry = new LogEntry(status);
 				// Add entry
 				LogReader.AddEntry(entry, logs, true);
-				// Add it to the table
-				logViewer.Add(entry);
+				// Add it to the table, unless the filters left it out
+				if (logs.Contains(entry))
+					logViewer.Add(entry);
 				// Adding a row does not keep the current sort, so the active column is sorted
 				// again. A value below 0 means no column is sorted.
 				int sortColumn = logViewer.Table.SortingColumn;

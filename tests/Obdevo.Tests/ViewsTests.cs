@@ -85,6 +85,30 @@ namespace Obdevo.Tests
 		}
 	
 		[Fact]
+		public void LogViewAddsTheLiveEntriesItsFiltersLetThrough()
+		{
+			bool errors = LogViewSettings.ShowErrors;
+			// Disposed at the end, so that it stops listening to the platform's log.
+			LogView view = new LogView();
+			try
+			{
+				LogViewSettings.ShowErrors = true;
+				XPTable.Models.RowCollection rows = ((XPTable.Models.Table)view.Control).TableModel.Rows;
+				Platform.Log(new Status(StatusSeverities.Error, "Test", 0, "shown", null));
+				int count = rows.Count;
+				Assert.Equal("shown", ((LogEntry)rows[count - 1].Tag).Message);
+				LogViewSettings.ShowErrors = false;
+				Platform.Log(new Status(StatusSeverities.Error, "Test", 0, "hidden", null));
+				Assert.Equal(count, rows.Count);
+			}
+			finally
+			{
+				LogViewSettings.ShowErrors = errors;
+				view.Dispose();
+			}
+		}
+
+		[Fact]
 		public void LaneIsLinkedToADepartmentThroughTheTransactionAndItsLabelShowsIt()
 		{
 			Platform.GetPlugin(OrgStructureGuiPlugin.Identifier);
