@@ -3,10 +3,10 @@
 using System;
 using System.Drawing;
 using System.IO;
+using Path = System.IO.Path;
 using System.Windows.Forms;
 using System.Resources;
 using Microsoft.Office.Interop.MSProject;
-using LANRITEC.Core.Registration;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
@@ -21,7 +21,6 @@ using LANRITEC.GUI.Progress;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Views.Registration;
 using LANRITEC.GUI.Licensing;
-using LANRITEC.Metrics.Util;
 
 #endregion
 

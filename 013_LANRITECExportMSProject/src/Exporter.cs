@@ -498,7 +498,7 @@ namespace LANRITEC.Export.MSProject
                 // A call activity has no children of its own. The diagram it refers to is exported
                 // in its place, at the current outline level. Nothing is exported when it has no
                 // diagram or no parent adapter.
-                if (process != null && process.SubProcessType == BPD_SubProcess.SubProcessTypes.CallActivity)
+                if (process != null && process.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
                 {
                     BPD_Diagram diagram = process.DiagramRef;
                     if (diagram == null) return;

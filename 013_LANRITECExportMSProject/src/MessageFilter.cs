@@ -17,6 +17,9 @@ namespace LANRITEC.Export.MSProject
 
 		public static void Register()
 		{
+			// Without Windows' COM (Mono elsewhere) there is no filter to register.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return;
 			IOleMessageFilter newFilter = new MessageFilter();
 			IOleMessageFilter oldFilter = null;
 			// The previous filter returned in oldFilter is dropped, so Revoke cannot put it back.
@@ -24,6 +27,8 @@ namespace LANRITEC.Export.MSProject
 		}
 		public static void Revoke()
 		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				return;
 			IOleMessageFilter oldFilter=null;
 			// Registering null removes whatever filter is current on this thread and leaves none
 			// installed.

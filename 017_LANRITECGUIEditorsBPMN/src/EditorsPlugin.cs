@@ -1,5 +1,6 @@
 using System;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Util;
 
 namespace LANRITEC.GUI.Editors.BPMN
@@ -49,6 +50,9 @@ namespace LANRITEC.GUI.Editors.BPMN
 		{
 			base.Startup();
 			SetMessageBaseName(MessageBaseName);
+			// Objects of the process model get their drawing adapters here (from their stored
+			// persistence where no editor shows them).
+			Platform.AdapterManager.RegisterAdapters(Adapters.DrawingAdapterFactory.Instance, typeof(BPD_Object));
 		}
 
 		/// <summary>

@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.ProgressMonitors;
+using LANRITEC.Export.MSProject;
+using LANRITEC.GUI.Dialogs.Wizard;
+using LANRITEC.Metrics;
+using LANRITEC.Metrics.Properties.Time;
+using Microsoft.Office.Interop.MSProject;
+using Xunit;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The MS Project export (013) into the Microsoft Project stand-in.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class MSProjectTests
+	{
+		public MSProjectTests(TestPlatform platform)
+		{
+			Platform.GetPlugin("LANRITEC.Export.MSProject");
+		}
+
+		[Fact]
+		public void ADiagramIsExportedAsATaskTreeWithDurationsAndDependencies()
+		{
+			MSProjectCase.Export();
+		}
+	}
+
+	/// <summary>
+	/// The test bodies (plug-in types stay out of the public test class's signatures).
+	/// </summary>
+	internal static class MSProjectCase
+	{
+		/// <summary>
+		/// Keeps a total time in the object's metrics, as the metrics inspector does.
+		/// </summary>
+		static void TotalTime(BPD_Object obj, TimeSpan value)
+		{
+			MetricsManager manager = MetricsManagerHash.Instance.GetMetricsManager(obj);
+			PropertyTable table = manager.GetPropertyTable(obj);
+			FormatedTime time = new FormatedTime();
+			time.Value = value;
+			table[Exporter.TotalTimeProperty] = time.ToStoredData(null);
+			manager.SaveMetricsValues(obj, table);
+		}
+
+		public static void Export()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
+			BPD_Task box = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Box", m.Diagram));
+			m.Flow(m.Ship, pack);
+			m.Flow(pack, m.End);
+			TotalTime(m.Check, TimeSpan.FromMinutes(90));
+			TotalTime(m.Ship, TimeSpan.FromHours(2));
+
+			// the wizard as the user leaves it: a new project
+			Exporter exporter = new Exporter(m.Diagram);
+			EventHandler finish = delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f is WizardDialog)
+						f.Controls.OfType<Button>().Single(b => b.Text == "Finish").PerformClick();
+			};
+			Application.Idle += finish;
+			try
+			{
+				Assert.True(exporter.LoadOptions());
+			}
+			finally
+			{
+				Application.Idle -= finish;
+			}
+			exporter.Export(new NullProgressMonitor());
+
+			Project project = new ApplicationClass().ActiveProject;
+			Task[] tasks = project.Tasks.Cast<Task>().ToArray();
+			try
+			{
+				// one task an activity, event and gateway, the sub-process's task below it, in flow order
+				Assert.Equal(new[] { "Order in", "Check order", "In stock?", "Ship", "Pack", "Box", "Done" }, tasks.Select(t => t.Name));
+				Assert.Equal(new[] { 1, 1, 1, 1, 1, 2, 1 }, tasks.Select(t => t.OutlineLevel));
+				Task check = tasks[1], ship = tasks[3];
+				Assert.Equal(m.Check.ID, check.WBS);
+				Assert.Equal(90.0, check.Duration);
+				Assert.Equal(120.0, ship.Duration);
+				Assert.False(check.Milestone);
+				Assert.True(tasks[0].Milestone);
+				// sequence flows are finish-start dependencies
+				Assert.Equal("2", tasks[2].Predecessors);
+				Assert.Equal("3", ship.Predecessors);
+				Assert.Equal("4", tasks[4].Predecessors);
+				Assert.Equal(new[] { "3", "4", "5" }, tasks[6].Predecessors.Split(',').OrderBy(p => p));
+			}
+			finally
+			{
+				new ApplicationClass().AppMinimize();
+			}
+		}
+	}
+}
