@@ -250,12 +250,14 @@ namespace LANRITEC.Util
 		}
 
 		/// <summary>
-		/// The shell icon of the extension (e.g. ".txt"), or null when the shell gives none.
+		/// The shell icon of the extension (e.g. ".txt") or file, or null when the shell gives none.
+		/// Off Windows there is no shell: an existing file gets the icon Icon.ExtractAssociatedIcon
+		/// gives for it.
 		/// </summary>
 		public static Icon IconFromExtensionShell(string extension, IconSize size)
 		{
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-				return null;
+				return System.IO.File.Exists(extension) ? Icon.ExtractAssociatedIcon(extension) : null;
 			try
 			{
 				SHFILEINFO info = new SHFILEINFO();
