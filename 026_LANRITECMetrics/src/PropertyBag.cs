@@ -13,7 +13,7 @@ namespace LANRITEC.Metrics
 	{
 		private string identifier;
 		private string name;
-		private string typeName;
+		private Type type;
 		private string category;
 		private string description;
 		private object defaultValue;
@@ -23,7 +23,7 @@ namespace LANRITEC.Metrics
 		{
 			this.identifier = identifier;
 			this.name = name;
-			this.typeName = (type != null ? type : typeof(string)).AssemblyQualifiedName;
+			this.type = type != null ? type : typeof(string);
 			this.category = category;
 			this.description = description;
 			this.defaultValue = defaultValue;
@@ -44,7 +44,12 @@ namespace LANRITEC.Metrics
 		/// </summary>
 		public string TypeName
 		{
-			get { return typeName; }
+			get { return type.AssemblyQualifiedName; }
+		}
+
+		public Type Type
+		{
+			get { return type; }
 		}
 
 		public string Category
@@ -165,7 +170,7 @@ namespace LANRITEC.Metrics
 
 			public override Type PropertyType
 			{
-				get { return Type.GetType(spec.TypeName); }
+				get { return spec.Type; }
 			}
 
 			public override bool CanResetValue(object component)
@@ -186,6 +191,20 @@ namespace LANRITEC.Metrics
 			{
 				PropertySpecEventArgs e = new PropertySpecEventArgs(spec, null);
 				bag.OnGetValue(e);
+				// A value handed as text (the table rounds doubles for display) is given in the
+				// property's type, as Mono's grid compares the value it set with the one it reads.
+				Type type = PropertyType;
+				if (e.Value is string && type != null && type != typeof(string))
+				{
+					TypeConverter converter = TypeDescriptor.GetConverter(type);
+					try
+					{
+						return converter.ConvertFromString(null, System.Globalization.CultureInfo.CurrentCulture, (string)e.Value);
+					}
+					catch (Exception)
+					{
+					}
+				}
 				return e.Value;
 			}
 

@@ -6,6 +6,7 @@ namespace LANRITEC.Metrics
 	public class PropertyTable : PropertyBag {
 		private Hashtable propValues = null;
 		private object owner = null;
+		private object previousValue = null;
 
 		public PropertyTable() {
 			propValues = new Hashtable();
@@ -18,6 +19,14 @@ namespace LANRITEC.Metrics
 		public object Owner {
 			get { return owner; }
 			set { owner = value; }
+		}
+
+		/// <summary>
+		/// The value the last set through the grid replaced; the inspector puts it back when it
+		/// refuses an edit (Mono's PropertyGrid hands the new value as OldValue).
+		/// </summary>
+		public object PreviousValue {
+			get { return previousValue; }
 		}
 
 		public object this[string key] {
@@ -42,6 +51,7 @@ namespace LANRITEC.Metrics
 		}
 		
 		protected override void OnSetValue(PropertySpecEventArgs e) {
+			previousValue = propValues[e.Property.Identifier];
 			propValues[e.Property.Identifier] = e.Value;
 			base.OnSetValue(e);
 		}

@@ -76,12 +76,11 @@ namespace LANRITEC.Metrics.Calculate
 								MetricsManager mar = MetricsManagerHash.Instance.GetMetricsManager(child);
 								PropertyTable propertyTable = mar.GetPropertyTable(child);
 								propertyTable.Owner = child;
-								// Container children are not recomputed here, so their last stored
-								// TotalTime is used as is. Tasks and events are run through
-								// ManagerOperations first.
-								if (!(child is BPD_Pool) && !(child is BPD_Swimlane) 
-									&& !(child is BPD_SubProcess) && !(child is BPD_Diagram)
-									&& !(child is BPD_MeasurePoint))
+								// Container children are recomputed first, recursively, so their
+								// TotalTime is current before it is added here.
+								if ((child is BPD_Pool) || (child is BPD_Swimlane) 
+									|| (child is BPD_SubProcess) || (child is BPD_Diagram)
+									|| (child is BPD_MeasurePoint))
 								{
 									BPD_Property prop = null;
 									BPD_Base bpBase = child as BPD_Base;

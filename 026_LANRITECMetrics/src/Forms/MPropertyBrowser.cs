@@ -11,17 +11,23 @@ namespace LANRITEC.Metrics.Forms {
 	public class MPropertyBrowser : System.Windows.Forms.Form {
 		private System.Windows.Forms.PropertyGrid propertyBrowser;
 		private System.ComponentModel.Container components = null;
+		private LANRITEC.Metrics.Views.MetricsInspector.MetricsPropertyGrid viewer;
 
 		/// <summary>
-		/// The constructor arguments are accepted but not used; only the designer-built grid is set
-		/// up.
+		/// Shows the metrics of the selection in the designer-built grid, through the inspector's
+		/// viewer (which recalculates them as it does for the Metrics Inspector).
 		/// </summary>
 		public MPropertyBrowser(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base itsSource, System.Type itsType, ISelection sel) {
 			InitializeComponent();
+			viewer = new LANRITEC.Metrics.Views.MetricsInspector.MetricsPropertyGrid(propertyBrowser);
+			viewer.SetManagerOperations(new LANRITEC.Metrics.Calculate.ManagerOperations());
+			viewer.CurrentSelection = sel;
 		}
 
 		protected override void Dispose( bool disposing ) {
 			if( disposing ) {
+				// The viewer leaves the selection's tree events.
+				viewer.CurrentSelection = null;
 				if(components != null) {
 					components.Dispose();
 				}

@@ -112,6 +112,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                 {
                     PropertyTable table = grid.SelectedObject as PropertyTable;
                     object selectedObj = table.Owner;
+                    object oldValue = table.PreviousValue;
 
 					//************ Time Rule Validation ************\\
                     if (table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.UnitTime") != null && table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.UnitTime").Name.Equals(e.ChangedItem.Label) ||
@@ -144,11 +145,11 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 								MetricsPlugin.Log( stringReturn );
 								
 							    if (table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.UnitTime") != null && table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.UnitTime").Name.Equals(e.ChangedItem.Label))
-								    table["LANRITEC.Metrics.Properties.Time.UnitTime"] = e.OldValue;
+								    table["LANRITEC.Metrics.Properties.Time.UnitTime"] = oldValue;
 								else if (table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.TotalTime") != null && table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.TotalTime").Name.Equals(e.ChangedItem.Label)) 
-								    table["LANRITEC.Metrics.Properties.Time.TotalTime"] = e.OldValue;
+								    table["LANRITEC.Metrics.Properties.Time.TotalTime"] = oldValue;
 								else if (table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.WaitTime") != null && table.Properties.GetItemByName("LANRITEC.Metrics.Properties.Time.WaitTime").Name.Equals(e.ChangedItem.Label))
-									table["LANRITEC.Metrics.Properties.Time.WaitTime"] = e.OldValue;
+									table["LANRITEC.Metrics.Properties.Time.WaitTime"] = oldValue;
 								
 								grid.Refresh( );
 								return; 
@@ -169,7 +170,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                                 case 1:
                                     String stringReturn = MetricsPlugin.Message.Format("Properties.Percent.Error.MoreThan100");
 						            MetricsPlugin.Log( stringReturn );
-                                    table["LANRITEC.Metrics.Properties.Volume.Percent"] = e.OldValue;
+                                    table["LANRITEC.Metrics.Properties.Volume.Percent"] = oldValue;
 									grid.Refresh( );
 									return;
                                     

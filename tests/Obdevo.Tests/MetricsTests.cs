@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
+using LANRITEC.Core.Runtime;
+using LANRITEC.GUI;
+using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Editors.BPMN;
+using LANRITEC.GUI.Viewers;
+using LANRITEC.GUI.Workbench;
+using LANRITEC.Metrics;
+using LANRITEC.Metrics.Calculate;
+using LANRITEC.Metrics.Views.MetricsInspector;
+using Xunit;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The metrics plug-in (026): the calculations on a small diagram, the Metrics Inspector and
+	/// the metrics dialog, with the metrics declared in its manifest.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class MetricsTests
+	{
+		public MetricsTests(TestPlatform platform)
+		{
+			Platform.GetPlugin("LANRITEC.Metrics");
+		}
+
+		[Fact]
+		public void RecalculateGivesTaskTimesAndCostsContainerSumsAndFlowVolume()
+		{
+			MetricsCase.Recalculate();
+		}
+
+		[Fact]
+		public void InspectorRecalculatesEditsAndRefusesAWrongTimeAndAPercentOver100()
+		{
+			MetricsCase.Inspector();
+		}
+
+		[Fact]
+		public void MetricsDialogShowsTheMetricsOfTheSelection()
+		{
+			MetricsCase.Dialog();
+		}
+	}
+
+	internal static class MetricsCase
+	{
+		public const string P = "LANRITEC.Metrics.Properties.";
+
+		public static PropertyTable Table(object o)
+		{
+			PropertyTable t = MetricsManagerHash.Instance.GetMetricsManager(o).GetPropertyTable(o);
+			t.Owner = o;
+			return t;
+		}
+
+		public static string Value(object o, string id)
+		{
+			return Table(o)[P + id].ToString();
+		}
+
+		/// <summary>
+		/// Stores metric values of an object as the inspector does (pairs of id and value).
+		/// </summary>
+		public static void Set(object o, params string[] pairs)
+		{
+			PropertyTable t = Table(o);
+			for (int i = 0; i < pairs.Length; i += 2)
+				t[P + pairs[i]] = pairs[i + 1];
+			MetricsManagerHash.Instance.GetMetricsManager(o).SaveMetricsValues(o, t);
+		}
+
+		/// <summary>
+		/// The sample's volumes, times and costs: Check 10 units of 30m, 2 a unit, fixed 5, a wait
+		/// of 1m a unit at 0.01 a second; Ship 4 units of 1h, 3 a unit.
+		/// </summary>
+		public static void Fill(ModelTests.Sample m)
+		{
+			Set(m.Check, "Volume.ExternVolume", "10", "Time.UnitTime", "30m", "UnitCost.Variable", "2", "Cost.FixedCost", "5",
+				"Time.WaitTime", "1m", "Time.WaitPerUnit", "True", "Cost.UnitCost.WaitTime", "0.01");
+			Set(m.Ship, "Volume.ExternVolume", "4", "Time.UnitTime", "1h", "UnitCost.Variable", "3");
+		}
+
+		public static bool WaitFor(Func<bool> done)
+		{
+			for (int i = 0; i < 400 && !done(); i++)
+			{
+				Application.DoEvents();
+				Thread.Sleep(25);
+			}
+			return done();
+		}
+
+		public static ActionItem EditorAction(string menuPath, string id)
+		{
+			IMenuManager menu = GuiWorkbench.Layout.MenuManager.FindMenuUsingPath(menuPath);
+			Assert.NotNull(menu);
+			foreach (IContributionItem item in menu.Items)
+			{
+				IContributionItem inner = item is ContributionItemWrapper ? ((ContributionItemWrapper)item).WrappedItem : item;
+				if (inner is ActionItem && inner.Identifier.StartsWith(id))
+					return (ActionItem)inner;
+			}
+			return null;
+		}
+
+		public static void Recalculate()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			Fill(m);
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				ActionItem refresh = EditorAction("Metrics", "LANRITEC.Metrics.Internal.MetricsAction_Refresh");
+				Assert.NotNull(refresh);
+				refresh.WrappedAction.Run();
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+
+			// Task: total time = unit time x volume; variable = 2 x 10; wait cost = 60 s x 10 x 0.01;
+			// time-based total = wait cost (no department rate); total = 20 + 5 + 6.
+			Assert.Equal("5h", Value(m.Check, "Time.TotalTime"));
+			Assert.Equal("20", Value(m.Check, "TotalCost.Variable"));
+			Assert.Equal("6", Value(m.Check, "Cost.TotalCost.WaitTime"));
+			Assert.Equal("6", Value(m.Check, "Cost.TotalCost.TimeBased"));
+			Assert.Equal("31", Value(m.Check, "Cost.TotalCost"));
+			Assert.Equal("12", Value(m.Ship, "Cost.TotalCost"));
+
+			// Containers: sums per lane, pool and diagram; the largest volume; unit cost of the diagram.
+			Assert.Equal("31", Value(m.Lane1, "Cost.TotalCost"));
+			Assert.Equal("12", Value(m.Lane2, "Cost.TotalCost"));
+			Assert.Equal("43", Value(m.Pool, "Cost.TotalCost"));
+			Assert.Equal("5", Value(m.Diagram, "Cost.TotalFixedCost"));
+			Assert.Equal("9h", Value(m.Diagram, "Time.TotalTime"));
+			Assert.Equal("10m", Value(m.Diagram, "Time.TotalWaitTime"));
+			Assert.Equal("10", Value(m.Diagram, "Volume.MaxVolume"));
+			Assert.Equal("4.3", Value(m.Diagram, "Cost.UnitCost"));
+
+			// Flow: the source's volume times the flow's percent.
+			BPD_SequenceFlow flow = m.Flow(m.Ship, m.Check);
+			PropertyTable t = Table(flow);
+			t[P + "Volume.Percent"] = "25";
+			new ManagerOperations().Execute(t, new VF());
+			Assert.Equal("1", t[P + "Volume.FlowVolume"].ToString());
+
+			// "Metrics." property look-ups of reports and expressions.
+			Assert.Equal("31", new MetricsPropertiesPrefixManager().GetValue(new Dictionary<string, object>(), "Metrics.Cost.TotalCost", m.Check));
+			Assert.Null(new MetricsPropertiesPrefixManager().GetValue(new Dictionary<string, object>(), "Other.Cost.TotalCost", m.Check));
+		}
+
+		public static GridItem Item(PropertyGrid grid, string label)
+		{
+			if (grid.SelectedGridItem == null)
+				grid.SelectedObject = grid.SelectedObject;
+			GridItem root = grid.SelectedGridItem;
+			while (root.Parent != null)
+				root = root.Parent;
+			return Find(root, label);
+		}
+
+		static GridItem Find(GridItem item, string label)
+		{
+			if (item.Label == label)
+				return item;
+			foreach (GridItem c in item.GridItems)
+			{
+				GridItem f = Find(c, label);
+				if (f != null)
+					return f;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Edits a row of the grid as its text box does: the row is selected and given the value.
+		/// </summary>
+		public static void Edit(PropertyGrid grid, string label, object value)
+		{
+			GridItem item = Item(grid, label);
+			Assert.NotNull(item);
+			grid.SelectedGridItem = item;
+			MethodInfo setValue = null;
+			foreach (MethodInfo mi in item.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (mi.Name == "SetValue")
+					setValue = mi;
+			setValue.Invoke(item, setValue.GetParameters().Length == 2 ? new object[] { value, null } : new object[] { value });
+		}
+
+		public static void Inspector()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			Set(m.Check, "Volume.ExternVolume", "10");
+			const string id = "LANRITEC.Metrics.Views.MetricsInspector.MetricsInspector";
+			GuiWorkbench.Layout.ShowView(id);
+			MetricsInspector view = (MetricsInspector)GuiWorkbench.Layout.GetView(id);
+			Assert.Equal("Metrics Inspector", view.Title);
+			PropertyGrid grid = (PropertyGrid)view.Control;
+
+			view.viewer.CurrentSelection = new StructuredSelection(m.Check);
+			PropertyTable t = (PropertyTable)grid.SelectedObject;
+			Assert.Same(m.Check, t.Owner);
+			Edit(grid, "Unit time", "30m");
+			Assert.True(WaitFor(() => t[P + "Time.TotalTime"].ToString() == "5h"), "total time recalculated");
+			Assert.True(WaitFor(() => Value(m.Check, "Time.UnitTime") == "30m"), "the edit is stored");
+			Edit(grid, "Unit time", "half an hour");
+			Assert.Equal("30m", t[P + "Time.UnitTime"]);
+
+			BPD_SequenceFlow flow = (BPD_SequenceFlow)m.Check.GetTargetList()[0];
+			view.viewer.CurrentSelection = new StructuredSelection(flow);
+			t = (PropertyTable)grid.SelectedObject;
+			Edit(grid, "Percent", 150.0);
+			Assert.Equal("100", t[P + "Volume.Percent"].ToString());
+			Edit(grid, "Percent", 40.0);
+			Assert.True(WaitFor(() => t[P + "Volume.FlowVolume"].ToString() == "4"), "flow volume recalculated");
+			// The view leaves the workbench's selection, so later tests' editors start no jobs of it.
+			GuiWorkbench.Layout.HideView(view);
+			view.Dispose();
+		}
+
+		public static void Dialog()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			Fill(m);
+			using (LANRITEC.Metrics.Forms.MPropertyBrowser dialog = new LANRITEC.Metrics.Forms.MPropertyBrowser(m.Ship, null, new StructuredSelection(m.Ship)))
+			{
+				PropertyGrid grid = (PropertyGrid)dialog.Controls[0];
+				PropertyTable t = Assert.IsType<PropertyTable>(grid.SelectedObject);
+				Assert.Same(m.Ship, t.Owner);
+				Assert.Equal("1h", t[P + "Time.UnitTime"]);
+				Assert.True(WaitFor(() => t[P + "Time.TotalTime"].ToString() == "4h"), "the shown metrics are recalculated");
+			}
+		}
+	}
+}
