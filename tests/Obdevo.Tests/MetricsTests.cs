@@ -60,6 +60,12 @@ namespace Obdevo.Tests
 			return t;
 		}
 
+		static void Expect(string expected, object o, string id)
+		{
+			string actual = Value(o, id);
+			Assert.True(expected == actual, o + " " + id + ": " + actual + ", not " + expected);
+		}
+
 		public static string Value(object o, string id)
 		{
 			return Table(o)[P + id].ToString();
@@ -129,29 +135,28 @@ namespace Obdevo.Tests
 
 			// Task: total time = unit time x volume; variable = 2 x 10; wait cost = 60 s x 10 x 0.01;
 			// time-based total = wait cost (no department rate); total = 20 + 5 + 6.
-			Assert.Equal("5h", Value(m.Check, "Time.TotalTime"));
-			Assert.Equal("20", Value(m.Check, "TotalCost.Variable"));
-			Assert.Equal("6", Value(m.Check, "Cost.TotalCost.WaitTime"));
-			Assert.Equal("6", Value(m.Check, "Cost.TotalCost.TimeBased"));
-			Assert.Equal("31", Value(m.Check, "Cost.TotalCost"));
-			Assert.Equal("12", Value(m.Ship, "Cost.TotalCost"));
+			Expect("5h", m.Check, "Time.TotalTime");
+			Expect("20", m.Check, "TotalCost.Variable");
+			Expect("6", m.Check, "Cost.TotalCost.WaitTime");
+			Expect("6", m.Check, "Cost.TotalCost.TimeBased");
+			Expect("31", m.Check, "Cost.TotalCost");
+			Expect("12", m.Ship, "Cost.TotalCost");
 
 			// Containers: sums per lane, pool and diagram; the largest volume; unit cost of the diagram.
-			Assert.Equal("31", Value(m.Lane1, "Cost.TotalCost"));
-			Assert.Equal("12", Value(m.Lane2, "Cost.TotalCost"));
-			Assert.Equal("43", Value(m.Pool, "Cost.TotalCost"));
-			Assert.Equal("5", Value(m.Diagram, "Cost.TotalFixedCost"));
-			Assert.Equal("9h", Value(m.Diagram, "Time.TotalTime"));
-			Assert.Equal("10m", Value(m.Diagram, "Time.TotalWaitTime"));
-			Assert.Equal("10", Value(m.Diagram, "Volume.MaxVolume"));
-			Assert.Equal("4.3", Value(m.Diagram, "Cost.UnitCost"));
+			Expect("31", m.Lane1, "Cost.TotalCost");
+			Expect("12", m.Lane2, "Cost.TotalCost");
+			Expect("43", m.Pool, "Cost.TotalCost");
+			Expect("5", m.Diagram, "Cost.TotalFixedCost");
+			Expect("9h", m.Diagram, "Time.TotalTime");
+			Expect("10m", m.Diagram, "Time.TotalWaitTime");
+			Expect("10", m.Diagram, "Volume.MaxVolume");
+			Expect("4.3", m.Diagram, "Cost.UnitCost");
 
 			// Flow: the source's volume times the flow's percent.
-			BPD_SequenceFlow flow = m.Flow(m.Ship, m.Check);
-			PropertyTable t = Table(flow);
+			PropertyTable t = Table(m.Check.GetTargetList()[0]);
 			t[P + "Volume.Percent"] = "25";
 			new ManagerOperations().Execute(t, new VF());
-			Assert.Equal("1", t[P + "Volume.FlowVolume"].ToString());
+			Assert.Equal("2.5", t[P + "Volume.FlowVolume"].ToString());
 
 			// "Metrics." property look-ups of reports and expressions.
 			Assert.Equal("31", new MetricsPropertiesPrefixManager().GetValue(new Dictionary<string, object>(), "Metrics.Cost.TotalCost", m.Check));
