@@ -11,25 +11,6 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 	/// </summary>
 	internal class OpenDocument : ADActionBase
 	{
-		/// <summary>
-		/// Opens the file as the shell's "open" does, through Process.Start with the shell (which
-		/// Mono hands to xdg-open); like shell32's ShellExecute it returns a value of 32 or less
-		/// on failure.
-		/// </summary>
-		public static IntPtr ShellExecute(IntPtr hwnd, string lpOperation, string lpFile,
-			string lpParameters, string lpDirectory, int nShowCmd)
-		{
-			try
-			{
-				System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(lpFile) { UseShellExecute = true });
-				return (IntPtr)33;
-			}
-			catch (Exception)
-			{
-				return IntPtr.Zero;
-			}
-		}
-		
 		public OpenDocument(DocumentsViewer viewer) : base(viewer)
 		{
 			Identifier = "LANRITEC.GUI.AssociatedDocuments.EditDocument";
@@ -64,7 +45,7 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 				else 
 				{
 					string path = document.FullName;
-					int result = (int)ShellExecute(
+					int result = LANRITEC.Util.Win32Api.Shell.ShellExecute(
 						(GUIPlugin.Workbench as System.Windows.Forms.Form).Handle,
 						"open",
 						path,

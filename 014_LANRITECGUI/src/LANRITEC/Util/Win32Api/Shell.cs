@@ -14,6 +14,9 @@ namespace LANRITEC.Util.Win32Api{
 			info.UseShellExecute = true;
 			info.Verb = operation;
 			info.WorkingDirectory = directory;
+			// Mono's shell start finds no opener for a document or address: the desktop's is asked.
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+				info = new ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
 			try
 			{
 				Process.Start(info);
