@@ -31,7 +31,8 @@ namespace LANRITEC.GUI.Views.Registration
 		//       .H - Home plugin, will just run a silent check for IsLicensed property
 		//       .O - Open, no monitoring
 		//       .Demo - Demo installation (the MS Project export compares with it)
-		public enum RTCfg { H, C, O, Demo };
+		//       .Trial - Trial installation (the analysis reports compare with it)
+		public enum RTCfg { H, C, O, Demo, Trial };
 		
 		/// <summary>
 		/// Constructor
