@@ -6,8 +6,6 @@ using LANRITEC.Analysis.Core.Actions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateways;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.Events;
@@ -15,7 +13,6 @@ using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.Editors.Framework;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 using XPTable.Models;
@@ -94,6 +91,14 @@ namespace LANRITEC.Analysis.Core
 
 		public void Refresh()
 		{
+			// The table is filled again by the report of the input's type.
+			reporterTable.ColumnModel = new ColumnModel();
+			reporterTable.TableModel  = new TableModel();
+			Reports.GeneralReportType report = (EditorInput as AnalysisEditorInput).BaseAnalysisType == BaseAnalysisType.WhereUsed
+				? (Reports.GeneralReportType) new Reports.WhereUsed(ReporterObject)
+				: new Reports.ReportVolumeCosts_Diagram(ReporterObject);
+			report.Table = reporterTable;
+			report.Run(new LANRITEC.Core.Runtime.ProgressMonitors.NullProgressMonitor());
 		}
 		#region actions functions
         /// <summary>

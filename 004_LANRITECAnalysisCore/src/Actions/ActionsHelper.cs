@@ -30,7 +30,7 @@ namespace LANRITEC.Analysis.Core.Actions
 				if ( obj is BPD_SubProcess )
 				{
 					BPD_SubProcess bpd_sp = obj as BPD_SubProcess;
-					if (bpd_sp.SubProcessType == BPD_SubProcess.SubProcessTypes.FromSubDiagram && bpd_sp.DiagramRef != null)
+					if (bpd_sp.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent && bpd_sp.DiagramRef != null)
 						list.Add (bpd_sp);
 				}
 			}

@@ -16,7 +16,6 @@ using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.IO;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Workbench;
 

@@ -5,7 +5,6 @@ using System.Globalization;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Categories;
 using LANRITEC.Core.OrgStructure;
-using LANRITEC.Core.Runtime.Platform;
 using LANRITEC.Core.Runtime.Registry;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
@@ -55,7 +54,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
 		protected int AddCategoriesColumns(int ColumnCount, int row)
 		{
-			IPluginDescriptor pd = PluginRegistry.GetPluginDescriptor("LANRITEC.Core.Categories");
+			IPluginDescriptor pd = Platform.PluginRegistry.GetPluginDescriptor("LANRITEC.Core.Categories");
 			if (pd != null)
 			{
 				try
@@ -318,7 +317,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
 			// Only reference subprocesses switch the diagram name; the outer name is saved in nm
 			// and restored afterwards.
-			if (subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.ReferenceDiagram)
+			if (subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
 			{
 				diagram = subProcess.DiagramRef;
 
@@ -392,7 +391,7 @@ namespace LANRITEC.Analysis.Core.Reports
 			if (selectedObject is BPD_SubProcess)
 			{
 				BPD_SubProcess subProcess= selectedObject as BPD_SubProcess;
-				if (subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.ReferenceDiagram)
+				if (subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
 					diagram = subProcess.DiagramRef;
 				nameDiagram = null;
 				// For a subprocess the Subprocess column shows the referenced diagram name when

@@ -12,14 +12,11 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Logging;
-using LANRITEC.Core.Runtime.Platform;
-using LANRITEC.Core.Workspace;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Views;
-using LANRITEC.GUI.Editors.Diagram;
 using System.IO.Compression;
+using Path = System.IO.Path;
 
 
 namespace LANRITEC.Analysis.Core.Reports
@@ -32,8 +29,8 @@ namespace LANRITEC.Analysis.Core.Reports
 	/// 
 	public class GeneralReportTypeNativeXL : IReportType
 	{
-		[ DllImport ( "xlsgen.dll", EntryPoint = "Start" ) ]
-		private static extern xlsgen.IXlsEngine Start () ;
+		// The engine's Start, from the xlsgen stand-in (a managed assembly) instead of the native xlsgen.dll.
+		private static xlsgen.IXlsEngine Start () { return xlsgen.Engine.Start () ; }
 
 		#region Set Properties Specific to Excel Workbook
 
@@ -473,10 +470,12 @@ namespace LANRITEC.Analysis.Core.Reports
 				Workbook.Close () ;
 				// Opening the file comes after Workbook.Close, because the file cannot be accessed
 				// while the book is still open.
-				Process.Start ( OutputFileName ) ;
+				// Off Windows the desktop's opener (xdg-open) takes the file, as Mono's shell does not.
+				if ( Environment.OSVersion.Platform == PlatformID.Unix ) Process.Start ( "xdg-open", "\"" + OutputFileName + "\"" ) ;
+				else Process.Start ( OutputFileName ) ;
 				
 				//Make sure to clean up
-				Marshal.ReleaseComObject ( engine ) ;
+				if ( Marshal.IsComObject ( engine ) ) Marshal.ReleaseComObject ( engine ) ;
 				// The engine field is cleared after release so a later call cannot reuse a
 				// released COM object.
 				engine = null ;

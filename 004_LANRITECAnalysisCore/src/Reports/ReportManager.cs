@@ -14,11 +14,11 @@ using LANRITEC.GUI.Licensing;
 using LANRITEC.GUI.Progress;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Jobs;
-using LANRITEC.Core.Runtime.Events;
 using LANRITEC.Core.Runtime.Licensing;
 using LANRITEC.Core.AssociatedDocuments;
 
 using xlsgen;
+using Path = System.IO.Path;
 using XPTable.Models;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;

@@ -6,7 +6,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateways;
 
 namespace LANRITEC.Analysis.Core.Reports
 {

@@ -11,7 +11,6 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateways;
 using LANRITEC.Metrics;
 using LANRITEC.GUI.Viewers;
 

@@ -7,13 +7,10 @@ using XPTable.Models;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Activities;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateways;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.GUI.Forms;
 using LANRITEC.Metrics;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Editors;
@@ -232,7 +229,7 @@ namespace LANRITEC.Analysis.Core.Reports
                 manager.RefreshAdapters();
                 // Document containers with a container tag are skipped, so they are not listed as
                 // users of their own documents.
-                if (manager.IsDocumentContainer && manager.Tag != ContainerTag.NONE) continue;
+                if (manager.IsDocumentContainer && manager.Tag != ContainerTag.None) continue;
 
                 // The base reference is wrapped in a one-element array so it is handled like the
                 // tagged adapter lists; a null base reference is skipped inside.

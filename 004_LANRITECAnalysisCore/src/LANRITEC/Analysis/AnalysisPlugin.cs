@@ -6,8 +6,8 @@ namespace LANRITEC.Analysis
 {
 	using LANRITEC.Core.Runtime;
 	using LANRITEC.Core.Runtime.Licensing;
-	using LANRITEC.Core.Preferences;
 	using LANRITEC.Analysis.Core.Reports;
+	using Path = System.IO.Path;
 
 	public class AnalysisPlugin : Plugin, IAuthentificatedProductLic
 	{

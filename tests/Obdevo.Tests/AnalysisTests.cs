@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using LANRITEC.Analysis;
+using LANRITEC.Analysis.Core;
+using LANRITEC.Analysis.Core.Reports;
+using LANRITEC.Core.AssociatedDocuments;
+using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.ProgressMonitors;
+using LANRITEC.GUI;
+using LANRITEC.GUI.Workbench;
+using LANRITEC.Metrics.Calculate;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using Xunit;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The analysis reports (004): .xls workbooks written through the xlsgen stand-in and read
+	/// back, and the in-app analysis editor.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class AnalysisTests
+	{
+		public AnalysisTests(TestPlatform platform)
+		{
+			Platform.GetPlugin("LANRITEC.Metrics");
+			Platform.GetPlugin("LANRITEC.Analysis");
+		}
+
+		[Fact]
+		public void VolumesReportIsWrittenWithTheRowsAndTotalsOfTheDiagram()
+		{
+			AnalysisCase.Volumes();
+		}
+
+		[Fact]
+		public void WhereUsedReportListsAnAttachedDocument()
+		{
+			AnalysisCase.WhereUsed();
+		}
+
+		[Fact]
+		public void AnalysisEditorFillsItsTableFromTheReport()
+		{
+			AnalysisCase.Editor();
+		}
+	}
+
+	internal static class AnalysisCase
+	{
+		/// <summary>
+		/// The rows of the first sheet of the workbook, each as the text of its cells.
+		/// </summary>
+		public static List<string[]> Rows(string file)
+		{
+			List<string[]> rows = new List<string[]>();
+			using (FileStream stream = File.OpenRead(file))
+			{
+				ISheet sheet = new HSSFWorkbook(stream).GetSheetAt(0);
+				for (int r = 0; r <= sheet.LastRowNum; r++)
+				{
+					IRow row = sheet.GetRow(r);
+					string[] cells = new string[row == null ? 0 : Math.Max(0, (int)row.LastCellNum)];
+					for (int c = 0; c < cells.Length; c++)
+					{
+						ICell cell = row.GetCell(c);
+						cells[c] = cell == null ? "" : cell.CellType == CellType.Numeric ? cell.NumericCellValue.ToString() : cell.StringCellValue;
+					}
+					rows.Add(cells);
+				}
+			}
+			return rows;
+		}
+
+		static string[] RowOf(List<string[]> rows, string name)
+		{
+			foreach (string[] row in rows)
+				if (Array.IndexOf(row, name) >= 0)
+					return row;
+			return null;
+		}
+
+		public static void Volumes()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			MetricsCase.Fill(m);
+			// As ReportManager.Execute does: the diagram's metrics are recalculated first.
+			JobCalculate job = new JobCalculate(null, m.Diagram.ToString());
+			job.SelectedObject = m.Diagram;
+			job.Recalculate = true;
+			job.JobType = JobCalculate.JobType_REFRESH_DIAGRAM;
+			job.Schedule();
+			Assert.True(MetricsCase.WaitFor(() => MetricsCase.Value(m.Diagram, "Cost.TotalCost") == "43"), "the diagram is recalculated");
+
+			ReportVolumeCosts_DiagramNativeXL report = new ReportVolumeCosts_DiagramNativeXL(m.Diagram, job);
+			report.Do(new NullProgressMonitor());
+			List<string[]> rows = Rows(report.OutputFileName);
+			File.Delete(report.OutputFileName);
+			// Rows: pool, lane, its events and tasks, the lane's subtotal, ..., the pool's subtotal, the total.
+			int sales = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Sales") >= 0);
+			int store = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Store") >= 0);
+			Assert.True(sales > 0 && store > sales, string.Join("\n", rows.ConvertAll(r => string.Join("|", r))));
+			string[] check = RowOf(rows, "Check order");
+			Assert.Equal(new[] { "30m", "5h", "1m", "True", "10", "0", "2", "20", "5", "0.01", "0", "6", "6", "31" }, new ArraySegment<string>(check, 3, 14));
+			Assert.Contains("31", rows[store - 1]);
+			Assert.Contains("12", RowOf(rows, "Ship"));
+			string[] total = rows[rows.Count - 1];
+			Assert.Contains("43", total);
+			Assert.Contains("4.3", total);
+			Assert.Contains("9h", total);
+		}
+
+		public static void WhereUsed()
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin("LANRITEC.Core.AssociatedDocuments");
+			ModelTests.Sample m = new ModelTests.Sample();
+			IAssociatedDocumentsAdapter docs = (IAssociatedDocumentsAdapter)m.Ship.GetAdapter(typeof(IAssociatedDocumentsAdapter));
+			docs.Load();
+			docs.CreateNew("http://example.org/packing-list");
+			docs.Save();
+
+			WhereUsedNativeXL report = new WhereUsedNativeXL(m.Diagram);
+			report.Do(new NullProgressMonitor());
+			List<string[]> rows = Rows(report.OutputFileName);
+			File.Delete(report.OutputFileName);
+
+			string[] row = RowOf(rows, "http://example.org/packing-list");
+			Assert.NotNull(row);
+			Assert.Contains("Ship", row);
+			Assert.Contains("Orders.Main Pool.Store", row);
+		}
+
+		public static void Editor()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			MetricsCase.Fill(m);
+			new ManagerOperations().RefreshMetrics(m.Diagram);
+			IEditor editor = GuiWorkbench.Layout.OpenEditor(new AnalysisEditorInput(m.Diagram, BaseAnalysisType.VolumesAndCosts), AnalysisEditor.EI_ANALYSIS);
+			try
+			{
+				XPTable.Models.Table table = (XPTable.Models.Table)Assert.IsType<AnalysisEditor>(editor).Control;
+				bool found = false;
+				foreach (XPTable.Models.Row row in table.TableModel.Rows)
+					foreach (XPTable.Models.Cell cell in row.Cells)
+						found |= cell.Text == "Check order";
+				Assert.True(found, "the task has a row");
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+	}
+}
