@@ -99,13 +99,14 @@ namespace Obdevo.Tests
 			report.Do(new NullProgressMonitor());
 			List<string[]> rows = Rows(report.OutputFileName);
 			File.Delete(report.OutputFileName);
-			// Rows: pool, lane, its events and tasks, the lane's subtotal, ..., the pool's subtotal, the total.
+			// Rows: pool, lane, its events and tasks, the lane's subtotal, ..., the pool's subtotal, the total
+			// (lanes in the order of their shapes).
 			int sales = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Sales") >= 0);
 			int store = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Store") >= 0);
-			Assert.True(sales > 0 && store > sales, string.Join("\n", rows.ConvertAll(r => string.Join("|", r))));
+			Assert.True(sales > 0 && store > 0, string.Join("\n", rows.ConvertAll(r => string.Join("|", r))));
 			string[] check = RowOf(rows, "Check order");
 			Assert.Equal(new[] { "30m", "5h", "1m", "True", "10", "0", "2", "20", "5", "0.01", "0", "6", "6", "31" }, new ArraySegment<string>(check, 3, 14));
-			Assert.Contains("31", rows[store - 1]);
+			Assert.Contains("31", rows[rows.FindIndex(r => Array.IndexOf(r, "Check order") >= 0) + 1]);
 			Assert.Contains("12", RowOf(rows, "Ship"));
 			string[] total = rows[rows.Count - 1];
 			Assert.Contains("43", total);

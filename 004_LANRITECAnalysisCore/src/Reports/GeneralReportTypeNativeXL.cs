@@ -470,9 +470,9 @@ namespace LANRITEC.Analysis.Core.Reports
 				Workbook.Close () ;
 				// Opening the file comes after Workbook.Close, because the file cannot be accessed
 				// while the book is still open.
-				// Off Windows the desktop's opener (xdg-open) takes the file, as Mono's shell does not.
-				if ( Environment.OSVersion.Platform == PlatformID.Unix ) Process.Start ( "xdg-open", "\"" + OutputFileName + "\"" ) ;
-				else Process.Start ( OutputFileName ) ;
+				// Through the workbench's shell start, which off Windows asks the desktop's xdg-open
+				// (Mono's own shell start finds no opener for a document).
+				LANRITEC.Util.Win32Api.Shell.ShellExecute ( IntPtr.Zero, "open", OutputFileName, null, null, 1 ) ;
 				
 				//Make sure to clean up
 				if ( Marshal.IsComObject ( engine ) ) Marshal.ReleaseComObject ( engine ) ;
