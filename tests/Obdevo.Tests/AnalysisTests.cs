@@ -100,13 +100,15 @@ namespace Obdevo.Tests
 			List<string[]> rows = Rows(report.OutputFileName);
 			File.Delete(report.OutputFileName);
 			// Rows: pool, lane, its events and tasks, the lane's subtotal, ..., the pool's subtotal, the total
-			// (lanes in the order of their shapes).
+			// (lanes, tasks and events in the order of their shapes).
 			int sales = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Sales") >= 0);
 			int store = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Store") >= 0);
 			Assert.True(sales > 0 && store > 0, string.Join("\n", rows.ConvertAll(r => string.Join("|", r))));
 			string[] check = RowOf(rows, "Check order");
 			Assert.Equal(new[] { "30m", "5h", "1m", "True", "10", "0", "2", "20", "5", "0.01", "0", "6", "6", "31" }, new ArraySegment<string>(check, 3, 14));
-			Assert.Contains("31", rows[rows.FindIndex(r => Array.IndexOf(r, "Check order") >= 0) + 1]);
+			// the lanes' subtotals
+			Assert.True(rows.Exists(r => r[0] == "" && Array.IndexOf(r, "31") >= 0 && Array.IndexOf(r, "5h") >= 0));
+			Assert.True(rows.Exists(r => r[0] == "" && Array.IndexOf(r, "12") >= 0 && Array.IndexOf(r, "4h") >= 0));
 			Assert.Contains("12", RowOf(rows, "Ship"));
 			string[] total = rows[rows.Count - 1];
 			Assert.Contains("43", total);
