@@ -183,13 +183,15 @@ namespace LANRITEC.Core.Runtime.Preferences
 					Document.DocumentElement.AppendChild(s);
 				}
 				XmlElement e = FindEntry(s, entry);
-				if (e == null)
+				bool added = e == null;
+				if (added)
 				{
 					e = Document.CreateElement(XmlEntry);
 					e.SetAttribute(XmlName, entry);
 					s.AppendChild(e);
 				}
-				if (e.InnerText == text)
+				// A new entry is saved also when its value is empty (the entry's name alone may be the data).
+				if (!added && e.InnerText == text)
 					return;
 				e.InnerText = text;
 				Save();
