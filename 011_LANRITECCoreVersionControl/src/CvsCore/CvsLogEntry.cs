@@ -97,13 +97,6 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 		}
 	}
 
-	/// <summary>
-	/// A tag of the repository (a named revision of a folder).
-	/// </summary>
-	public class CvsTag
-	{
-	}
-
 	public sealed class CvsConstants
 	{
 		/// <summary>

@@ -46,6 +46,13 @@ namespace LANRITEC.Core.VersionControl.Model
 	}
 
 	/// <summary>
+	/// A tag of the repository (a named revision of a folder).
+	/// </summary>
+	public class CvsTag
+	{
+	}
+
+	/// <summary>
 	/// Name, parent and listing entry of a remote file or folder.
 	/// </summary>
 	public abstract class CvsRemoteEntry : ICvsRemoteEntry

@@ -3,7 +3,6 @@ using LANRITEC.GUI.Viewers;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Dialogs;
-using LANRITEC.GUI.Dialogs.TreeSelector;
 using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Descriptors;
 using LANRITEC.Core.VersionControl;

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.IO;
+using Path = System.IO.Path;
 using System.Windows.Forms;
 using System.Xml.XPath;
 
@@ -11,7 +12,6 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Dialogs.Wizard;
-using LANRITEC.GUI.Dialogs.TreeSelector;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.Core.VersionControl;
 using LANRITEC.Core.VersionControl.Commands;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using LANRITEC.Util;
-using LANRITEC.Core.Resources.Project;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.VersionControl;
 using LANRITEC.GUI.Dialogs;

@@ -2,14 +2,12 @@
 
 using System;
 
-using LANRITEC.Core.Runtime.Adapter;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Model;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Util;
 using LANRITEC.Core.VersionControl;
 
 using LANRITEC.Core.VersionControl.Model;

@@ -11,12 +11,8 @@ using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Model;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Util;
-using LANRITEC.GUI.VersionControl.Dialogs.Statusline;
-using LANRITEC.GUI.VersionControl.Dialogs.Wizard;
 
 using LANRITEC.Core.VersionControl;
-using LANRITEC.Core.VersionControl.Options;
 
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Core.Resources;

@@ -10,7 +10,6 @@ using LANRITEC.GUI.Plugin;
 using LANRITEC.GUI.Model;
 
 using LANRITEC.GUI.Resources;
-using LANRITEC.GUI.VersionControl.Resources;
 
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.VersionControl.Actions;
@@ -18,10 +17,8 @@ using LANRITEC.GUI.VersionControl.Dialogs;
 
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.VersionControl.Adapters;
-using LANRITEC.GUI.VersionControl.Properties;
 
 using LANRITEC.GUI.Workbench;
-using LANRITEC.GUI.Perspective;
 
 namespace LANRITEC.GUI.VersionControl.Views
 {
@@ -29,7 +26,7 @@ namespace LANRITEC.GUI.VersionControl.Views
     /// Tree view of the known CVS repositories, with add, delete and refresh actions in its context
     /// menu and toolbar.
     /// </summary>
-    public class CvsRepositoryView : LANRITEC.GUI.Workbench.View
+    public class CvsRepositoryView : LANRITEC.GUI.View
     {
         private CvsRepositoryViewer viewer;
         /// <summary>
@@ -172,7 +169,7 @@ namespace LANRITEC.GUI.VersionControl.Views
         /// The viewer must become the site's selection provider here. InitializeUIComponents
         /// subscribes to that provider and dereferences it without a null check.
         /// </summary>
-        public override void Init(LANRITEC.GUI.Workbench.IViewSite viewSite, System.Xml.XmlElement memento)
+        public override void Init(LANRITEC.GUI.IViewSite viewSite, System.Xml.XmlElement memento)
         {
             base.Init(viewSite, memento);
             (viewSite as IWorkbenchPartSite).SelectionProvider = viewer;

@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using LANRITEC.Util;
 using LANRITEC.Util.Win32Api;
-using LANRITEC.Util.Win32Api.Kernel32;
-using LANRITEC.Util.Win32Api.Internals;
 using LANRITEC.Core.Runtime;
 
 namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
