@@ -42,6 +42,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ReportPreferencesFromThePageShapeTheWorkbook()
+		{
+			AnalysisCase.Preferences();
+		}
+
+		[Fact]
 		public void AnalysisEditorFillsItsTableFromTheReport()
 		{
 			AnalysisCase.Editor();
@@ -135,6 +141,30 @@ namespace Obdevo.Tests
 			Assert.NotNull(row);
 			Assert.Contains("Ship", row);
 			Assert.Contains("Orders.Main Pool.Store", row);
+		}
+
+		public static void Preferences()
+		{
+			GuiWorkbench.EnsureOpen();
+			LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage page =
+				Assert.IsType<LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage>(EditorCase.Page("LANRITEC.Analysis.Core.Preferences"));
+			Assert.Equal("Reports", page.Title);
+			page.prefs.HeaderRowHeight = 50;
+			Assert.True(page.PerformOK());
+			try
+			{
+				ModelTests.Sample m = new ModelTests.Sample();
+				WhereUsedNativeXL report = new WhereUsedNativeXL(m.Diagram);
+				report.Do(new NullProgressMonitor());
+				using (FileStream stream = File.OpenRead(report.OutputFileName))
+					Assert.Equal(50f, new HSSFWorkbook(stream).GetSheetAt(0).GetRow(0).HeightInPoints);
+				File.Delete(report.OutputFileName);
+			}
+			finally
+			{
+				page.prefs.HeaderRowHeight = 35;
+				page.PerformOK();
+			}
 		}
 
 		public static void Editor()

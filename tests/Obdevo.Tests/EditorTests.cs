@@ -161,7 +161,7 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// The preference page of the id, from the registry's page tree, as the preferences dialog builds it.
 		/// </summary>
-		static IWorkbenchPreferencePage Page(string id)
+		internal static IWorkbenchPreferencePage Page(string id)
 		{
 			WorkbenchPreferenceNode node = null;
 			foreach (WorkbenchPreferenceNode top in new PreferencePagesRegistryReader().GetTreeNodes())
