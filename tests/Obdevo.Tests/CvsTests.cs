@@ -10,15 +10,28 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.Core.VersionControl;
 using LANRITEC.Core.VersionControl.Commands;
 using LANRITEC.Core.VersionControl.CvsCore;
+using LANRITEC.Core.VersionControl.Diff;
+using LANRITEC.Core.VersionControl.Model;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
+using LANRITEC.Core.Runtime.Preferences;
+using LANRITEC.GUI.Descriptors;
+using LANRITEC.GUI.Resources;
+using LANRITEC.GUI.Viewers;
+using LANRITEC.GUI.VersionControl;
+using LANRITEC.GUI.VersionControl.Util;
+using LANRITEC.GUI.VersionControl.Views;
+using System.Windows.Forms;
 using Xunit;
 using Path = System.IO.Path;
 
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The version control core (011) with Debian's cvs client against a pserver the test serves
-	/// on 127.0.0.1 (CvsServer): share, check out, commit, update, log; the parser on the client's
-	/// lines.
+	/// Version control (011, 021) with Debian's cvs client against a pserver the test serves on
+	/// 127.0.0.1 (CvsServer): share, check out, commit, update with its conflicts, log, the model
+	/// merge, the repository view, the decorator and the trial; the parser on the client's lines.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]
 	public class CvsTests
@@ -30,6 +43,18 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void CommitThenUpdateBringsTheChangeAndLogListsRevisions() { using (CvsScenario s = new CvsScenario()) s.CommitThenUpdateBringsTheChangeAndLogListsRevisions(); }
+
+		[Fact]
+		public void UpdateOfATextChangedOnBothSidesReportsTheConflict() { using (CvsScenario s = new CvsScenario()) s.UpdateOfATextChangedOnBothSidesReportsTheConflict(); }
+
+		[Fact]
+		public void MergeWritesTheItemsTakenFromTheRepository() { using (CvsScenario s = new CvsScenario()) s.MergeWritesTheItemsTakenFromTheRepository(); }
+
+		[Fact]
+		public void DecoratorShowsTheRevisionAndTheState() { using (CvsScenario s = new CvsScenario()) s.DecoratorShowsTheRevisionAndTheState(); }
+
+		[Fact]
+		public void TrialLetsTheActionsRunForSmallProjectsOnly() { using (CvsScenario s = new CvsScenario()) s.TrialLetsTheActionsRunForSmallProjectsOnly(); }
 
 		[Fact]
 		public void WrongPasswordGivesAnErrorStatus() { using (CvsScenario s = new CvsScenario()) s.WrongPasswordGivesAnErrorStatus(); }
@@ -159,6 +184,114 @@ namespace Obdevo.Tests
 			Assert.Equal(new[] { "1.2", "1.1" }, log.Entries.Select(e => e.Revision));
 			Assert.All(log.Entries, e => Assert.Equal(CvsServer.User, e.Author));
 			Assert.Equal(new[] { "more notes", "shared" }, log.Entries.Select(e => e.LogText.Trim()));
+		}
+
+		public void UpdateOfATextChangedOnBothSidesReportsTheConflict()
+		{
+			CvsConnectionString cs = Connection(CvsServer.Password);
+			IProject alpha;
+			IProject beta = ShareAndCheckOut(cs, out alpha);
+			File.WriteAllText(Path.Combine(alpha.RootFolder.URI, "notes.txt"), "first line from Alpha\n");
+			File.WriteAllText(Path.Combine(beta.RootFolder.URI, "notes.txt"), "first line from Beta\n");
+			CvsDefaults.FillLogMessage("Alpha's line");
+			Assert.True(new CommitCommand(cs, alpha, false, true).Execute(null).IsOK);
+
+			UpdateCommand update = new UpdateCommand(cs, beta, false, null, null, false, null);
+			IStatus status = update.Execute(null);
+			Assert.True(status.IsOK, status.Message);
+			Assert.Contains(update.Entries, a => a.FileName == "notes.txt" && a.Action == CvsActionType.Update);
+			Assert.Contains(update.Results, r => r.File == Path.Combine(beta.RootFolder.URI, "notes.txt") && r.ResultType == CvsUpdateResultType.FileMerge);
+			Assert.Contains("<<<<<<< notes.txt", File.ReadAllText(Path.Combine(beta.RootFolder.URI, "notes.txt")));
+		}
+
+		/// <summary>
+		/// Two versions of a model with the same objects: the repository's renamed a task, the own
+		/// one added a task.
+		/// </summary>
+		public void MergeWritesTheItemsTakenFromTheRepository()
+		{
+			IProject project = Project(Path.Combine(root, "m", "Merge"));
+			ModelTests.Sample model = new ModelTests.Sample();
+			string repositoryVersion = Path.Combine(root, "repository.model");
+			string own = Path.Combine(project.RootFolder.URI, "process.model");
+			model.Check.Name = "Check the order";
+			model.Tree.URI = repositoryVersion;
+			Assert.True(model.Tree.Save());
+			model.Check.Name = "Check order";
+			BPD_Task pack = (BPD_Task)model.Do(new BPD_CreateTaskTransaction("task", model.Tree, model.Lane2, "Pack", model.Diagram));
+			model.Tree.URI = own;
+			Assert.True(model.Tree.Save());
+			IFile file = AddFile(project, "process.model", null);
+
+			MergeOperation merge = new MergeOperation(file, repositoryVersion, "process.model", own, "process.model");
+			Assert.False(merge.CanBeAutomated);
+			string checkId = merge.GetAllIds().Single(id => id.EndsWith(model.Check.ID));
+			string packId = merge.GetAllIds().Single(id => id.EndsWith(pack.ID));
+			Assert.Equal(DiffResultSpanStatus.Replace, merge.GetIdStatus(checkId));
+			Assert.Equal(DiffResultSpanStatus.AddDestination, merge.GetIdStatus(packId));
+			Assert.Equal(DiffResultSpanStatus.Unchanged, merge.GetIdStatus(merge.GetAllIds().Single(id => id.EndsWith(model.Ship.ID))));
+			merge.SetKeepDestination(checkId, false);
+			merge.ExecuteMerge();
+
+			BPMNTree merged = new BPMNTree();
+			merged.URI = own;
+			Assert.True(merged.Open(null));
+			Assert.Equal("Check the order", merged.FindOneByID(model.Check.ID).Name);
+			Assert.Equal("Pack", merged.FindOneByID(pack.ID).Name);
+		}
+
+		/// <summary>
+		/// Records what a decorator adds.
+		/// </summary>
+		sealed class Decoration : IDecoration
+		{
+			public string Suffix = string.Empty;
+			public ImageDescriptor Overlay;
+			public void AddPrefix(string prefix) { }
+			public void AddSuffix(string suffix) { Suffix += suffix; }
+			public void AddOverlay(ImageDescriptor overlay, DecoratorLocation location) { Overlay = overlay; }
+			public void AddBackgroundColor(System.Drawing.Color color) { }
+			public void AddForegroundColor(System.Drawing.Color color) { }
+		}
+
+		static Decoration Decorate(object node)
+		{
+			Decoration decoration = new Decoration();
+			new CvsDecorator().Decorate(node, decoration);
+			return decoration;
+		}
+
+		public void DecoratorShowsTheRevisionAndTheState()
+		{
+			CvsConnectionString cs = Connection(CvsServer.Password);
+			IProject alpha;
+			ShareAndCheckOut(cs, out alpha);
+			IFile notes = alpha.RootFolder.FindFile("notes.txt");
+			CvsManager.ForceIsInCvs(alpha);
+			CvsManager.ForceIsInCvs(notes);
+			Assert.Equal("UpToDate", ((ImageRegistryImageDescriptor)Decorate(alpha).Overlay).Key);
+			Decoration unchanged = Decorate(notes);
+			Assert.Equal(" 1.1", unchanged.Suffix);
+			Assert.Null(unchanged.Overlay);
+
+			File.AppendAllText(notes.URI, "more\n");
+			File.SetLastWriteTimeUtc(notes.URI, DateTime.UtcNow.AddMinutes(1));
+			CvsManager.ForceIsInCvs(notes);
+			Assert.Equal("Modified", ((ImageRegistryImageDescriptor)Decorate(notes).Overlay).Key);
+		}
+
+		public void TrialLetsTheActionsRunForSmallProjectsOnly()
+		{
+			Assert.Null(CvsGuiPlugin.Instance.GetInfo());
+			Assert.False(CvsGuiPlugin.Instance.InstallKey("ANY-KEY"));
+			// The trial counts real days from the first use, so it runs here.
+			Assert.True(SettingsHelper.DefaultSettings(false));
+			IProject small = Project(Path.Combine(root, "s", "Small"));
+			for (int i = 0; i < 3; i++)
+				AddFile(small, "f" + i + ".txt", "x");
+			Assert.True(SettingsHelper.CanWorkInTrial(small, false));
+			AddFile(small, "f3.txt", "x");
+			Assert.False(SettingsHelper.CanWorkInTrial(small, false));
 		}
 
 		public void WrongPasswordGivesAnErrorStatus()

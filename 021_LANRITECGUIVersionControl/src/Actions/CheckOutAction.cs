@@ -60,7 +60,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				if (!knowRepository)
 				{
 					RepositorySettings.AddKnownRepository(connectionString);
-					CvsRepositoryView.TheView.Refresh(true);
+					CvsRepositoryView.TheView?.Refresh(true);
 				}
 
 				// The project folder is the module alias under the chosen project path, for

@@ -49,7 +49,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				// The repository view is refreshed only when a new entry is added.
 				RepositorySettings.AddKnownRepository( connectionStr );
 				// refresh repository view
-				CvsRepositoryView.TheView.Refresh( true );
+				CvsRepositoryView.TheView?.Refresh( true );
 			}
 			// make sure is cleared
 			Core.VersionControl.Commands.DisconnectCommand.RemoveCVSInfo( project.RootFolder, true );

@@ -389,6 +389,8 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				// The project backup is restored and the project closed before merging, so the
 				// merge works on files reloaded from disk with the right case.
 				project.Close(new NullProgressMonitor(), false);
+				// The workspace reads a closed project again only when it is opened.
+				project.Open(new NullProgressMonitor());
 
 				//perform manual merge for merge files
 				foreach(MergeBackup backup in op.MergeFiles ?? new MergeBackup[0])
@@ -455,6 +457,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 
 					//Update project info again (modified dates are changed)
 					project.Close(new NullProgressMonitor(), false);
+					project.Open(new NullProgressMonitor());
 
 				}
 
@@ -470,6 +473,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				// Closed once more so the workspace picks up the restores and the changes to CVS
 				// entries made above.
 				project.Close(new NullProgressMonitor(), false);
+				project.Open(new NullProgressMonitor());
 
 			}
 
