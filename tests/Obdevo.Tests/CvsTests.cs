@@ -75,6 +75,7 @@ namespace Obdevo.Tests
 		public CvsScenario()
 		{
 			Assert.IsType<CvsCorePlugin>(Platform.GetPlugin(CvsCorePlugin.Identifier));
+			Assert.IsType<CvsGuiPlugin>(Platform.GetPlugin(CvsGuiPlugin.Identifier));
 		}
 
 		public void Dispose()
@@ -129,6 +130,7 @@ namespace Obdevo.Tests
 			Assert.True(model.Tree.Save());
 			AddFile(alpha, "process.model", null);
 			AddFile(alpha, "notes.txt", "first line\n");
+			AddFile(alpha, "logo.png", "PNG");
 			CvsDefaults.FillLogMessage("shared");
 			IStatus status = new ImportCommand(cs, alpha).Execute(null);
 			Assert.True(status.IsOK, status.Message);
@@ -154,6 +156,10 @@ namespace Obdevo.Tests
 			Assert.True(CvsManager.GetCvsString(alpha).IsValid);
 			Assert.Equal("Alpha", CvsManager.GetCvsName(beta.RootFolder));
 			Assert.Equal("1.1", CvsManager.ForceIsInCvs(beta.RootFolder.FindFile("notes.txt")).Version);
+			// kinds of the FileTypes extension point are text, others binary (no keyword expansion)
+			string[] entries = File.ReadAllLines(Path.Combine(betaFolder, "CVS", "Entries"));
+			Assert.EndsWith("/-kb/", entries.Single(e => e.StartsWith("/logo.png/")));
+			Assert.EndsWith("//", entries.Single(e => e.StartsWith("/process.model/")));
 		}
 
 		public void CommitThenUpdateBringsTheChangeAndLogListsRevisions()
