@@ -190,6 +190,8 @@ namespace Obdevo.Tests
 			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
 			try
 			{
+				// The editor's export action stands in the File menu while the diagram is open.
+				Assert.NotNull(MetricsCase.EditorAction("File", "LANRITEC.XPDL.Actions.ExportAsXPDL2"));
 				new FromBPMN(m.Diagram).WriteXPDL(file);
 			}
 			finally
