@@ -94,6 +94,7 @@ namespace LANRITEC.Core.Runtime.Impl
             Hashtable visited = new Hashtable();
             // list of interfaces declared by the class
             Type[] declaredInterfaces = clazz.GetInterfaces();
+            SortBySpecificity(declaredInterfaces);
 
             // iterate over each interface, adding the interface and all of its super interfaces to the list
             for (int i = declaredInterfaces.Length - 1; i >= 0; --i)
@@ -104,6 +105,7 @@ namespace LANRITEC.Core.Runtime.Impl
                     classes.Add(current);
                     visited.Add(current, current);
                     Type[] superInterfaces = current.GetInterfaces();
+                    SortBySpecificity(superInterfaces);
                     for (int j = superInterfaces.Length - 1; j >= 0; --j)
                         if (false == visited.ContainsKey(superInterfaces[j]))
                         {
@@ -113,6 +115,16 @@ namespace LANRITEC.Core.Runtime.Impl
                 }
             }
             return classes;
+        }
+
+        /// <summary>
+        /// GetInterfaces has no fixed order. Sorted by how many interfaces each extends, an
+        /// interface stands after those it extends, so a walk from the end meets the most specific
+        /// one first and its factory answers before a base interface's.
+        /// </summary>
+        private static void SortBySpecificity(Type[] interfaces)
+        {
+            Array.Sort(interfaces, delegate(Type a, Type b) { return a.GetInterfaces().Length - b.GetInterfaces().Length; });
         }
 
         /// <summary>

@@ -140,11 +140,12 @@ namespace LANRITEC.GUI.Viewers
 				return;
 			TextCancelEventArgs tce = new TextCancelEventArgs(e.Label);
 			provider.OnValidating(element, tce);
+			// An error is shown with the provider's buttons; its cancelling answer refuses the edit.
+			if (!tce.Cancel && tce.ErrorMessage != null && tce.ErrorMessage.Length > 0)
+				tce.Cancel = MessageBox.Show(tree.FindForm(), tce.ErrorMessage, tree.FindForm() == null ? "" : tree.FindForm().Text, tce.ErrorButtons, MessageBoxIcon.Warning) == tce.ErrorResultCancel;
 			if (tce.Cancel)
 			{
 				e.CancelEdit = true;
-				if (tce.ErrorMessage != null && tce.ErrorMessage.Length > 0)
-					MessageBox.Show(tree.FindForm(), tce.ErrorMessage, tree.FindForm() == null ? "" : tree.FindForm().Text, tce.ErrorButtons, MessageBoxIcon.Warning);
 				return;
 			}
 			provider.OnValidated(element, new TextEventArgs(tce.Text));

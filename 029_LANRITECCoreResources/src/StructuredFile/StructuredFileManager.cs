@@ -86,8 +86,17 @@ namespace LANRITEC.Core.Resources.StructuredFile
 		{
 		}
 
+		/// <summary>
+		/// The file's content changed: the workspace reports the file modified, so the views that
+		/// show it (the navigator's tree of its objects) take the change.
+		/// </summary>
 		protected virtual void OnDirtyChanged(IFile file)
 		{
+			IWorkspace workspace = file.Workspace;
+			if (workspace == null)
+				return;
+			workspace.EnqueueModification(file);
+			workspace.PostChanges();
 		}
 
 		#endregion

@@ -93,7 +93,7 @@ namespace LANRITEC.GUI.Internal.Decorators
 		private ArrayList suffixes = new ArrayList();
 		private ArrayList backColors = new ArrayList();
 		private ArrayList foreColors = new ArrayList();
-		private OverlayImageDescriptor overlays;
+		private OverlayImageDescriptor overlays = new OverlayImageDescriptor(ImageDescriptor.Empty);
 		private LightDecoratorDefinition currentDefinition;
 
 		public DecorationBuilder()
@@ -121,8 +121,7 @@ namespace LANRITEC.GUI.Internal.Decorators
 
 		public void AddOverlay(ImageDescriptor overlay, DecoratorLocation location)
 		{
-			OverlayImageDescriptor current = overlays != null ? overlays : new OverlayImageDescriptor(ImageDescriptor.Empty);
-			overlays = current.AddOverlay((OverlayLocation)(int)location, overlay);
+			overlays = overlays.AddOverlay((OverlayLocation)(int)location, overlay);
 		}
 
 		public void AddBackgroundColor(Color color)

@@ -165,7 +165,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			isOpen = false;
 		}
 
-		internal void Save(IProgressMonitor monitor)
+		public void Save(IProgressMonitor monitor)
 		{
 			Save(uri, monitor);
 		}
