@@ -287,7 +287,7 @@ namespace LANRITEC.GUI.Views.Navigator
 					visible = true;
 					enabled = manager.IsOpen(file) ? manager.IsDirty(file) : false;
 
-					text = ViewsPlugin.Plugin.Descriptor.GetResourceString("Pops.Save.Model.Label");
+					text = ViewsPlugin.Plugin.GetResourceString("Pops.Save.Model.Label");
 					// The resource label is a format string. The file name fills its first
 					// placeholder.
 					text = string.Format(text, file.Name);

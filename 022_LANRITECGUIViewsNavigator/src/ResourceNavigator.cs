@@ -39,14 +39,21 @@ namespace LANRITEC.GUI.Views.Navigator
     /// </summary>
     public class ResourceNavigator : View, ITextEditProvider
     {
+        /// <summary>
+        /// The view's id in the workbench.
+        /// </summary>
+        public const string ID = "LANRITEC.GUI.Views.Navigator";
+
         static readonly public char[] InvalidFileNameChars = System.IO.Path.GetInvalidFileNameChars();
         static private ResourceNavigator instance = null; // singleton
         static public ResourceNavigator Instance
         {
             get
             {
-                // Lazily creates the shared navigator; the constructor below also registers
-                // itself, so whichever instance is built first becomes Instance.
+                // With no navigator open, the workbench shows it (its constructor registers
+                // itself); only without a workbench layout is a navigator built here.
+                if (instance == null)
+                    GUIPlugin.Workbench.WorkbenchLayout.ShowView(ID);
                 if (instance == null)
                     instance = new ResourceNavigator();
                 return instance;
@@ -124,7 +131,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
         public override Control Control
         {
-            get { return viewer.Control; }
+            get { return viewer == null ? null : viewer.Control; }
         }
 
         /// <summary>
@@ -227,6 +234,11 @@ namespace LANRITEC.GUI.Views.Navigator
         {
             Site.WorkbenchLayout.RemovePartSelectionChangedEventHandler("LANRITEC.GUI.Views.Navigator",
                                                        new PartSelectionChangedEventHandler(OnResourceNavigatorTreeSelectionChanged));
+            // The workspace and file handlers use the viewer, so they leave with it.
+            ResourcesPlugin.StructuredFileTypeManager.AfterOpen -= new StructuredFileEventHandler(StructuredFileTypeManager_AfterOpen);
+            ResourcesPlugin.Workspace.AddEvent -= new WorkspaceEventHandler(Workspace_AddEvent);
+            ResourcesPlugin.Workspace.RemoveEvent -= new WorkspaceEventHandler(Workspace_RemoveEvent);
+            ResourcesPlugin.Workspace.ModifyEvent -= new WorkspaceEventHandler(Workspace_ModifyEvent);
             viewer.Dispose();
             viewer = null;
             if (instance == this)

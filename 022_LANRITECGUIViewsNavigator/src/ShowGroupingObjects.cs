@@ -40,7 +40,7 @@ namespace LANRITEC.GUI.Views.Navigator
 			{
 				// A file's tree is found through a session property stored under this key. A file
 				// without it leaves the action disabled.
-				tree = ((IFile)((IStructuredSelection)selection).FirstElement).GetSessionProperty("LANRITEC.GUI.Views.Navigator.BPMN.BPTree") as BPMNTree;
+				tree = ((IFile)((IStructuredSelection)selection).FirstElement).GetSessionProperty(ModelFileManager.FileSessionProperty) as BPMNTree;
 			}
             else if (((IStructuredSelection)selection).FirstElement is BPObject)
             {

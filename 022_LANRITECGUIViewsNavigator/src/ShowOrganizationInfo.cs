@@ -40,7 +40,7 @@ namespace LANRITEC.GUI.Views.Navigator
             {
                 // Files reach their tree through this session property key. A file without one
                 // disables the action.
-                tree = ((IFile)((IStructuredSelection)selection).FirstElement).GetSessionProperty("LANRITEC.GUI.Views.Navigator.BPMN.BPTree") as BPMNTree;
+                tree = ((IFile)((IStructuredSelection)selection).FirstElement).GetSessionProperty(ModelFileManager.FileSessionProperty) as BPMNTree;
             }
             else if (((IStructuredSelection)selection).FirstElement is BPObject)
             {

@@ -299,8 +299,12 @@ namespace LANRITEC.GUI.Views.WelcomeScreen
             return false;
         }
 
+        /// <summary>
+        /// Starts working: the navigator with the projects is shown.
+        /// </summary>
         public static void StartObdevo()
         {
+            GUIPlugin.Workbench.WorkbenchLayout.ShowView(Views.Navigator.ResourceNavigator.ID);
         }
     }   
 }

@@ -1,0 +1,516 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Windows.Forms;
+using LANRITEC.Core.Runtime;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// The Resource Navigator (022) and the call tree (023) on the started platform and workbench:
+	/// their actions are reached through the main menu, the navigator's context menu contributions
+	/// and its global handlers, as the program joins them.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class NavigatorTests : IDisposable, IClassFixture<NavigatorFixture>
+	{
+		readonly string root = Path.Combine(Path.GetTempPath(), "obdevo-nav-" + Guid.NewGuid().ToString("N"));
+
+		public NavigatorTests(TestPlatform platform)
+		{
+			Directory.CreateDirectory(root);
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin("LANRITEC.GUI.Views");
+		}
+
+		public void Dispose()
+		{
+			NavigatorCase.RemoveProjects(root);
+			if (Directory.Exists(root))
+				Directory.Delete(root, true);
+		}
+
+		[Fact]
+		public void NewProjectAndModelFileThroughTheActionsShowInTheTree()
+		{
+			NavigatorCase.NewProjectAndModelFile(root);
+		}
+
+		[Fact]
+		public void BPMNObjectsAreCreatedRenamedAndJoinedWithASequenceFlow()
+		{
+			NavigatorCase.CreateAndJoin(root);
+		}
+
+		[Fact]
+		public void RenameInTheTreeRefusesAnInvalidCharacterAndADuplicate()
+		{
+			NavigatorCase.RenameRefused(root);
+		}
+
+		[Fact]
+		public void SearchFindsATaskByRegexAndSelectsItInTheEditor()
+		{
+			NavigatorCase.SearchByRegex(root);
+		}
+
+		[Fact]
+		public void ExpiredEvaluationRefusesANewFileInAFullFolder()
+		{
+			NavigatorCase.TrialGate(root);
+		}
+
+		[Fact]
+		public void EvaluationCountsDaysFromTheKeptFirstUseAndAnUnreadableOrFutureDateIsInvalid()
+		{
+			NavigatorCase.EvaluationDays();
+		}
+
+		[Fact]
+		public void CallTreeShowsTheDiagramsCalledBySubProcessesOfTheSelectedDiagram()
+		{
+			NavigatorCase.CallTree(root);
+		}
+	}
+
+	/// <summary>
+	/// After the navigator tests, their editors close and the navigator leaves, so that it opens no
+	/// editor for the models other tests open.
+	/// </summary>
+	public sealed class NavigatorFixture : IDisposable
+	{
+		public void Dispose()
+		{
+			NavigatorCase.Close();
+		}
+	}
+
+	/// <summary>
+	/// Answers the next modal form the code opens (a dialog or a message box): a timer on the UI
+	/// thread hands each open modal form to the answer until it takes one.
+	/// </summary>
+	internal sealed class ModalAnswer : IDisposable
+	{
+		readonly Timer timer = new Timer();
+		readonly Func<Form, bool> answer;
+
+		/// <summary>The captions of the forms answered.</summary>
+		public readonly ArrayList Captions = new ArrayList();
+
+		public ModalAnswer(Func<Form, bool> answer)
+		{
+			this.answer = answer;
+			timer.Interval = 50;
+			timer.Tick += Tick;
+			timer.Start();
+		}
+
+		void Tick(object sender, EventArgs e)
+		{
+			foreach (Form form in Application.OpenForms)
+			{
+				if (form.Modal && form.Visible && answer(form))
+				{
+					Captions.Add(form.Text);
+					return;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Closes a message box with the answer.
+		/// </summary>
+		public static Func<Form, bool> MessageBox(DialogResult result)
+		{
+			return delegate(Form form)
+			{
+				if (form.GetType().Name != "MessageBoxForm")
+					return false;
+				form.DialogResult = result;
+				return true;
+			};
+		}
+
+		public void Dispose()
+		{
+			timer.Stop();
+			timer.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// The test bodies (plug-in types stay out of the public test class's signatures).
+	/// </summary>
+	internal static class NavigatorCase
+	{
+		public static LANRITEC.GUI.Views.Navigator.ResourceNavigator Navigator
+		{
+			get { return LANRITEC.GUI.Views.Navigator.ResourceNavigator.Instance; }
+		}
+
+		public static void RemoveProjects(string root)
+		{
+			LANRITEC.Core.Resources.Workspace.IWorkspace ws = LANRITEC.Core.Resources.ResourcesPlugin.Workspace;
+			foreach (LANRITEC.Core.Resources.Workspace.IProject p in ws.Projects)
+				if (p.URI.StartsWith(root))
+					new LANRITEC.Core.Resources.Impl.Workspace.Transactions.DeleteWorkspaceNodeTransaction("Remove", p).Do();
+		}
+
+		/// <summary>
+		/// The action of the id (plug-in actions get a running number after it) among the items.
+		/// </summary>
+		static LANRITEC.GUI.Actions.IAction Find(LANRITEC.GUI.Actions.IContributionItem[] items, string id)
+		{
+			foreach (LANRITEC.GUI.Actions.IContributionItem item in items)
+			{
+				LANRITEC.GUI.Actions.IContributionItem inner = item is LANRITEC.GUI.Actions.ContributionItemWrapper ? ((LANRITEC.GUI.Actions.ContributionItemWrapper)item).WrappedItem : item;
+				LANRITEC.GUI.Actions.ActionItem action = inner as LANRITEC.GUI.Actions.ActionItem;
+				if (action != null && action.WrappedAction.Identifier.StartsWith(id))
+					return action.WrappedAction;
+				LANRITEC.GUI.Actions.MenuManager menu = inner as LANRITEC.GUI.Actions.MenuManager;
+				LANRITEC.GUI.Actions.IAction found = menu == null ? null : Find(menu.Items, id);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Runs a main menu action.
+		/// </summary>
+		public static void RunMenuAction(string id)
+		{
+			LANRITEC.GUI.Actions.IAction action = Find(GuiWorkbench.Layout.MenuManager.Items, id);
+			Assert.NotNull(action);
+			action.Run();
+		}
+
+		/// <summary>
+		/// Runs an action of the navigator's context menu of the element (an object contribution).
+		/// </summary>
+		public static void RunObjectAction(object element, string id)
+		{
+			LANRITEC.GUI.Actions.MenuManager menu = new LANRITEC.GUI.Actions.MenuManager();
+			menu.Add(new LANRITEC.GUI.Actions.GroupMarkerItem("Additions"));
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(element);
+			LANRITEC.GUI.Internal.ObjectActionContributorManager.Manager.ContributeObjectActions(Navigator, menu, Navigator.Viewer.Selection);
+			LANRITEC.GUI.Actions.IAction action = Find(menu.Items, id);
+			Assert.NotNull(action);
+			Assert.True(action.Enabled);
+			action.Run();
+		}
+
+		public static void Close()
+		{
+			LANRITEC.GUI.IWorkbenchLayout layout = GuiWorkbench.Layout;
+			layout.CloseAllEditors(false);
+			foreach (LANRITEC.GUI.IView view in layout.Views)
+				if (view is LANRITEC.GUI.Views.Navigator.ResourceNavigator)
+				{
+					layout.HideView(view);
+					view.Dispose();
+				}
+		}
+
+		static string[] Texts(TreeNodeCollection nodes)
+		{
+			string[] texts = new string[nodes.Count];
+			for (int i = 0; i < nodes.Count; i++)
+				texts[i] = nodes[i].Text;
+			return texts;
+		}
+
+		/// <summary>
+		/// File > New project (the dialog filled in), then New > Model file on the project.
+		/// </summary>
+		public static LANRITEC.Core.Resources.Workspace.IProject NewProject(string root, string name)
+		{
+			using (new ModalAnswer(delegate(Form form)
+			{
+				LANRITEC.GUI.Views.Navigator.NewProjectDialog dialog = form as LANRITEC.GUI.Views.Navigator.NewProjectDialog;
+				if (dialog == null)
+					return false;
+				dialog.ProjectLocation = root;
+				dialog.ProjectName = name;
+				((Button)dialog.AcceptButton).PerformClick();
+				return true;
+			}))
+				RunMenuAction("LANRITEC.GUI.Views.Navigator.NewProjectAction");
+			return LANRITEC.Core.Resources.ResourcesPlugin.Workspace.FindProject(new LANRITEC.Core.Runtime.Path(Path.Combine(root, name)));
+		}
+
+		public static void NewProjectAndModelFile(string root)
+		{
+			LANRITEC.Core.Resources.Workspace.IProject project = NewProject(root, "Alpha");
+			Assert.NotNull(project);
+			Assert.True(File.Exists(Path.Combine(root, "Alpha", ".amproject")));
+			TreeView tree = (TreeView)Navigator.Viewer.Control;
+			Assert.Contains("Alpha", Texts(tree.Nodes));
+
+			RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddBPMNFile");
+			LANRITEC.Core.Resources.Workspace.IFile model = project.RootFolder.Files[0];
+			Assert.Equal("New Model.model", Path.GetFileName(model.URI));
+			Assert.True(File.Exists(model.URI));
+			LANRITEC.Core.Resources.StructuredFile.IStructuredFileManager manager = LANRITEC.Core.Resources.ResourcesPlugin.StructuredFileTypeManager.GetManager(model);
+			manager.Open(model, null);
+			Assert.NotNull(LANRITEC.Core.Resources.ProcessModel.BPObjects.ModelFileManager.GetTree(model).BPMNRoot);
+		}
+
+		/// <summary>
+		/// A project with a model file (New > Model file) and, in its As-Is measure point, a diagram
+		/// (New > Diagram) with two tasks in its pool (New > Task), named in the tree.
+		/// </summary>
+		sealed class Model
+		{
+			public LANRITEC.Core.Resources.Workspace.IProject Project;
+			public LANRITEC.Core.Resources.Workspace.IFile File;
+			public LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree Tree;
+			public LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_MeasurePoint AsIs;
+			public LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram Diagram;
+			public LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Pool Pool;
+			public LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task Receive, Ship;
+		}
+
+		static LANRITEC.Core.Resources.Workspace.IProject AddProject(string root, string name)
+		{
+			LANRITEC.Core.Resources.Workspace.IWorkspace ws = LANRITEC.Core.Resources.ResourcesPlugin.Workspace;
+			LANRITEC.Core.Resources.Workspace.IProject project = ws.CreateProject(Path.Combine(root, name));
+			new LANRITEC.Core.Resources.Impl.Workspace.Transactions.AddWorkspaceNodeTransaction("Add project", project, ws).Do();
+			return project;
+		}
+
+		/// <summary>
+		/// The object the action just made: a child of the parent that was not there before.
+		/// </summary>
+		static T NewChild<T>(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject parent, string actionId) where T : LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject
+		{
+			ArrayList before = new ArrayList();
+			foreach (DictionaryEntry child in parent.Children)
+				before.Add(child.Value);
+			RunObjectAction(parent, actionId);
+			foreach (DictionaryEntry child in parent.Children)
+				if (child.Value is T && !before.Contains(child.Value))
+					return (T)child.Value;
+			return null;
+		}
+
+		static Model NewModel(string root, string name)
+		{
+			Model m = new Model();
+			m.Project = AddProject(root, name);
+			RunObjectAction(m.Project, "LANRITEC.GUI.Views.Navigator.AddBPMNFile");
+			m.File = m.Project.RootFolder.Files[0];
+			LANRITEC.Core.Resources.ResourcesPlugin.StructuredFileTypeManager.GetManager(m.File).Open(m.File, null);
+			m.Tree = LANRITEC.Core.Resources.ProcessModel.BPObjects.ModelFileManager.GetTree(m.File);
+			string asIs = LANRITEC.Core.Resources.ProcessModel.ProcessModelPlugin.Message.GetString("Default.AsIs.Name");
+			foreach (object child in m.Tree.BPMNRoot.VisualObjects)
+				if (child is LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_MeasurePoint && ((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject)child).Name == asIs)
+					m.AsIs = (LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_MeasurePoint)child;
+			m.Diagram = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram>(m.AsIs, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewDiagram");
+			m.Pool = (LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Pool)m.Diagram.Pools[0];
+			m.Receive = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewTask");
+			m.Ship = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewTask");
+			// Named as the tree's in-place rename names them.
+			Navigator.OnValidated(m.Receive, new LANRITEC.GUI.Viewers.TextEventArgs("Receive order"));
+			Navigator.OnValidated(m.Ship, new LANRITEC.GUI.Viewers.TextEventArgs("Ship order"));
+			return m;
+		}
+
+		/// <summary>
+		/// The node of the tree (or below it, expanding the nodes on the way) whose tag is the element.
+		/// </summary>
+		static TreeNode NodeOf(TreeNodeCollection nodes, object element)
+		{
+			foreach (TreeNode node in new ArrayList(nodes))
+			{
+				if (node.Tag == element)
+					return node;
+				node.Expand();
+				TreeNode found = NodeOf(node.Nodes, element);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		static Control ControlNamed(Control parent, string name)
+		{
+			foreach (Control child in parent.Controls)
+			{
+				if (child.Name == name)
+					return child;
+				Control found = ControlNamed(child, name);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		public static void CreateAndJoin(string root)
+		{
+			Model m = NewModel(root, "Beta");
+			Assert.Equal("Receive order", m.Receive.Name);
+			Assert.Same(m.Pool, m.Ship.Parent);
+			// The new diagram opened in the editor.
+			Assert.NotNull(LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram));
+
+			// Join > Sequence flow: the dialog lists the objects of the diagram; the second task is chosen.
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Views.Navigator.BPMN.Actions.BPMNJoinDialog))
+					return false;
+				TreeView joinTree = (TreeView)ControlNamed(form, "joinTree");
+				joinTree.SelectedNode = NodeOf(joinTree.Nodes, m.Ship);
+				((Button)form.AcceptButton).PerformClick();
+				return true;
+			}))
+				RunObjectAction(m.Receive, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.JoinSequence");
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.BPD_SequenceFlow flow =
+				(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.BPD_SequenceFlow)Assert.Single(m.Receive.GetTargetList());
+			Assert.Same(m.Ship, flow.Target);
+		}
+
+		/// <summary>
+		/// Ends an in-place edit of the element's node with the text, as the tree does.
+		/// </summary>
+		static void EditLabel(object element, string text)
+		{
+			TreeView tree = (TreeView)Navigator.Viewer.Control;
+			Navigator.Viewer.EnsureVisible(element);
+			TreeNode node = NodeOf(tree.Nodes, element);
+			typeof(TreeView).GetMethod("OnAfterLabelEdit", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(tree, new object[] { new NodeLabelEditEventArgs(node, text) });
+		}
+
+		public static void RenameRefused(string root)
+		{
+			LANRITEC.Core.Resources.Workspace.IProject project = AddProject(root, "Gamma");
+			RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddFolder");
+			RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddFolder");
+			LANRITEC.Core.Resources.Workspace.IFolder first = project.RootFolder.Folders[0], second = project.RootFolder.Folders[1];
+			Assert.Equal("New Folder (2)", second.Name);
+
+			using (ModalAnswer answer = new ModalAnswer(ModalAnswer.MessageBox(DialogResult.Cancel)))
+			{
+				EditLabel(second, "New/Folder");
+				Assert.Single(answer.Captions);
+			}
+			using (ModalAnswer answer = new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
+			{
+				EditLabel(second, first.Name);
+				Assert.Single(answer.Captions);
+			}
+			Assert.Equal("New Folder (2)", second.Name);
+			Assert.True(Directory.Exists(Path.Combine(root, "Gamma", "New Folder (2)")));
+
+			EditLabel(second, "Orders");
+			Assert.Equal("Orders", second.Name);
+			Assert.True(Directory.Exists(Path.Combine(root, "Gamma", "Orders")));
+		}
+
+		public static void SearchByRegex(string root)
+		{
+			Model m = NewModel(root, "Delta");
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			LANRITEC.GUI.Actions.IAction find = ((LANRITEC.GUI.Actions.ActionBars)Navigator.ViewSite.ActionBars).GetGlobalActionHandler("find");
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Views.Navigator.BPMN.Actions.Search))
+					return false;
+				ControlNamed(form, "textSearch").Text = "^s.*ORDER$";
+				((Button)ControlNamed(form, "buttonFind")).PerformClick();
+				form.Close();
+				return true;
+			}))
+				find.Run();
+			LANRITEC.GUI.Editors.BPMN.DiagramEditor editor = (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram);
+			Assert.Equal(new object[] { editor.GetDrawingAdapter(m.Ship) }, editor.SelectionAdapters);
+		}
+
+		public static void TrialGate(string root)
+		{
+			string state = LANRITEC.Core.Runtime.Impl.InternalPlatform.GetStateLocation(true).Append("ResourcesPlugin_COMMERCIAL.evaluation").ToOSString();
+			string kept = File.Exists(state) ? File.ReadAllText(state) : null;
+			try
+			{
+				LANRITEC.Core.Resources.Workspace.IProject project = AddProject(root, "Epsilon");
+				// In the trial, a folder takes a fifth file.
+				File.WriteAllText(state, DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd"));
+				for (int i = 0; i < 5; i++)
+					RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddTextFile");
+				Assert.Equal(5, project.RootFolder.Resources.Length);
+
+				// Day 29 of the evaluation: the sixth is refused with the evaluation message.
+				File.WriteAllText(state, DateTime.Today.AddDays(-28).ToString("yyyy-MM-dd"));
+				using (ModalAnswer answer = new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
+				{
+					RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddTextFile");
+					Assert.Equal(new object[] { LANRITEC.GUI.Views.ViewsPlugin.Message.GetString("Eval.Expired.Caption") }, answer.Captions.ToArray());
+				}
+				Assert.Equal(5, project.RootFolder.Resources.Length);
+			}
+			finally
+			{
+				if (kept != null)
+					File.WriteAllText(state, kept);
+				else
+					File.Delete(state);
+			}
+		}
+
+		public static void EvaluationDays()
+		{
+			string name = "NavigatorTests_" + Guid.NewGuid().ToString("N");
+			string state = LANRITEC.Core.Runtime.Impl.InternalPlatform.GetStateLocation(true).Append(name + ".evaluation").ToOSString();
+			try
+			{
+				// The first use keeps today: day 1.
+				LANRITEC.Core.Runtime.Licensing.EvaluationMonitor monitor = new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name);
+				Assert.Equal(1, monitor.DaysInUse);
+				Assert.False(monitor.Invalid);
+				File.WriteAllText(state, DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"));
+				Assert.Equal(11, new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).DaysInUse);
+				File.WriteAllText(state, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"));
+				Assert.True(new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).Invalid);
+				File.WriteAllText(state, "soon");
+				Assert.True(new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).Invalid);
+			}
+			finally
+			{
+				File.Delete(state);
+			}
+		}
+
+		public static void CallTree(string root)
+		{
+			Model m = NewModel(root, "Zeta");
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram called = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram>(m.AsIs, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewDiagram");
+			Navigator.OnValidated(called, new LANRITEC.GUI.Viewers.TextEventArgs("Packing"));
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSubProcess");
+			Navigator.OnValidated(pack, new LANRITEC.GUI.Viewers.TextEventArgs("Pack"));
+
+			// Link to diagram: the dialog lists the diagrams of the projects; the second one is chosen.
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToDiagram))
+					return false;
+				TreeView projectTree = (TreeView)ControlNamed(form, "projectTree");
+				projectTree.SelectedNode = NodeOf(projectTree.Nodes, called);
+				((Button)form.AcceptButton).PerformClick();
+				return true;
+			}))
+				RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToExternalProcessAction");
+			Assert.Same(called, pack.DiagramRef);
+
+			LANRITEC.GUI.IWorkbenchLayout layout = GuiWorkbench.Layout;
+			layout.ShowView("LANRITEC.GUI.Views.CallTree.CallTreeView");
+			layout.Activate(Navigator);
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			TreeView calls = (TreeView)ControlNamed(layout.GetView("LANRITEC.GUI.Views.CallTree.CallTreeView").Control, "treeView1");
+			Assert.Equal(m.Diagram.Name, calls.Nodes[0].Text);
+			Assert.Equal("[Pack] Packing", calls.Nodes[0].Nodes[0].Text);
+		}
+	}
+}
