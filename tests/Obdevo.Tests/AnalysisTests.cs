@@ -5,6 +5,11 @@ using LANRITEC.Analysis;
 using LANRITEC.Analysis.Core;
 using LANRITEC.Analysis.Core.Reports;
 using LANRITEC.Core.AssociatedDocuments;
+using LANRITEC.Core.Categories;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.GUI;
@@ -13,6 +18,7 @@ using LANRITEC.Metrics.Calculate;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using Xunit;
+using Path = System.IO.Path;
 
 namespace Obdevo.Tests
 {
@@ -33,6 +39,12 @@ namespace Obdevo.Tests
 		public void VolumesReportIsWrittenWithTheRowsAndTotalsOfTheDiagram()
 		{
 			AnalysisCase.Volumes();
+		}
+
+		[Fact]
+		public void CategoriesReportHasAColumnForTheCategorySetWithTheTasksCategories()
+		{
+			AnalysisCase.Categories();
 		}
 
 		[Fact]
@@ -120,6 +132,51 @@ namespace Obdevo.Tests
 			Assert.Contains("43", total);
 			Assert.Contains("4.3", total);
 			Assert.Contains("9h", total);
+		}
+
+		public static void Categories()
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin("LANRITEC.Core.Categories");
+			string dir = Path.Combine(Path.GetTempPath(), "obdevo-analysis-" + Guid.NewGuid().ToString("N"));
+			IProject project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			try
+			{
+				CategorySet set = new CategorySet("Prio", "Priority");
+				// the report colours a category's cell by its backgroundColor attribute
+				set.Definition.AddAttribute(new CategoryAttribute("backgroundColor", "Colour", CategoryAttributeType.Color));
+				Category high = new Category("high", "High", set);
+				Category.FillAttributeDefaults(high);
+				high.SetAttributeValue("backgroundColor", System.Drawing.Color.Orange);
+				set.AddCategory(high);
+				CategoriesManager source = new CategoriesManager();
+				source.AddCategorySet(set);
+				source.Write(Path.Combine(dir, "prio.categories"), null);
+				new ProjectDefaultFileManager(CategoriesManager.CategoriesFileExtension).SetDefault(project, ModelTests.Sample.AddFile(project, "prio.categories"));
+				ModelTests.Sample m = new ModelTests.Sample();
+				m.Tree.URI = Path.Combine(dir, "orders.model");
+				Assert.True(m.Tree.Save());
+				IFile file = ModelTests.Sample.AddFile(project, "orders.model");
+				ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Open(file, null);
+				BPObject check = ModelFileManager.GetTree(file).FindOneByID(m.Check.ID);
+				CategoriesManager manager = CategoriesManager.GetManager(check);
+				CoreDataTests.Wait.Until(() => manager.GetCategory("Prio.high") != null);
+				manager.AddCategory(check, manager.GetCategory("Prio.high"));
+
+				Categories_DiagramNativeXL report = new Categories_DiagramNativeXL(ModelFileManager.GetTree(file).FindOneByID(m.Diagram.ID));
+				report.Do(new NullProgressMonitor());
+				List<string[]> rows = Rows(report.OutputFileName);
+				File.Delete(report.OutputFileName);
+				int column = Array.IndexOf(rows[0], "Priority");
+				Assert.True(column > 0, string.Join("|", rows[0]));
+				Assert.Equal("High", RowOf(rows, "Check order")[column]);
+			}
+			finally
+			{
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+				Directory.Delete(dir, true);
+			}
 		}
 
 		public static void WhereUsed()
