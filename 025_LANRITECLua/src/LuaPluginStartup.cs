@@ -1,7 +1,6 @@
 using System;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Lua.DOM.Menu;
-using LANRITEC.Lua.DOM.Navigator;
 
 namespace LANRITEC.Lua
 {
@@ -19,7 +18,7 @@ namespace LANRITEC.Lua
             // Both preferences default to off and empty, so nothing runs until a startup script is
             // configured and enabled.
             bool runit = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "RunStartupScript", false);
-            string startup = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "StartupScript", "");
+            string startup = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "DefaultScript", "");
             IFile file;
             LuaExecute job;
             if (!runit)

@@ -104,7 +104,7 @@ namespace LANRITEC.Lua
         /// <summary>
         /// Created once by CreateEnvironment and then reused by every later Execute.
         /// </summary>
-        public LuaInterface.Lua lua = null;
+        public NLua.Lua lua = null;
         /// <summary>
         /// Constructor sets up the environment by adding face functions which are implemented
         /// as the code and scripts in the DOM folder inside this plugin
@@ -282,6 +282,12 @@ namespace LANRITEC.Lua
 
         public void CreateConsole(string title)
         {
+            // Without Windows' console calls (Mono) the process's own standard output is the console.
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                Console.Title = title;
+                return;
+            }
             // AllocConsole fails when the process already has a console; the flag then stays
             // false.
             console_allocated = AllocConsole();
@@ -301,13 +307,13 @@ namespace LANRITEC.Lua
         }
 
         /// <summary>
-        /// Registered as Lua's print. Arguments are written back to back, with no separator and no
-        /// newline.
+        /// Registered as Lua's print. Arguments (of any Lua type) are written back to back, with no
+        /// separator and no newline.
         /// </summary>
-        public void Print(String[] args) 
+        public void Print(params object[] args) 
         { 
-            foreach (String s in args)
-                WriteOutputWindow(s);
+            foreach (object s in args)
+                WriteOutputWindow(Convert.ToString(s, System.Globalization.CultureInfo.InvariantCulture));
         }
         public string PersonalFolder()
         {
@@ -331,8 +337,7 @@ namespace LANRITEC.Lua
         }
         public string LuaLibFolder()
         {
-            // Joined with a backslash, giving a Windows path.
-            return PluginFolder() + @"\lib";
+            return Path.Combine(PluginFolder(), "lib");
         }
         public LuaScript GetLuaScript()
         {
@@ -397,7 +402,7 @@ namespace LANRITEC.Lua
             // was at that point, and a later Execute with another file does not update them.
             if (lua == null)
             {
-                lua = new LuaInterface.Lua();
+                lua = new NLua.Lua();
                 if (lua == null)
                 {
                     DoLog("Unable to load Lua. Please check that LuaInterface.dll, lua51.dll and luanet.dll are present in the plugin's folder");
@@ -414,7 +419,7 @@ namespace LANRITEC.Lua
                 lua["Workspace"] = LANRITEC.Core.Resources.ResourcesPlugin.Workspace;
                 lua["GUIPlugin"] = LANRITEC.GUI.Plugin.GUIPlugin.Plugin;
                 lua["ResourcesPlugin"] = LANRITEC.Core.Resources.ResourcesPlugin.Plugin;
-                lua["EditorsPlugin"] = LANRITEC.GUI.Editors.EditorsPlugin.Plugin;
+                lua["EditorsPlugin"] = LANRITEC.GUI.Editors.BPMN.EditorsPlugin.Plugin;
                 // Functions are looked up by method name through reflection. Renaming or
                 // overloading a method breaks the registration at run time, not at compile time.
                 lua.RegisterFunction("SetArrayValue", this, GetType().GetMethod("SetArrayValue"));
@@ -489,7 +494,7 @@ namespace LANRITEC.Lua
                     {
                         // OutputWindow.lua runs before the user script on every Execute, so
                         // whatever it defines is available to the script.
-                        lua.DoFile(LuaLibFolder() + @"\OutputWindow.lua"); 
+                        lua.DoFile(Path.Combine(LuaLibFolder(), "OutputWindow.lua"));
                         ret = (object[])lua.DoFile(file.URI);
                     }
                 }

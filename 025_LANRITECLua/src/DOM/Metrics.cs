@@ -1,6 +1,6 @@
 using System;
 using LANRITEC.Metrics;
-using LANRITEC.Core.Runtime.Platform;
+using static LANRITEC.Core.Runtime.Platform;
 using LANRITEC.Core.Runtime.Registry;
 using LANRITEC.Core.Runtime;
 

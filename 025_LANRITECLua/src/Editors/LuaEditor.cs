@@ -5,7 +5,7 @@ using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
-using LANRITEC.GUI.Editors.VisualDiff;
+using LANRITEC.GUI.Model;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using MenuItem = System.Windows.Forms.MenuItem;
 

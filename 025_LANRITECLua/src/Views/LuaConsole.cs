@@ -3,9 +3,9 @@ using System.Windows.Forms;
 using System.Xml;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Workbench;
-using LANRITEC.Metrics;
 using LANRITEC.Core.Runtime;
 using MenuItem = System.Windows.Forms.MenuItem;
+using View = LANRITEC.GUI.View;
 
 namespace LANRITEC.Lua.Views
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using LANRITEC.GUI.Editors;
-using LANRITEC.GUI.Editors.VisualDiff;
 using LANRITEC.Core.Resources.ProcessModel;
 using XPTable.Models;
 

@@ -5,16 +5,15 @@ using LANRITEC.Analysis.Statistics;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.Workspace;
-using LANRITEC.Core.Runtime.PropertyStore;
 using LANRITEC.GUI;
 using LANRITEC.Analysis.Core.Reports;
 using System;
 using System.Windows.Forms;
 using System.Resources;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Helper;
 using LANRITEC.Core.Runtime.Properties;
 using System.IO;
+using Path = System.IO.Path;
 
 namespace LANRITEC.Lua.DOM.Tables
 {
