@@ -2,8 +2,6 @@ using System;
 
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Tools;
-using LANRITEC.Core.Runtime.Trees;
 
 namespace LANRITEC.Import.ExcelAutoShapes
 {

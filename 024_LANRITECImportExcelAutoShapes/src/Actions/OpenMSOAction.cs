@@ -8,8 +8,6 @@ using LANRITEC.GUI.Viewers;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
-using LANRITEC.Core.Resources.ProcessModel.Editors;
-using LANRITEC.Core.Resources.ProcessModel.Providers;
 using LANRITEC.Import.ExcelAutoShapes.Conversion;
 using LANRITEC.GUI.Progress;
 using LANRITEC.Core.Resources.Workspace;

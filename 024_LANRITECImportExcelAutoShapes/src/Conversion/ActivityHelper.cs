@@ -3,70 +3,24 @@ using Office = Microsoft.Office.Core;
 using Microsoft.Office.Core;
 
 using LANRITEC.Core.Resources.ProcessModel;
-using LANRITEC.Core.Resources.ProcessModel.Creation;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Collaboration.Choreography.Activity;
 
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collaboration;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.Association;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.MessageFlow;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.SequenceFlow;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.DataObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway.Types;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Swimlanes;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.CancelEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.ErrorEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.EscalationEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.LinkEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.MessageEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.MultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.ParallelMultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.SignalEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.TerminateEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Boundary.TimerEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.ErrorEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.EscalationEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.MessageEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.MultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.SignalEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.End.TerminateEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.ErrorEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.EscalationEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.LinkEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.MessageEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.MultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.ParallelMultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.SignalEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Intermediate.TimerEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.ErrorEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.EscalationEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.MessageEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.MultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.ParallelMultipleEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.SignalEvent;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events.Start.TimerEvent;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Registry;
 using LANRITEC.Import.ExcelAutoShapes.Preferences;
 
 using LANRITEC.Core.Runtime.Command;
-using LANRITEC.Core.Resources.Project;
 using LANRITEC.Core.Resources.Workspace;
 
 namespace LANRITEC.Import.ExcelAutoShapes.Conversion

@@ -1,24 +1,17 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Diagrams;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 
-using LANRITEC.Core.Resources.ProcessModel.EPC;
-using LANRITEC.Core.Resources.ProcessModel.IDEF;
 
 using LANRITEC.Import.ExcelAutoShapes.Conversion;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Dialogs;
-using LANRITEC.GUI.Wizards;
 using LANRITEC.GUI.Plugin;
 
 using LANRITEC.Util;
-using ExcelFlowReaderPlugin;
 
 using Transactions = LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 

@@ -1,18 +1,11 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Diagrams;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Events;
 
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 
-using LANRITEC.Core.Resources.ProcessModel.EPC;
-using LANRITEC.Core.Resources.ProcessModel.IDEF;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Dialogs;
-using LANRITEC.GUI.Wizards;
-using ExcelFlowReaderPlugin;
 
 namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 {

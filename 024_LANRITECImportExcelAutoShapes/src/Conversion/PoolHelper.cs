@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using LANRITEC.Core.Runtime.Trees;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;

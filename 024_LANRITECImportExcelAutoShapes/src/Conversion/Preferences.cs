@@ -5,14 +5,12 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.GUI.Dialogs;
 using LANRITEC.GUI.Plugin;
-using LANRITEC.GUI.Wizards;
 using LANRITEC.Core.Resources.Workspace;
 using System.Windows.Forms;
 
 
 using LANRITEC.Util;
 
-using ExcelFlowReaderPlugin;
 
 using LANRITEC.Import.ExcelAutoShapes.Preferences;
 

@@ -3,16 +3,11 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Annotations;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.ConnectingObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Data;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Clipboard;
-using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Command;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using System.Collections;
@@ -24,6 +19,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Shape = Microsoft.Office.Interop.Excel.Shape;
 using Office = Microsoft.Office.Core;
 using System.IO;
+using Path = System.IO.Path;
 using LANRITEC.Lua;
 namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 {
@@ -127,7 +123,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			} 
 			else if (ConnectionHelper.OutputCount(excel, shape) > 0) 
 			{
-				t = new BPD_CreateStartEventTransaction("Create start event", parent.Tree as BPMNTree, parent, "", BPD_EventTrigger.BPD_Triggers.NONE, parent.ParentDiagram);
+				t = new BPD_CreateStartEventTransaction("Create start event", parent.Tree as BPMNTree, parent, "", BPD_EventTrigger.BPD_Triggers.None, parent.ParentDiagram);
 			}
 			if (t != null) 
 			{
@@ -215,7 +211,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 				} 
 				else if (t == typeof(BPD_XOR)) 
 				{
-					BPD_XOR gateway = ActivityHelper.MakeXOR(parentlane, shape);
+					BPD_Gateway gateway = ActivityHelper.MakeXOR(parentlane, shape);
 					bobj = gateway;
 					MakeProperty(gateway, shape);
 					LogHelper.Info("Gateway : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
@@ -242,11 +238,10 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 				Type t = Decoder.BPMN_Equivalent(shape);
 				if (t == typeof(BPD_SequenceFlow)) 
 				{
-					// Only connectors glued at both ends are converted; -1 is the Office tri-state
-					// true.
-					if (shape.Connector == -1 &&
-						shape.ConnectorFormat.BeginConnected == -1 &&
-						shape.ConnectorFormat.EndConnected == -1) 
+					// Only connectors glued at both ends are converted.
+					if (shape.Connector == Office.MsoTriState.msoTrue &&
+						shape.ConnectorFormat.BeginConnected == Office.MsoTriState.msoTrue &&
+						shape.ConnectorFormat.EndConnected == Office.MsoTriState.msoTrue) 
 					{
 						Shape bsh = null, esh = null;
 						bsh = shape.ConnectorFormat.BeginConnectedShape;

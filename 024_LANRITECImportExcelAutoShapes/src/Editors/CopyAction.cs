@@ -26,9 +26,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
             if (e == null)
                return;
             StringBuilder s = new StringBuilder();
-            // Assumes the editor's control is an XPTable Table; anything else gives null and
-            // throws on the next line.
-            Table table = e.Control as Table;
+            Table table = e.Table;
             int columns = table.ColumnCount;
             int rows = table.RowCount;
             for (int r = 0; r < rows; r++)

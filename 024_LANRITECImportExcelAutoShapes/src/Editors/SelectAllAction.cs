@@ -17,7 +17,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
             StrategyEditor editor = StrategyEditor;
             if (editor == null)
                 return;
-            Table table = editor.Control as Table;
+            Table table = editor.Table;
             // The selection is from cell (0,0) to (RowCount, ColumnCount), one past the last index
             // in each dimension.
             table.TableModel.Selections.AddCells(0, 0, table.RowCount, table.ColumnCount);

@@ -114,7 +114,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 		}
 
 
-		protected override void OnPropertyChanged( LANRITEC.GUI.PropertyChangedArgs pca ) {
+		protected override void OnPropertyChanged( LANRITEC.Core.Runtime.PropertyChangedArgs pca ) {
 			base.OnPropertyChanged(pca);
 			if (pca.Name.Equals("IsDirty"))
 				UpdateTitle();

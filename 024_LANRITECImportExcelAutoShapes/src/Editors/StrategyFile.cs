@@ -1,9 +1,9 @@
 using System;
 using System.IO;
+using Path = System.IO.Path;
 using System.Runtime.CompilerServices;
 
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.Adapter;
 using LANRITEC.Core.Runtime.Properties;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;

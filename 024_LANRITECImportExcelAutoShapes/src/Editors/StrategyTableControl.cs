@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using XPTable;
 using XPTable.Models;
 using System.Text;
+using LANRITEC.Import.ExcelAutoShapes.Conversion;
 
 namespace LANRITEC.Import.ExcelAutoShapes.Editors
 {

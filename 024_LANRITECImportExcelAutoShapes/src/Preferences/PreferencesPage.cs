@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-using LANRITEC.Core.Resources.Types;
-using LANRITEC.Syntax;
 using LANRITEC.Util;
 using LANRITEC.Import.ExcelAutoShapes;
 using LANRITEC.GUI;
