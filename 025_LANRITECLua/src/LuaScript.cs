@@ -408,6 +408,8 @@ namespace LANRITEC.Lua
                     DoLog("Unable to load Lua. Please check that LuaInterface.dll, lua51.dll and luanet.dll are present in the plugin's folder");
                     return;
                 }
+                // Scripts reach .NET types through luanet, which NLua (unlike LuaInterface) loads on request.
+                lua.LoadCLRPackage();
                 lua["Program"] = File;
                 if (File != null)
                     lua["Project"] = File.Project;

@@ -199,6 +199,9 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 				}
 				catch(Exception)
 				{
+					// A file that is no strategy (a new, empty one) is closed again, so it can be saved.
+					if (fs != null)
+						fs.Close();
 				}
 			}
 
@@ -228,6 +231,9 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 				}
 				catch(Exception)
 				{
+					// A file that is no strategy (a new, empty one) is closed again, so it can be saved.
+					if (fs != null)
+						fs.Close();
 				}
 			}
 
