@@ -1,7 +1,4 @@
 using LANRITEC.Analysis;
-using LANRITEC.Analysis.Core.Graphs;
-using LANRITEC.Analysis.Core.Values;
-using LANRITEC.Analysis.Statistics;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.Workspace;

@@ -1,0 +1,222 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.Workspace;
+using LANRITEC.Core.Runtime;
+using LANRITEC.GUI.Actions;
+using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Internal;
+using LANRITEC.GUI.Viewers;
+using LANRITEC.GUI.Plugin;
+using LANRITEC.Lua;
+using LANRITEC.Lua.Editors;
+using LANRITEC.Lua.Views;
+using Xunit;
+using Path = System.IO.Path;
+
+namespace Obdevo.Tests
+{
+	/// <summary>
+	/// Lua scripting (025) on the started platform: scripts run through LuaScript on NLua, the Lua editor's run
+	/// and stop, the startup script of the preferences.
+	/// </summary>
+	[Collection(TestPlatform.Collection)]
+	public class LuaTests : IDisposable
+	{
+		readonly ScratchProject scratch = new ScratchProject("lua");
+
+		public LuaTests(TestPlatform platform)
+		{
+		}
+
+		public void Dispose()
+		{
+			scratch.Dispose();
+		}
+
+		[Fact]
+		public void ScriptWalksTheProjectsAndReadsTheTasksOfAModel() { LuaCase.ReadTasks(scratch); }
+
+		[Fact]
+		public void EditorRunsItsScriptIntoTheConsoleAndStopsIt() { LuaCase.RunAndStop(scratch); }
+
+		[Fact]
+		public void StartupScriptOfThePreferencesRuns() { LuaCase.Startup(scratch); }
+
+		[Fact]
+		public void ScriptRunTwiceOffersItsPopupActionOnceAndTheActionCallsTheScript() { LuaCase.Popup(scratch); }
+	}
+
+	/// <summary>
+	/// A project of the workspace in a folder of its own, removed again by Dispose.
+	/// </summary>
+	internal sealed class ScratchProject : IDisposable
+	{
+		public readonly string Root = Path.Combine(Path.GetTempPath(), "obdevo-" + Guid.NewGuid().ToString("N"));
+		public readonly IProject Project;
+
+		public ScratchProject(string name)
+		{
+			Platform.GetPlugin("LANRITEC.Core.Resources.ProcessModel");
+			Platform.GetPlugin("LANRITEC.GUI.Editors.BPMN");
+			Platform.GetPlugin("LANRITEC.Lua");
+			Project = ResourcesPlugin.Workspace.CreateProject(Path.Combine(Root, name));
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", Project, ResourcesPlugin.Workspace).Do());
+		}
+
+		/// <summary>
+		/// Writes the file into the project's folder and adds it to the project.
+		/// </summary>
+		public IFile AddFile(string name, string text)
+		{
+			File.WriteAllText(Path.Combine(Project.RootFolder.URI, name), text);
+			return ModelTests.Sample.AddFile(Project, name);
+		}
+
+		/// <summary>
+		/// Handles the workbench's messages until the condition holds (or fails after 20 s).
+		/// </summary>
+		public static void PumpUntil(Func<bool> condition, string what)
+		{
+			DateTime end = DateTime.Now.AddSeconds(20);
+			while (!condition())
+			{
+				Assert.True(DateTime.Now < end, "timed out waiting until " + what);
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+		}
+
+		public void Dispose()
+		{
+			new DeleteWorkspaceNodeTransaction("cleanup", Project).Execute();
+			if (Directory.Exists(Root))
+				Directory.Delete(Root, true);
+		}
+	}
+
+	internal static class LuaCase
+	{
+		public static void ReadTasks(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			m.Tree.URI = Path.Combine(scratch.Project.RootFolder.URI, "orders.model");
+			Assert.True(m.Tree.Save());
+			ModelTests.Sample.AddFile(scratch.Project, "orders.model");
+			IFile script = scratch.AddFile("tasks.lua", @"
+local found = {}
+local function walk(o)
+	if o:GetType().Name == 'BPD_Task' then table.insert(found, o.Name) end
+	local children = o.VisualObjects
+	for i = 0, children.Count - 1 do walk(children[i]) end
+end
+local projects = Projects()
+for i = 0, projects.Length - 1 do
+	local files = projects[i].RootFolder.Files
+	for j = 0, files.Length - 1 do
+		if files[j].FileExtension == '.model' and files[j].Project == Project then
+			local manager = ResourcesPlugin.StructuredFileTypeManager:GetManager(files[j])
+			manager:Open(files[j], nil)
+			local diagrams = manager:GetElements(files[j])
+			for k = 0, diagrams.Length - 1 do walk(diagrams[k]) end
+		end
+	end
+end
+table.sort(found)
+return table.concat(found, ', '), projects.Length");
+
+			object[] result = (object[])new LuaScript().Execute(script);
+
+			Assert.NotNull(result);
+			Assert.Equal("Check order, Ship", result[0]);
+			Assert.True(Convert.ToInt32(result[1]) >= 1);
+		}
+
+		public static void RunAndStop(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			IFile file = scratch.AddFile("forever.lua", "print('running ', 42, ' ', 2.5)\nwhile true do Idle() end\n");
+			LuaEditor editor = Assert.IsType<LuaEditor>(GuiWorkbench.Layout.OpenEditor(new FileEditorInput(file), "LANRITEC.Lua.Editors.LuaEditor"));
+			ToolStripItem run = Tool("Run the script"), stop = Tool("Stop the running script");
+			Assert.True(run.Enabled);
+			Assert.False(stop.Enabled);
+			// The script runs on the workbench's thread; while it idles, the stop button is pressed.
+			Timer press = new Timer { Interval = 50 };
+			press.Tick += delegate
+			{
+				if (stop.Enabled && LuaConsole.TheView != null && LuaConsole.TheView.Control.Text.Contains("running 42 2.5"))
+				{
+					press.Stop();
+					stop.PerformClick();
+				}
+			};
+			press.Start();
+			try
+			{
+				run.PerformClick();
+				Assert.NotNull(editor.LuaEngine);
+				ScratchProject.PumpUntil(() => !press.Enabled && editor.LuaEngine == null && run.Enabled, "the script stopped");
+				Assert.False(stop.Enabled);
+			}
+			finally
+			{
+				press.Dispose();
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		public static void Popup(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			string mark = Path.Combine(scratch.Root, "popup.txt");
+			IFile file = scratch.AddFile("popup.lua", @"
+local popup = ObjectPopup('LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task', 'Note the task', 'test.note', 'Notes the task')
+popup.Action.OnRun = function(sender, args)
+	local f = io.open([[" + mark + @"]], 'a') f:write(args.selectedObject.Name, ';') f:close()
+end");
+			for (int run = 0; run < 2; run++)
+			{
+				LuaExecute job = new LuaExecute(null, file);
+				job.Schedule();
+				ScratchProject.PumpUntil(() => job.State == LANRITEC.Core.Runtime.Jobs.Internal.InternalJob.None, "the script ran");
+			}
+			ModelTests.Sample m = new ModelTests.Sample();
+			MenuManager menu = new MenuManager();
+			ObjectActionContributorManager.Manager.ContributeObjectActions(null, menu, new StructuredSelection(m.Check));
+			IContributionItem[] items = menu.Items.Where(i => i is ActionItem && ((ActionItem)i).WrappedAction.Text == "Note the task").ToArray();
+			((ActionItem)Assert.Single(items)).WrappedAction.Run();
+			Assert.Equal("Check order;", File.ReadAllText(mark));
+		}
+
+		/// <summary>
+		/// The workbench's tool button with the tool tip.
+		/// </summary>
+		static ToolStripItem Tool(string toolTip)
+		{
+			return GuiWorkbench.Layout.ToolManager.Control.Controls.Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
+				.First(i => i.ToolTipText == toolTip);
+		}
+
+		public static void Startup(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			string mark = Path.Combine(scratch.Root, "started.txt");
+			IFile script = scratch.AddFile("startup.lua", "local f = io.open([[" + mark + "]], 'w') f:write(ToNETString(Program.Name)) f:close()");
+			GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "RunStartupScript", true);
+			GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "DefaultScript", script.URI);
+			try
+			{
+				new LuaPluginStartup().RunAtStartup();
+				ScratchProject.PumpUntil(() => File.Exists(mark) && File.ReadAllText(mark) == "startup", "the startup script ran");
+			}
+			finally
+			{
+				GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "RunStartupScript", false);
+			}
+		}
+	}
+}
