@@ -42,9 +42,10 @@ namespace LANRITEC.GUI.OrgStructure
         {
             IFile file = element as IFile;
             IStructuredFileManager manager;
-            // Only open files get a suffix; a closed or unmanaged file, or a non-file element, is
-            // left undecorated.
-            if (file == null || (manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file)) == null || !manager.IsOpen(file))
+            // Only open organisation structure files get a suffix; a closed file, another kind of
+            // file (an open model has no organisation tree here), or a non-file element is left
+            // undecorated.
+            if (file == null || !((manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file)) is OrgStructureFileManager) || !manager.IsOpen(file))
                 return;
 
             BPMNTree tree = OrgStructureFileManager.GetTree(file);
