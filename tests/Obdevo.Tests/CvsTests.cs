@@ -51,6 +51,9 @@ namespace Obdevo.Tests
 		public void MergeWritesTheItemsTakenFromTheRepository() { using (CvsScenario s = new CvsScenario()) s.MergeWritesTheItemsTakenFromTheRepository(); }
 
 		[Fact]
+		public void RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile() { using (CvsScenario s = new CvsScenario()) s.RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile(); }
+
+		[Fact]
 		public void DecoratorShowsTheRevisionAndTheState() { using (CvsScenario s = new CvsScenario()) s.DecoratorShowsTheRevisionAndTheState(); }
 
 		[Fact]
@@ -244,6 +247,42 @@ namespace Obdevo.Tests
 			Assert.True(merged.Open(null));
 			Assert.Equal("Check the order", merged.FindOneByID(model.Check.ID).Name);
 			Assert.Equal("Pack", merged.FindOneByID(pack.ID).Name);
+		}
+
+		public void RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile()
+		{
+			CvsConnectionString cs = Connection(CvsServer.Password);
+			IProject alpha = Project(Path.Combine(root, "a", "Alpha"));
+			AddFile(alpha, "notes.txt", "notes\n");
+			Directory.CreateDirectory(Path.Combine(alpha.RootFolder.URI, "docs"));
+			AddWorkspaceNodeTransaction folder = new AddWorkspaceNodeTransaction("Add", Path.Combine(alpha.RootFolder.URI, "docs"), typeof(IFolder).FullName, alpha.RootFolder);
+			Assert.True(folder.Do());
+			File.WriteAllText(Path.Combine(alpha.RootFolder.URI, "docs", "readme.txt"), "readme\n");
+			Assert.True(new AddWorkspaceNodeTransaction("Add", Path.Combine(alpha.RootFolder.URI, "docs", "readme.txt"), typeof(IFile).FullName, (IFolder)folder.WorkspaceNode).Do());
+			CvsDefaults.FillLogMessage("shared");
+			Assert.True(new ImportCommand(cs, alpha).Execute(null).IsOK);
+
+			GuiWorkbench.EnsureOpen();
+			GuiWorkbench.Layout.ShowView("LANRITEC.GUI.VersionControl.Views.CvsRepositoryView");
+			CvsRepositoryView view = CvsRepositoryView.TheView;
+			view.AddNew(cs);
+			string settings = Path.Combine(Platform.GetPluginStateLocation(CvsGuiPlugin.Plugin).ToOSString(), "RepositorySettings.xml");
+			Assert.Contains(cs.ToString(), new XMLPreferences(settings).GetEntryNames("knownRepositories"));
+			TreeView tree = (TreeView)view.Viewer.Control;
+			TreeNode repository = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == cs.DisplayString());
+			repository.Expand();
+			TreeNode module = Assert.Single(repository.Nodes.Cast<TreeNode>());
+			Assert.Equal("Alpha", module.Text);
+			module.Expand();
+			Assert.Equal(new[] { "docs", "notes.txt" }, module.Nodes.Cast<TreeNode>().Select(n => n.Text));
+
+			tree.SelectedNode = repository;
+			DeleteActionHandler delete = new DeleteActionHandler();
+			delete.UpdateState();
+			Assert.True(delete.Enabled);
+			delete.Run();
+			Assert.DoesNotContain(tree.Nodes.Cast<TreeNode>(), n => n.Text == cs.DisplayString());
+			Assert.DoesNotContain(cs.ToString(), new XMLPreferences(settings).GetEntryNames("knownRepositories") ?? new string[0]);
 		}
 
 		/// <summary>
