@@ -59,8 +59,9 @@ namespace LANRITEC.GUI.Internal
 			// If this is a retarget ...
 			if (LANRITEC.GUI.Actions.Action.trueValue == retarget)
 			{
-				// ... then create a retarget action.
-				retargetAction = new RetargetAction(this.Identifier, layout.Workbench);
+				// ... then create a retarget action, for the handlers the parts register under the
+				// manifest id (the action's own identifier has its running number after it).
+				retargetAction = new RetargetAction(actionElement.GetAttribute(attId), layout.Workbench);
 				// Add a property change handler to the retarget action.
 				retargetAction.PropertyChanged += 
 					new PropertyChangedHandler(RetargetAction_PropertyChanged);
@@ -121,6 +122,9 @@ namespace LANRITEC.GUI.Internal
 		/// <param name="pca">The property changed argument.</param>
 		private void RetargetAction_PropertyChanged(object sender, PropertyChangedArgs pca)
 		{
+			// The menu item follows the handler of the active part.
+			if (pca.Name == ENABLED)
+				this.Enabled = this.retargetAction.Enabled;
 		}
 		/// <summary>
 		/// Respond to selection change events sent by the layout.
