@@ -13,6 +13,7 @@ using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.GUI;
+using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Metrics.Calculate;
 using NPOI.HSSF.UserModel;
@@ -239,6 +240,12 @@ namespace Obdevo.Tests
 					foreach (XPTable.Models.Cell cell in row.Cells)
 						found |= cell.Text == "Check order";
 				Assert.True(found, "the task has a row");
+				// select all and copy: the table as tab-separated text on the clipboard
+				IActionBars bars = ((AnalysisEditor)editor).EditorSite.ActionBars;
+				Assert.True(bars.GetGlobalActionHandler("copy").Enabled);
+				bars.GetGlobalActionHandler("selectAll").Run();
+				bars.GetGlobalActionHandler("copy").Run();
+				Assert.Contains("Check order\t30m\t5h", System.Windows.Forms.Clipboard.GetText());
 			}
 			finally
 			{
