@@ -103,6 +103,7 @@ namespace LANRITEC.GUI.Log
 			this.textDetails.ScrollBars = ScrollBars.Both;
 			this.textDetails.WordWrap = false;
 			this.textDetails.Name = "textDetails";
+			this.textDetails.TabIndex = 1;
 			// 
 			// buttonClose
 			// 
@@ -112,11 +113,11 @@ namespace LANRITEC.GUI.Log
 			this.buttonClose.Size = new System.Drawing.Size(75, 26);
 			this.buttonClose.Text = LogPlugin.Message.GetString("Dialog.Close");
 			this.buttonClose.Name = "buttonClose";
+			this.buttonClose.TabIndex = 0;
 			this.buttonClose.Click += new EventHandler(this.buttonClose_Click);
 			// 
 			// DisplayEntryDialog
 			// 
-			this.ActiveControl = this.buttonClose;
 			this.CancelButton = this.buttonClose;
 			this.ClientSize = new System.Drawing.Size(520, 354);
 			this.Controls.AddRange(new System.Windows.Forms.Control[] {

@@ -96,7 +96,14 @@ namespace Obdevo.Tests
 				XPTable.Models.RowCollection rows = ((XPTable.Models.Table)view.Control).TableModel.Rows;
 				Platform.Log(new Status(StatusSeverities.Error, "Test", 0, "shown", null));
 				int count = rows.Count;
-				Assert.Equal("shown", ((LogEntry)rows[count - 1].Tag).Message);
+				LogEntry shown = (LogEntry)rows[count - 1].Tag;
+				Assert.Equal("shown", shown.Message);
+				// Its details, as a double-click shows them.
+				using (DisplayEntryDialog details = new DisplayEntryDialog(shown))
+				{
+					details.Show();
+					Assert.Contains("shown", ((System.Windows.Forms.TextBox)details.Controls[2]).Text);
+				}
 				LogViewSettings.ShowErrors = false;
 				Platform.Log(new Status(StatusSeverities.Error, "Test", 0, "hidden", null));
 				Assert.Equal(count, rows.Count);
