@@ -11,7 +11,8 @@ namespace LANRITEC.Core.Runtime.Preferences
 	/// <c>&lt;preferences&gt;&lt;section name="s"&gt;&lt;entry name="e"&gt;value&lt;/entry&gt;...</c>.
 	/// Values are stored as text in the invariant culture (through the type's TypeConverter for
 	/// types such as Rectangle or Color). The file is read on first use and written after every
-	/// change; a missing file counts as empty.
+	/// change; a missing file counts as empty. Reading an entry that is missing, with a default,
+	/// creates it with the default.
 	/// </summary>
 	public class XMLPreferences : IPreferences
 	{
@@ -88,8 +89,7 @@ namespace LANRITEC.Core.Runtime.Preferences
 
 		public string GetValue(string section, string entry, string defaultValue)
 		{
-			object value = GetValue(section, entry);
-			return value == null ? defaultValue : (string)value;
+			return GetValue<string>(section, entry, defaultValue);
 		}
 
 		public bool GetValue(string section, string entry, bool defaultValue)
@@ -115,8 +115,14 @@ namespace LANRITEC.Core.Runtime.Preferences
 		public T GetValue<T>(string section, string entry, T defaultValue)
 		{
 			string text = GetValue(section, entry) as string;
+			// A missing entry is created with the default, unless the preferences are read-only
+			// (so reading them once sets up their defaults).
 			if (text == null)
+			{
+				if (!readOnly && defaultValue != null)
+					SetValue(section, entry, defaultValue);
 				return defaultValue;
+			}
 			try
 			{
 				if (typeof(T) == typeof(string) || typeof(T) == typeof(object))
