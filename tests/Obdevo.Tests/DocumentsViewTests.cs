@@ -3,6 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LANRITEC.Core.AssociatedDocuments;
+using LANRITEC.Core.Resources;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
@@ -41,6 +44,12 @@ namespace Obdevo.Tests
 		public void ADocumentIsAddedAndRemovedThroughTheViewsActions()
 		{
 			DocumentsCase.AddAndRemove(root);
+		}
+
+		[Fact]
+		public void AnObjectPickedInTheDialogsProjectTreeIsAnsweredAsItsXPath()
+		{
+			DocumentsCase.ProjectTree(root);
 		}
 	}
 
@@ -87,6 +96,32 @@ namespace Obdevo.Tests
 			finally
 			{
 				layout.CloseEditor(editor, false);
+			}
+		}
+
+		public static void ProjectTree(string root)
+		{
+			GuiWorkbench.EnsureOpen();
+			IProject project = ResourcesPlugin.Workspace.CreateProject(Path.Combine(root, "Data"));
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			try
+			{
+				File.WriteAllText(Path.Combine(project.RootFolder.URI, "notes.txt"), "notes");
+				IFile notes = ModelTests.Sample.AddFile(project, "notes.txt");
+				AssociatedDocumentDialog dialog = new AssociatedDocumentDialog("", project.RootFolder);
+				Answer(d =>
+				{
+					((Button)d.Controls["showProjectTreeButton"]).PerformClick();
+					TreeView tree = (TreeView)d.Controls["projectTree"];
+					tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "notes");
+				});
+				Assert.Equal(DialogResult.OK, dialog.ShowDialog(LANRITEC.GUI.Plugin.GUIPlugin.Workbench as Form));
+				Assert.Equal(project.GetXPath(notes), dialog.AssociatedDocument);
+				Assert.Same(notes, project.EvaluateXPath(dialog.AssociatedDocument));
+			}
+			finally
+			{
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
 			}
 		}
 

@@ -43,6 +43,8 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 		{
 			get
 			{
+				if (closedDocument != null)
+					return closedDocument;
 				// A tree selection that maps to an XPath wins over the typed text; anything else
 				// falls back to the text box.
 				if (viewer != null && !viewer.Selection.IsEmpty)
@@ -182,6 +184,16 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
             this.ResumeLayout(false);
 		}
 
+		/// <summary>
+		/// Keeps the answer as the dialog closes: under Mono a closed dialog's tree loses its
+		/// selection with its window.
+		/// </summary>
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			closedDocument = AssociatedDocument;
+			base.OnFormClosed(e);
+		}
+
 		private void buttonBrowse_Click(object sender, EventArgs e)
 		{
 			string fileName = cmbDocumentName.Text;
@@ -250,6 +262,7 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 		public const string DisclosureSuffix = " >>";
 
 		private TreeViewer			viewer;
+		private string				closedDocument;
 
 		#region UI components declaration
 
