@@ -1759,7 +1759,7 @@ namespace LANRITEC.GUI.Categories {
         }
 
         /// <summary>
-        /// Checks only the first selected row and its first selected cell. Only the id column is
+        /// Checks only the first selected row and its focused cell. Only the id column is
         /// checked: its text must not match another category's id in the same set, the category
         /// itself excluded.
         /// </summary>
@@ -1768,9 +1768,11 @@ namespace LANRITEC.GUI.Categories {
             if (rows == null || rows.Length == 0) return;
 
             Row row = rows[0];
-            Cell[] cells = row.SelectedItems;
-            if (cells == null || cells.Length == 0) return;
-            Cell cell = cells[0];
+            // The focused cell: with full-row selection every cell of the row is selected, the
+            // image cell first.
+            int column = this.categoryListTable.FocusedCell.Column;
+            if (column < 0 || column >= row.Cells.Count) return;
+            Cell cell = row.Cells[column];
             
             Category category = row.Tag as Category;
             if (category == null) return;
@@ -1802,9 +1804,11 @@ namespace LANRITEC.GUI.Categories {
             if (rows == null || rows.Length == 0) return;
 
             Row row = rows[0];
-            Cell[] cells = row.SelectedItems;
-            if (cells == null || cells.Length == 0) return;
-            Cell cell = cells[0];
+            // The focused cell: with full-row selection every cell of the row is selected, the
+            // image cell first.
+            int column = this.categoryListTable.FocusedCell.Column;
+            if (column < 0 || column >= row.Cells.Count) return;
+            Cell cell = row.Cells[column];
             
             Category category = row.Tag as Category;
             if (category == null) return;
