@@ -28,10 +28,30 @@ namespace LANRITEC.GUI.VersionControl
 		#endregion
 
 		#region Event Processing
+		/// <summary>
+		/// CvsManager raises its state changes on the threads of the CVS jobs; viewers update their
+		/// labels (and overlay images) only on the workbench's thread, so the change is passed on
+		/// there. A viewer whose control had no handle yet took a job thread's call as its own
+		/// and updated the text but not the image.
+		/// </summary>
 		protected void CvsManager_StateChanged(object sender, CvsStateChangedArgs args)
 		{
-			OnChanged(args.Resource);
+			System.Windows.Forms.Form workbench = null;
+			try
+			{
+				workbench = LANRITEC.GUI.Plugin.GUIPlugin.Workbench as System.Windows.Forms.Form;
+			}
+			catch (CoreException)
+			{
+				// No workbench (a test calling the decorator directly): raised where it came.
+			}
+			if (workbench != null && !workbench.IsDisposed && workbench.IsHandleCreated && workbench.InvokeRequired)
+				workbench.BeginInvoke(new ChangedDelegate(OnChanged), new object[] { args.Resource });
+			else
+				OnChanged(args.Resource);
 		}
+
+		private delegate void ChangedDelegate(object element);
 		#endregion
 
 		#region ILightLabelDecorator methods

@@ -57,6 +57,9 @@ namespace Obdevo.Tests
 		public void DecoratorShowsTheRevisionAndTheState() { using (CvsScenario s = new CvsScenario()) s.DecoratorShowsTheRevisionAndTheState(); }
 
 		[Fact]
+		public void TreeShowsTheStateOverlayOnTheSelectedProject() { using (CvsScenario s = new CvsScenario()) s.TreeShowsTheStateOverlayOnTheSelectedProject(); }
+
+		[Fact]
 		public void TrialLetsTheActionsRunForSmallProjectsOnly() { using (CvsScenario s = new CvsScenario()) s.TrialLetsTheActionsRunForSmallProjectsOnly(); }
 
 		[Fact]
@@ -323,6 +326,57 @@ namespace Obdevo.Tests
 			File.SetLastWriteTimeUtc(notes.URI, DateTime.UtcNow.AddMinutes(1));
 			CvsManager.ForceIsInCvs(notes);
 			Assert.Equal("Modified", ((ImageRegistryImageDescriptor)Decorate(notes).Overlay).Key);
+		}
+
+		/// <summary>
+		/// The image the tree shows for a node while it is selected.
+		/// </summary>
+		static System.Drawing.Bitmap SelectedImage(TreeView tree, TreeNode node)
+		{
+			int index = node.SelectedImageIndex >= 0 ? node.SelectedImageIndex : tree.ImageList.Images.IndexOfKey(node.SelectedImageKey);
+			Assert.True(index >= 0);
+			return (System.Drawing.Bitmap)tree.ImageList.Images[index];
+		}
+
+		/// <summary>
+		/// The project is in a tree labelled as the navigator's (the workbench's decorators over
+		/// the workbench images) and selected before it is shared: once shared, the state change
+		/// the CVS manager raises redraws it with the up-to-date overlay (a green corner at the
+		/// top left), the image shown while selected included.
+		/// </summary>
+		public void TreeShowsTheStateOverlayOnTheSelectedProject()
+		{
+			GuiWorkbench.EnsureOpen();
+			IProject alpha = Project(Path.Combine(root, "a", "Alpha"));
+			AddFile(alpha, "notes.txt", "first line\n");
+			TreeViewer viewer = new TreeViewer();
+			TreeView tree = (TreeView)viewer.Control;
+			try
+			{
+				viewer.ContentProvider = new LANRITEC.GUI.Model.BaseWorkbenchContentProvider();
+				viewer.LabelProvider = new DecoratingLabelProvider(new WorkbenchImageListLabelProvider(), LANRITEC.GUI.Plugin.GUIPlugin.Workbench.DecoratorManager as ILabelDecorator);
+				viewer.Input = ResourcesPlugin.Workspace;
+				TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Tag == alpha);
+				tree.SelectedNode = node;
+				System.Drawing.Color before = SelectedImage(tree, node).GetPixel(2, 2);
+
+				CvsDefaults.FillLogMessage("shared");
+				IStatus status = new ImportCommand(Connection(CvsServer.Password), alpha).Execute(null);
+				Assert.True(status.IsOK, status.Message);
+				CvsManager.ForceIsInCvs(alpha);
+				Application.DoEvents();
+
+				Assert.Same(node, tree.SelectedNode);
+				Assert.Equal("Alpha 1.1", node.Text);
+				System.Drawing.Color after = SelectedImage(tree, node).GetPixel(2, 2);
+				Assert.NotEqual(before, after);
+				Assert.True(after.G > 120 && after.R < 100 && after.A > 200, after.ToString());
+			}
+			finally
+			{
+				viewer.Dispose();
+				tree.Dispose();
+			}
 		}
 
 		public void TrialLetsTheActionsRunForSmallProjectsOnly()

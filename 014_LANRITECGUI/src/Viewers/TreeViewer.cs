@@ -245,8 +245,14 @@ namespace LANRITEC.GUI.Viewers
 					if (img != null)
 						tree.ImageList.Images.Add(key, img);
 				}
-				node.ImageKey = key;
-				node.SelectedImageKey = key;
+				// Set by index: Mono draws a selected node with an earlier SelectedImageIndex
+				// before a SelectedImageKey, so a node keeps its first image while selected.
+				int index = tree.ImageList.Images.IndexOfKey(key);
+				if (index >= 0)
+				{
+					node.ImageIndex = index;
+					node.SelectedImageIndex = index;
+				}
 			}
 		}
 
