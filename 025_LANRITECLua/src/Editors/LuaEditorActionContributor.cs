@@ -65,7 +65,6 @@ namespace LANRITEC.Lua.Editors
 				Identifier = "LANRITEC.Lua.Editors.Run";
 				Text = "&Run";
 				Description = "Run the script";
-				Accelerator = System.Windows.Forms.Keys.F5;
 				Enabled = false;
 			}
 
@@ -104,7 +103,6 @@ namespace LANRITEC.Lua.Editors
 				Identifier = "LANRITEC.Lua.Editors.Stop";
 				Text = "&Stop";
 				Description = "Stop the running script";
-				Accelerator = System.Windows.Forms.Keys.Shift | System.Windows.Forms.Keys.F5;
 				Enabled = false;
 			}
 
