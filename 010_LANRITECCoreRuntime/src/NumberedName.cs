@@ -62,12 +62,12 @@ namespace LANRITEC.Core.Runtime
 
 	/// <summary>
 	/// Bits of a model tree's visibility mask for what is shown besides the model elements (the
-	/// model's own bits end at 0x0040).
+	/// model's own bits end at 0x0040): the BPMN tree's SHOW_PROPERTIES and SHOW_CONNECTORS.
 	/// </summary>
 	public static class ModelTreeVisibilityMasks
 	{
 		public const long Properties = 0x0080;
-		public const long Connections = 0x0100;
+		public const long Connections = 0x0200;
 	}
 
 	/// <summary>
