@@ -214,6 +214,13 @@ namespace LANRITEC.GUI.Editors.BPMN
 			{
 				RegisterEditor(false);
 				HookTree(false);
+				// The objects forget this editor's adapters, so later readers (an export, another
+				// editor) don't get adapters of a closed canvas.
+				if (diagramAdapter != null)
+				{
+					PurgeAdaptersCache(diagramAdapter.AllChildren);
+					diagram.SetSessionProperty(DeDaFactory.PropNameAdapter, null);
+				}
 			}
 			if (layoutManager != null)
 				layoutManager.Dispose();

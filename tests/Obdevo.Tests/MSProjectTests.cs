@@ -9,6 +9,7 @@ using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.Export.MSProject;
 using LANRITEC.GUI.Dialogs.Wizard;
+using LANRITEC.GUI.Editors;
 using LANRITEC.Metrics;
 using LANRITEC.Metrics.Properties.Time;
 using Microsoft.Office.Interop.MSProject;
@@ -62,6 +63,9 @@ namespace Obdevo.Tests
 			m.Flow(pack, m.End);
 			TotalTime(m.Check, TimeSpan.FromMinutes(90));
 			TotalTime(m.Ship, TimeSpan.FromHours(2));
+
+			// looked at in the editor and closed: the export reads the diagram from the model, laid out
+			GuiWorkbench.Layout.CloseEditor(EditorHelper.OpenEditor(m.Diagram), false);
 
 			// the wizard as the user leaves it: a new project
 			Exporter exporter = new Exporter(m.Diagram);
