@@ -60,6 +60,9 @@ namespace Obdevo.Tests
 		public void TreeShowsTheStateOverlayOnTheSelectedProject() { using (CvsScenario s = new CvsScenario()) s.TreeShowsTheStateOverlayOnTheSelectedProject(); }
 
 		[Fact]
+		public void ActionsOnAProjectNotSharedSaySo() { using (CvsScenario s = new CvsScenario()) s.ActionsOnAProjectNotSharedSaySo(); }
+
+		[Fact]
 		public void TrialLetsTheActionsRunForSmallProjectsOnly() { using (CvsScenario s = new CvsScenario()) s.TrialLetsTheActionsRunForSmallProjectsOnly(); }
 
 		[Fact]
@@ -377,6 +380,44 @@ namespace Obdevo.Tests
 				viewer.Dispose();
 				tree.Dispose();
 			}
+		}
+
+		/// <summary>
+		/// Commit, update, history and disconnect on a project that was never shared each tell
+		/// the user so in one message box and do nothing else (they ended without a word).
+		/// </summary>
+		public void ActionsOnAProjectNotSharedSaySo()
+		{
+			GuiWorkbench.EnsureOpen();
+			IProject local = Project(Path.Combine(root, "l", "Local"));
+			IFile notes = AddFile(local, "notes.txt", "x\n");
+			List<string> texts = new List<string>();
+			using (ModalAnswer answer = new ModalAnswer(delegate(Form form)
+			{
+				if (form.GetType().Name != "MessageBoxForm")
+					return false;
+				texts.Add(MessageText(form));
+				form.DialogResult = DialogResult.OK;
+				return true;
+			}))
+			{
+				Assert.Null(LANRITEC.GUI.VersionControl.Actions.CommitAction.PerformCommit(local));
+				LANRITEC.GUI.VersionControl.Actions.UpdateAction.PerformUpdate(notes);
+				LANRITEC.GUI.VersionControl.Actions.LogAction.PerformLog(notes);
+				LANRITEC.GUI.VersionControl.Actions.DisconnectAction.PerformDisconnect(local);
+			}
+			Assert.Equal(4, texts.Count);
+			Assert.All(texts, text => Assert.StartsWith("Local is not shared in a CVS repository.", text));
+			Assert.False(Directory.Exists(Path.Combine(local.RootFolder.URI, "CVS")));
+		}
+
+		/// <summary>
+		/// The text a Mono message box shows (kept in a field, not in a control).
+		/// </summary>
+		static string MessageText(Form form)
+		{
+			System.Reflection.FieldInfo field = form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			return field == null ? string.Empty : field.GetValue(form) as string ?? string.Empty;
 		}
 
 		public void TrialLetsTheActionsRunForSmallProjectsOnly()

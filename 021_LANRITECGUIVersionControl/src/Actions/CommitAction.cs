@@ -164,7 +164,7 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 			// Try to get the cvs settings for this node
 			CvsConnectionString cstr = CvsManager.GetCvsString (nodeToCommit);
 
-			if (!cstr.IsValid) return null;
+			if (!CvsActionUtil.IsShared (nodeToCommit)) return null;
 			
 			// Save all Editors
 			bool edResult = DialogHelper.SaveAndCloseEditors (nodeToCommit);

@@ -18,6 +18,24 @@ namespace LANRITEC.GUI.VersionControl.Actions
 	public sealed class CvsActionUtil
 	{
 		/// <summary>
+		/// Whether the node's project is shared in a repository; when it is not, says so (the
+		/// CVS pop-up menu offers commit, update, history and disconnect on every project, and
+		/// they ended without a word on one not shared).
+		/// </summary>
+		public static bool IsShared(IWorkspaceNode node)
+		{
+			if (node == null)
+				return false;
+			if (CvsManager.GetCvsString(node).IsValid)
+				return true;
+			IProject project = node as IProject ?? (node is IProjectNode ? ((IProjectNode)node).Project : null);
+			MessageBox.Show(DialogHelper.WorkbenchWindow,
+				CvsGuiPlugin.Message.Format("Message.Actions.All.NotShared", project != null ? project.Name : node.Name),
+				DialogHelper.WorkbenchTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return false;
+		}
+
+		/// <summary>
 		/// Refreshes the cached source-control state of a node after a command and posts a
 		/// workspace change. A null node is ignored.
 		/// </summary>

@@ -25,8 +25,8 @@ namespace LANRITEC.GUI.VersionControl.Actions
 			if( ! VersionControl.Util.SettingsHelper.DefaultSettings(true) && ! VersionControl.Util.SettingsHelper.CanWorkInTrial(node, true) ) return;
 			// get connection string
 			CvsConnectionString cstr = Core.VersionControl.CvsManager.GetCvsString( node );
-			// return if does not have cvs string
-			if( ! cstr.IsValid ) return;
+			// return if does not have cvs string (the user is told)
+			if( ! CvsActionUtil.IsShared( node ) ) return;
 
 			// if project not in cvs
 			if( null == CvsManager.ForceIsInCvs( node ) )

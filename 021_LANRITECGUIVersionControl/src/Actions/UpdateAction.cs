@@ -270,8 +270,8 @@ namespace LANRITEC.GUI.VersionControl.Actions
 
 			// retrieve cvs string for manager
 			CvsConnectionString		cstr		= CvsManager.GetCvsString(node);
-			// Nothing is shown when the connection string is invalid; the action just ends.
-			if (!cstr.IsValid)
+			// A project not shared is told so, and the action ends.
+			if (!CvsActionUtil.IsShared(node))
 				return;
 
 			// check if folder is not managed by CVS

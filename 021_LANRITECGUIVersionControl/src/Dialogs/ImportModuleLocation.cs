@@ -247,8 +247,10 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 					prevModuleAlias = connectionString.ModuleAlias;
 					UpdateIsFinished();
 					break;
+				// The wizard heeds the answer to Finish (sent to the page shown), not to
+				// WizardFinished (sent to every page as it closes).
 				case DialogMessage.WizardNext:
-				case DialogMessage.WizardFinished:
+				case DialogMessage.Finish:
 					// Values must be saved first: ValidateData reads the path and alias back from
 					// the connection string, not from the controls.
 					if (! SaveContents())
@@ -358,7 +360,8 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 
 		/// <summary>
 		/// Creates the module folder under the project path; any failure becomes an error status
-		/// that carries the exception. An existing folder is not an error.
+		/// that carries the exception. An existing empty folder is not an error; one with files
+		/// (another project, or this module checked out before) is refused.
 		/// </summary>
 		private IStatus ValidateData()
 		{
@@ -368,6 +371,9 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 			try
 			{
 				string moduleLocation = Path.Combine(connectionString.ProjectPath, connectionString.ModuleAlias);
+				if (Directory.Exists(moduleLocation) && Directory.GetFileSystemEntries(moduleLocation).Length > 0)
+					return new Status(StatusSeverities.Error, "LANRITEC.GUI.VersionControl", 0,
+						CvsGuiPlugin.Message.Format("Message.Dialogs.ImportModuleLocation.FolderNotEmpty", moduleLocation), null);
 				Directory.CreateDirectory(moduleLocation);
 			}
 			catch (Exception e)

@@ -198,8 +198,9 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 					UpdateIsFinished();
 					break;
 				// Only Finish is validated here, because the repository check runs a remote
-				// listing.
-				case DialogMessage.WizardFinished:
+				// listing. The wizard heeds the answer to Finish (sent to the page shown), not to
+				// WizardFinished (sent to every page as it closes).
+				case DialogMessage.Finish:
 					if (! SaveContents())
 						return false;
 

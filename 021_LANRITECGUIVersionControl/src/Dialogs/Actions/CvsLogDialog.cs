@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -33,6 +34,16 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Actions {
 			this.Icon = DialogHelper.WorkbenchForm.Icon;
 			this.labelFileName.Text = this.fileName;
 			this.textLogMessage.Text = this.logMessage;
+		}
+
+		/// <summary>
+		/// The log opens unselected with the Close button focused (the read-only text took the
+		/// first focus and showed all of its text selected).
+		/// </summary>
+		protected override void OnShown(EventArgs e) {
+			base.OnShown(e);
+			this.textLogMessage.Select(0, 0);
+			this.buttonClose.Focus();
 		}
 
 		/// <summary>
