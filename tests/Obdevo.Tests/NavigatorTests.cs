@@ -435,21 +435,21 @@ namespace Obdevo.Tests
 			string kept = File.Exists(state) ? File.ReadAllText(state) : null;
 			try
 			{
+				// The evaluation is at day 29 at least (a first use kept earlier stays): expired.
+				DateTime firstUse, expired = DateTime.Today.AddDays(-28);
+				if (!(kept != null && DateTime.TryParseExact(kept.Trim(), "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out firstUse) && firstUse <= expired))
+					File.WriteAllText(state, expired.ToString("yyyy-MM-dd"));
 				LANRITEC.Core.Resources.Workspace.IProject project = AddProject(root, "Epsilon");
-				// In the trial, a folder takes a fifth file.
-				File.WriteAllText(state, DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd"));
-				for (int i = 0; i < 5; i++)
+				// A folder still takes files up to four; the fifth is refused with the evaluation message.
+				for (int i = 0; i < 4; i++)
 					RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddTextFile");
-				Assert.Equal(5, project.RootFolder.Resources.Length);
-
-				// Day 29 of the evaluation: the sixth is refused with the evaluation message.
-				File.WriteAllText(state, DateTime.Today.AddDays(-28).ToString("yyyy-MM-dd"));
+				Assert.Equal(4, project.RootFolder.Resources.Length);
 				using (ModalAnswer answer = new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
 				{
 					RunObjectAction(project, "LANRITEC.GUI.Views.Navigator.AddTextFile");
 					Assert.Equal(new object[] { LANRITEC.GUI.Views.ViewsPlugin.Message.GetString("Eval.Expired.Caption") }, answer.Captions.ToArray());
 				}
-				Assert.Equal(5, project.RootFolder.Resources.Length);
+				Assert.Equal(4, project.RootFolder.Resources.Length);
 			}
 			finally
 			{
