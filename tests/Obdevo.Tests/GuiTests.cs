@@ -171,6 +171,52 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void FocusInsideAViewOrEditorMakesItTheActivePart()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IEditor editor = layout.OpenEditor(new ObjectEditorInput("focus.guitest"), "Obdevo.Tests.Gui.TextEditor");
+			try
+			{
+				layout.ShowView("Obdevo.Tests.Gui.NotesView");
+				IView notes = layout.GetView("Obdevo.Tests.Gui.NotesView");
+				// A click in a control gives it the focus; each move of the focus activates its part,
+				// and the editor's menu is enabled while the editor is the active part.
+				for (int i = 0; i < 2; i++)
+				{
+					notes.Control.Focus();
+					Assert.Same(notes, layout.ActivePart);
+					Assert.False(EditorMenuItemEnabled());
+					editor.Control.Focus();
+					Assert.Same(editor, layout.ActivePart);
+					Assert.True(EditorMenuItemEnabled());
+				}
+			}
+			finally
+			{
+				layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// Opens the test editor's menu in the menu bar, as a click does, and reads its first item.
+		/// </summary>
+		private static bool EditorMenuItemEnabled()
+		{
+			foreach (Control c in DefaultWorkbench.Instance.Controls)
+				if (c is MenuStrip)
+					foreach (ToolStripItem item in ((MenuStrip)c).Items)
+						if (item.Text == "&Text")
+						{
+							ToolStripMenuItem menu = (ToolStripMenuItem)item;
+							menu.ShowDropDown();
+							bool enabled = menu.DropDownItems[0].Enabled;
+							menu.HideDropDown();
+							return enabled;
+						}
+			throw new InvalidOperationException("no editor menu");
+		}
+
+		[Fact]
 		public void AnEditInThePropertiesViewIsUndoneToTheValueBeforeIt()
 		{
 			GuiWorkbench.EnsureOpen();

@@ -32,8 +32,8 @@ namespace LANRITEC.GUI.Workbench
 			UpdateActionSets(part);
 			if (part is IEditor)
 				UpdateTopEditor(part as IEditor);
-			else
-				ActivateEditorBars(topEditor, false);
+			// The top editor's bars come on again when it is activated anew after a view.
+			ActivateEditorBars(topEditor, part == topEditor);
 			layout.UpdateActionBars();
 		}
 

@@ -304,6 +304,43 @@ namespace WeifenLuo.WinFormsUI.Docking
 				OnVisibleChanged(EventArgs.Empty);
 		}
 
+		/// <summary>
+		/// A control inside the content that takes the focus (a click, the Tab key) makes the content
+		/// the panel's active content. Mono raises Enter only inside the nearest form (the docked
+		/// content), so the pane's Enter misses the focus moving from one content into another.
+		/// </summary>
+		protected override void OnControlAdded(ControlEventArgs e)
+		{
+			base.OnControlAdded(e);
+			WatchFocus(e.Control);
+		}
+
+		private static void WatchFocus(Control control)
+		{
+			control.GotFocus -= Child_GotFocus;
+			control.GotFocus += Child_GotFocus;
+			control.ControlAdded -= Child_ControlAdded;
+			control.ControlAdded += Child_ControlAdded;
+			foreach (Control child in control.Controls)
+				WatchFocus(child);
+		}
+
+		private static void Child_ControlAdded(object sender, ControlEventArgs e)
+		{
+			WatchFocus(e.Control);
+		}
+
+		private static void Child_GotFocus(object sender, EventArgs e)
+		{
+			Control control = (Control)sender;
+			while (control != null && !(control is DockContent))
+				control = control.Parent;
+			DockContent content = (DockContent)control;
+			if (content != null && content.dockPanel != null && !content.dockPanel.ChangingActiveContent &&
+				content.dockPanel.ActiveContent != content)
+				content.Activate();
+		}
+
 		protected override void OnTextChanged(EventArgs e)
 		{
 			base.OnTextChanged(e);

@@ -22,6 +22,7 @@ namespace WeifenLuo.WinFormsUI.Docking
 		private FloatWindow floatWindow;
 		private DockContent activeContent;
 		private DockContent lastActiveDocument;
+		private bool changingActiveContent;
 		private DocumentStyle documentStyle = DocumentStyle.DockingMdi;
 		private bool showDocumentIcon;
 
@@ -314,10 +315,27 @@ namespace WeifenLuo.WinFormsUI.Docking
 			{
 				activeContent = content;
 				RefreshStrips();
-				if (ActiveContentChanged != null)
-					ActiveContentChanged(this, EventArgs.Empty);
+				bool outer = changingActiveContent;
+				changingActiveContent = true;
+				try
+				{
+					if (ActiveContentChanged != null)
+						ActiveContentChanged(this, EventArgs.Empty);
+				}
+				finally
+				{
+					changingActiveContent = outer;
+				}
 			}
 			CheckActiveDocument();
+		}
+
+		/// <summary>
+		/// True while ActiveContentChanged runs: the focus that its handlers move activates nothing.
+		/// </summary>
+		internal bool ChangingActiveContent
+		{
+			get { return changingActiveContent; }
 		}
 
 		private void CheckActiveDocument()
