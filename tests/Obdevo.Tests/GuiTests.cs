@@ -361,6 +361,13 @@ namespace Obdevo.Tests
 				return;
 			// The workbench plug-in starts first, as when the platform runs its application.
 			Platform.GetPlugin("LANRITEC.GUI");
+			// As the application's Runnable does, an exception in a window's message is logged
+			// (without its error dialog): unhandled, Mono ends the application, which closes and
+			// disposes the workbench under the tests that follow, or waits in a modal dialog.
+			Application.ThreadException += delegate(object sender, ThreadExceptionEventArgs e)
+			{
+				LANRITEC.GUI.Plugin.GUIPlugin.Log(new Status(StatusSeverities.Error, "LANRITEC.GUI", 0, "An exception occured in a window's message.", e.Exception));
+			};
 			DefaultWorkbench workbench = DefaultWorkbench.Instance;
 			workbench.InitializeWorkbench();
 			layout = (DefaultWorkbenchLayout)workbench.WorkbenchLayout;
