@@ -15,23 +15,13 @@ namespace LANRITEC.GUI.Log
 		private System.Windows.Forms.Label labelSeverity;
 		private System.Windows.Forms.TextBox textDetails;
 		private System.Windows.Forms.Button buttonClose;
-		private LogEntry entry;
 
 		public DisplayEntryDialog(LogEntry entry)
 		{
-			this.entry = entry;
 			InitializeComponent();
 			pictureSeverity.Image = LogEntryLabelProvider.GetSeverityImage(entry.Severity).CreateImage();
 			labelSeverity.Text = string.Format("{0}: {1}", entry.SeverityText, FirstLine(entry.Message));
 			textDetails.Text = Details(entry, 0);
-		}
-
-		/// <summary>
-		/// The entry shown.
-		/// </summary>
-		public LogEntry Entry
-		{
-			get { return entry; }
 		}
 
 		private static string FirstLine(string text)
