@@ -18,7 +18,7 @@ namespace LANRITEC.Lua
             // Both preferences default to off and empty, so nothing runs until a startup script is
             // configured and enabled.
             bool runit = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "RunStartupScript", false);
-            string startup = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "DefaultScript", "");
+            string startup = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences.GetValue("LANRITEC.Lua.Preferences", "StartupScript", "");
             IFile file;
             LuaExecute job;
             if (!runit)

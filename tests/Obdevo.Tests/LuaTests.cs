@@ -207,7 +207,7 @@ end");
 			string mark = Path.Combine(scratch.Root, "started.txt");
 			IFile script = scratch.AddFile("startup.lua", "local f = io.open([[" + mark + "]], 'w') f:write(ToNETString(Program.Name)) f:close()");
 			GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "RunStartupScript", true);
-			GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "DefaultScript", script.URI);
+			GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.Lua.Preferences", "StartupScript", script.URI);
 			try
 			{
 				new LuaPluginStartup().RunAtStartup();

@@ -10,7 +10,7 @@ namespace LANRITEC.Lua.Preferences
 	/// </summary>
 	public class LuaPreferencePage : AbstractPreferencePage
 	{
-		/// <summary>Preference section of the plug-in; the entries are named after the container's properties.</summary>
+		/// <summary>Preference section of the plug-in, with the entries LuaPluginStartup reads.</summary>
 		public const string Section = "LANRITEC.Lua.Preferences";
 
 		private PropertyGrid grid = new PropertyGrid();
@@ -31,14 +31,14 @@ namespace LANRITEC.Lua.Preferences
 
 		protected override void LoadFromPreferences()
 		{
-			prefs.DefaultScript = GUIPlugin.Workbench.Preferences.GetValue(Section, "DefaultScript", "");
+			prefs.DefaultScript = GUIPlugin.Workbench.Preferences.GetValue(Section, "StartupScript", "");
 			prefs.RunStartupScript = GUIPlugin.Workbench.Preferences.GetValue(Section, "RunStartupScript", false);
 			grid.Refresh();
 		}
 
 		protected override void SaveToPreferences()
 		{
-			GUIPlugin.Workbench.Preferences.SetValue(Section, "DefaultScript", prefs.DefaultScript ?? "");
+			GUIPlugin.Workbench.Preferences.SetValue(Section, "StartupScript", prefs.DefaultScript ?? "");
 			GUIPlugin.Workbench.Preferences.SetValue(Section, "RunStartupScript", prefs.RunStartupScript);
 		}
 
