@@ -80,11 +80,6 @@ namespace Microsoft.Office.Interop.MSProject
 			this.projects = projects;
 		}
 
-		public int Count
-		{
-			get { return projects.Count; }
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return projects.GetEnumerator();

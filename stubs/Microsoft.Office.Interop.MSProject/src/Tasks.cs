@@ -53,11 +53,6 @@ namespace Microsoft.Office.Interop.MSProject
 			return project.tasks.Skip(parent.ID).TakeWhile(t => t.OutlineLevel > parent.OutlineLevel);
 		}
 
-		public int Count
-		{
-			get { return Items.Count(); }
-		}
-
 		public IEnumerator GetEnumerator()
 		{
 			return Items.GetEnumerator();
@@ -82,7 +77,7 @@ namespace Microsoft.Office.Interop.MSProject
 	{
 		private readonly Project project;
 		private double duration;
-		internal readonly List<TaskDependency> dependencies = new List<TaskDependency>();
+		internal readonly List<TaskDependency> predecessors = new List<TaskDependency>();
 
 		internal Task(Project project, string name, int outlineLevel)
 		{
@@ -141,8 +136,7 @@ namespace Microsoft.Office.Interop.MSProject
 		{
 			get
 			{
-				return string.Join(",", dependencies.Where(d => d.To == this)
-					.Select(d => d.From.ID + (d.Type == PjTaskLinkType.pjFinishStart ? "" : Suffix(d.Type))));
+				return string.Join(",", predecessors.Select(d => d.From.ID + (d.Type == PjTaskLinkType.pjFinishStart ? "" : Suffix(d.Type))));
 			}
 		}
 
@@ -176,25 +170,15 @@ namespace Microsoft.Office.Interop.MSProject
 	}
 
 	/// <summary>
-	/// The dependencies of a task (both those it follows and those that follow it).
+	/// The dependencies of a task on the tasks it follows.
 	/// </summary>
-	public class TaskDependencies : IEnumerable
+	public class TaskDependencies
 	{
 		private readonly Task task;
 
 		internal TaskDependencies(Task task)
 		{
 			this.task = task;
-		}
-
-		public int Count
-		{
-			get { return task.dependencies.Count; }
-		}
-
-		public IEnumerator GetEnumerator()
-		{
-			return task.dependencies.GetEnumerator();
 		}
 
 		/// <summary>
@@ -204,25 +188,21 @@ namespace Microsoft.Office.Interop.MSProject
 		{
 			if (From == null || From == task)
 				throw new ArgumentException("The argument value is not valid.");
-			TaskDependency dependency = new TaskDependency(From, task, Type);
-			task.dependencies.Add(dependency);
-			From.dependencies.Add(dependency);
+			TaskDependency dependency = new TaskDependency(From, Type);
+			task.predecessors.Add(dependency);
 			return dependency;
 		}
 	}
 
 	public class TaskDependency
 	{
-		internal TaskDependency(Task from, Task to, PjTaskLinkType type)
+		internal TaskDependency(Task from, PjTaskLinkType type)
 		{
 			From = from;
-			To = to;
 			Type = type;
 		}
 
 		public Task From { get; private set; }
-
-		public Task To { get; private set; }
 
 		public PjTaskLinkType Type { get; private set; }
 	}
