@@ -164,7 +164,7 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 			// Try to get the cvs settings for this node
 			CvsConnectionString cstr = CvsManager.GetCvsString (nodeToCommit);
 
-			if (!CvsActionUtil.IsShared (nodeToCommit)) return null;
+			if (!CvsActionUtil.IsShared (nodeToCommit, cstr)) return null;
 			
 			// Save all Editors
 			bool edResult = DialogHelper.SaveAndCloseEditors (nodeToCommit);

@@ -18,19 +18,17 @@ namespace LANRITEC.GUI.VersionControl.Actions
 	public sealed class CvsActionUtil
 	{
 		/// <summary>
-		/// Whether the node's project is shared in a repository; when it is not, says so (the
-		/// CVS pop-up menu offers commit, update, history and disconnect on every project, and
-		/// they ended without a word on one not shared).
+		/// Whether the node's project is shared in a repository, by the connection string
+		/// CvsManager.GetCvsString gave for the node; when it is not, says so (the CVS pop-up menu
+		/// offers commit, update, history and disconnect on every project).
 		/// </summary>
-		public static bool IsShared(IWorkspaceNode node)
+		public static bool IsShared(IWorkspaceNode node, CvsConnectionString cstr)
 		{
-			if (node == null)
-				return false;
-			if (CvsManager.GetCvsString(node).IsValid)
+			if (cstr.IsValid)
 				return true;
-			IProject project = node as IProject ?? (node is IProjectNode ? ((IProjectNode)node).Project : null);
+			IProject project = node is IProject ? (IProject)node : ((IProjectNode)node).Project;
 			MessageBox.Show(DialogHelper.WorkbenchWindow,
-				CvsGuiPlugin.Message.Format("Message.Actions.All.NotShared", project != null ? project.Name : node.Name),
+				CvsGuiPlugin.Message.Format("Message.Actions.All.NotShared", project.Name),
 				DialogHelper.WorkbenchTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return false;
 		}

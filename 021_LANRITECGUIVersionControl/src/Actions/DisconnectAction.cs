@@ -19,7 +19,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 		/// project.
 		/// </summary>
 		internal static void PerformDisconnect(IProject project) {
-			if (project == null || !CvsActionUtil.IsShared(project))
+			if (project == null || !CvsActionUtil.IsShared(project, CvsManager.GetCvsString(project)))
 				return;
 
 			DialogResult result = MessageBox.Show(CvsGuiPlugin.Message.Format("Message.Actions.Disconnect.DialogText", project.Name),

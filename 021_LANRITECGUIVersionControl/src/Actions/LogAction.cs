@@ -26,7 +26,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 			// get connection string
 			CvsConnectionString cstr = Core.VersionControl.CvsManager.GetCvsString( node );
 			// return if does not have cvs string (the user is told)
-			if( ! CvsActionUtil.IsShared( node ) ) return;
+			if( ! CvsActionUtil.IsShared( node, cstr ) ) return;
 
 			// if project not in cvs
 			if( null == CvsManager.ForceIsInCvs( node ) )

@@ -271,7 +271,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 			// retrieve cvs string for manager
 			CvsConnectionString		cstr		= CvsManager.GetCvsString(node);
 			// A project not shared is told so, and the action ends.
-			if (!CvsActionUtil.IsShared(node))
+			if (!CvsActionUtil.IsShared(node, cstr))
 				return;
 
 			// check if folder is not managed by CVS
