@@ -4,9 +4,9 @@ using System.Text;
 namespace LANRITEC.Core.VersionControl.Util
 {
 	/// <summary>
-	/// Keeps a password of a connection out of plain sight in the stored connection string: a
-	/// reversible scramble (no encryption) whose text holds neither ':' nor ';', the separators of
-	/// the stored strings.
+	/// Keeps a password of a connection out of plain sight in the stored connection string:
+	/// StringScrambler's scramble with a fixed key, whose text holds neither ':' nor ';', the
+	/// separators of the stored strings.
 	/// </summary>
 	public sealed class PasswordScrambler
 	{
@@ -14,7 +14,7 @@ namespace LANRITEC.Core.VersionControl.Util
 
 		public static string Scramble(string password)
 		{
-			return string.IsNullOrEmpty(password) ? string.Empty : Convert.ToBase64String(Mix(Encoding.UTF8.GetBytes(password), Key));
+			return StringScrambler.EncryptData(password, Key);
 		}
 
 		/// <summary>
@@ -22,33 +22,13 @@ namespace LANRITEC.Core.VersionControl.Util
 		/// </summary>
 		public static string Descramble(string scrambled)
 		{
-			if (string.IsNullOrEmpty(scrambled))
-				return string.Empty;
-			try
-			{
-				return Encoding.UTF8.GetString(Mix(Convert.FromBase64String(scrambled), Key));
-			}
-			catch (FormatException)
-			{
-				return string.Empty;
-			}
-		}
-
-		/// <summary>
-		/// XOR of the bytes with the key's characters, repeated; applied twice it gives the bytes back.
-		/// </summary>
-		internal static byte[] Mix(byte[] data, string key)
-		{
-			byte[] result = new byte[data.Length];
-			for (int i = 0; i < data.Length; i++)
-				result[i] = (byte)(data[i] ^ key[i % key.Length]);
-			return result;
+			return StringScrambler.DecryptData(scrambled, Key);
 		}
 	}
 
 	/// <summary>
-	/// Keeps a saved password of a user out of plain sight in the repository settings: the same
-	/// reversible scramble, keyed with the user name.
+	/// Keeps a saved password of a user out of plain sight in the repository settings: a
+	/// reversible scramble (no encryption), keyed with the user name.
 	/// </summary>
 	public sealed class StringScrambler
 	{
@@ -56,7 +36,7 @@ namespace LANRITEC.Core.VersionControl.Util
 		{
 			if (string.IsNullOrEmpty(data) || string.IsNullOrEmpty(key))
 				return string.Empty;
-			return Convert.ToBase64String(PasswordScrambler.Mix(Encoding.UTF8.GetBytes(data), key));
+			return Convert.ToBase64String(Mix(Encoding.UTF8.GetBytes(data), key));
 		}
 
 		/// <summary>
@@ -69,12 +49,23 @@ namespace LANRITEC.Core.VersionControl.Util
 				return string.Empty;
 			try
 			{
-				return Encoding.UTF8.GetString(PasswordScrambler.Mix(Convert.FromBase64String(data), key));
+				return Encoding.UTF8.GetString(Mix(Convert.FromBase64String(data), key));
 			}
 			catch (FormatException)
 			{
 				return string.Empty;
 			}
+		}
+
+		/// <summary>
+		/// XOR of the bytes with the key's characters, repeated; applied twice it gives the bytes back.
+		/// </summary>
+		private static byte[] Mix(byte[] data, string key)
+		{
+			byte[] result = new byte[data.Length];
+			for (int i = 0; i < data.Length; i++)
+				result[i] = (byte)(data[i] ^ key[i % key.Length]);
+			return result;
 		}
 	}
 }
