@@ -56,7 +56,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 		/// The entry of a listing line in the folder <paramref name="remotePath"/>; null for a line
 		/// of another form.
 		/// </summary>
-		public static ICvsEntry Parse(string line, string remotePath)
+		public static SimpleCvsEntry Parse(string line, string remotePath)
 		{
 			bool isDirectory = line.StartsWith("D/");
 			if (!isDirectory && !line.StartsWith("/"))
@@ -132,13 +132,8 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 		/// </summary>
 		internal static FileEntry Parse(string line, string folder)
 		{
-			bool isDirectory = line.StartsWith("D/");
-			if (!isDirectory && !line.StartsWith("/"))
-				return null;
-			string[] fields = line.Substring(isDirectory ? 2 : 1).Split('/');
-			if (fields.Length < 3 || fields[0].Length == 0)
-				return null;
-			return new FileEntry(System.IO.Path.Combine(folder, fields[0]), fields[1], ParseTimeStamp(fields[2]), isDirectory);
+			SimpleCvsEntry entry = SimpleCvsEntry.Parse(line, folder);
+			return entry == null ? null : new FileEntry(System.IO.Path.Combine(folder, entry.Name), entry.Version, ParseTimeStamp(entry.Date), entry.IsDirectory);
 		}
 
 		/// <summary>
