@@ -51,6 +51,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ShareOffersTheChangedDiagramForSavingByItsName()
+		{
+			NavigatorCase.SaveListBeforeShare(root);
+		}
+
+		[Fact]
 		public void SearchFindsATaskByRegexAndSelectsItInTheEditor()
 		{
 			NavigatorCase.SearchByRegex(root);
@@ -408,6 +414,25 @@ namespace Obdevo.Tests
 			EditLabel(second, "Orders");
 			Assert.Equal("Orders", second.Name);
 			Assert.True(Directory.Exists(Path.Combine(root, "Gamma", "Orders")));
+		}
+
+		public static void SaveListBeforeShare(string root)
+		{
+			Model m = NewModel(root, "Eta");
+			Assert.True(LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram).IsDirty);
+			ArrayList listed = new ArrayList();
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Dialogs.ListSelectionDialog))
+					return false;
+				foreach (Control c in form.Controls)
+					if (c is CheckedListBox)
+						listed.AddRange(((CheckedListBox)c).Items);
+				form.DialogResult = DialogResult.Cancel;
+				return true;
+			}))
+				Assert.False(LANRITEC.GUI.VersionControl.Util.DialogHelper.SaveAndCloseEditors(m.Project));
+			Assert.Contains(m.Diagram.Name, listed.ToArray());
 		}
 
 		public static void SearchByRegex(string root)

@@ -109,6 +109,14 @@ namespace LANRITEC.GUI.Workbench
 			return null;
 		}
 
+		/// <summary>
+		/// The title, as a list of parts shows the part (e.g. the editors offered for saving).
+		/// </summary>
+		public override string ToString()
+		{
+			return Title;
+		}
+
 		public virtual void Dispose()
 		{
 			Control control = Control;
