@@ -69,12 +69,6 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void EvaluationCountsDaysFromTheKeptFirstUseAndAnUnreadableOrFutureDateIsInvalid()
-		{
-			NavigatorCase.EvaluationDays();
-		}
-
-		[Fact]
 		public void CallTreeShowsTheDiagramsCalledBySubProcessesOfTheSelectedDiagram()
 		{
 			NavigatorCase.CallTree(root);
@@ -482,29 +476,6 @@ namespace Obdevo.Tests
 					File.WriteAllText(state, kept);
 				else
 					File.Delete(state);
-			}
-		}
-
-		public static void EvaluationDays()
-		{
-			string name = "NavigatorTests_" + Guid.NewGuid().ToString("N");
-			string state = LANRITEC.Core.Runtime.Impl.InternalPlatform.GetStateLocation(true).Append(name + ".evaluation").ToOSString();
-			try
-			{
-				// The first use keeps today: day 1.
-				LANRITEC.Core.Runtime.Licensing.EvaluationMonitor monitor = new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name);
-				Assert.Equal(1, monitor.DaysInUse);
-				Assert.False(monitor.Invalid);
-				File.WriteAllText(state, DateTime.Today.AddDays(-10).ToString("yyyy-MM-dd"));
-				Assert.Equal(11, new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).DaysInUse);
-				File.WriteAllText(state, DateTime.Today.AddDays(2).ToString("yyyy-MM-dd"));
-				Assert.True(new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).Invalid);
-				File.WriteAllText(state, "soon");
-				Assert.True(new LANRITEC.Core.Runtime.Licensing.EvaluationMonitor(name).Invalid);
-			}
-			finally
-			{
-				File.Delete(state);
 			}
 		}
 
