@@ -7,7 +7,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.Workspace;
 
 namespace LANRITEC.GUI.Views.Navigator {
-    public class ResourceWorkbenchAdapter : WorkbenchAdapter {
+    public class ResourceWorkbenchAdapter : WorkbenchAdapter, IPropertyState {
         public ResourceWorkbenchAdapter(IDelayedTreeAdapter treeAdapter)
             : base(treeAdapter) {
         }
@@ -40,6 +40,15 @@ namespace LANRITEC.GUI.Views.Navigator {
                 descriptor = ImageDescriptor.FromXmlAttribute("", "ireg:WorkspaceIcons/" + imageIndex);
 
             return descriptor;
+        }
+
+        /// <summary>
+        /// The filters of object contributions: "extension" holds for a file of that extension
+        /// (without its dot, in any case).
+        /// </summary>
+        public bool TestAttribute(object target, string name, string value) {
+            IFile file = target as IFile;
+            return name == "extension" && file != null && string.Compare(file.FileExtension, "." + value, true) == 0;
         }
     }
 }

@@ -144,6 +144,10 @@ namespace Obdevo.Tests
 				Item(fileMenu.Items, "Set as &default categories file").PerformClick();
 				fileMenu.Close();
 				Assert.Same(file, CategoriesManager.ProjectDefaultManager.GetDefault(project));
+				// Only a categories file has it (the contribution's extension filter).
+				ContextMenuStrip modelMenu = ObjectMenu(editor, new StructuredSelection(model));
+				Assert.DoesNotContain(modelMenu.Items.OfType<ToolStripMenuItem>(), i => i.Text == "Set as &default categories file");
+				modelMenu.Close();
 				CategoriesManager manager = CategoriesManager.GetManager(project);
 				// The new manager reads the file twice (its own background init and the default's
 				// change): the menu is built once the sets stay the same.

@@ -60,7 +60,7 @@ namespace LANRITEC.GUI.Views {
         public AdapterFactory ResourceWorkbenchAdapterFactory = new AdapterFactory(
             new LANRITEC.GUI.Views.Navigator.ResourceWorkbenchAdapter(
                 (IDelayedTreeAdapter)LANRITEC.Core.Resources.ResourcesPlugin.TreeAdapterFactory.Adapter),
-                new Type[] { typeof(ITreeAdapter), typeof(IWorkbenchAdapter) },
+                new Type[] { typeof(ITreeAdapter), typeof(IWorkbenchAdapter), typeof(IPropertyState) },
                 typeof(LANRITEC.Core.Resources.Workspace.IWorkspaceNode));
 
         /// <summary>
