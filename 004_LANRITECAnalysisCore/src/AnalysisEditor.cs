@@ -220,10 +220,6 @@ namespace LANRITEC.Analysis.Core
 
 			// create actions
 			CreateActions();
-			// The editor being set up is the active one: its actions start from it and follow
-			// later activations through the part events.
-			foreach (AnalysisAction action in actionMap.Values)
-				action.ActiveEditor = this;
 
 			//set templatr global actions
 			foreach (DictionaryEntry entry in actionMap)

@@ -57,10 +57,6 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 			tableControl = new StrategyTableControl(this);
 			UpdateTitle();
 			CreateActions();
-			// The editor being set up is the active one: its actions start from it and follow later
-			// activations through the part events.
-			foreach (StrategyEditorAction action in actionMap.Values)
-				action.ActiveEditor = this;
 
 			foreach (DictionaryEntry entry in actionMap) {
 				EditorSite.ActionBars.SetGlobalActionHandler(entry.Key as String, entry.Value as IAction);
