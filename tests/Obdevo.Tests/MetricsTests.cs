@@ -215,9 +215,15 @@ namespace Obdevo.Tests
 			view.viewer.CurrentSelection = new StructuredSelection(m.Check);
 			PropertyTable t = (PropertyTable)grid.SelectedObject;
 			Assert.Same(m.Check, t.Owner);
+			// The job's refresh of the grid, which rebuilds the grid's tool strip, runs on the grid's thread.
+			int uiThread = Thread.CurrentThread.ManagedThreadId, offThread = 0;
+			foreach (Control c in grid.Controls)
+				if (c is ToolStrip)
+					((ToolStrip)c).ItemAdded += delegate { if (Thread.CurrentThread.ManagedThreadId != uiThread) offThread++; };
 			Edit(grid, "Unit time", "30m");
 			Assert.True(WaitFor(() => t[P + "Time.TotalTime"].ToString() == "5h"), "total time recalculated");
 			Assert.True(WaitFor(() => Value(m.Check, "Time.UnitTime") == "30m"), "the edit is stored");
+			Assert.Equal(0, offThread);
 			Edit(grid, "Unit time", "half an hour");
 			Assert.Equal("30m", t[P + "Time.UnitTime"]);
 

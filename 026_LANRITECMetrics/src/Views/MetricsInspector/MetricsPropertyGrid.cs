@@ -72,7 +72,18 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 				return false;
 			}
 			
-			
+			/// <summary>
+			/// The metrics jobs refresh the grid from their worker thread (ManagerOperations.Fire,
+			/// the tree events they raise). The refresh rebuilds the grid's rows and tool strip, so
+			/// it runs on the grid's own thread.
+			/// </summary>
+			public override void Refresh()
+			{
+				if (InvokeRequired && IsHandleCreated)
+					BeginInvoke(new System.Windows.Forms.MethodInvoker(Refresh));
+				else
+					base.Refresh();
+			}
         }//******Fim Private Class PropertyGridViewerControl ******
 		
         private class RemoveHelper : IDisposable 
