@@ -16,7 +16,6 @@ namespace LANRITEC.Metrics
 		private Type type;
 		private string category;
 		private string description;
-		private object defaultValue;
 		private Attribute[] attributes;
 
 		public PropertySpec(string identifier, string name, Type type, string category, string description, object defaultValue)
@@ -26,7 +25,6 @@ namespace LANRITEC.Metrics
 			this.type = type != null ? type : typeof(string);
 			this.category = category;
 			this.description = description;
-			this.defaultValue = defaultValue;
 		}
 
 		public string Identifier
@@ -60,11 +58,6 @@ namespace LANRITEC.Metrics
 		public string Description
 		{
 			get { return description; }
-		}
-
-		public object DefaultValue
-		{
-			get { return defaultValue; }
 		}
 
 		public Attribute[] Attributes
@@ -126,9 +119,6 @@ namespace LANRITEC.Metrics
 	{
 		private PropertySpecCollection properties = new PropertySpecCollection();
 
-		public event PropertySpecEventHandler GetValue;
-		public event PropertySpecEventHandler SetValue;
-
 		public PropertySpecCollection Properties
 		{
 			get { return properties; }
@@ -136,14 +126,10 @@ namespace LANRITEC.Metrics
 
 		protected virtual void OnGetValue(PropertySpecEventArgs e)
 		{
-			if (GetValue != null)
-				GetValue(this, e);
 		}
 
 		protected virtual void OnSetValue(PropertySpecEventArgs e)
 		{
-			if (SetValue != null)
-				SetValue(this, e);
 		}
 
 		private class PropertySpecDescriptor : PropertyDescriptor
