@@ -112,7 +112,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
         #region Changing the value of a widget inside the property viewer
         /// <summary>
         /// Does nothing until SetManagerOperations has been called, and only when the grid shows a
-        /// PropertyTable. An invalid value is put back to e.OldValue and the method returns before
+        /// PropertyTable. An invalid value is put back to the value it replaced and the method returns before
         /// any recalculation is scheduled.
         /// </summary>
         protected virtual void PropertyGrid_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
