@@ -257,7 +257,7 @@ namespace Obdevo.Tests
 			}
 		}
 
-		private static GridItem FindItem(GridItem parent, string label)
+		internal static GridItem FindItem(GridItem parent, string label)
 		{
 			foreach (GridItem item in parent.GridItems)
 			{

@@ -170,20 +170,7 @@ namespace Obdevo.Tests
 			GridItem root = grid.SelectedGridItem;
 			while (root.Parent != null)
 				root = root.Parent;
-			return Find(root, label);
-		}
-
-		static GridItem Find(GridItem item, string label)
-		{
-			if (item.Label == label)
-				return item;
-			foreach (GridItem c in item.GridItems)
-			{
-				GridItem f = Find(c, label);
-				if (f != null)
-					return f;
-			}
-			return null;
+			return GuiTests.FindItem(root, label);
 		}
 
 		/// <summary>
