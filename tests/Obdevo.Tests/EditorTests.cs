@@ -281,6 +281,10 @@ namespace Obdevo.Tests
 				Assert.Equal(before, check.Bounds);
 				Assert.True(Key(canvas, Keys.Control | Keys.Y));
 				Assert.Equal(before.Left + 5, check.Bounds.Left);
+				// a canvas change after a save (as a drag the engine moves) marks the editor changed again
+				editor.DoSave(null);
+				editor.DiagramControl.SetShapeOnlyBounds(check.ShapeHandle, new Rectangle(new Point(before.Left + 15, before.Top), before.Size));
+				Assert.True(editor.IsDirty);
 			}
 			finally
 			{

@@ -50,7 +50,7 @@ namespace DiagramEngine
 
 		/// <summary>Raised on every change that needs a repaint.</summary>
 		public event EventHandler Changed;
-		/// <summary>Raised when IsDirty flips.</summary>
+		/// <summary>Raised when IsDirty flips and on every change that marks the model changed.</summary>
 		public event EventHandler DirtyChanged;
 
 		private static readonly Graphics s_measure = Graphics.FromImage(new Bitmap(1, 1));
@@ -73,7 +73,9 @@ namespace DiagramEngine
 		/// </summary>
 		public void Touch()
 		{
-			IsDirty = true;
+			m_bDirty = true;
+			if (DirtyChanged != null)
+				DirtyChanged(this, EventArgs.Empty);
 			if (Changed != null)
 				Changed(this, EventArgs.Empty);
 		}
