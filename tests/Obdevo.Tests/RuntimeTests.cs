@@ -70,7 +70,7 @@ namespace Obdevo.Tests
 		{
 			Manifest("A", "<plugin id='Demo.A' version='1.0' name='A'><requires><import plugin-id='Demo.B' version='1.0'/></requires>"
 				+ "<extension-points><extension-point id='Things' name='Things' schema='x.xsd'/></extension-points></plugin>");
-			Manifest("B", "<plugin id='Demo.B' version='1.2' name='B'><extensions><extension point-id='Demo.A.Things' id='one'><thing/></extension></extensions></plugin>");
+			Manifest("B", "<plugin id='Demo.B' version='1.2' name='B'><extensions><extension point-id='Demo.A.Things' id='one'><!-- a comment --><thing/></extension></extensions></plugin>");
 			string folder = Manifest("C", "<plugin id='Demo.C' version='1.0' name='C'><requires><import plugin-id='Demo.Missing'/></requires>"
 				+ "<extension-points><extension-point id='Q' name='Q' schema='q.xsd'/></extension-points></plugin>");
 			MultiStatus problems = new MultiStatus("test", 0, null, null);
@@ -83,6 +83,7 @@ namespace Obdevo.Tests
 			Assert.Null(registry.GetPluginDescriptor("Demo.C"));
 			IExtension one = registry.GetExtensionPoint("Demo.A.Things").GetExtension("one");
 			Assert.Equal("Demo.B", one.PluginDescriptor.Identifier);
+			Assert.Equal("thing", Assert.Single(one.Configurations).Name);
 			Assert.Contains(RegistryReading.Messages(problems), m => m.Contains("Demo.Missing"));
 		}
 

@@ -223,12 +223,13 @@ namespace LANRITEC.Core.Runtime.Impl.Registry {
             doc.LoadXml(configurationXml);
             if (doc.DocumentElement.HasChildNodes)
             {
-                // Every child node of the root becomes a top-level element, whatever its node
-                // type. Only nested levels are filtered down to elements and text.
+                // Every element child of the root becomes a top-level element; comments and
+                // other nodes are skipped, as on nested levels.
                 ArrayList nodes = new ArrayList();
                 // Process children.
                 foreach (XmlNode node in doc.DocumentElement.ChildNodes)
-                    nodes.Add(BuildConfiguration(node, this));
+                    if (node.NodeType == XmlNodeType.Element)
+                        nodes.Add(BuildConfiguration(node, this));
                 if (nodes.Count > 0)
                 {
                     configurations = new IConfigurationElement[nodes.Count];
