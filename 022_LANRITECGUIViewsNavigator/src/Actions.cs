@@ -149,6 +149,7 @@ namespace LANRITEC.GUI.Views.Navigator
 		/// </summary>
 		public override void SelectionChanged( IAction action, ISelection selection )
 		{
+			base.SelectionChanged( action, selection );
 			IStructuredSelection	structuredSelection = base.Selection as IStructuredSelection;
 
 			if ( structuredSelection == null || structuredSelection.IsEmpty == true )
@@ -225,6 +226,7 @@ namespace LANRITEC.GUI.Views.Navigator
 	{
 		public override void SelectionChanged( IAction action, ISelection selection )
 		{
+			base.SelectionChanged( action, selection );
 			IStructuredSelection	structuredSelection = base.Selection as IStructuredSelection;
 
 			if ( structuredSelection == null || structuredSelection.IsEmpty == true )
@@ -266,6 +268,7 @@ namespace LANRITEC.GUI.Views.Navigator
 	{
 		public override void SelectionChanged( IAction action, ISelection selection )
 		{
+			base.SelectionChanged( action, selection );
 			IStructuredSelection	structuredSelection = base.Selection as IStructuredSelection;
 
 			if ( structuredSelection == null || structuredSelection.IsEmpty == true )
