@@ -218,9 +218,15 @@ namespace LANRITEC.GUI.Workbench
 				return SaveEditor(dirty[0], true);
 			SaveMultipleFilesDialog dialog = new SaveMultipleFilesDialog();
 			string[] names = new string[dirty.Length];
+			int[] all = new int[dirty.Length];
 			for (int i = 0; i < dirty.Length; i++)
+			{
 				names[i] = dirty[i].Title;
+				all[i] = i;
+			}
 			dialog.Files = names;
+			// Every modified editor starts selected, so Save unchanged saves them all.
+			dialog.SelectedIndices = all;
 			DialogResult result = dialog.ShowDialog(layout.WorkbenchForm);
 			if (result == DialogResult.Cancel)
 				return false;
