@@ -109,7 +109,11 @@ namespace Obdevo.Tests
 			project.Close(null, true);
 			Assert.False(project.IsOpen);
 			Assert.Empty(project.RootFolder.Resources);
-			project.Open(null);
+			// The navigator opens a closed project as it expands it.
+			WorkspaceTreeAdapter tree = new WorkspaceTreeAdapter();
+			Assert.True(tree.HasChildren(project));
+			Assert.False(project.IsOpen);
+			Assert.Equal(2, tree.GetChildren(project).Length);
 
 			Assert.Equal("Ann", project.GetPersistentProperty("Owner", (string)null));
 			IFile again = project.FindFile(Path.Combine(dir, "Models", "a.model"));

@@ -15,6 +15,10 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 		{
 			if (adapted is IFile)
 				return StructuredFileTypeManager.Instance.GetManager((IFile)adapted) != null;
+			// A closed project is expandable; expanding opens it (the navigator expands closed
+			// projects off the UI thread for this).
+			if (adapted is IProject && !((IProject)adapted).IsOpen)
+				return true;
 			return GetChildren(adapted).Length > 0;
 		}
 
@@ -32,7 +36,7 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 
 		/// <summary>
 		/// The elements of a file are those of its structured file manager; the file is opened for
-		/// this.
+		/// this, as a closed project is for its folders and files.
 		/// </summary>
 		public override object[] GetChildren(object adapted)
 		{
@@ -41,7 +45,9 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 			if (adapted is IProject)
 			{
 				IProject project = (IProject)adapted;
-				return project.IsOpen ? (object[])project.RootFolder.Resources : (object[])EmptyChildren;
+				if (!project.IsOpen)
+					project.Open(ProgressMonitor.Associated(project));
+				return (object[])project.RootFolder.Resources;
 			}
 			if (adapted is IFolder)
 				return ((IFolder)adapted).Resources;
