@@ -13,12 +13,13 @@ namespace Obdevo.Tests
 	/// <c>[Collection(TestPlatform.Collection)]</c>. It has no member of a plug-in type, because
 	/// xunit reflects public classes before the plug-in assemblies can be resolved.
 	/// </summary>
-	public sealed class TestPlatform
+	public sealed class TestPlatform : IDisposable
 	{
 		public const string Collection = "Platform";
 
 		private static readonly object sync = new object();
 		private static bool started;
+		private static readonly string home = Path.Combine(Path.GetTempPath(), "obdevo-home-" + Guid.NewGuid().ToString("N"));
 
 		public TestPlatform()
 		{
@@ -34,6 +35,11 @@ namespace Obdevo.Tests
 			{
 				if (started)
 					return;
+				// The platform's state (workspace, preferences, evaluation) starts from a folder of this
+				// run: what a killed run left in ~/.config changes no test. Programs the tests start
+				// (the loader, cvs) get it as their home.
+				Environment.SetEnvironmentVariable("HOME", home);
+				Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
 				PluginAssemblies.Install();
 				// Tests may contribute manifests of their own in Data/Plugins (copied beside the tests).
 				string testPlugins = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "Plugins");
@@ -42,6 +48,21 @@ namespace Obdevo.Tests
 					: new string[] { PluginAssemblies.PluginsRoot };
 				InternalPlatform.Startup(pluginPaths, PluginAssemblies.BuildRoot, new string[0]);
 				started = true;
+			}
+		}
+
+		/// <summary>
+		/// After the tests of the collection, their home folder goes (the platform still runs: a file
+		/// it writes meanwhile may stay).
+		/// </summary>
+		public void Dispose()
+		{
+			try
+			{
+				Directory.Delete(home, true);
+			}
+			catch (IOException)
+			{
 			}
 		}
 	}
