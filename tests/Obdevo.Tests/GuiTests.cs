@@ -287,9 +287,16 @@ namespace Obdevo.Tests
 		public void UpdateCheckOffersTheNewerInstallerAndReportsThePublisherThatDoesNotAnswer()
 		{
 			GuiWorkbench.EnsureOpen();
+			// The test publisher is served on a free port (a fixed one met the same test of a run beside).
+			System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			string publisher = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/updates/";
+			probe.Stop();
+			typeof(LANRITEC.Core.Runtime.Update.InstallerPublisher).GetProperty("Publisher")
+				.SetValue(LANRITEC.Core.Runtime.Update.InstallerRegistry.TheRegistry.GetPublisherById("obdevo-test"), publisher);
 			using (HttpListener server = new HttpListener())
 			{
-				server.Prefixes.Add("http://127.0.0.1:18765/updates/");
+				server.Prefixes.Add(publisher);
 				server.Start();
 				ThreadPool.QueueUserWorkItem(delegate { ServeInstallerList(server); });
 
