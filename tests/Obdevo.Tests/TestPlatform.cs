@@ -3,6 +3,10 @@ using System.IO;
 using LANRITEC.Core.Runtime.Impl;
 using Xunit;
 
+// The test classes run one after another: a class run beside the platform's start (which loads the
+// plug-in assemblies) crashed Mono now and then (SIGSEGV in strlen under the loading of a generic type).
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Obdevo.Tests
 {
 	/// <summary>
