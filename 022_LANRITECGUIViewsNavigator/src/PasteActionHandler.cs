@@ -41,7 +41,8 @@ namespace LANRITEC.GUI.Views.Navigator
 		public override void Run()
 		{
 			IStructuredSelection selection = Selection;
-			IDataObject dataObject = Clipboard.GetDataObject();
+			// Mono gives no data object for an empty clipboard; it reads as an empty one.
+			IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject();
 
 			if ( selection != null )
 			{
@@ -350,7 +351,7 @@ namespace LANRITEC.GUI.Views.Navigator
 				if ( Enabled )
 				{
 					bool enabled = false;
-					IDataObject dataObject = Clipboard.GetDataObject();
+					IDataObject dataObject = Clipboard.GetDataObject() ?? new DataObject();
 					BPObject parent = selection.FirstElement as BPObject;
 
 					if ( selection.FirstElement is IFile )

@@ -57,6 +57,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void PasteWithNothingSelectedAndAnEmptyClipboardIsOff()
+		{
+			NavigatorCase.PasteOnEmptyClipboard();
+		}
+
+		[Fact]
 		public void SearchFindsATaskByRegexAndSelectsItInTheEditor()
 		{
 			NavigatorCase.SearchByRegex(root);
@@ -427,6 +433,20 @@ namespace Obdevo.Tests
 			}))
 				Assert.False(LANRITEC.GUI.VersionControl.Util.DialogHelper.SaveAndCloseEditors(m.Project));
 			Assert.Contains(m.Diagram.Name, listed.ToArray());
+		}
+
+		/// <summary>
+		/// The navigator's Paste with nothing selected and nothing on the clipboard (Mono gives no
+		/// data object then) is off, and running it does nothing.
+		/// </summary>
+		public static void PasteOnEmptyClipboard()
+		{
+			Clipboard.Clear();
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection();
+			LANRITEC.GUI.Views.Navigator.PasteActionHandler paste = (LANRITEC.GUI.Views.Navigator.PasteActionHandler)((LANRITEC.GUI.Actions.ActionBars)Navigator.ViewSite.ActionBars).GetGlobalActionHandler("paste");
+			paste.UpdateState();
+			Assert.False(paste.Enabled);
+			paste.Run();
 		}
 
 		public static void SearchByRegex(string root)
