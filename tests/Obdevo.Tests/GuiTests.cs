@@ -353,6 +353,24 @@ namespace Obdevo.Tests
 				Assert.Equal("TRIAL", row.SubItems[1].Text);
 			}
 		}
+
+		[Fact]
+		public void InputBoxWithoutDescriptionShowsItsWholeTextField()
+		{
+			GuiWorkbench.EnsureOpen();
+			System.Drawing.Rectangle field = System.Drawing.Rectangle.Empty, client = System.Drawing.Rectangle.Empty;
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Dialogs.InputBox))
+					return false;
+				field = form.Controls["inputText"].Bounds;
+				client = form.ClientRectangle;
+				form.DialogResult = DialogResult.OK;
+				return true;
+			}))
+				Assert.Equal("Sales", LANRITEC.GUI.Dialogs.InputBox.Show("Organisation", null, "Name:", "Sales"));
+			Assert.True(client.Contains(field), field + " outside " + client);
+		}
 	}
 
 	/// <summary>
