@@ -11,6 +11,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.Events;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Actions;
@@ -633,11 +634,14 @@ namespace LANRITEC.GUI.Editors.BPMN
 		private void OnRequestChangeLabel(object sender, ChangeShapeLabelEventArgs e)
 		{
 			IDeDa deda = FindDrawingAdapter(e.ShapeId) as IDeDa;
-			if (deda != null && e.ShapeText != null && ((BPObject)deda.Target).Name != e.ShapeText)
-			{
-				((BPObject)deda.Target).Name = e.ShapeText;
-				IsDirty = true;
-			}
+			if (deda == null || e.ShapeText == null)
+				return;
+			// As the navigator renames: an undoable property command (an annotation's label is its
+			// text), whose change the tree posts, so the shape's label and the views follow.
+			BPObject target = (BPObject)deda.Target;
+			string property = target is BPD_Artifact && ((BPD_Artifact)target).ArtifactType == BPD_Artifact.ArtifactKind.Annotation ? "Annotation" : "Name";
+			if (!Equals(target.GetType().GetProperty(property).GetValue(target, null), e.ShapeText))
+				new DiagramEditorCommandWrapper(this, new BPObjectPropertyCommand(target, property, e.ShapeText)).Do();
 		}
 
 		private void OnOperationCanceled(object sender, OperationCancelType type)

@@ -85,6 +85,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeUndoably()
+		{
+			EditorCase.LabelEdit();
+		}
+
+		[Fact]
 		public void PoolGraphOrdersTheFlowAndLinkEndsOfBoundaryEventsAreTheirActivity()
 		{
 			EditorCase.PoolGraph();
@@ -285,6 +291,30 @@ namespace Obdevo.Tests
 				editor.DoSave(null);
 				editor.DiagramControl.SetShapeOnlyBounds(check.ShapeHandle, new Rectangle(new Point(before.Left + 15, before.Top), before.Size));
 				Assert.True(editor.IsDirty);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		public static void LabelEdit()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				IDeDa check = (IDeDa)editor.GetDrawingAdapter(m.Check);
+				// the label's in-place box, typed into and closed with Enter
+				editor.DiagramControl.StartLabelEdit(check.ShapeHandle);
+				TextBox box = editor.DiagramControl.Controls.OfType<TextBox>().Single();
+				box.Text = "Verify order";
+				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
+				Assert.Equal("Verify order", m.Check.Name);
+				Assert.Equal("Verify order", editor.DiagramControl.GetShapeLabel(check.ShapeHandle));
+				UndoStackUtility.Instance.Undo(new AnyCommand());
+				Assert.Equal("Check order", editor.DiagramControl.GetShapeLabel(check.ShapeHandle));
 			}
 			finally
 			{
