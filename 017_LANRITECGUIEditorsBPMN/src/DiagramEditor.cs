@@ -715,6 +715,9 @@ namespace LANRITEC.GUI.Editors.BPMN
 
 		private void OnObjectModified(BPEventArgs e)
 		{
+			// A renamed diagram renames its editor's tab.
+			if (e.BPObj == diagram)
+				Title = diagram.Name;
 			if (!InThisDiagram(e.BPObj) || control == null)
 				return;
 			IDeDa deda = GetDrawingAdapter(e.BPObj) as IDeDa;

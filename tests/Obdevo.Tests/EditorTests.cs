@@ -85,7 +85,7 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeUndoably()
+		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeAndARenamedDiagramItsEditor()
 		{
 			EditorCase.LabelEdit();
 		}
@@ -315,6 +315,9 @@ namespace Obdevo.Tests
 				Assert.Equal("Verify order", editor.DiagramControl.GetShapeLabel(check.ShapeHandle));
 				UndoStackUtility.Instance.Undo(new AnyCommand());
 				Assert.Equal("Check order", editor.DiagramControl.GetShapeLabel(check.ShapeHandle));
+				// a diagram renamed (as the navigator renames) renames the editor's tab
+				Assert.True(new BPObjectPropertyCommand(m.Diagram, "Name", "Returns").Do());
+				Assert.Equal("Returns", editor.Title);
 			}
 			finally
 			{
