@@ -145,7 +145,7 @@ namespace LANRITEC.Metrics.Calculate
 				case (JobCalculate.JobType_INSPECTOR_CHANGE):
 					// A return of 1 asks for a follow-up flow job; values are saved whatever the
 					// result.
-					retVal = managerOperations.Fire(selected, grid);
+					retVal = managerOperations.Fire(selected, grid, selectedLabel);
 					// SAVE THE CALCULATED VALUES
 					metricsManager.SaveMetricsValues(selected, table);
 					if (retVal == 1)

@@ -300,11 +300,13 @@ namespace LANRITEC.Metrics.Calculate
 		}
 
 		/// <summary>
-		/// Recalculates after a grid edit. The label of the edited row picks the chain to run.
+		/// Recalculates after a grid edit. The label of the edited row, taken at the edit, picks the
+		/// chain to run (the grid's selected row may have moved by the time the job runs: Mono's grid
+		/// selects its first row again when it is refreshed).
 		/// Returns 1 when a volume or percent edit changes figures that other objects may depend
 		/// on, 0 otherwise, and -1 when the grid does not show a PropertyTable.
 		/// </summary>
-		public int Fire(object selectedObject, PropertyGrid grid)
+		public int Fire(object selectedObject, PropertyGrid grid, string modifiedLabel)
 		{
 			int result = 0;
 			if (!(grid.SelectedObject is PropertyTable))
@@ -312,8 +314,6 @@ namespace LANRITEC.Metrics.Calculate
 			PropertyTable table = grid.SelectedObject as PropertyTable;
 			if (table == null)
 				return -1;
-
-			string modifiedLabel = grid.SelectedGridItem.Label;
 
 			if ((selectedObject is BPD_Task) ||  (selectedObject is BPD_Event))
 			{

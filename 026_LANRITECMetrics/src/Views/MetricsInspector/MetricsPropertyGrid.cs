@@ -205,6 +205,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                         job.Table = table;
                         job.ManagerMetrics = MetricsManagerHash.Instance.GetMetricsManager(selectedObj);
                         job.JobType = 0;
+                        job.SelectedLabel = e.ChangedItem.Label;
                         job.Schedule();
                         
                     }
