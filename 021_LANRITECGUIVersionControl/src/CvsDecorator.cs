@@ -31,8 +31,9 @@ namespace LANRITEC.GUI.VersionControl
 		/// <summary>
 		/// CvsManager raises its state changes on the threads of the CVS jobs; viewers update their
 		/// labels (and overlay images) only on the workbench's thread, so the change is passed on
-		/// there. A viewer whose control had no handle yet took a job thread's call as its own
-		/// and updated the text but not the image.
+		/// there through the workbench's queue, which runs from the workbench's creation on (the
+		/// form gets its handle only when shown, and the first states come before that: a viewer
+		/// whose control had no handle yet took a job thread's call as its own).
 		/// </summary>
 		protected void CvsManager_StateChanged(object sender, CvsStateChangedArgs args)
 		{
@@ -45,13 +46,11 @@ namespace LANRITEC.GUI.VersionControl
 			{
 				// No workbench (a test calling the decorator directly): raised where it came.
 			}
-			if (workbench != null && !workbench.IsDisposed && workbench.IsHandleCreated && workbench.InvokeRequired)
-				workbench.BeginInvoke(new ChangedDelegate(OnChanged), new object[] { args.Resource });
+			if (workbench != null && !workbench.IsDisposed)
+				((LANRITEC.GUI.IWorkbench)workbench).AsyncExecute(new RunnableAdapter(delegate { OnChanged(args.Resource); }));
 			else
 				OnChanged(args.Resource);
 		}
-
-		private delegate void ChangedDelegate(object element);
 		#endregion
 
 		#region ILightLabelDecorator methods
