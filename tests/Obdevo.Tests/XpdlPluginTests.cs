@@ -193,6 +193,9 @@ namespace Obdevo.Tests
 				// The editor's export action stands in the File menu while the diagram is open.
 				Assert.NotNull(MetricsCase.EditorAction("File", "LANRITEC.XPDL.Actions.ExportAsXPDL2"));
 				new FromBPMN(m.Diagram).WriteXPDL(file);
+				// The export gave the pool its default process, which the canvas doesn't draw (its own
+				// shape lay over a task and showed the process's name there).
+				Assert.Null(editor.GetDrawingAdapter(All<BPD_Process>(m.Pool).Single()));
 			}
 			finally
 			{
