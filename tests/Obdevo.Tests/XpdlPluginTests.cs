@@ -180,6 +180,18 @@ namespace Obdevo.Tests
 			Assert.Equal(BPD_Artifact.ArtifactKind.Annotation, note.ArtifactType);
 			Assert.Equal("Within 5 days", note.Text);
 			Assert.Equal(new[] { "Note > Check claim" }, Links<BPD_Association>(diagram));
+			// The imported diagram, which has no stored shapes, opens laid out; its pools' processes are
+			// neither drawn nor laid out.
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(diagram);
+			try
+			{
+				Assert.NotNull(editor.GetDrawingAdapter(desk));
+				Assert.Null(editor.GetDrawingAdapter(All<BPD_Process>(pools[0]).Single()));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
 		}
 
 		public static void RoundTrip(string file)

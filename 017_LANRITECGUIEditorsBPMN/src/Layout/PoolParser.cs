@@ -15,8 +15,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
 {
 	/// <summary>
 	/// Reads the contents of a pool or expanded sub-process for the layouts: its flow objects
-	/// (activities, events, gateways) by id, its lanes by id (sorted, with "&lt;NoLaneId&gt;" for
-	/// objects in no lane), the links between its objects and the graph of those links.
+	/// (activities, events, gateways; not a pool's process, which is drawn as its pool) by id, its
+	/// lanes by id (sorted, with "&lt;NoLaneId&gt;" for objects in no lane), the links between its
+	/// objects and the graph of those links.
 	/// </summary>
 	public class PoolParser
 	{
@@ -66,7 +67,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
 					laneIds.Add(child.ID);
 				}
 				else if ((child is BPD_Activity || child is BPD_Gateway || child is BPD_Event) && !BPDUtil.IsBoundaryEvent(child)
-					&& !objects.ContainsKey(child.ID))
+					&& !(child is BPD_Process) && !objects.ContainsKey(child.ID))
 				{
 					objects[child.ID] = child;
 					objectIds.Add(child.ID);
