@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
@@ -61,7 +63,7 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void ColorSchemePageFromTheRegistryKeepsTheSchemeMadeDefaultThere()
+		public void ColorSchemePageFromTheRegistryKeepsTheSchemeMadeDefaultThereAndItColoursNewShapes()
 		{
 			EditorCase.ColorSchemePage();
 		}
@@ -218,6 +220,19 @@ namespace Obdevo.Tests
 					Assert.Equal(task, control.DefaultScheme.GetSchemeFor(BPMNAdapterKind.Task));
 					ListView list = (ListView)control.Controls["listViewColorScheme"];
 					Assert.Contains(list.Items.Cast<ListViewItem>(), i => ((BPMNColorScheme)i.Tag).FileName == made);
+				}
+				// a task added to an open editor takes the default scheme's task fill
+				ModelTests.Sample m = new ModelTests.Sample();
+				DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+				try
+				{
+					BPD_Task added = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, m.Lane1, "Pack", m.Diagram));
+					IDeDa shape = (IDeDa)editor.GetDrawingAdapter(added);
+					Assert.Equal(Color.FromArgb(unchecked((int)0xFF0000FF)), editor.DiagramControl.GetFillForeColor(shape.ShapeHandle, true));
+				}
+				finally
+				{
+					GuiWorkbench.Layout.CloseEditor(editor, false);
 				}
 			}
 			finally

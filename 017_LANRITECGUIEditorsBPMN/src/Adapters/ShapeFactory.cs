@@ -2,13 +2,15 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.GUI.Controls.BPMN;
+using LANRITEC.GUI.Editors.BPMN.ColorScheme;
 
 namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {
 	/// <summary>
 	/// Creates the shape of a model object on the control of its parent adapter: from the
 	/// object's stored persistence when it has one, else a new shape (or link between the shapes
-	/// of its ends) of the adapter's kind. Returns the shape handle.
+	/// of its ends) of the adapter's kind, coloured by the default colour scheme's entry for that
+	/// kind. Returns the shape handle.
 	/// </summary>
 	public sealed class ShapeFactory
 	{
@@ -47,14 +49,24 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				int linkType = kind == BPMNAdapterKind.None ? (int)BPMNAdapterKind.Sequence : (int)kind;
 				if (stored)
 					return control.CreateLinkShapeFromPersistence(persistence, name, linkType, 0, source, targetHandle);
-				return control.CreateLink(linkType, 0, source, targetHandle, name, true);
+				return Coloured(control, control.CreateLink(linkType, 0, source, targetHandle, name, true), kind);
 			}
 
 			ShapeResourceId resId = DiagramEditor.BPMNAdapterKindToShapeResId(kind);
 			int flags = kind == BPMNAdapterKind.SubProcess ? CollapsedSubProcessFlags : 0;
 			if (stored)
 				return control.CreateShapeFromPersistence(persistence, name, name, (int)resId, flags);
-			return control.CreateShape(resId, name, name, flags);
+			return Coloured(control, control.CreateShape(resId, name, name, flags), kind);
+		}
+
+		/// <summary>
+		/// Gives a new shape the default colour scheme's entry for its kind (a stored shape keeps
+		/// the colours of its persistence).
+		/// </summary>
+		private static int Coloured(DiagramControlBPMN control, int handle, BPMNAdapterKind kind)
+		{
+			control.ApplyShapeColorScheme(handle, BPMNColorScheme.DefaultColorScheme.GetSchemeFor(kind));
+			return handle;
 		}
 
 		private static int HandleOf(IParentDrawingAdapter parent, BPD_Base end)
