@@ -196,7 +196,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
                 if (null != tree)
                 {
                     OnBeforeSave(file);
-                    tree.ProcessModel.SaveAs(file.URI);
+                    // Saved to its own file, the model rotates its backups first (Save); to a
+                    // file of another path it is written as it is (SaveAs).
+                    if (file.URI == tree.URI)
+                        tree.ProcessModel.Save();
+                    else
+                        tree.ProcessModel.SaveAs(file.URI);
                     OnAfterSave(file);
                     // Observers are notified after the write so they can read the dirty state
                     // again.

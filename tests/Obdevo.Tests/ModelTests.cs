@@ -148,6 +148,27 @@ namespace Obdevo.Tests
 			Assert.False(manager.IsOpen(file));
 		}
 
+		[Fact]
+		public void TwoSavesThroughTheFileManagerLeaveTheFirstInTheBackup()
+		{
+			Sample m = new Sample();
+			m.Tree.URI = Path.Combine(dir, "orders.model");
+			Assert.True(m.Tree.Save());
+			IFile file = Sample.AddFile(project, "orders.model");
+			IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
+			manager.Open(file, null);
+			BPD_Task ship = (BPD_Task)ModelFileManager.GetTree(file).FindOneByID(m.Ship.ID);
+			ship.Name = "Ship goods";
+			manager.Save(file, null);
+			string first = File.ReadAllText(file.URI);
+			ship.Name = "Ship parcel";
+			manager.Save(file, null);
+			Assert.Contains("Ship goods", first);
+			Assert.Equal(first, File.ReadAllText(file.URI + ".1"));
+			Assert.Contains("Ship parcel", File.ReadAllText(file.URI));
+			manager.Close(file, null);
+		}
+
 		/// <summary>
 		/// Undoes and redoes only the command it was made for (the undo stack is shared).
 		/// </summary>
