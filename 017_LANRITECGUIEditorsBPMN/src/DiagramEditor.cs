@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Preferences;
+using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
@@ -13,6 +14,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.Events;
+using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Controls;
@@ -174,6 +176,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 			control.RequestChangeLabel += new LabelChagedEventHandler(OnRequestChangeLabel);
 			control.OperationCanceled += new OperationCancelEventHandler(OnOperationCanceled);
 			HookTree(true);
+			ResourcesPlugin.StructuredFileTypeManager.BeforeSave += new StructuredFileEventHandler(OnFileBeforeSave);
 			CreateActions();
 			IsDirty = neverLaidOut;
 		}
@@ -215,6 +218,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 			{
 				RegisterEditor(false);
 				HookTree(false);
+				ResourcesPlugin.StructuredFileTypeManager.BeforeSave -= new StructuredFileEventHandler(OnFileBeforeSave);
 				// The objects forget this editor's adapters, so later readers (an export, another
 				// editor) don't get adapters of a closed canvas.
 				if (diagramAdapter != null)
@@ -598,14 +602,33 @@ namespace LANRITEC.GUI.Editors.BPMN
 		/// </summary>
 		public override void DoSave(IProgressMonitor monitor)
 		{
+			SaveShapes();
+			IFile file = ModelFileManager.GetFile(diagram.Tree as BPMNTree);
+			if (file != null)
+				new ModelFileManager().Save(file, monitor);
+		}
+
+		/// <summary>
+		/// Writes the diagram's and every shape's persistence into the model: the editor holds
+		/// nothing unsaved then.
+		/// </summary>
+		private void SaveShapes()
+		{
 			diagramAdapter.Save();
 			foreach (IDrawingAdapter a in diagramAdapter.AllChildren)
 				a.Save();
 			printerPropertiesDirty = false;
-			IFile file = ModelFileManager.GetFile(diagram.Tree as BPMNTree);
-			if (file != null)
-				new ModelFileManager().Save(file, monitor);
 			IsDirty = false;
+		}
+
+		/// <summary>
+		/// The model's file is saved elsewhere (the navigator's Save): the shapes go into the model
+		/// first, as this editor shows them.
+		/// </summary>
+		private void OnFileBeforeSave(object source, StructuredFileEventArgs e)
+		{
+			if (e.File == ModelFileManager.GetFile(diagram.Tree as BPMNTree))
+				SaveShapes();
 		}
 		#endregion
 

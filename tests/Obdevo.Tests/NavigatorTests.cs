@@ -57,6 +57,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void SaveOfTheModelFileWritesTheShapeMovedInTheOpenDiagram()
+		{
+			NavigatorCase.SaveWithOpenDiagram(root);
+		}
+
+		[Fact]
 		public void PasteWithNothingSelectedAndAnEmptyClipboardIsOff()
 		{
 			NavigatorCase.PasteOnEmptyClipboard();
@@ -433,6 +439,20 @@ namespace Obdevo.Tests
 			}))
 				Assert.False(LANRITEC.GUI.VersionControl.Util.DialogHelper.SaveAndCloseEditors(m.Project));
 			Assert.Contains(m.Diagram.Name, listed.ToArray());
+		}
+
+		public static void SaveWithOpenDiagram(string root)
+		{
+			Model m = NewModel(root, "Theta");
+			LANRITEC.GUI.Editors.BPMN.DiagramEditor editor = (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram);
+			LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa ship = (LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa)editor.GetDrawingAdapter(m.Ship);
+			Assert.True(new LANRITEC.GUI.Editors.BPMN.Transactions.MoveShapesTransaction(new LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa[] { ship }, editor, new System.Drawing.Size(0, 120)).Do());
+			RunObjectAction(m.File, "LANRITEC.GUI.Views.Navigator.SaveHierarchyFileAction");
+			// The file, read into a model of its own, holds the task's shape as the editor shows it.
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree copy = new LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree();
+			copy.URI = m.File.URI;
+			Assert.True(copy.RawOpen());
+			Assert.Equal(ship.Persistence, copy.FindOneByID(m.Ship.ID).Persistence);
 		}
 
 		/// <summary>

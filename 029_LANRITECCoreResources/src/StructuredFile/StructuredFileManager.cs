@@ -72,6 +72,7 @@ namespace LANRITEC.Core.Resources.StructuredFile
 
 		protected virtual void OnBeforeSave(IFile file)
 		{
+			StructuredFileTypeManager.Instance.OnBeforeSave(this, file);
 		}
 
 		protected virtual void OnAfterSave(IFile file)

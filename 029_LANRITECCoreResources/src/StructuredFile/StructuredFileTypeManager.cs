@@ -49,6 +49,12 @@ namespace LANRITEC.Core.Resources.StructuredFile
 		public event StructuredFileEventHandler AfterOpen;
 
 		/// <summary>
+		/// Raised before a manager writes a file, so that what edits it (an open editor) puts its
+		/// state into the file's content first.
+		/// </summary>
+		public event StructuredFileEventHandler BeforeSave;
+
+		/// <summary>
 		/// The manager of the file's type, or null when no manager handles its extension.
 		/// </summary>
 		public IStructuredFileManager GetManager(IFile file)
@@ -97,7 +103,16 @@ namespace LANRITEC.Core.Resources.StructuredFile
 
 		internal void OnAfterOpen(IStructuredFileManager manager, IFile file)
 		{
-			StructuredFileEventHandler handler = AfterOpen;
+			Raise(AfterOpen, manager, file);
+		}
+
+		internal void OnBeforeSave(IStructuredFileManager manager, IFile file)
+		{
+			Raise(BeforeSave, manager, file);
+		}
+
+		private static void Raise(StructuredFileEventHandler handler, IStructuredFileManager manager, IFile file)
+		{
 			if (handler == null)
 				return;
 			IStatus status = EventInvocationHelper<StructuredFileEventHandler>.Invoke<object, StructuredFileEventArgs>(handler, manager, new StructuredFileEventArgs(file));
