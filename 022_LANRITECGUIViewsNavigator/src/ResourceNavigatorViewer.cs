@@ -543,7 +543,7 @@ namespace LANRITEC.GUI.Views.Navigator
 	public class ActionUtil
 	{
 		/// <summary>
-		/// Closes the editor first without saving, then closes the file in its manager, then
+		/// Closes the file's editors first without saving, then closes the file in its manager, then
 		/// refreshes the viewer so the node shows as closed.
 		/// </summary>
 		public static void CloseStructuredFile(IFile file, StructuredViewer viewer)
@@ -554,26 +554,19 @@ namespace LANRITEC.GUI.Views.Navigator
 			if (typeId == null)
 				return;
 
-			IEditor editor = null;
 			IEditor[] arr = GUIPlugin.Workbench.WorkbenchLayout.Editors;
 			
 			for (int i = 0, n = arr.Length; i < n; i++)
 			{
-				// An editor matches only when its site id equals the file's manager type and its
-				// input is this same file instance; only the first match is closed.
-				if (arr[i].EditorSite.Identifier == typeId)
-				{
-					FileEditorInput input = arr[i].EditorInput as FileEditorInput;
-					if (input != null && input.File == file)
-					{
-						editor = arr[i];
-						break;
-					}
-				}
+				// Every editor whose input is this same file instance is closed, whatever its site:
+				// a .model's manager id names no editor (the diagram editor opens it under its own).
+				FileEditorInput input = arr[i].EditorInput as FileEditorInput;
+				if (input != null && input.File == file)
+					GUIPlugin.Workbench.WorkbenchLayout.CloseEditor(arr[i], false);
 			}
-
-			
-			if (editor != null)
+			// So are the editors of the objects under the file: a model's diagrams opened from the
+			// tree have the diagram as input.
+			foreach (IEditor editor in EditorUtil.GetOpenedEditors(file))
 				GUIPlugin.Workbench.WorkbenchLayout.CloseEditor(editor, false);
 			
 			IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(typeId);
