@@ -115,9 +115,9 @@ namespace LANRITEC.Export.MSProject
 				}
 				else
 				{
-					// This opens the activation dialog, and success sets White, which still
-					// triggers the limits warning in Run; cancel or failure sets Green.
-					MSProjectPlugin.Instance.BaseTheme = MSProjectPlugin.Instance.InstallAuthentificatedKey( this ) ? System.Drawing.Color.White : Color.Green;
+					// This opens the activation dialog, and success sets Green; cancel or failure
+					// sets White, which triggers the limits warning in Run.
+					MSProjectPlugin.Instance.BaseTheme = MSProjectPlugin.Instance.InstallAuthentificatedKey( this ) ? Color.Green : System.Drawing.Color.White;
 				}
 			}
 			else

@@ -6,10 +6,12 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Runtime.ProgressMonitors;
 using LANRITEC.Export.MSProject;
+using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Editors;
+using LANRITEC.GUI.Internal;
+using LANRITEC.GUI.Viewers;
 using LANRITEC.Metrics;
 using LANRITEC.Metrics.Properties.Time;
 using Microsoft.Office.Interop.MSProject;
@@ -29,7 +31,7 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void ADiagramIsExportedAsATaskTreeWithDurationsAndDependencies()
+		public void ADiagramIsExportedWithoutALicenceAsATaskTreeOfTenTasksALevelWithDurationsAndDependencies()
 		{
 			MSProjectCase.Export();
 		}
@@ -59,6 +61,9 @@ namespace Obdevo.Tests
 			ModelTests.Sample m = new ModelTests.Sample();
 			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
 			BPD_Task box = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Box", m.Diagram));
+			// eleven tasks in the sub-process
+			for (int i = 1; i <= 10; i++)
+				m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Step " + i, m.Diagram));
 			m.Flow(m.Ship, pack);
 			m.Flow(pack, m.End);
 			TotalTime(m.Check, TimeSpan.FromMinutes(90));
@@ -67,8 +72,11 @@ namespace Obdevo.Tests
 			// looked at in the editor and closed: the export reads the diagram from the model, laid out
 			GuiWorkbench.Layout.CloseEditor(EditorHelper.OpenEditor(m.Diagram), false);
 
-			// the wizard as the user leaves it: a new project
-			Exporter exporter = new Exporter(m.Diagram);
+			// the diagram's Export to MS Project, without a licence; the wizard as the user leaves it: a
+			// new project, and the limits message answered
+			MenuManager menu = new MenuManager();
+			ObjectActionContributorManager.Manager.ContributeObjectActions(null, menu, new StructuredSelection(m.Diagram));
+			IAction export = menu.Items.OfType<ActionItem>().Single(i => i.WrappedAction.Identifier.StartsWith("LANRITEC.Export.MSProject.ExportToMSProject")).WrappedAction;
 			EventHandler finish = delegate
 			{
 				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
@@ -78,21 +86,22 @@ namespace Obdevo.Tests
 			Application.Idle += finish;
 			try
 			{
-				Assert.True(exporter.LoadOptions());
+				using (new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
+					export.Run();
 			}
 			finally
 			{
 				Application.Idle -= finish;
 			}
-			exporter.Export(new NullProgressMonitor());
 
 			Project project = new ApplicationClass().ActiveProject;
 			Task[] tasks = project.Tasks.Cast<Task>().ToArray();
 			try
 			{
-				// one task an activity, event and gateway, the sub-process's task below it, in flow order
-				Assert.Equal(new[] { "Order in", "Check order", "In stock?", "Ship", "Pack", "Box", "Done" }, tasks.Select(t => t.Name));
-				Assert.Equal(new[] { 1, 1, 1, 1, 1, 2, 1 }, tasks.Select(t => t.OutlineLevel));
+				// one task an activity, event and gateway, the sub-process's tasks below it, in flow order;
+				// without a licence ten of its eleven
+				Assert.Equal(new[] { "Order in", "Check order", "In stock?", "Ship", "Pack", "Done" }, tasks.Where(t => t.OutlineLevel == 1).Select(t => t.Name));
+				Assert.Equal(10, tasks.Count(t => t.OutlineLevel == 2));
 				Task check = tasks[1], ship = tasks[3];
 				Assert.Equal(m.Check.ID, check.WBS);
 				Assert.Equal(90.0, check.Duration);
@@ -103,7 +112,7 @@ namespace Obdevo.Tests
 				Assert.Equal("2", tasks[2].Predecessors);
 				Assert.Equal("3", ship.Predecessors);
 				Assert.Equal("4", tasks[4].Predecessors);
-				Assert.Equal(new[] { "3", "4", "5" }, tasks[6].Predecessors.Split(',').OrderBy(p => p));
+				Assert.Equal(new[] { "3", "4", "5" }, tasks.Last().Predecessors.Split(',').OrderBy(p => p));
 			}
 			finally
 			{
