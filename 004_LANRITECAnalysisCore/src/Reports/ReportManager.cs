@@ -54,8 +54,8 @@ namespace  LANRITEC.Analysis.Core.Reports
 		/// <summary>
 		/// Picks the default dock theme from the licence state. With neither licence file loaded, a
 		/// trial configuration gets Highcontrast only while the trial is unexpired and resources
-		/// are unlicensed; otherwise it tries to install an authenticated key and gets VS2005 only
-		/// if that succeeds.
+		/// are unlicensed; otherwise it tries to install an authenticated key and gets Highcontrast
+		/// only if that succeeds.
 		/// </summary>
 		public ReportManager()
 		{
@@ -64,7 +64,7 @@ namespace  LANRITEC.Analysis.Core.Reports
 				if(TrialMonitor.Configuration()==TrialMonitor.RTCfg.Trial){
 					AnalysisPlugin.DefaultTheme = !TrialMonitor.IsExpired()&&!ResourcesPlugin.IsLicensed?DockTheme.Highcontrast:DockTheme.VS2005;
 				}else{
-					AnalysisPlugin.DefaultTheme = AnalysisPlugin.Instance.InstallAuthentificatedKey(this)?DockTheme.VS2005:DockTheme.Highcontrast;
+					AnalysisPlugin.DefaultTheme = AnalysisPlugin.Instance.InstallAuthentificatedKey(this)?DockTheme.Highcontrast:DockTheme.VS2005;
 				}
 			}
 			else AnalysisPlugin.DefaultTheme = DockTheme.Highcontrast;

@@ -2,8 +2,8 @@ namespace LANRITEC.Analysis.Core.Reports
 {
 	/// <summary>
 	/// The states ReportManager gives AnalysisPlugin.DefaultTheme from the licence check: Highcontrast
-	/// with a licence or a running trial, and where installing an authenticated key fails (as it
-	/// always does, the licensing stand-in refusing every key); VS2005 otherwise.
+	/// with a licence, a running trial or an authenticated key installed; VS2005 otherwise (as where
+	/// installing the key fails, the licensing stand-in refusing every key).
 	/// </summary>
 	public static class DockTheme
 	{
@@ -17,6 +17,6 @@ namespace LANRITEC.Analysis.Core.Reports
 	/// </summary>
 	public static class Theme
 	{
-		public const int Protected = DockTheme.Highcontrast;
+		public const int Protected = DockTheme.VS2005;
 	}
 }
