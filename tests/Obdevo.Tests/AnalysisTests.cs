@@ -124,15 +124,16 @@ namespace Obdevo.Tests
 			int store = rows.FindIndex(r => Array.IndexOf(r, "Orders.Main Pool.Store") >= 0);
 			Assert.True(sales > 0 && store > 0, string.Join("\n", rows.ConvertAll(r => string.Join("|", r))));
 			string[] check = RowOf(rows, "Check order");
-			Assert.Equal(new[] { "30m", "5h", "1m", "True", "10", "0", "2", "20", "5", "0.01", "0", "6", "6", "31" }, new ArraySegment<string>(check, 3, 14));
+			Assert.Equal(new[] { "0.01", "0", "6", "6", "2", "20", "5", "31", "10", "0", "True", "30m", "5h", "1m" }, new ArraySegment<string>(check, 3, 14));
 			// the lanes' subtotals
 			Assert.True(rows.Exists(r => r[0] == "" && Array.IndexOf(r, "31") >= 0 && Array.IndexOf(r, "5h") >= 0));
 			Assert.True(rows.Exists(r => r[0] == "" && Array.IndexOf(r, "12") >= 0 && Array.IndexOf(r, "4h") >= 0));
 			Assert.Contains("12", RowOf(rows, "Ship"));
+			// the diagram's totals under their headers
 			string[] total = rows[rows.Count - 1];
-			Assert.Contains("43", total);
+			Assert.Equal("43", total[Array.IndexOf(rows[0], "Total cost")]);
 			Assert.Contains("4.3", total);
-			Assert.Contains("9h", total);
+			Assert.Equal("9h", total[Array.IndexOf(rows[0], "Total time")]);
 		}
 
 		public static void Categories()
@@ -245,7 +246,7 @@ namespace Obdevo.Tests
 				Assert.True(bars.GetGlobalActionHandler("copy").Enabled);
 				bars.GetGlobalActionHandler("selectAll").Run();
 				bars.GetGlobalActionHandler("copy").Run();
-				Assert.Contains("Check order\t30m\t5h", System.Windows.Forms.Clipboard.GetText());
+				Assert.Contains("Check order\t0.01\t0\t6", System.Windows.Forms.Clipboard.GetText());
 			}
 			finally
 			{
