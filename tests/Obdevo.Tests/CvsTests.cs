@@ -63,6 +63,9 @@ namespace Obdevo.Tests
 		public void ActionsOnAProjectNotSharedSaySo() { using (CvsScenario s = new CvsScenario()) s.ActionsOnAProjectNotSharedSaySo(); }
 
 		[Fact]
+		public void MainMenuShareIsOnForASelectedProjectOnly() { using (CvsScenario s = new CvsScenario()) s.MainMenuShareIsOnForASelectedProjectOnly(); }
+
+		[Fact]
 		public void TrialLetsTheActionsRunForSmallProjectsOnly() { using (CvsScenario s = new CvsScenario()) s.TrialLetsTheActionsRunForSmallProjectsOnly(); }
 
 		[Fact]
@@ -409,6 +412,32 @@ namespace Obdevo.Tests
 			Assert.Equal(4, texts.Count);
 			Assert.All(texts, text => Assert.StartsWith("Local is not shared in a CVS repository.", text));
 			Assert.False(Directory.Exists(Path.Combine(local.RootFolder.URI, "CVS")));
+		}
+
+		/// <summary>
+		/// The main menu's CVS > Share Project... is on with a project selected in the navigator
+		/// and off once nothing is selected there (the project removed).
+		/// </summary>
+		public void MainMenuShareIsOnForASelectedProjectOnly()
+		{
+			IProject alpha = Project(Path.Combine(root, "a", "Alpha"));
+			LANRITEC.GUI.Actions.IAction share = NavigatorCase.Find(GuiWorkbench.Layout.MenuManager.Items, "LANRITEC.GUI.VersionControl.Share");
+			LANRITEC.GUI.Views.Navigator.ResourceNavigator navigator = NavigatorCase.Navigator;
+			try
+			{
+				GuiWorkbench.Layout.Activate(navigator);
+				navigator.Viewer.Selection = new StructuredSelection(alpha);
+				Assert.True(share.Enabled);
+
+				new DeleteWorkspaceNodeTransaction("Delete", alpha).Execute();
+				projects.Remove(alpha);
+				Assert.True(navigator.Viewer.Selection.IsEmpty);
+				Assert.False(share.Enabled);
+			}
+			finally
+			{
+				NavigatorCase.Close();
+			}
 		}
 
 		/// <summary>

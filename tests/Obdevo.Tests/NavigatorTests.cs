@@ -173,7 +173,7 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// The action of the id (plug-in actions get a running number after it) among the items.
 		/// </summary>
-		static LANRITEC.GUI.Actions.IAction Find(LANRITEC.GUI.Actions.IContributionItem[] items, string id)
+		internal static LANRITEC.GUI.Actions.IAction Find(LANRITEC.GUI.Actions.IContributionItem[] items, string id)
 		{
 			foreach (LANRITEC.GUI.Actions.IContributionItem item in items)
 			{
@@ -222,6 +222,8 @@ namespace Obdevo.Tests
 				if (view is LANRITEC.GUI.Views.Navigator.ResourceNavigator)
 				{
 					layout.HideView(view);
+					// The workbench forgets it, so that a later test shows a new navigator.
+					GuiWorkbench.Layout.GetViewFactory().DestroyView(((LANRITEC.GUI.Workbench.ViewSite)view.ViewSite).ViewDescriptor, view);
 					view.Dispose();
 				}
 		}
