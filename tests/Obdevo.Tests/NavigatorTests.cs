@@ -39,6 +39,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void WelcomeScreensNewProjectShowsTheMainPoolsBorderAsThePreferenceSays()
+		{
+			NavigatorCase.WelcomeProjectBorder();
+		}
+
+		[Fact]
 		public void BPMNObjectsAreCreatedRenamedAndJoinedWithASequenceFlow()
 		{
 			NavigatorCase.CreateAndJoin(root);
@@ -270,6 +276,36 @@ namespace Obdevo.Tests
 			LANRITEC.Core.Resources.StructuredFile.IStructuredFileManager manager = LANRITEC.Core.Resources.ResourcesPlugin.StructuredFileTypeManager.GetManager(model);
 			manager.Open(model, null);
 			Assert.NotNull(LANRITEC.Core.Resources.ProcessModel.BPObjects.ModelFileManager.GetTree(model).BPMNRoot);
+		}
+
+		/// <summary>
+		/// Welcome > Create a new project, with "Show the border of the main pool" ticked and then not:
+		/// the new diagram's main pool shows its border, then none.
+		/// </summary>
+		public static void WelcomeProjectBorder()
+		{
+			LANRITEC.Core.Runtime.Preferences.IPreferences prefs = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.Preferences;
+			bool kept = prefs.GetValue("ProcessModel.Preferences", "BoundaryVisible", false);
+			foreach (bool visible in new bool[] { true, false })
+			{
+				string folder = Path.Combine(Platform.DocumentsLocation.ToOSString(), "Welcome " + visible);
+				prefs.SetValue("ProcessModel.Preferences", "BoundaryVisible", visible);
+				try
+				{
+					Assert.True(LANRITEC.GUI.Views.WelcomeScreen.WelcomeScreenStartup.CreateANewProject(Path.GetFileName(folder)));
+					LANRITEC.Core.Resources.Workspace.IProject project = LANRITEC.Core.Resources.ResourcesPlugin.Workspace.FindProject(new LANRITEC.Core.Runtime.Path(folder));
+					LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree tree = LANRITEC.Core.Resources.ProcessModel.BPObjects.ModelFileManager.GetTree(project.RootFolder.Files[0]);
+					LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram diagram = (LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram)Assert.Single(((IDictionary)tree.BPMN_Diagrams).Values);
+					Assert.Equal(visible, diagram.MainPool.BoundaryVisible);
+				}
+				finally
+				{
+					prefs.SetValue("ProcessModel.Preferences", "BoundaryVisible", kept);
+					GuiWorkbench.Layout.CloseAllEditors(false);
+					RemoveProjects(folder);
+					Directory.Delete(folder, true);
+				}
+			}
 		}
 
 		/// <summary>

@@ -255,12 +255,12 @@ namespace LANRITEC.GUI.Views.WelcomeScreen
         {
             BPObject theNewDiagram = null;
 
-            // The stored preference says whether the border is visible, so it is negated here;
-            // when the preference is missing the border is hidden.
-            bool hideMainPoolBorder = !GUIPlugin.Workbench.Preferences.GetValue("ProcessModel.Preferences", "BoundaryVisible", false);
+            // The stored preference says whether the border is visible; when the preference is
+            // missing the border is hidden.
+            bool showMainPoolBorder = GUIPlugin.Workbench.Preferences.GetValue("ProcessModel.Preferences", "BoundaryVisible", false);
             string strDiagramName = ViewsPlugin.Plugin.GetResourceString("Messages.NewDiagram");
             BPD_CreateDiagramTransaction transCreate = new BPD_CreateDiagramTransaction(strDiagramName, tree, parentMeasurePoint,
-                projectName, SystemInformation.UserName, "", hideMainPoolBorder, parentMeasurePoint);
+                projectName, SystemInformation.UserName, "", showMainPoolBorder, parentMeasurePoint);
 
             if (transCreate != null)
             {
