@@ -412,7 +412,7 @@ namespace LANRITEC.Lua
                 lua.LoadCLRPackage();
                 lua["Program"] = File;
                 if (File != null)
-                    lua["Project"] = File.Project;
+                    lua["Project"] = Project = File.Project;
                 else
                     lua["Project"] = null;
 

@@ -2,8 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using LANRITEC.Core.OrgStructure;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI.Actions;
@@ -11,6 +17,8 @@ using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Internal;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.Plugin;
+using LANRITEC.GUI.OrgStructure;
+using LANRITEC.GUI.OrgStructure.Actions;
 using LANRITEC.Lua;
 using LANRITEC.Lua.Editors;
 using LANRITEC.Lua.Views;
@@ -39,6 +47,12 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void ScriptWalksTheProjectsAndReadsTheTasksOfAModel() { LuaCase.ReadTasks(scratch); }
+
+		[Fact]
+		public void ScriptGetsTheFolderOfItsProject() { LuaCase.ProjectFolder(scratch); }
+
+		[Fact]
+		public void ScriptGetsTheRoleOfTheLaneOfATaskAsItsUnit() { LuaCase.OrgUnitName(scratch); }
 
 		[Fact]
 		public void EditorRunsItsScriptIntoTheConsoleAndStopsIt() { LuaCase.RunAndStop(scratch); }
@@ -134,6 +148,55 @@ return table.concat(found, ', '), projects.Length");
 			Assert.NotNull(result);
 			Assert.Equal("Check order, Ship", result[0]);
 			Assert.True(Convert.ToInt32(result[1]) >= 1);
+		}
+
+		public static void ProjectFolder(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			IFile script = scratch.AddFile("folder.lua", "return ProjectFolder()");
+
+			object[] result = (object[])new LuaScript().Execute(script);
+
+			Assert.NotNull(result);
+			Assert.Equal(Path.Combine(scratch.Root, "lua"), result[0]);
+		}
+
+		/// <summary>
+		/// A task in a lane linked to a role (the lane's pool linked to nothing): OrgUnitName gives the role's
+		/// canonical name, not the lane's.
+		/// </summary>
+		public static void OrgUnitName(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin(OrgStructureGuiPlugin.Identifier);
+			BPMNTree org = new BPMNTree();
+			BPTreeCreateDepartmentTransaction office = new BPTreeCreateDepartmentTransaction("dept", org, "Office", "", "O", "", org.OrganizationRoot);
+			Assert.True(office.Do());
+			BPTreeCreateRoleTransaction clerk = new BPTreeCreateRoleTransaction("role", org, "Clerk", "", "C", (BP_Department)office.TargetObject);
+			Assert.True(clerk.Do());
+			Assert.True(org.ProcessModel.SaveAs(Path.Combine(scratch.Project.RootFolder.URI, "company.orgstructure")));
+			OrgStructureManager.ProjectDefaultManager.SetDefault(scratch.Project, ModelTests.Sample.AddFile(scratch.Project, "company.orgstructure"));
+			ModelTests.Sample m = new ModelTests.Sample();
+			m.Tree.URI = Path.Combine(scratch.Project.RootFolder.URI, "orders.model");
+			Assert.True(m.Tree.Save());
+			IFile model = ModelTests.Sample.AddFile(scratch.Project, "orders.model");
+			ResourcesPlugin.StructuredFileTypeManager.GetManager(model).Open(model, null);
+			BPD_Grouping lane = (BPD_Grouping)ModelFileManager.GetTree(model).FindOneByID(m.Lane1.ID);
+			OrgStructureManager manager = OrgStructureManager.GetManager(lane);
+			Assert.True(new ChangeOrganizationTranzaction(lane, new object[] { manager.GetRole(clerk.TargetObject.ID) }).Do());
+			IFile script = scratch.AddFile("unit.lua", @"
+local files = Project.RootFolder.Files
+for i = 0, files.Length - 1 do
+	if files[i].FileExtension == '.model' then
+		local diagram = ResourcesPlugin.StructuredFileTypeManager:GetManager(files[i]):GetElements(files[i])[0]
+		return OrgUnitName(diagram.Tree:FindOneByID('" + m.Check.ID + @"'))
+	end
+end");
+
+			object[] result = (object[])new LuaScript().Execute(script);
+
+			Assert.NotNull(result);
+			Assert.Equal("Office.Clerk", result[0]);
 		}
 
 		public static void RunAndStop(ScratchProject scratch)

@@ -24,9 +24,9 @@ namespace LANRITEC.Lua.DOM
         }
 
         /// <summary>
-        /// With an org manager, the first org unit of the enclosing pool wins. Otherwise the lane
-        /// name is used when the object is in a lane, else the pool name. Any exception is logged
-        /// and yields an empty string.
+        /// With an org manager, the first org unit of the enclosing lane (of the pool when the
+        /// object is in no lane) wins. Otherwise the lane name is used when the object is in a
+        /// lane, else the pool name. Any exception is logged and yields an empty string.
         /// </summary>
         public string GetOrgUnitName(BPD_Object act)
         { 
@@ -40,9 +40,8 @@ namespace LANRITEC.Lua.DOM
                 {
                     if (act.EnclosingLane != null)
                     {
-                        // Org units are looked up for the pool even when the object lies in a
-                        // lane.
-                        ous = (Array)mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingPool);
+                        // Org units are looked up for the lane when the object lies in one.
+                        ous = (Array)mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingLane);
                         if (ous.Length > 0)
                             name = ((BPObject)ous.GetValue(0)).CanonicalName;
                         else
