@@ -50,14 +50,14 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 							return;
 						}
 						
-						// The preference defaults to false, so a missing setting makes the
-						// boundary hidden; the transaction takes the inverse of visibility.
+						// The preference says whether the main pool's border is visible; a
+						// missing setting hides it.
 						bool bBoundaryVisible = (bool)GUIPlugin.Workbench.Preferences.GetValue("ProcessModel.Preferences", "BoundaryVisible", false);
 						string sCommand = ViewsPlugin.Plugin.GetResourceString("Messages.NewDiagram");
 						// The current Windows user name is recorded on the new diagram.
 						BPD_CreateDiagramTransaction cmd = new BPD_CreateDiagramTransaction(sCommand,
 							selObject.Tree as BPMNTree, selObject,"",
-							SystemInformation.UserName, "", !bBoundaryVisible,
+							SystemInformation.UserName, "", bBoundaryVisible,
 							(selObject as BPD_Base).ParentDiagram);
 						if(cmd != null)
 						{
