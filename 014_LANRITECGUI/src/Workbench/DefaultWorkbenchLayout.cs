@@ -340,6 +340,9 @@ namespace LANRITEC.GUI.Workbench
 				CreateContent(view);
 				PartEventArgs e = new PartEventArgs(view);
 				OnPartOpened(e);
+				// A restored placeholder became the active content before it had a view.
+				if (dockingManager.ActiveContent == viewContent)
+					SetActivePart(view);
 			}
 			else
 			{
