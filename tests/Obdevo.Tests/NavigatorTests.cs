@@ -75,6 +75,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AnEditorOpenedFromTheTreeIsTheActivePartAndTheDeleteKeyStaysInIt()
+		{
+			NavigatorCase.DeleteKeyInOpenedEditor(root);
+		}
+
+		[Fact]
 		public void SearchFindsATaskByRegexAndSelectsItInTheEditor()
 		{
 			NavigatorCase.SearchByRegex(root);
@@ -505,6 +511,32 @@ namespace Obdevo.Tests
 			paste.UpdateState();
 			Assert.False(paste.Enabled);
 			paste.Run();
+		}
+
+		/// <summary>
+		/// The navigator's pop-up shown once (as for New > Lua script), a script opened with a double
+		/// click in the tree: the editor is the active part, and no menu item takes the Delete key
+		/// pressed in its text (the Edit menu's Delete has no handler there, the navigator's is not it).
+		/// </summary>
+		public static void DeleteKeyInOpenedEditor(string root)
+		{
+			LANRITEC.Core.Resources.Workspace.IProject project = AddProject(root, "Theta");
+			File.WriteAllText(Path.Combine(project.RootFolder.URI, "tally.lua"), "count = 42");
+			LANRITEC.Core.Resources.Workspace.IFile script = ModelTests.Sample.AddFile(project, "tally.lua");
+			TreeView tree = (TreeView)Navigator.Viewer.Control;
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(script);
+			tree.ContextMenuStrip.Show(tree, 0, 0);
+			tree.ContextMenuStrip.Close();
+			typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(tree, new object[] { EventArgs.Empty });
+			LANRITEC.GUI.IEditor editor = GuiWorkbench.Layout.ActiveEditor;
+			Assert.Same(script, ((LANRITEC.GUI.Editors.FileEditorInput)Assert.IsType<LANRITEC.Lua.Editors.LuaEditor>(editor).EditorInput).File);
+			Assert.Same(editor, GuiWorkbench.Layout.ActivePart);
+
+			object[] key = { Message.Create(editor.Control.Handle, 0x100, (IntPtr)Keys.Delete, IntPtr.Zero), Keys.Delete };
+			Assert.False((bool)typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(editor.Control, key));
+			Assert.Contains(script, project.RootFolder.Files);
 		}
 
 		public static void SearchByRegex(string root)

@@ -175,6 +175,10 @@ namespace LANRITEC.GUI.Actions
 				contextMenu = new ContextMenuStrip();
 				contextMenu.Name = identifier;
 				contextMenu.Opening += new System.ComponentModel.CancelEventHandler(ContextMenuOpening);
+				// Mono runs the shortcut keys of a form's menu items wherever its focus is, so a closed
+				// context menu is off: its shortcuts are the main menu's, for the active part.
+				contextMenu.Enabled = false;
+				contextMenu.Closed += delegate { contextMenu.Enabled = false; };
 			}
 			return contextMenu;
 		}
@@ -192,6 +196,7 @@ namespace LANRITEC.GUI.Actions
 		private void ContextMenuOpening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			// A context menu is filled afresh by its AboutToShow listeners each time it opens.
+			contextMenu.Enabled = true;
 			Clear();
 			OnAboutToShow(this);
 			Update(true);
@@ -241,7 +246,12 @@ namespace LANRITEC.GUI.Actions
 			strip.CopyTo(old, 0);
 			strip.Clear();
 			foreach (ToolStripItem item in old)
+			{
+				// Mono keeps the shortcut key of a menu item taken out of a drop-down working.
+				if (item is ToolStripMenuItem)
+					((ToolStripMenuItem)item).ShortcutKeys = Keys.None;
 				item.Dispose();
+			}
 
 			bool pendingSeparator = false;
 			foreach (IContributionItem item in Items)
