@@ -516,7 +516,8 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// The navigator's pop-up shown once (as for New > Lua script), a script opened with a double
 		/// click in the tree: the editor is the active part, and no menu item takes the Delete key
-		/// pressed in its text (the Edit menu's Delete has no handler there, the navigator's is not it).
+		/// pressed in its text (the Edit menu's Delete has no handler there, the navigator's is not it);
+		/// closed while the navigator is active, it leaves the navigator active.
 		/// </summary>
 		public static void DeleteKeyInOpenedEditor(string root)
 		{
@@ -537,6 +538,10 @@ namespace Obdevo.Tests
 			Assert.False((bool)typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.Invoke(editor.Control, key));
 			Assert.Contains(script, project.RootFolder.Files);
+			// An editor closed while the navigator is active (by one of its actions) leaves it active.
+			GuiWorkbench.Layout.Activate(Navigator);
+			GuiWorkbench.Layout.CloseEditor(editor, false);
+			Assert.Same(Navigator, GuiWorkbench.Layout.ActivePart);
 		}
 
 		public static void SearchByRegex(string root)

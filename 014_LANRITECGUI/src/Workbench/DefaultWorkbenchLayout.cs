@@ -480,7 +480,8 @@ namespace LANRITEC.GUI.Workbench
 			}
 
 			bool wasHidden = (editor.Site as EditorSite).EditorDescriptor.Hidden;
-			// This value is computed but never read afterwards.
+			// The part that was active stays so when another editor closes (a view whose action
+			// closed it); after the active editor the visible editor becomes active.
 			IWorkbenchPart oldActivePart = (ActivePart == editor) ? null : ActivePart;
 			
 			// The active part is cleared before closing, so the deactivate event fires while the
@@ -494,7 +495,7 @@ namespace LANRITEC.GUI.Workbench
 			// The editor is disposed only after listeners have seen PartClosed.
 			editor.Dispose();
 			if (!wasHidden)
-				SetActivePart(editorManager.VisibleEditor);
+				SetActivePart(oldActivePart ?? editorManager.VisibleEditor);
 			
 			return true;
 		}
