@@ -91,6 +91,8 @@ namespace LANRITEC.Core.OrgStructure
                 BPMNTree tree = new BPMNTree();
                 tree.URI = file.URI;
                 tree.Open();
+                // Its departments and roles are what the file shows (a BPMN tree hides them).
+                tree.VisibilityMask |= BPTree.SHOW_ORGANIZATION_TREE;
 
                 // Both links are set before subscribing, so the event handlers can already map the
                 // tree back to this file.
