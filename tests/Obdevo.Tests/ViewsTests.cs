@@ -10,11 +10,15 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
+using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
+using LANRITEC.GUI;
+using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Log;
 using LANRITEC.GUI.OrgStructure;
 using LANRITEC.GUI.OrgStructure.Actions;
+using LANRITEC.GUI.Viewers;
 using Xunit;
 
 namespace Obdevo.Tests
@@ -150,6 +154,59 @@ namespace Obdevo.Tests
 			}
 			finally
 			{
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
+		public void UnitsAddedThroughTheActionsAreSavedWithTheFileAndReadBackNested()
+		{
+			Platform.GetPlugin(OrgStructureGuiPlugin.Identifier);
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obdevo-org-" + Guid.NewGuid().ToString("N"));
+			IProject project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			IEditor editor = null;
+			try
+			{
+				Assert.True(new BPMNTree().ProcessModel.SaveAs(System.IO.Path.Combine(dir, "company.orgstructure")));
+				IFile file = ModelTests.Sample.AddFile(project, "company.orgstructure");
+				IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
+				manager.Open(file, null);
+				// The editor its manager's id names, as the navigator opens it with the file.
+				editor = GuiWorkbench.Layout.OpenEditor(new FileEditorInput(file), ResourcesPlugin.StructuredFileTypeManager.GetManagerId(file));
+
+				RootNewDepartment newDepartment = new RootNewDepartment();
+				newDepartment.SelectionChanged(null, new StructuredSelection(file));
+				newDepartment.Run(null);
+				BPObject sales = (BPObject)Assert.Single(manager.GetElements(file));
+				Assert.True(new BPObjectPropertyCommand(sales, "Name", "Sales").Do());
+				NewDepartment newSubDepartment = new NewDepartment();
+				newSubDepartment.SelectionChanged(null, new StructuredSelection(sales));
+				newSubDepartment.Run(null);
+				BPObject desk = (BPObject)Assert.Single(sales.VisualObjects);
+				Assert.True(new BPObjectPropertyCommand(desk, "Name", "Order desk").Do());
+				NewRole newRole = new NewRole();
+				newRole.SelectionChanged(null, new StructuredSelection(desk));
+				newRole.Run(null);
+				Assert.True(new BPObjectPropertyCommand((BPObject)Assert.Single(desk.VisualObjects), "Name", "Clerk").Do());
+
+				// The exit's save list holds the file; saved, it is read back as it was.
+				Assert.Contains(editor, GuiWorkbench.Layout.DirtyEditors);
+				Assert.True(GuiWorkbench.Layout.SaveEditor(editor, false));
+				manager.Close(file, null);
+				manager.Open(file, null);
+				BP_Department read = Assert.IsType<BP_Department>(Assert.Single(manager.GetElements(file)));
+				Assert.Equal("Sales", read.Name);
+				read = Assert.IsType<BP_Department>(Assert.Single(read.VisualObjects));
+				Assert.Equal("Order desk", read.Name);
+				Assert.Equal("Clerk", Assert.IsType<BP_Role>(Assert.Single(read.VisualObjects)).Name);
+			}
+			finally
+			{
+				if (editor != null)
+					GuiWorkbench.Layout.CloseEditor(editor, false);
 				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
 				if (Directory.Exists(dir))
 					Directory.Delete(dir, true);
