@@ -20,6 +20,11 @@ namespace LANRITEC.Core.OrgStructure
         /// Session key stored on the file; it holds the file's BPMNTree.
         /// </summary>
         public const string TreeSessionProperty = "OrgStructureFileManager.File";
+        /// <summary>
+        /// Session key stored on the file; each save gives it a new object, so a command undone
+        /// later can tell whether the file was saved since it ran.
+        /// </summary>
+        public const string SaveSessionProperty = "OrgStructureFileManager.Save";
         public const string FileExtension = ".orgstructure";
         public const string XPathFromObjectFormat = "//[@ID='{0}']";
         public static readonly Regex ObjectFromXPathRegex = new Regex("^//\\[@ID='(?<id>.*?)']$");
@@ -141,6 +146,7 @@ namespace LANRITEC.Core.OrgStructure
                     OnBeforeSave(file);
 
                     tree.ProcessModel.SaveAs(file.URI);
+                    file.SetSessionProperty(SaveSessionProperty, new object());
 
                     OnAfterSave(file);
                     // The dirty notification follows the save so listeners can re-read IsDirty.

@@ -13,6 +13,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Runtime.Command;
 using LANRITEC.GUI;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Log;
@@ -207,6 +208,40 @@ namespace Obdevo.Tests
 			{
 				if (editor != null)
 					GuiWorkbench.Layout.CloseEditor(editor, false);
+				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
+				if (Directory.Exists(dir))
+					Directory.Delete(dir, true);
+			}
+		}
+
+		[Fact]
+		public void TheTransactionMarksTheOrganisationFileChangedAndItsUndoCleanToItsSavedState()
+		{
+			Platform.GetPlugin(OrgStructureGuiPlugin.Identifier);
+			string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "obdevo-org-" + Guid.NewGuid().ToString("N"));
+			IProject project = ResourcesPlugin.Workspace.CreateProject(dir);
+			Assert.True(new AddWorkspaceNodeTransaction("Add project", project, ResourcesPlugin.Workspace).Do());
+			try
+			{
+				Assert.True(new BPMNTree().ProcessModel.SaveAs(System.IO.Path.Combine(dir, "company.orgstructure")));
+				IFile file = ModelTests.Sample.AddFile(project, "company.orgstructure");
+				IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
+				manager.Open(file, null);
+				RootNewRole newRole = new RootNewRole();
+				newRole.SelectionChanged(null, new StructuredSelection(file));
+				newRole.Run(null);
+				Assert.True(manager.IsDirty(file));
+				UndoStackUtility.Instance.Undo(null);
+				Assert.Empty(manager.GetElements(file));
+				Assert.False(manager.IsDirty(file));
+				// Redone and saved, its undo leaves the file changed: the saved file holds the role.
+				UndoStackUtility.Instance.Redo(null);
+				manager.Save(file, null);
+				UndoStackUtility.Instance.Undo(null);
+				Assert.True(manager.IsDirty(file));
+			}
+			finally
+			{
 				new DeleteWorkspaceNodeTransaction("cleanup", project).Execute();
 				if (Directory.Exists(dir))
 					Directory.Delete(dir, true);

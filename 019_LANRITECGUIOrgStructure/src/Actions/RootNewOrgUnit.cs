@@ -21,6 +21,12 @@ namespace LANRITEC.GUI.OrgStructure.Actions
 		IFile orgFile;
 		bool isDepartment;
 		BPTreeTransactionBase fCmd;
+		/// <summary>
+		/// Whether the file had unsaved changes before the command, and its save then: undone
+		/// before the file is saved again, the command leaves the file as it found it.
+		/// </summary>
+		bool wasDirty;
+		object save;
 
 		BPObject targetObject = null;
 
@@ -39,6 +45,8 @@ namespace LANRITEC.GUI.OrgStructure.Actions
 			{
                 if (!fileManager.IsOpen(orgFile))
                     fileManager.Open(orgFile, null);
+				wasDirty = fileManager.IsDirty(orgFile);
+				save = orgFile.GetSessionProperty(OrgStructureFileManager.SaveSessionProperty);
 				BPMNTree tree = OrgStructureFileManager.GetTree(orgFile);
 				BP_Department rootOrg = tree.OrganizationRoot;
 				// Built once, like the rename command, so redo replays the same department or role
@@ -67,6 +75,8 @@ namespace LANRITEC.GUI.OrgStructure.Actions
 			bool ret = true;
 
 			if (fCmd != null)fCmd.Unexecute();
+			if (orgFile.GetSessionProperty(OrgStructureFileManager.SaveSessionProperty) == save)
+				StructuredFileTypeManager.Instance.GetManager(orgFile).SetDirty(orgFile, wasDirty);
 			// Cleared on undo so callers do not select an object that has been removed from the
 			// tree.
 			targetObject = null;
