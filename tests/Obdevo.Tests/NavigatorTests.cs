@@ -51,6 +51,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void TasksAndALaneMadeOnAnOpenDiagramLieInsideThePoolApartAndTheLanesTaskInTheLane()
+		{
+			NavigatorCase.NewShapesInThePool(root);
+		}
+
+		[Fact]
 		public void RenameInTheTreeRefusesAnInvalidCharacterAndADuplicate()
 		{
 			NavigatorCase.RenameRefused(root);
@@ -426,6 +432,29 @@ namespace Obdevo.Tests
 			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.BPD_SequenceFlow flow =
 				(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection.BPD_SequenceFlow)Assert.Single(m.Receive.GetTargetList());
 			Assert.Same(m.Ship, flow.Target);
+		}
+
+		/// <summary>
+		/// The two tasks of the new diagram's pool (New > Task, the diagram open in the editor), then
+		/// New > Lane on the pool and New > Task on the lane: their shapes lie inside the pool apart,
+		/// the lane's task within the lane.
+		/// </summary>
+		public static void NewShapesInThePool(string root)
+		{
+			Model m = NewModel(root, "Delta");
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Swimlane lane = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Swimlane>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSwimLane");
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task task = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task>(lane, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewTask");
+			LANRITEC.GUI.Editors.BPMN.DiagramEditor editor = (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram);
+			System.Drawing.Rectangle pool = editor.GetDrawingAdapter(m.Pool).Bounds;
+			System.Drawing.Rectangle[] shapes = { editor.GetDrawingAdapter(m.Receive).Bounds, editor.GetDrawingAdapter(m.Ship).Bounds, editor.GetDrawingAdapter(lane).Bounds };
+			for (int i = 0; i < shapes.Length; i++)
+			{
+				Assert.True(pool.Contains(shapes[i]), shapes[i] + " lies inside the pool " + pool);
+				for (int j = i + 1; j < shapes.Length; j++)
+					Assert.False(shapes[i].IntersectsWith(shapes[j]), shapes[i] + " overlaps " + shapes[j]);
+			}
+			System.Drawing.Rectangle inLane = editor.GetDrawingAdapter(task).Bounds;
+			Assert.True(shapes[2].Contains(inLane), inLane + " lies within the lane " + shapes[2]);
 		}
 
 		/// <summary>

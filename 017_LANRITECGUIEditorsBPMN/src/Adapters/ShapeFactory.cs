@@ -1,8 +1,12 @@
+using System.Drawing;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors.BPMN.ColorScheme;
+using LANRITEC.GUI.Editors.BPMN.FlatModel;
+using LANRITEC.GUI.Editors.BPMN.Rules;
+using LANRITEC.GUI.Editors.BPMN.Transactions;
 
 namespace LANRITEC.GUI.Editors.BPMN.Adapters
 {
@@ -10,7 +14,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 	/// Creates the shape of a model object on the control of its parent adapter: from the
 	/// object's stored persistence when it has one, else a new shape (or link between the shapes
 	/// of its ends) of the adapter's kind, coloured by the default colour scheme's entry for that
-	/// kind. Returns the shape handle.
+	/// kind and placed in its parent apart from the shapes there. Returns the shape handle.
 	/// </summary>
 	public sealed class ShapeFactory
 	{
@@ -56,7 +60,41 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			int flags = kind == BPMNAdapterKind.SubProcess ? CollapsedSubProcessFlags : 0;
 			if (stored)
 				return control.CreateShapeFromPersistence(persistence, name, name, (int)resId, flags);
-			return Coloured(control, control.CreateShape(resId, name, name, flags), kind);
+			int handle = Coloured(control, control.CreateShape(resId, name, name, flags), kind);
+			PlaceInParent(adapter as IDeDa, kind, control.GetShapeOnlyBounds(handle).Size);
+			return handle;
+		}
+
+		/// <summary>
+		/// Places a new shape inside its parent (pool, lane, expanded sub-process or the diagram)
+		/// apart from the shapes there, unless the insert tool places it: from where the insert tool
+		/// would put it at the parent's padded top left, a pool or lane steps below any shape it
+		/// would cover, any other shape below a pool or lane and right of the rest; the parents grow
+		/// to hold it.
+		/// </summary>
+		private static void PlaceInParent(IDeDa deda, BPMNAdapterKind kind, Size size)
+		{
+			DiagramEditor editor = deda == null ? null : DiagramEditor.GetDiagramEditor(deda.Target.ParentDiagram);
+			IDeDa parent = editor == null ? null : editor.GetDrawingAdapter(deda.Target.Parent) as IDeDa;
+			if (!(parent is GroupingDeDa || parent is DiagramDeDa || DefaultInsertingRule.IsValidInsertParent(parent)) || editor.InsertState != RubberbandType.None)
+				return;
+			int padding = RulesUtil.GetInteriorPaddingFor(parent);
+			Rectangle bounds = DefaultInsertingRule.GetInsertRect(parent.Control, parent, kind, RulesUtil.GetInteriorBounds(parent, true).Location, size);
+			for (bool moved = true; moved; )
+			{
+				moved = false;
+				DrawingAdapterEnumerator children = new DrawingAdapterEnumerator(parent, new DirectChildrenEnumerator(parent.Target));
+				while (children.MoveNext())
+				{
+					IDeDa child = children.Current as IDeDa;
+					if (child == null || child.ShapeHandle < 0 || child is ConnectionDeDa || !Rectangle.Inflate(child.Bounds, padding, padding).IntersectsWith(bounds))
+						continue;
+					Point next = deda is GroupingDeDa || child is GroupingDeDa ? new Point(bounds.X, child.Bounds.Bottom + padding) : new Point(child.Bounds.Right + padding, bounds.Y);
+					bounds.Location = RulesUtil.GetFWGridPoint(parent.Control, next);
+					moved = true;
+				}
+			}
+			new EnlargeInsertTransaction(editor, parent, deda, bounds).Execute();
 		}
 
 		/// <summary>
