@@ -48,14 +48,14 @@ namespace LANRITEC.GUI.Categories
 		{
             subscribedManagers = new ArrayList();
             // Project default changes may arrive off the UI thread, so they are routed through a
-            // scheduled job rather than raising Changed directly.
+            // scheduled job, which passes them on through the workbench's queue.
             CategoriesManager.ProjectDefaultManager.Changed +=
                 new LANRITEC.Core.Resources.Workspace.ProjectDefaultFileChangedHandler(ProjectDefaultManager_Changed);
         }
 
         protected void Managers_Modified(object source, EventArgs e)
         {
-            OnChanged(new LabelProviderChangedArgs());
+            OnChangedJobDelegate(source, e);
         }
 
         /// <summary>
@@ -231,9 +231,28 @@ namespace LANRITEC.GUI.Categories
             job.Schedule();
         }
 
+        /// <summary>
+        /// Project default changes and the managers' modifications come on other threads (a job; at
+        /// start each project's manager reads its file on a pool thread, before the workbench is
+        /// shown, and two of them refreshed the navigator's tree at once); viewers update their
+        /// labels only on the workbench's thread, so the change is passed on there through the
+        /// workbench's queue.
+        /// </summary>
         private void OnChangedJobDelegate(object source, EventArgs args)
         {
-            this.OnChanged(new LabelProviderChangedArgs());
+            System.Windows.Forms.Form workbench = null;
+            try
+            {
+                workbench = LANRITEC.GUI.Plugin.GUIPlugin.Workbench as System.Windows.Forms.Form;
+            }
+            catch (CoreException)
+            {
+                // No workbench (a test calling the decorator directly): raised where it came.
+            }
+            if (workbench != null && !workbench.IsDisposed)
+                ((LANRITEC.GUI.IWorkbench)workbench).AsyncExecute(new RunnableAdapter(delegate { OnChanged(new LabelProviderChangedArgs()); }));
+            else
+                this.OnChanged(new LabelProviderChangedArgs());
         }
 
         class OnChangedJob : Job
@@ -257,8 +276,8 @@ namespace LANRITEC.GUI.Categories
             /// <returns>status of the scheduled job</returns>
             public override IStatus Run(IProgressMonitor monitor)
             {
-                // The delegate runs from the job's Run; it re-enters OnChanged, which marshals
-                // each handler onto its control's thread where needed.
+                // The delegate runs from the job's Run; it passes the change on to the workbench's
+                // queue.
                 onChangedDelegate(this, EventArgs.Empty);
                 return Status.OK;                
             }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using LANRITEC.Core.Categories;
 using LANRITEC.Core.Resources;
@@ -52,6 +54,12 @@ namespace Obdevo.Tests
 		public void ACategoryGivenThroughTheMenuShowsOnTheLabelAndIsUndone()
 		{
 			CategoriesCase.AssignAndUndo(root);
+		}
+
+		[Fact]
+		public void TheDecoratorsChangesReachTheViewersOnTheWorkbenchsThread()
+		{
+			CategoriesCase.ChangesOnTheWorkbenchsThread(root);
 		}
 
 		[Fact]
@@ -178,6 +186,41 @@ namespace Obdevo.Tests
 			finally
 			{
 				layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// The label changes that viewers get from the categories decorator come on the workbench's
+		/// thread: those of a new default file (raised from a job) and those of its manager (read
+		/// again on a timer thread when the file changes on disk, on a pool thread at start).
+		/// </summary>
+		public static void ChangesOnTheWorkbenchsThread(string root)
+		{
+			GuiWorkbench.EnsureOpen();
+			IProject project = Project(root);
+			IFile file = CategoriesFile(project);
+			IBaseLabelProvider decorator = GUIPlugin.Workbench.DecoratorManager.GetBaseLabelProvider("LANRITEC.GUI.Categories.CategoriesDecorator");
+			int workbenchThread = Thread.CurrentThread.ManagedThreadId;
+			List<int> threads = new List<int>();
+			LabelProviderChangedHandler changed = delegate { lock (threads) threads.Add(Thread.CurrentThread.ManagedThreadId); };
+			decorator.Changed += changed;
+			try
+			{
+				CategoriesManager.ProjectDefaultManager.SetDefault(project, file);
+				CategoriesManager manager = CategoriesManager.GetManager(project);
+				Assert.True(MetricsCase.WaitFor(() => manager.CategorySets.Length == 1 && threads.Count > 0));
+				// The project's label (as the navigator shows it) subscribes the decorator to the
+				// project's manager.
+				GUIPlugin.Workbench.DecoratorManager.LabelDecorator.DecorateText("Data", project);
+				int seen = threads.Count;
+				File.WriteAllText(file.URI, File.ReadAllText(file.URI));
+				Assert.True(MetricsCase.WaitFor(() => threads.Count > seen));
+				lock (threads)
+					Assert.All(threads, t => Assert.Equal(workbenchThread, t));
+			}
+			finally
+			{
+				decorator.Changed -= changed;
 			}
 		}
 
