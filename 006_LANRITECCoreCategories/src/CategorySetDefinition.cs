@@ -58,11 +58,16 @@ namespace LANRITEC.Core.Categories
 		}
 
 		/// <summary>
-		/// Appends the attribute and returns its index.
+		/// Appends the attribute and returns its index. The set's categories get the value a new
+		/// category gets for it (Category.FillAttributeDefaults): an attribute without default is
+		/// required of every category of the file.
 		/// </summary>
 		public int AddAttribute(CategoryAttribute attribute)
 		{
 			InsertAttribute(attributes.Length, attribute);
+			if (categorySet != null && attribute.DefaultValue == null)
+				foreach (Category category in categorySet.Categories)
+					category.SetAttributeValueInternal(attribute.Id, CategoryAttribute.DefaultValues[(int)attribute.Type]);
 			return attributes.Length - 1;
 		}
 

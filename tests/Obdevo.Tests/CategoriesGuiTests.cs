@@ -67,6 +67,12 @@ namespace Obdevo.Tests
 		{
 			CategoriesCase.SaveAndReopen(root);
 		}
+
+		[Fact]
+		public void ASetGivenAnAttributeAfterItsCategoriesIsWrittenAndReadBackWhole()
+		{
+			CategoriesCase.AttributeAfterCategories(root);
+		}
 	}
 
 	internal static class CategoriesCase
@@ -248,6 +254,28 @@ namespace Obdevo.Tests
 			editor.DoSave(null);
 			layout.CloseEditor(editor, false);
 			Assert.Equal(saved, File.ReadAllText(file.URI));
+		}
+
+		/// <summary>
+		/// The Design tool bar's suffix button on a set whose categories exist, then a save: the file
+		/// reads back with the attribute and every category.
+		/// </summary>
+		public static void AttributeAfterCategories(string root)
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IFile file = CategoriesFile(Project(root));
+			CategoriesEditor editor = (CategoriesEditor)layout.OpenEditor(new FileEditorInput(file), CategoriesEditor.Identifier);
+			((CheckBox)editor.Control.Controls.Find("categorySetDesignCheck", true).Single()).Checked = true;
+			ToolBar design = (ToolBar)editor.Control.Controls.Find("categoryDefinitionToolBar", true).Single();
+			typeof(ToolBar).GetMethod("OnButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(design, new object[] { new ToolBarButtonClickEventArgs(design.Buttons["categoryDefinitionToolBarAddSuffixAttributeButton"]) });
+			editor.DoSave(null);
+			layout.CloseEditor(editor, false);
+
+			CategorySet set = new CategoriesManager(file).CategorySets.Single();
+			Assert.NotNull(set.Definition.GetAttribute(CategoriesManager.LabelSuffixAttributeId));
+			Assert.Equal(new[] { "High", "Low" }, set.Categories.Select(c => c.Name));
+			Assert.Equal("L", set.GetCategory("low").GetAttributeValue(CategoriesManager.LabelPrefixAttributeId, null));
 		}
 
 		sealed class AnyCommand : ICommandFilter
