@@ -45,7 +45,13 @@ namespace Obdevo.Tests
 		[Fact]
 		public void CategoriesReportHasAColumnForTheCategorySetWithTheTasksCategories()
 		{
-			AnalysisCase.Categories();
+			AnalysisCase.Categories(true);
+		}
+
+		[Fact]
+		public void CategoriesReportIsWrittenForASetWithoutAColourAttribute()
+		{
+			AnalysisCase.Categories(false);
 		}
 
 		[Fact]
@@ -136,7 +142,8 @@ namespace Obdevo.Tests
 			Assert.Equal("9h", total[Array.IndexOf(rows[0], "Total time")]);
 		}
 
-		public static void Categories()
+		/// <param name="colour">Whether the set defines the backgroundColor attribute.</param>
+		public static void Categories(bool colour)
 		{
 			GuiWorkbench.EnsureOpen();
 			Platform.GetPlugin("LANRITEC.Core.Categories");
@@ -147,10 +154,12 @@ namespace Obdevo.Tests
 			{
 				CategorySet set = new CategorySet("Prio", "Priority");
 				// the report colours a category's cell by its backgroundColor attribute
-				set.Definition.AddAttribute(new CategoryAttribute("backgroundColor", "Colour", CategoryAttributeType.Color));
+				if (colour)
+					set.Definition.AddAttribute(new CategoryAttribute("backgroundColor", "Colour", CategoryAttributeType.Color));
 				Category high = new Category("high", "High", set);
 				Category.FillAttributeDefaults(high);
-				high.SetAttributeValue("backgroundColor", System.Drawing.Color.Orange);
+				if (colour)
+					high.SetAttributeValue("backgroundColor", System.Drawing.Color.Orange);
 				set.AddCategory(high);
 				CategoriesManager source = new CategoriesManager();
 				source.AddCategorySet(set);

@@ -107,7 +107,8 @@ namespace LANRITEC.Analysis.Core.Reports
 						if (categoryHash.ContainsKey(((Category)cat[i]).CategorySet.Name))
 						{
 							SetCellText(this.CurrentRow, (Int32)categoryHash[((Category)cat[i]).CategorySet.Name], ((Category)cat[i]).Name, this.DefaultStyle);
-							Color colorClr = ((Category)cat[i]).GetAttributeValue("backgroundColor", Color.Empty);
+							Color colorClr = ((Category)cat[i]).CategorySet.Definition.GetAttribute("backgroundColor") != null ?
+								((Category)cat[i]).GetAttributeValue("backgroundColor", Color.Empty) : Color.Empty;
 							// Cells are only coloured when the category defines a background
 							// colour.
 							if (colorClr != Color.Empty)
