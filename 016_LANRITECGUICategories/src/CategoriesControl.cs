@@ -1661,9 +1661,6 @@ namespace LANRITEC.GUI.Categories {
         }
 
         private void categoryListTable_EditingStopped(object sender, CellEditEventArgs e) {
-            // Colour editor results are not written by this handler.
-            if (e.Editor is ColorCellEditor) return;
-
             Cell cell = e.Cell;
             Row row = cell.Row;
             

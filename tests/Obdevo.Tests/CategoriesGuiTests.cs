@@ -69,6 +69,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AColourPickedInTheListIsKeptAfterAClickOnAnotherCell()
+		{
+			CategoriesCase.ColourPicked(root);
+		}
+
+		[Fact]
 		public void ASetGivenAnAttributeAfterItsCategoriesIsWrittenAndReadBackWhole()
 		{
 			CategoriesCase.AttributeAfterCategories(root);
@@ -254,6 +260,67 @@ namespace Obdevo.Tests
 			editor.DoSave(null);
 			layout.CloseEditor(editor, false);
 			Assert.Equal(saved, File.ReadAllText(file.URI));
+		}
+
+		/// <summary>
+		/// A double click on Low's Background cell, a colour picked in the colour dialog, then a click
+		/// on another cell and a save: Low has the colour in the file.
+		/// </summary>
+		public static void ColourPicked(string root)
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IFile file = CategoriesFile(Project(root));
+			CategoriesEditor editor = (CategoriesEditor)layout.OpenEditor(new FileEditorInput(file), CategoriesEditor.Identifier);
+			Table list = (Table)editor.Control.Controls.Find("categoryListTable", true).Single();
+			int colour = list.ColumnModel.Columns.Cast<Column>().ToList().FindIndex(c => c.Tag is CategoryAttribute && ((CategoryAttribute)c.Tag).Id == CategoriesManager.BackgroundColorAttributeId);
+			Color picked = Color.Empty;
+			using (new ModalAnswer(delegate(Form form)
+			{
+				// Mono's colour dialog: a base colour clicked (its red, green and blue show in the
+				// dialog's last three boxes), then OK.
+				Control baseColours = form.Controls.Cast<Control>().FirstOrDefault(c => c.GetType().Name == "BaseColorControl");
+				if (baseColours == null)
+					return false;
+				Mouse("OnClick").Invoke(baseColours.Controls[20], new object[] { EventArgs.Empty });
+				TextBox[] rgb = form.Controls.OfType<TextBox>().Skip(3).ToArray();
+				picked = Color.FromArgb(int.Parse(rgb[0].Text), int.Parse(rgb[1].Text), int.Parse(rgb[2].Text));
+				form.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+				return true;
+			}))
+			{
+				Click(list, 1, colour, 2);
+				Assert.True(MetricsCase.WaitFor(() => !list.IsEditing));
+			}
+			Click(list, 0, 1, 1);
+			editor.DoSave(null);
+			layout.CloseEditor(editor, false);
+
+			Category low = new CategoriesManager(file).CategorySets.Single().GetCategory("low");
+			Assert.NotEqual(Color.White.ToArgb(), picked.ToArgb());
+			Assert.Equal(picked.ToArgb(), low.GetAttributeValue(CategoriesManager.BackgroundColorAttributeId, Color.Empty).ToArgb());
+		}
+
+		static System.Reflection.MethodInfo Mouse(string handler)
+		{
+			return typeof(Control).GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		}
+
+		/// <summary>
+		/// Clicks (or double-clicks) the cell as the table's mouse messages would.
+		/// </summary>
+		static void Click(Table table, int row, int column, int clicks)
+		{
+			Point p = Point.Empty;
+			for (int y = 0; y < table.Height && p.IsEmpty; y++)
+				for (int x = 0; x < table.Width && p.IsEmpty; x++)
+					if (table.RowIndexAt(x, y) == row && table.ColumnIndexAt(x, y) == column)
+						p = new Point(x, y);
+			Assert.False(p.IsEmpty, "cell " + row + ", " + column + " in a table of " + table.Size);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, p.X, p.Y, 0);
+			Mouse("OnMouseDown").Invoke(table, new object[] { e });
+			Mouse("OnMouseUp").Invoke(table, new object[] { e });
+			if (clicks == 2)
+				Mouse("OnMouseDoubleClick").Invoke(table, new object[] { new MouseEventArgs(MouseButtons.Left, 2, p.X, p.Y, 0) });
 		}
 
 		/// <summary>
