@@ -481,7 +481,8 @@ namespace LANRITEC.GUI.Workbench
 
 			bool wasHidden = (editor.Site as EditorSite).EditorDescriptor.Hidden;
 			// The part that was active stays so when another editor closes (a view whose action
-			// closed it); after the active editor the visible editor becomes active.
+			// closed it), unless the layout is being disposed; after the active editor the visible
+			// editor becomes active.
 			IWorkbenchPart oldActivePart = (ActivePart == editor) ? null : ActivePart;
 			
 			// The active part is cleared before closing, so the deactivate event fires while the
@@ -495,7 +496,7 @@ namespace LANRITEC.GUI.Workbench
 			// The editor is disposed only after listeners have seen PartClosed.
 			editor.Dispose();
 			if (!wasHidden)
-				SetActivePart(oldActivePart ?? editorManager.VisibleEditor);
+				SetActivePart(oldActivePart != null && !IsDisposing ? oldActivePart : editorManager.VisibleEditor);
 			
 			return true;
 		}
