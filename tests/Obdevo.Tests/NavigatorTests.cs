@@ -546,7 +546,8 @@ namespace Obdevo.Tests
 		/// The navigator's pop-up shown once (as for New > Lua script), a script opened with a double
 		/// click in the tree: the editor is the active part, and no menu item takes the Delete key
 		/// pressed in its text (the Edit menu's Delete has no handler there, the navigator's is not it);
-		/// closed while the navigator is active, it leaves the navigator active.
+		/// another editor closed after it leaves it active; closed while the navigator is active, it
+		/// leaves the navigator active.
 		/// </summary>
 		public static void DeleteKeyInOpenedEditor(string root)
 		{
@@ -567,6 +568,12 @@ namespace Obdevo.Tests
 			Assert.False((bool)typeof(Control).GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.Invoke(editor.Control, key));
 			Assert.Contains(script, project.RootFolder.Files);
+			// A second editor opened and closed again leaves the first active, with File > Close on.
+			File.WriteAllText(Path.Combine(project.RootFolder.URI, "other.lua"), "");
+			LANRITEC.GUI.IEditor second = LANRITEC.GUI.Editors.EditorHelper.OpenEditor(ModelTests.Sample.AddFile(project, "other.lua"));
+			GuiWorkbench.Layout.CloseEditor(second, false);
+			Assert.Same(editor, GuiWorkbench.Layout.ActivePart);
+			Assert.True(Find(GuiWorkbench.Layout.MenuManager.Items, "Close").Enabled);
 			// An editor closed while the navigator is active (by one of its actions) leaves it active.
 			GuiWorkbench.Layout.Activate(Navigator);
 			GuiWorkbench.Layout.CloseEditor(editor, false);

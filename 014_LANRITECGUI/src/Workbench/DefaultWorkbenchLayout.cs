@@ -58,6 +58,11 @@ namespace LANRITEC.GUI.Workbench
 		protected const string xmlWorkbenchLayoutFile = "workbench-layout.xml";
 		protected const string xmlViewStateFile       = "view-state.xml";
 		private IWorkbenchPart activePart;
+		/// <summary>
+		/// While an editor closes, the docking events its close raises activate nothing: the next
+		/// part is activated once the editor is closed, after its PartClosed.
+		/// </summary>
+		private bool closingEditor;
 
 		// UI Controls
 		protected DockPanel             dockingManager;
@@ -490,7 +495,9 @@ namespace LANRITEC.GUI.Workbench
 			if (!wasHidden)
 				SetActivePart(null);
 			
+			closingEditor = true;
 			editorManager.CloseEditor(editor);
+			closingEditor = false;
 
 			OnPartClosed(new PartEventArgs(editor));
 			// The editor is disposed only after listeners have seen PartClosed.
@@ -707,7 +714,7 @@ namespace LANRITEC.GUI.Workbench
 
 		private void DockingManager_ActiveContentChanged(object sender, EventArgs e)
 		{
-			if (IsDisposing)
+			if (IsDisposing || closingEditor)
 				return;
 
 			// Contents that are neither view nor editor wrappers leave the active part unchanged.
@@ -806,7 +813,7 @@ namespace LANRITEC.GUI.Workbench
 		private void EditorManager_ActiveEditorChanged(object sender, EventArgs e)
 		{
 			// check if hiding is needed.
-			if (this.IsDisposing)
+			if (this.IsDisposing || closingEditor)
 				return;
 
 			// manage top enabled editor
