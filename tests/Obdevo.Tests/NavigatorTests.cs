@@ -437,7 +437,7 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// The two tasks of the new diagram's pool (New > Task, the diagram open in the editor), then
 		/// New > Lane on the pool and New > Task on the lane: their shapes lie inside the pool apart,
-		/// the lane's task within the lane.
+		/// the lane's task within the lane, and the lane's tasks past its right edge on a row below.
 		/// </summary>
 		public static void NewShapesInThePool(string root)
 		{
@@ -455,6 +455,12 @@ namespace Obdevo.Tests
 			}
 			System.Drawing.Rectangle inLane = editor.GetDrawingAdapter(task).Bounds;
 			Assert.True(shapes[2].Contains(inLane), inLane + " lies within the lane " + shapes[2]);
+			// A row full to the lane's right edge goes on below, within the lane as wide as it was.
+			for (int i = 0; i < 9; i++)
+				inLane = editor.GetDrawingAdapter(NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task>(lane, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewTask")).Bounds;
+			System.Drawing.Rectangle grown = editor.GetDrawingAdapter(lane).Bounds;
+			Assert.Equal(shapes[2].Right, grown.Right);
+			Assert.True(grown.Contains(inLane) && inLane.Top > shapes[2].Top + inLane.Height, inLane + " lies on a second row within the lane " + grown);
 		}
 
 		/// <summary>

@@ -69,8 +69,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 		/// Places a new shape inside its parent (pool, lane, expanded sub-process or the diagram)
 		/// apart from the shapes there, unless the insert tool places it: from where the insert tool
 		/// would put it at the parent's padded top left, a pool or lane steps below any shape it
-		/// would cover, any other shape below a pool or lane and right of the rest; the parents grow
-		/// to hold it.
+		/// would cover, any other shape below a pool or lane and right of the rest (below it, from
+		/// the left, where the row reaches the parent's right edge); the parents grow to hold it.
 		/// </summary>
 		private static void PlaceInParent(IDeDa deda, BPMNAdapterKind kind, Size size)
 		{
@@ -79,7 +79,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			if (!(parent is GroupingDeDa || parent is DiagramDeDa || DefaultInsertingRule.IsValidInsertParent(parent)) || editor.InsertState != RubberbandType.None)
 				return;
 			int padding = RulesUtil.GetInteriorPaddingFor(parent);
-			Rectangle bounds = DefaultInsertingRule.GetInsertRect(parent.Control, parent, kind, RulesUtil.GetInteriorBounds(parent, true).Location, size);
+			Rectangle interior = RulesUtil.GetInteriorBounds(parent, true);
+			Rectangle bounds = DefaultInsertingRule.GetInsertRect(parent.Control, parent, kind, interior.Location, size);
+			int left = bounds.X;
 			for (bool moved = true; moved; )
 			{
 				moved = false;
@@ -90,6 +92,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 					if (child == null || child.ShapeHandle < 0 || child is ConnectionDeDa || !Rectangle.Inflate(child.Bounds, padding, padding).IntersectsWith(bounds))
 						continue;
 					Point next = deda is GroupingDeDa || child is GroupingDeDa ? new Point(bounds.X, child.Bounds.Bottom + padding) : new Point(child.Bounds.Right + padding, bounds.Y);
+					if (next.X + bounds.Width > interior.Right)
+						next = new Point(left, child.Bounds.Bottom + padding);
 					bounds.Location = RulesUtil.GetFWGridPoint(parent.Control, next);
 					moved = true;
 				}
