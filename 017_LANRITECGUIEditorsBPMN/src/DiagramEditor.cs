@@ -598,14 +598,15 @@ namespace LANRITEC.GUI.Editors.BPMN
 		#region Save
 		/// <summary>
 		/// Writes the diagram's and every shape's persistence into the model and saves the
-		/// model's file.
+		/// model's file (whose save has the shapes written first, OnFileBeforeSave).
 		/// </summary>
 		public override void DoSave(IProgressMonitor monitor)
 		{
-			SaveShapes();
 			IFile file = ModelFileManager.GetFile(diagram.Tree as BPMNTree);
 			if (file != null)
 				new ModelFileManager().Save(file, monitor);
+			else
+				SaveShapes();
 		}
 
 		/// <summary>
