@@ -178,10 +178,18 @@ namespace Obdevo.Tests
 				Categories_DiagramNativeXL report = new Categories_DiagramNativeXL(ModelFileManager.GetTree(file).FindOneByID(m.Diagram.ID));
 				report.Do(new NullProgressMonitor());
 				List<string[]> rows = Rows(report.OutputFileName);
-				File.Delete(report.OutputFileName);
 				int column = Array.IndexOf(rows[0], "Priority");
 				Assert.True(column > 0, string.Join("|", rows[0]));
 				Assert.Equal("High", RowOf(rows, "Check order")[column]);
+				// the category's cell is filled with its colour, else with the report's white
+				using (FileStream stream = File.OpenRead(report.OutputFileName))
+				{
+					HSSFWorkbook book = new HSSFWorkbook(stream);
+					ICellStyle style = book.GetSheetAt(0).GetRow(rows.IndexOf(RowOf(rows, "Check order"))).GetCell(column).CellStyle;
+					Assert.Equal(FillPattern.SolidForeground, style.FillPattern);
+					Assert.Equal(colour ? new byte[] { 255, 165, 0 } : new byte[] { 255, 255, 255 }, book.GetCustomPalette().GetColor(style.FillForegroundColor).RGB);
+				}
+				File.Delete(report.OutputFileName);
 			}
 			finally
 			{

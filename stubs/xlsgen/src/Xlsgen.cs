@@ -391,7 +391,8 @@ namespace xlsgen
 		internal enumPattern? pattern;
 		internal int? background;
 
-		public enumPattern Pattern { get { return pattern ?? enumPattern.patNone; } set { pattern = value; } }
+		/// <summary>Unset, it is solid once a background colour is given: a cell given one is filled with it.</summary>
+		public enumPattern Pattern { get { return pattern ?? (background != null ? enumPattern.patSolid : enumPattern.patNone); } set { pattern = value; } }
 		/// <summary>0xRRGGBB.</summary>
 		public int BackgroundColor { get { return background ?? 0xFFFFFF; } set { background = value; } }
 
