@@ -639,9 +639,9 @@ namespace LANRITEC.Export.MSProject
                         }
                     }
 
-                    // Dependencies are added only after every task at this level exists, so both
-                    // ends of a link can be found by ID. Each link means the target task starts
-                    // when the source task finishes.
+                    // Dependencies are added only after the tasks of this level exist, so both ends
+                    // of a link can be found by ID; a link to a task the limit left out is skipped.
+                    // Each link means the target task starts when the source task finishes.
                     foreach (BPD_Connection link in links)
                     {
                         String sourceID = PoolParser.GetLinkEnd(link.Source).ID;
@@ -652,7 +652,8 @@ namespace LANRITEC.Export.MSProject
 
                         Microsoft.Office.Interop.MSProject.Task destinyTask = (Microsoft.Office.Interop.MSProject.Task)ids[destinyID];
 
-                        destinyTask.TaskDependencies.Add(sourceTask, PjTaskLinkType.pjFinishStart, Type.Missing);
+                        if (sourceTask != null && destinyTask != null)
+                            destinyTask.TaskDependencies.Add(sourceTask, PjTaskLinkType.pjFinishStart, Type.Missing);
                     }
                 }
 

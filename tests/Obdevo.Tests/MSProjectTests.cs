@@ -60,10 +60,14 @@ namespace Obdevo.Tests
 			GuiWorkbench.EnsureOpen();
 			ModelTests.Sample m = new ModelTests.Sample();
 			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
-			BPD_Task box = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Box", m.Diagram));
-			// eleven tasks in the sub-process
-			for (int i = 1; i <= 10; i++)
-				m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Step " + i, m.Diagram));
+			// eleven tasks in the sub-process, with given IDs: the order the limit takes them in is the
+			// same each run, and leaves Step 10 out
+			BPD_Task[] steps = new BPD_Task[11];
+			for (int i = 0; i <= 10; i++)
+				steps[i] = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, i == 0 ? "Box" : "Step " + i, m.Diagram, "step" + i));
+			// a flow to the task left out, then one between two exported tasks
+			m.Do(new BPD_CreateSequenceFlowTransaction("flow", m.Tree, steps[4], "", steps[4], steps[10], m.Diagram, "flow1"));
+			m.Do(new BPD_CreateSequenceFlowTransaction("flow", m.Tree, steps[1], "", steps[1], steps[2], m.Diagram, "flow2"));
 			m.Flow(m.Ship, pack);
 			m.Flow(pack, m.End);
 			TotalTime(m.Check, TimeSpan.FromMinutes(90));
@@ -113,6 +117,10 @@ namespace Obdevo.Tests
 				Assert.Equal("3", ship.Predecessors);
 				Assert.Equal("4", tasks[4].Predecessors);
 				Assert.Equal(new[] { "3", "4", "5" }, tasks.Last().Predecessors.Split(',').OrderBy(p => p));
+				// in the sub-process, the flow to the task left out is left out, the other one is kept
+				Assert.DoesNotContain("Step 10", tasks.Select(t => t.Name));
+				Assert.Equal(new[] { "Step 2" }, tasks.Where(t => t.OutlineLevel == 2 && t.Predecessors != "").Select(t => t.Name));
+				Assert.Equal(tasks.Single(t => t.Name == "Step 1").ID.ToString(), tasks.Single(t => t.Name == "Step 2").Predecessors);
 			}
 			finally
 			{
