@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -118,6 +119,11 @@ namespace Obdevo.Tests
 				Assert.Equal(1, closed);
 				Assert.DoesNotContain(editor, layout.Editors);
 				Assert.False(GuiWorkbench.ToolShown("Test tool"), "the editor's tool bar leaves with the editor");
+				Assert.Null(layout.ToolManager.Find("Obdevo.Tests.Gui.TextEditor"));
+				// opened again, its tool bar is shown again beside the others
+				editor = layout.OpenEditor(new ObjectEditorInput("notes.guitest"), "Obdevo.Tests.Gui.TextEditor");
+				Assert.True(GuiWorkbench.ToolShown("Test tool"), "the editor's tool bar is shown again");
+				Assert.True(layout.CloseEditor(editor, false));
 			}
 			finally
 			{
@@ -399,14 +405,16 @@ namespace Obdevo.Tests
 		}
 
 		/// <summary>
-		/// Whether a tool button with the tool tip stands in the tool bar panel.
+		/// Whether a tool button with the tool tip stands in the tool bar panel, on a strip that no
+		/// other strip covers (once the window's messages are handled).
 		/// </summary>
 		public static bool ToolShown(string toolTip)
 		{
+			Application.DoEvents();
 			foreach (Control strip in Layout.ToolManager.Control.Controls)
 				foreach (ToolStripItem item in ((ToolStrip)strip).Items)
 					if (item.ToolTipText == toolTip)
-						return true;
+						return strip.Visible && !Layout.ToolManager.Control.Controls.Cast<Control>().Any(c => c != strip && c.Bounds.IntersectsWith(strip.Bounds));
 			return false;
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Internal.Registry;
@@ -90,6 +91,12 @@ namespace LANRITEC.GUI.Internal
 
 		private void Join(ToolStrip strip)
 		{
+			// Mono's panel lays a joining strip out at the end of its last row, but a strip whose
+			// window was made elsewhere (at 0, 0) goes back there under the strips of the row: it
+			// is placed at that end before it joins.
+			ToolStripPanelRow last = control.Rows.Length > 0 ? control.Rows[control.Rows.Length - 1] : null;
+			if (last != null && last.CanMove(strip))
+				strip.Location = new Point(last.Controls.Sum(c => c.Width + c.Margin.Horizontal), last.Bounds.Y);
 			Point? location = GUIPlugin.Workbench.Preferences.GetValue<Point?>(StateSection, strip.Name, null);
 			if (location.HasValue)
 				control.Join(strip, location.Value);

@@ -168,8 +168,11 @@ namespace LANRITEC.GUI.Workbench
 				actionBarsByType.Remove(bars.EditorType);
 				bars.Deactivate(true);
 				bars.Dispose();
-				// The tool bar of the editor type leaves the tool bar panel with its last editor.
-				layout.ToolManager.Remove(bars.EditorType);
+				// The tool bars of the editor type leave the tool bar panel with its last editor: its
+				// manager registered more than one item of the type's id.
+				while (layout.ToolManager.Remove(bars.EditorType) != null)
+				{
+				}
 				layout.ToolManager.Update(true);
 			}
 		}
