@@ -6,7 +6,10 @@ using System.Linq;
 using System.Windows.Forms;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
+using LANRITEC.Core.Resources.ProcessModel;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
@@ -96,6 +99,12 @@ namespace Obdevo.Tests
 		public void PoolGraphOrdersTheFlowAndLinkEndsOfBoundaryEventsAreTheirActivity()
 		{
 			EditorCase.PoolGraph();
+		}
+
+		[Fact]
+		public void SavingAllWritesAModelWithTwoChangedDiagramsOnceWithBothShapes()
+		{
+			EditorCase.SaveAllOnce();
 		}
 	}
 
@@ -283,6 +292,49 @@ namespace Obdevo.Tests
 			finally
 			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// Two diagrams of one model file open, a shape moved in each, saved all as Exit's Save does.
+		/// </summary>
+		public static void SaveAllOnce()
+		{
+			GuiWorkbench.EnsureOpen();
+			using (ScratchProject scratch = new ScratchProject("saving"))
+			{
+				ModelTests.Sample m = new ModelTests.Sample();
+				BPD_Diagram returns = (BPD_Diagram)m.Do(new BPD_CreateDiagramTransaction("diagram", m.Tree, m.Tree.BPMNRoot, "Returns", "tester", "", true, m.Tree.BPMNRoot));
+				BPObject refund = m.Do(new BPD_CreateTaskTransaction("task", m.Tree, (BPObject)returns.Pools[0], "Refund", returns));
+				m.Tree.URI = Path.Combine(scratch.Project.RootFolder.URI, "orders.model");
+				Assert.True(m.Tree.Save());
+				string before = File.ReadAllText(m.Tree.URI);
+				IFile file = ModelTests.Sample.AddFile(scratch.Project, "orders.model");
+				ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Open(file, null);
+				BPMNTree tree = ModelFileManager.GetTree(file);
+				DiagramEditor[] editors = new[] { m.Diagram, returns }.Select(d => (DiagramEditor)EditorHelper.OpenEditor(tree.FindOneByID(d.ID))).ToArray();
+				IDeDa[] moved = { (IDeDa)editors[0].GetDrawingAdapter(tree.FindOneByID(m.Check.ID)), (IDeDa)editors[1].GetDrawingAdapter(tree.FindOneByID(refund.ID)) };
+				try
+				{
+					for (int i = 0; i < 2; i++)
+						Assert.True(new MoveShapesTransaction(moved[i], editors[i], new Size(5, 0)).Do());
+					// the save list (the one dialog asked) answered with Save
+					using (new ModalAnswer(form => { form.DialogResult = DialogResult.Yes; return true; }))
+						Assert.True(GuiWorkbench.Layout.SaveAllEditors(true));
+					// written once: the backup holds the file as it was, and the file both moved shapes
+					Assert.Equal(before, File.ReadAllText(file.URI + ".1"));
+					BPMNTree read = new BPMNTree();
+					read.URI = file.URI;
+					read.Open(null);
+					foreach (IDeDa shape in moved)
+						Assert.Equal(shape.Persistence, read.FindOneByID(((BPObject)shape.Target).ID).Persistence);
+				}
+				finally
+				{
+					foreach (DiagramEditor editor in editors)
+						GuiWorkbench.Layout.CloseEditor(editor, false);
+					ResourcesPlugin.StructuredFileTypeManager.GetManager(file).Close(file, null);
+				}
 			}
 		}
 

@@ -201,7 +201,9 @@ namespace LANRITEC.GUI.Workbench
 		}
 
 		/// <summary>
-		/// Saves all dirty editors; with confirm the user picks which ones.
+		/// Saves all dirty editors; with confirm the user picks which ones. An editor that an earlier
+		/// save left clean is not saved again (a model file's save writes the shapes of all its
+		/// diagram editors, so the file is written and its backups turned over once).
 		/// </summary>
 		public bool SaveAll(bool confirm)
 		{
@@ -212,7 +214,7 @@ namespace LANRITEC.GUI.Workbench
 			{
 				foreach (IEditor editor in dirty)
 				{
-					if (!DoSave(editor))
+					if (!SaveEditor(editor, false))
 						return false;
 				}
 				return true;
@@ -237,7 +239,7 @@ namespace LANRITEC.GUI.Workbench
 				return true;
 			foreach (int index in dialog.SelectedIndices)
 			{
-				if (!DoSave(dirty[index]))
+				if (!SaveEditor(dirty[index], false))
 					return false;
 			}
 			return true;
