@@ -16,10 +16,13 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Runtime.Preferences;
+using LANRITEC.Core.Runtime.Properties;
 using LANRITEC.GUI.Descriptors;
+using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Resources;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.VersionControl;
+using LANRITEC.GUI.VersionControl.Dialogs;
 using LANRITEC.GUI.VersionControl.Util;
 using LANRITEC.GUI.VersionControl.Views;
 using System.Windows.Forms;
@@ -49,6 +52,9 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void MergeWritesTheItemsTakenFromTheRepository() { using (CvsScenario s = new CvsScenario()) s.MergeWritesTheItemsTakenFromTheRepository(); }
+
+		[Fact]
+		public void ShareWizardFinishesOnlyWithAModuleName() { CvsScenario.ShareWizardFinishesOnlyWithAModuleName(); }
 
 		[Fact]
 		public void RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile() { using (CvsScenario s = new CvsScenario()) s.RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile(); }
@@ -256,6 +262,25 @@ namespace Obdevo.Tests
 			Assert.True(merged.Open(null));
 			Assert.Equal("Check the order", merged.FindOneByID(model.Check.ID).Name);
 			Assert.Equal("Pack", merged.FindOneByID(pack.ID).Name);
+		}
+
+		/// <summary>
+		/// The Share wizard's module name page as the last page: "Use this name" keeps Finish off
+		/// while the name is empty (the wizard turned Finish on for any last page), a name turns it on.
+		/// </summary>
+		public static void ShareWizardFinishesOnlyWithAModuleName()
+		{
+			SessionPropertiesHolder state = new SessionPropertiesHolder();
+			state.SetSessionProperty("ProjectName", "Alpha");
+			using (WizardDialog wizard = WizardDialog.CreateWizard(new System.Collections.ArrayList { new ShareModuleName() }, state))
+			{
+				Button finish = wizard.Controls.OfType<Button>().Single(b => b.Text == "Finish");
+				Assert.True(finish.Enabled);
+				((RadioButton)wizard.CurrentPage.Controls.Find("radioUseSpecified", true).Single()).Checked = true;
+				Assert.False(finish.Enabled);
+				wizard.CurrentPage.Controls.Find("textModuleName", true).Single().Text = "orders";
+				Assert.True(finish.Enabled);
+			}
 		}
 
 		public void RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile()

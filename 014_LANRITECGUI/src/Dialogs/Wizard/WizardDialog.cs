@@ -322,7 +322,7 @@ namespace LANRITEC.GUI.Dialogs.Wizard
 			backButton.Enabled = history.Count > 0;
 			bool hasNext = page != null && (page.NextPageId != null ? IndexOf(page.NextPageId) >= 0 : current < pages.Count - 1);
 			nextButton.Enabled = page != null && page.IsNextEnabled && hasNext;
-			finishButton.Enabled = page != null && (page.IsFinished || !hasNext);
+			finishButton.Enabled = page != null && page.IsFinished;
 		}
 
 		private void Next_Click(object sender, EventArgs e)
