@@ -12,9 +12,11 @@ using LANRITEC.Core.VersionControl.Commands;
 using LANRITEC.Core.VersionControl.CvsCore;
 using LANRITEC.Core.VersionControl.Diff;
 using LANRITEC.Core.VersionControl.Model;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
+using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Runtime.Preferences;
 using LANRITEC.Core.Runtime.Properties;
 using LANRITEC.GUI.Descriptors;
@@ -23,6 +25,7 @@ using LANRITEC.GUI.Resources;
 using LANRITEC.GUI.Viewers;
 using LANRITEC.GUI.VersionControl;
 using LANRITEC.GUI.VersionControl.Dialogs;
+using LANRITEC.GUI.VersionControl.Dialogs.Diff;
 using LANRITEC.GUI.VersionControl.Util;
 using LANRITEC.GUI.VersionControl.Views;
 using System.Windows.Forms;
@@ -55,6 +58,9 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void ShareWizardFinishesOnlyWithAModuleName() { CvsScenario.ShareWizardFinishesOnlyWithAModuleName(); }
+
+		[Fact]
+		public void UpdateOfAFileWithAModelMergeShowsTheMergedModel() { using (CvsScenario s = new CvsScenario()) s.UpdateOfAFileWithAModelMergeShowsTheMergedModel(); }
 
 		[Fact]
 		public void RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile() { using (CvsScenario s = new CvsScenario()) s.RepositoryViewListsTheModuleFoldersFirstWithoutItsProjectFile(); }
@@ -280,6 +286,61 @@ namespace Obdevo.Tests
 				Assert.False(finish.Enabled);
 				wizard.CurrentPage.Controls.Find("textModuleName", true).Single().Text = "orders";
 				Assert.True(finish.Enabled);
+			}
+		}
+
+		/// <summary>
+		/// Renames the task through the model the program opens for the file, and saves the file.
+		/// </summary>
+		static string Rename(IFile file, string name, string newName)
+		{
+			IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
+			manager.Open(file, null);
+			BPObject task = (BPObject)Assert.Single(ModelFileManager.GetTree(file).FindByName(name));
+			Assert.True(new BPObjectPropertyCommand(task, "Name", newName).Do());
+			manager.Save(file, null);
+			return task.ID;
+		}
+
+		/// <summary>
+		/// A renamed Check order and saved, B committed a rename of Ship; A updates the model file
+		/// (selected in the navigator) and takes Ship from the repository in the merge dialog: the
+		/// navigator shows the project's file again, with the merged model (it kept the file of
+		/// before the project's reopening, whose model was closed).
+		/// </summary>
+		public void UpdateOfAFileWithAModelMergeShowsTheMergedModel()
+		{
+			CvsConnectionString cs = Connection(CvsServer.Password);
+			IProject alpha;
+			IProject beta = ShareAndCheckOut(cs, out alpha);
+			string shipId = Rename(beta.RootFolder.FindFile("process.model"), "Ship", "Ship parcel");
+			CvsDefaults.FillLogMessage("ship parcel");
+			Assert.True(new CommitCommand(cs, beta, false, true).Execute(null).IsOK);
+			IFile file = alpha.RootFolder.FindFile("process.model");
+			Rename(file, "Check order", "Check the order");
+			GuiWorkbench.EnsureOpen();
+			LANRITEC.GUI.Views.Navigator.ResourceNavigator navigator = NavigatorCase.Navigator;
+			try
+			{
+				navigator.Viewer.SetExpandedElement(file, true);
+				using (ModalAnswer answer = new ModalAnswer(delegate(Form form)
+				{
+					foreach (GenericMerge merge in form.Controls.OfType<GenericMerge>())
+						merge.MergeOperation.SetKeepDestination(merge.MergeOperation.GetAllIds().Single(id => id.EndsWith(shipId)), false);
+					form.DialogResult = DialogResult.OK;
+					return true;
+				}))
+					LANRITEC.GUI.VersionControl.Actions.UpdateAction.PerformUpdate(file);
+				file = alpha.RootFolder.FindFile("process.model");
+				navigator.Viewer.SetExpandedElement(file, true);
+				BPMNTree shown = ModelFileManager.GetTree(file);
+				Assert.NotNull(shown);
+				Assert.Equal("Ship parcel", shown.FindOneByID(shipId).Name);
+				Assert.Single(shown.FindByName("Check the order"));
+			}
+			finally
+			{
+				NavigatorCase.Close();
 			}
 		}
 

@@ -295,9 +295,6 @@ namespace LANRITEC.GUI.VersionControl.Actions
 
 			// obtain project path identification
 			string				projectId	= project.URI;
-			// The path is kept as a string because the project is closed and reloaded below, and
-			// the node is found again by this path at the end.
-			string				nodePath	= node.URI;
 
 			// The lock keeps other CVS actions out while editors are closed, files are rewritten
 			// and the project is reloaded.
@@ -477,9 +474,9 @@ namespace LANRITEC.GUI.VersionControl.Actions
 
 			}
 
-			// End Cvs action (if node is not a project)
-			CvsActionUtil.EndCvsAction(node is IProject 
-				? project : project.RootFolder.FindResource(nodePath));
+			// The project was closed and opened again above, so its files and their models are new
+			// objects: the views take the whole project again, as after a project's update.
+			CvsActionUtil.EndCvsAction(project);
 		}
 
 		/// <summary>
