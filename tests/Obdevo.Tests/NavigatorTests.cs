@@ -57,6 +57,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ATaskCopiedAndPastedIntoAPoolWithALaneAndItsDiagramOpenIsAddedAndDrawn()
+		{
+			NavigatorCase.PasteIntoPoolOfOpenDiagram(root);
+		}
+
+		[Fact]
 		public void RenameInTheTreeRefusesAnInvalidCharacterAndADuplicate()
 		{
 			NavigatorCase.RenameRefused(root);
@@ -348,10 +354,15 @@ namespace Obdevo.Tests
 		/// </summary>
 		static T NewChild<T>(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject parent, string actionId) where T : LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject
 		{
+			return NewChild<T>(parent, delegate { RunObjectAction(parent, actionId); });
+		}
+
+		static T NewChild<T>(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject parent, Action action) where T : LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject
+		{
 			ArrayList before = new ArrayList();
 			foreach (DictionaryEntry child in parent.Children)
 				before.Add(child.Value);
-			RunObjectAction(parent, actionId);
+			action();
 			foreach (DictionaryEntry child in parent.Children)
 				if (child.Value is T && !before.Contains(child.Value))
 					return (T)child.Value;
@@ -461,6 +472,36 @@ namespace Obdevo.Tests
 			System.Drawing.Rectangle grown = editor.GetDrawingAdapter(lane).Bounds;
 			Assert.Equal(shapes[2].Right, grown.Right);
 			Assert.True(grown.Contains(inLane) && inLane.Top > shapes[2].Top + inLane.Height, inLane + " lies on a second row within the lane " + grown);
+		}
+
+		/// <summary>
+		/// A lane of the pool exported as a section and imported into the pool while the diagram is
+		/// closed (the diagram keeps that import's adapter), the diagram opened again, then the task
+		/// copied and pasted onto the pool with the navigator's Copy and Paste: the copy is in the
+		/// pool and drawn on the diagram inside the pool; undone, it is gone from both.
+		/// </summary>
+		public static void PasteIntoPoolOfOpenDiagram(string root)
+		{
+			Model m = NewModel(root, "Kappa");
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Swimlane lane = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Swimlane>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSwimLane");
+			string section = new LANRITEC.Core.Resources.ProcessModel.BPObjects.BP_ClipboardSection(new ArrayList { lane }).CreateString();
+			GuiWorkbench.Layout.CloseEditor(LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram), false);
+			new LANRITEC.GUI.Editors.BPMN.Transactions.ImportSectionTransaction("Import Section", LANRITEC.Core.Resources.ProcessModel.BPObjects.BP_ClipboardSection.CreateFromString(section), m.Pool).Do();
+			LANRITEC.GUI.Editors.BPMN.DiagramEditor editor = (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.OpenEditor(m.Diagram);
+			GuiWorkbench.Layout.Activate(Navigator);
+			LANRITEC.GUI.Actions.ActionBars bars = (LANRITEC.GUI.Actions.ActionBars)Navigator.ViewSite.ActionBars;
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Receive);
+			bars.GetGlobalActionHandler("copy").Run();
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Pool);
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task copy = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Task>(m.Pool, bars.GetGlobalActionHandler("paste").Run);
+			Assert.NotNull(copy);
+			LANRITEC.GUI.Editors.BPMN.Adapters.BaseDeDa drawn = (LANRITEC.GUI.Editors.BPMN.Adapters.BaseDeDa)editor.GetDrawingAdapter(copy);
+			Assert.True(drawn.IsShapeInitialized);
+			Assert.True(editor.GetDrawingAdapter(m.Pool).Bounds.Contains(drawn.Bounds), drawn.Bounds + " lies inside the pool");
+			// Undone (Edit > Undo with the navigator active), the copy leaves the pool and the diagram.
+			LANRITEC.Core.Runtime.Command.UndoStackUtility.Instance.Undo(LANRITEC.GUI.Internal.Actions.DefaultRedoUndoFilter.Instance);
+			Assert.False(m.Pool.Children.Contains(copy.ID));
+			Assert.False(drawn.IsShapeInitialized);
 		}
 
 		/// <summary>

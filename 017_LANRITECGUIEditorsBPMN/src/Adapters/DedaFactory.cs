@@ -118,6 +118,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			// Returns the shared empty array rather than null when nothing is stored, so callers
 			// must not write into the result.
 			IDrawingAdapter[] adaptersArray = AdaptersEmpty;
+			// An object with several adapters (the editor's and the one a paste or import laid it
+			// out with) holds them in the DrawingAdapterFactory's list.
+			if (obj.GetSessionProperty(PropNameAdapter) is ArrayList)
+				return DrawingAdapterFactory.Instance.QueryDrawingAdapters(obj);
 
 			IDrawingAdapter deda = obj.GetSessionProperty(PropNameAdapter) as IDrawingAdapter;
 			if (deda != null)

@@ -135,6 +135,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 
 			if (obj == null)
 				return EmptyAdapters;
+			// An editor opened on a diagram that already had an adapter (made by a paste or import
+			// while it was closed) keeps both in the DeDaFactory's collection.
+			if (obj is IDrawingAdapterCollection)
+				return ((IDrawingAdapterCollection) obj).ToArray();
 
 			IDrawingAdapter[] result = EmptyAdapters;
 
