@@ -93,6 +93,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ADiagramOpenedAfterAnotherIsTheActiveEditorAndClosedItIsNoLonger()
+		{
+			NavigatorCase.ActiveEditor(root);
+		}
+
+		[Fact]
 		public void SearchFindsATaskByRegexAndSelectsItInTheEditor()
 		{
 			NavigatorCase.SearchByRegex(root);
@@ -625,6 +631,42 @@ namespace Obdevo.Tests
 			GuiWorkbench.Layout.Activate(Navigator);
 			GuiWorkbench.Layout.CloseEditor(editor, false);
 			Assert.Same(Navigator, GuiWorkbench.Layout.ActivePart);
+		}
+
+		/// <summary>
+		/// A diagram opened (New > Diagram) after another is the active editor, the one Metrics >
+		/// Recalculate gets; closed while the navigator is active, it leaves the other one as the
+		/// active editor, and that one closed too leaves none: the diagram actions are off, nothing logged.
+		/// </summary>
+		public static void ActiveEditor(string root)
+		{
+			Model m = NewModel(root, "Iota");
+			LANRITEC.GUI.Workbench.DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			LANRITEC.GUI.IEditor first = LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram);
+			layout.Activate(Navigator);
+			LANRITEC.GUI.IEditor second = LANRITEC.GUI.Editors.EditorHelper.GetEditor(NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram>(m.AsIs, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewDiagram"));
+			LANRITEC.GUI.Actions.EditorActionDelegate recalculate = (LANRITEC.GUI.Actions.EditorActionDelegate)((LANRITEC.GUI.Internal.EditorPluginAction)Find(layout.MenuManager.Items, "LANRITEC.Metrics.Internal.MetricsAction_Refresh")).Delegate;
+			Assert.Same(second, layout.ActiveEditor);
+			Assert.Same(second, recalculate.Editor);
+			LANRITEC.GUI.Actions.IAction rename = first.EditorSite.ActionBars.GetGlobalActionHandler("rename");
+			ArrayList logged = new ArrayList();
+			LANRITEC.Core.Runtime.LoggingEventHandler listener = delegate(object sender, LANRITEC.Core.Runtime.LoggingEventArgs e) { logged.Add(e.Status.Message); };
+			Platform.Logging += listener;
+			try
+			{
+				layout.CloseEditor(second, false);
+				Assert.Same(Navigator, layout.ActivePart);
+				Assert.Same(first, layout.ActiveEditor);
+				Assert.Same(first, recalculate.Editor);
+				layout.CloseEditor(first, false);
+				Assert.Null(layout.ActiveEditor);
+				Assert.False(rename.Enabled);
+			}
+			finally
+			{
+				Platform.Logging -= listener;
+			}
+			Assert.Empty(logged);
 		}
 
 		public static void SearchByRegex(string root)

@@ -503,7 +503,13 @@ namespace LANRITEC.GUI.Workbench
 			// The editor is disposed only after listeners have seen PartClosed.
 			editor.Dispose();
 			if (!wasHidden)
+			{
+				// Whichever part stays active, the editor in front (or none) is the active and top
+				// editor now, not the closed one.
+				SetActiveEditor(editorManager.VisibleEditor);
+				actionSwitcher.UpdateTopEditor(ActiveEditor);
 				SetActivePart(oldActivePart != null && !IsDisposing ? oldActivePart : editorManager.VisibleEditor);
+			}
 			
 			return true;
 		}
