@@ -642,6 +642,10 @@ namespace LANRITEC.GUI.Editors.BPMN
 			if (objects.Count == 0)
 				objects.Add(diagram);
 			selection = new StructuredSelection(objects);
+			// The diagram editors share their bars, whose handlers (the last opened editor's
+			// actions) act on the active editor: they follow its selection.
+			foreach (IAction action in globalActions)
+				((DiagramAction)EditorSite.ActionBars.GetGlobalActionHandler(action.Identifier)).Update();
 			if (SelectionChanged != null)
 				SelectionChanged(this, new SelectionChangedEventArgs(selection));
 		}

@@ -90,6 +90,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AShapeSelectedOnTheDiagramTurnsEditDeleteOnAndIsDeletedByIt()
+		{
+			EditorCase.DeleteSelected();
+		}
+
+		[Fact]
 		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeAndARenamedDiagramItsEditor()
 		{
 			EditorCase.LabelEdit();
@@ -358,6 +364,30 @@ namespace Obdevo.Tests
 				editor.DoSave(null);
 				editor.DiagramControl.SetShapeOnlyBounds(check.ShapeHandle, new Rectangle(new Point(before.Left + 15, before.Top), before.Size));
 				Assert.True(editor.IsDirty);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A task selected on the open diagram (as a click on it selects it) turns Edit > Delete on,
+		/// and the menu's Delete deletes the task.
+		/// </summary>
+		public static void DeleteSelected()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				LANRITEC.GUI.Actions.IAction delete = NavigatorCase.Find(GuiWorkbench.Layout.MenuManager.Items, "delete");
+				Assert.False(delete.Enabled);
+				editor.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Check);
+				Assert.True(delete.Enabled);
+				delete.Run();
+				Assert.DoesNotContain(m.Check, m.Lane1.VisualObjects.Cast<object>());
 			}
 			finally
 			{

@@ -58,6 +58,9 @@ namespace Obdevo.Tests
 		public void EditorRunsItsScriptIntoTheConsoleAndStopsIt() { LuaCase.RunAndStop(scratch); }
 
 		[Fact]
+		public void TextTypedInTheEditorTurnsEditUndoOnAndItTakesTheTextBack() { LuaCase.Undo(scratch); }
+
+		[Fact]
 		public void StartupScriptOfThePreferencesRuns() { LuaCase.Startup(scratch); }
 
 		[Fact]
@@ -228,6 +231,29 @@ end");
 			finally
 			{
 				press.Dispose();
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// Text typed into a script opened empty turns Edit > Undo on, and the menu's Undo takes it back.
+		/// </summary>
+		public static void Undo(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			IFile file = scratch.AddFile("typed.lua", "");
+			LuaEditor editor = Assert.IsType<LuaEditor>(GuiWorkbench.Layout.OpenEditor(new FileEditorInput(file), "LANRITEC.Lua.Editors.LuaEditor"));
+			try
+			{
+				IAction undo = NavigatorCase.Find(GuiWorkbench.Layout.MenuManager.Items, "undo");
+				Assert.False(undo.Enabled);
+				editor.ScintillaControl.SelectedText = "count = 1";
+				Assert.True(undo.Enabled);
+				undo.Run();
+				Assert.Equal("", editor.ScintillaControl.Text);
+			}
+			finally
+			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
 		}

@@ -27,6 +27,7 @@ namespace LANRITEC.GUI.Editors.TextEditor
 		private PrintDocument printDocument;
 		private PageSettings pageSettings;
 		private int printedChars;
+		private TextEditorAction[] actions = new TextEditorAction[0];
 
 		public TextEditor()
 		{
@@ -100,16 +101,27 @@ namespace LANRITEC.GUI.Editors.TextEditor
 			scintilla.Dock = DockStyle.Fill;
 			scintilla.Text = ReadText();
 			scintilla.ClearUndo();
-			scintilla.TextChanged += delegate { IsDirty = true; };
+			scintilla.TextChanged += delegate { IsDirty = true; UpdateActions(); };
+			scintilla.SelectionChanged += delegate { UpdateActions(); };
 			IActionBars bars = EditorSite == null ? null : EditorSite.ActionBars;
 			if (bars != null)
-				foreach (TextEditorAction action in new TextEditorAction[]
+				foreach (TextEditorAction action in actions = new TextEditorAction[]
 				{
 					new FindAction(), new ReplaceAction(), new PrintAction(), new PrintPreviewAction(), new PageSetupAction(),
 					new UndoAction(), new RedoAction(), new CutAction(), new CopyAction(), new PasteAction(), new SelectAllAction()
 				})
 					bars.SetGlobalActionHandler(action.Identifier, action);
 			IsDirty = false;
+		}
+
+		/// <summary>
+		/// The text editors of a type share their bars, whose handlers (the last opened editor's
+		/// actions) act on the active editor: they follow its text and selection.
+		/// </summary>
+		private void UpdateActions()
+		{
+			foreach (TextEditorAction action in actions)
+				((TextEditorAction)EditorSite.ActionBars.GetGlobalActionHandler(action.Identifier)).Update();
 		}
 
 		private object Target
