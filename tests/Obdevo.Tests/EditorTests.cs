@@ -425,7 +425,7 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// A key press (WM_KEYDOWN, modifiers in the key data) handed to the control as the message loop does.
 		/// </summary>
-		static bool Key(Control control, Keys keys)
+		internal static bool Key(Control control, Keys keys)
 		{
 			Message down = Message.Create(control.Handle, 0x100, (IntPtr)(int)keys, IntPtr.Zero);
 			return control.PreProcessMessage(ref down);

@@ -596,7 +596,8 @@ namespace Obdevo.Tests
 		}
 
 		/// <summary>
-		/// The navigator's pop-up shown once (as for New > Lua script), a script opened with a double
+		/// F2 on a script in the tree renames it from the start of a session. The navigator's pop-up
+		/// shown once (as for New > Lua script), a script opened with a double
 		/// click in the tree: the editor is the active part, and no menu item takes the Delete key
 		/// pressed in its text (the Edit menu's Delete has no handler there, the navigator's is not it);
 		/// another editor closed after it leaves it active; closed while the navigator is active, it
@@ -609,6 +610,11 @@ namespace Obdevo.Tests
 			LANRITEC.Core.Resources.Workspace.IFile script = ModelTests.Sample.AddFile(project, "tally.lua");
 			TreeView tree = (TreeView)Navigator.Viewer.Control;
 			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(script);
+			// F2 in the tree renames from the start, before the Edit menu was ever opened.
+			GuiWorkbench.Layout.Activate(Navigator);
+			Assert.True(EditorCase.Key(tree, Keys.F2));
+			Assert.True(tree.SelectedNode.IsEditing);
+			tree.SelectedNode.EndEdit(true);
 			tree.ContextMenuStrip.Show(tree, 0, 0);
 			tree.ContextMenuStrip.Close();
 			typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)

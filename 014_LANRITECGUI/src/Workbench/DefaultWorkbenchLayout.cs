@@ -855,7 +855,9 @@ namespace LANRITEC.GUI.Workbench
 		internal void UpdateActionBars()
 		{
 			this.ToolManager.Update(false);
-			this.MenuManager.Update(false);
+			// The menus whose items changed are made again now, not only when they drop down, so
+			// their shortcut keys (F2 of Edit > Rename) work from the start.
+			this.MenuManager.UpdateAll(false);
 		}
 
 		#endregion
