@@ -642,7 +642,8 @@ namespace Obdevo.Tests
 		/// <summary>
 		/// A diagram opened (New > Diagram) after another is the active editor, the one Metrics >
 		/// Recalculate gets; closed while the navigator is active, it leaves the other one as the
-		/// active editor, and that one closed too leaves none: the diagram actions are off, nothing logged.
+		/// active editor, and that one closed too (while active) leaves none: the diagram actions, the
+		/// shape properties tool bar and File > Page Setup have no editor, nothing logged.
 		/// </summary>
 		public static void ActiveEditor(string root)
 		{
@@ -664,9 +665,13 @@ namespace Obdevo.Tests
 				Assert.Same(Navigator, layout.ActivePart);
 				Assert.Same(first, layout.ActiveEditor);
 				Assert.Same(first, recalculate.Editor);
+				layout.Activate(first);
 				layout.CloseEditor(first, false);
 				Assert.Null(layout.ActiveEditor);
 				Assert.False(rename.Enabled);
+				Type toolbar = typeof(LANRITEC.GUI.Editors.BPMN.DiagramEditor).Assembly.GetType("LANRITEC.GUI.Editors.BPMN.DiagramActions.CustomShapePropertiesToolbar");
+				Assert.Null(toolbar.GetProperty("ActiveEditor").GetValue(toolbar.GetProperty("Instance").GetValue(null, null), null));
+				Assert.Null(((LANRITEC.GUI.Internal.Actions.PageSetupAction)Find(layout.MenuManager.Items, "PageSetup")).ActiveEditor);
 			}
 			finally
 			{

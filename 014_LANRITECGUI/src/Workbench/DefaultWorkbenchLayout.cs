@@ -498,18 +498,16 @@ namespace LANRITEC.GUI.Workbench
 			closingEditor = true;
 			editorManager.CloseEditor(editor);
 			closingEditor = false;
+			// Whichever part stays active, the editor in front (or none) is the active and top editor
+			// now, not the closed one, as the listeners of PartClosed see.
+			SetActiveEditor(editorManager.VisibleEditor);
+			actionSwitcher.UpdateTopEditor(ActiveEditor);
 
 			OnPartClosed(new PartEventArgs(editor));
 			// The editor is disposed only after listeners have seen PartClosed.
 			editor.Dispose();
 			if (!wasHidden)
-			{
-				// Whichever part stays active, the editor in front (or none) is the active and top
-				// editor now, not the closed one.
-				SetActiveEditor(editorManager.VisibleEditor);
-				actionSwitcher.UpdateTopEditor(ActiveEditor);
 				SetActivePart(oldActivePart != null && !IsDisposing ? oldActivePart : editorManager.VisibleEditor);
-			}
 			
 			return true;
 		}

@@ -74,7 +74,7 @@ namespace LANRITEC.GUI.Internal.Actions
         
         protected override void OnPartClosed(object sender, PartEventArgs args) {
             // Only the closing of the current editor clears it; closing other parts leaves it.
-            if (layout.ActiveEditor == args.WorkbenchPart)
+            if (ActiveEditor == args.WorkbenchPart)
                 ActiveEditor = null;
         }
 
