@@ -354,7 +354,7 @@ namespace Obdevo.Tests
 			Assert.True(folder.Do());
 			File.WriteAllText(Path.Combine(alpha.RootFolder.URI, "docs", "readme.txt"), "readme\n");
 			Assert.True(new AddWorkspaceNodeTransaction("Add", Path.Combine(alpha.RootFolder.URI, "docs", "readme.txt"), typeof(IFile).FullName, (IFolder)folder.WorkspaceNode).Do());
-			CvsDefaults.FillLogMessage("shared");
+			CvsDefaults.FillLogMessage("");
 			Assert.True(new ImportCommand(cs, alpha).Execute(null).IsOK);
 
 			GuiWorkbench.EnsureOpen();

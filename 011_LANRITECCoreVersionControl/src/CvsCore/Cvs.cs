@@ -171,7 +171,9 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 		public void Import(string dir, string module, string message, string vendorTag, string releaseTag)
 		{
 			List<string> args = Command("-Q", "import");
-			Option(args, "-m", message);
+			// Without -m cvs waits for the message in an editor, which has no terminal here.
+			args.Add("-m");
+			args.Add(message ?? string.Empty);
 			args.Add(module);
 			args.Add(vendorTag);
 			args.Add(releaseTag);
