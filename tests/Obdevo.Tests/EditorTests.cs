@@ -403,9 +403,12 @@ namespace Obdevo.Tests
 			try
 			{
 				IDeDa check = (IDeDa)editor.GetDrawingAdapter(m.Check);
-				// the label's in-place box, typed into and closed with Enter
+				// the label's in-place box keeps the keys without Control (Delete deletes no task), typed into and closed with Enter
+				editor.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Check);
 				editor.DiagramControl.StartLabelEdit(check.ShapeHandle);
 				TextBox box = editor.DiagramControl.Controls.OfType<TextBox>().Single();
+				Assert.False(Key(box, Keys.Delete));
+				Assert.Contains(m.Check, m.Lane1.VisualObjects.Cast<object>());
 				box.Text = "Verify order";
 				typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(box, new object[] { new KeyEventArgs(Keys.Enter) });
 				Assert.Equal("Verify order", m.Check.Name);

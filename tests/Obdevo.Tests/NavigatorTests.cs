@@ -614,6 +614,9 @@ namespace Obdevo.Tests
 			GuiWorkbench.Layout.Activate(Navigator);
 			Assert.True(EditorCase.Key(tree, Keys.F2));
 			Assert.True(tree.SelectedNode.IsEditing);
+			// the edit box keeps Delete: the file is not deleted
+			Assert.False(EditorCase.Key(tree, Keys.Delete));
+			Assert.Contains(script, project.RootFolder.Files);
 			tree.SelectedNode.EndEdit(true);
 			tree.ContextMenuStrip.Show(tree, 0, 0);
 			tree.ContextMenuStrip.Close();

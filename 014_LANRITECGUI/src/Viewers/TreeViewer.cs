@@ -27,6 +27,14 @@ namespace LANRITEC.GUI.Viewers
 			}
 			base.OnMouseDown(e);
 		}
+
+		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+		{
+			// While a label is being edited, keys without Control are left to the edit box
+			// rather than handled as commands, as in the list viewer.
+			if (SelectedNode != null && SelectedNode.IsEditing && (keyData & Keys.Control) == 0) return false;
+			return base.ProcessCmdKey(ref msg, keyData);
+		}
 	}
 
 	/// <summary>

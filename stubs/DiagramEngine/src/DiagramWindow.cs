@@ -158,7 +158,7 @@ namespace DiagramEngine
 			EndLabelEdit(false);
 			Rectangle r = ToClient(Rectangle.Union(Model.LabelBounds(s), new Rectangle(Model.LabelBounds(s).Location, new Size(80, 20))));
 			m_nEditId = id;
-			m_edit = new TextBox { Bounds = r, Text = n.Text ?? s.Label, Multiline = r.Height > 30 };
+			m_edit = new LabelBox { Bounds = r, Text = n.Text ?? s.Label, Multiline = r.Height > 30 };
 			m_edit.KeyDown += delegate(object o, KeyEventArgs e)
 			{
 				if (e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Enter && !e.Shift))
@@ -168,6 +168,17 @@ namespace DiagramEngine
 			m_host.Controls.Add(m_edit);
 			m_edit.Focus();
 			m_edit.SelectAll();
+		}
+
+		/// <summary>
+		/// The in-place label box: keys without Control stay with it rather than being handled as commands.
+		/// </summary>
+		private class LabelBox : TextBox
+		{
+			protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+			{
+				return (keyData & Keys.Control) != 0 && base.ProcessCmdKey(ref msg, keyData);
+			}
 		}
 
 		public void EndLabelEdit(bool commit)
