@@ -196,10 +196,16 @@ namespace Obdevo.Tests
 					Assert.Same(editor, layout.ActivePart);
 					Assert.True(EditorMenuItemEnabled());
 				}
+				// Closed with the focus, the editor leaves it to the window: a click still moves it.
+				layout.CloseEditor(editor, false);
+				editor = null;
+				notes.Control.Select();
+				Assert.Same(notes, layout.ActivePart);
 			}
 			finally
 			{
-				layout.CloseEditor(editor, false);
+				if (editor != null)
+					layout.CloseEditor(editor, false);
 			}
 		}
 

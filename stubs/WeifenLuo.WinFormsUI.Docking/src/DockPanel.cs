@@ -256,6 +256,10 @@ namespace WeifenLuo.WinFormsUI.Docking
 
 		private void AfterRemoval(DockContent content)
 		{
+			// The panel keeps the focus of a content leaving with it: under Mono a click gives a
+			// control the focus only while its form holds it.
+			if (content.ContainsFocus)
+				Focus();
 			UpdatePaneVisibility();
 			if (activeContent == content)
 			{
