@@ -165,8 +165,9 @@ namespace Obdevo.Tests
 
 		public static GridItem Item(PropertyGrid grid, string label)
 		{
+			// Mono's grid takes the same object again as no change; the objects array fills it anew.
 			if (grid.SelectedGridItem == null)
-				grid.SelectedObject = grid.SelectedObject;
+				grid.SelectedObjects = grid.SelectedObjects;
 			GridItem root = grid.SelectedGridItem;
 			while (root.Parent != null)
 				root = root.Parent;
