@@ -142,7 +142,8 @@ namespace Obdevo.Tests
 			timer.Tick += delegate
 			{
 				AssociatedDocumentDialog dialog = Application.OpenForms.OfType<AssociatedDocumentDialog>().FirstOrDefault(f => f.Visible);
-				if (dialog == null)
+				// Mono's PerformClick does nothing while the button can't be selected yet (the dialog still showing).
+				if (dialog == null || !((Button)dialog.AcceptButton).CanSelect)
 					return;
 				timer.Dispose();
 				fill(dialog);
