@@ -197,6 +197,8 @@ namespace Obdevo.Tests
 			const string id = "LANRITEC.Metrics.Views.MetricsInspector.MetricsInspector";
 			GuiWorkbench.Layout.ShowView(id);
 			MetricsInspector view = (MetricsInspector)GuiWorkbench.Layout.GetView(id);
+			// The inspector is the part in use, so no other part's selection replaces the test's own.
+			GuiWorkbench.Layout.Activate(view);
 			Assert.Equal("Metrics Inspector", view.Title);
 			PropertyGrid grid = (PropertyGrid)view.Control;
 
