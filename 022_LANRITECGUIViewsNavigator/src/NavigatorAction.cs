@@ -14,7 +14,9 @@ namespace LANRITEC.GUI.Views.Navigator
 		{
 			get
 			{
-				ResourceNavigator navigator = ResourceNavigator.Instance;
+				// The navigator in the workbench, none once it is disposed: Instance would show a
+				// new one, active, when its Paste action follows a clipboard change.
+				ResourceNavigator navigator = LANRITEC.GUI.Plugin.GUIPlugin.Workbench.WorkbenchLayout.GetView(ResourceNavigator.ID) as ResourceNavigator;
 
 				// With no navigator, site or provider, an empty selection is returned so callers
 				// need not test for null.
