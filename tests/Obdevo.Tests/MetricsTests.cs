@@ -47,6 +47,12 @@ namespace Obdevo.Tests
 		{
 			MetricsCase.Dialog();
 		}
+
+		[Fact]
+		public void MetricsDialogStoresAnEditAndRecalculatesTheTotal()
+		{
+			MetricsCase.DialogEdit();
+		}
 	}
 
 	internal static class MetricsCase
@@ -241,6 +247,22 @@ namespace Obdevo.Tests
 				Assert.Same(m.Ship, t.Owner);
 				Assert.Equal("1h", t[P + "Time.UnitTime"]);
 				Assert.True(WaitFor(() => t[P + "Time.TotalTime"].ToString() == "4h"), "the shown metrics are recalculated");
+			}
+		}
+
+		public static void DialogEdit()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			Fill(m);
+			using (LANRITEC.Metrics.Forms.MPropertyBrowser dialog = new LANRITEC.Metrics.Forms.MPropertyBrowser(m.Ship, null, new StructuredSelection(m.Ship)))
+			{
+				// Shown, as the action shows it, so the jobs' refreshes of its grid run on this thread.
+				dialog.Show();
+				// The recalculation of the shown task has ended: it marks the task as not modified.
+				Assert.True(WaitFor(() => m.Ship.Property.Contains(MetricsPropertyGrid.MODIFIED) && !(bool)m.Ship.Property[MetricsPropertyGrid.MODIFIED].Value));
+				Edit((PropertyGrid)dialog.Controls[0], "Fixed cost", 150.0);
+				Assert.True(WaitFor(() => Value(m.Ship, "Cost.FixedCost") == "150" && Value(m.Ship, "Cost.TotalCost") == "162"), "the edit is stored and the total recalculated");
 			}
 		}
 	}

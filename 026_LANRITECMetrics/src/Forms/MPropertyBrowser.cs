@@ -41,7 +41,7 @@ namespace LANRITEC.Metrics.Forms {
 		/// area.
 		/// </summary>
 		private void InitializeComponent() {
-			this.propertyBrowser = new System.Windows.Forms.PropertyGrid();
+			this.propertyBrowser = new LANRITEC.Metrics.Views.MetricsInspector.MetricsPropertyGrid.PropertyGridViewerControl();
 			this.SuspendLayout();
 			// 
 			// propertyBrowser

@@ -32,7 +32,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 		/// selection recalculates only when it is absent or true.
 		/// </summary>
 		public const string MODIFIED = "modified";
-		private class PropertyGridViewerControl :  System.Windows.Forms.PropertyGrid
+		internal class PropertyGridViewerControl :  System.Windows.Forms.PropertyGrid
 		{
             public PropertyGridViewerControl()
             {
@@ -224,14 +224,9 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 		
 		
         
-        /// <summary>
-        /// The default constructor wires PropertyValueChanged. A grid passed to the other
-        /// constructor gets no such handler, so edits in it are not validated.
-        /// </summary>
         public MetricsPropertyGrid()
 			: this(new PropertyGridViewerControl())
 		{
-			grid.PropertyValueChanged += new PropertyValueChangedEventHandler(PropertyGrid_PropertyValueChanged);
         }
 
         private void HandlePropertyValueChanged(object sender, EventArgs e)
@@ -241,6 +236,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
         public MetricsPropertyGrid(PropertyGrid grid)
 		{
 			this.grid = grid;
+			grid.PropertyValueChanged += new PropertyValueChangedEventHandler(PropertyGrid_PropertyValueChanged);
 			
 			// Listen modification events from system
 			HookControl(grid);
