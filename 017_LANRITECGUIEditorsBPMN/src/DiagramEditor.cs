@@ -703,7 +703,8 @@ namespace LANRITEC.GUI.Editors.BPMN
 		}
 
 		/// <summary>
-		/// A new object of the diagram gets its adapter and shape.
+		/// A new object of the diagram gets its adapter and shape, and so do the objects inside it
+		/// (a pool's lanes, tasks and flows brought back by an undo).
 		/// </summary>
 		private void OnObjectAdded(BPEventArgs e)
 		{
@@ -714,30 +715,47 @@ namespace LANRITEC.GUI.Editors.BPMN
 				? GetDrawingAdapter(e.BPObj.Parent) as IParentDrawingAdapter : diagramAdapter;
 			if (parent != null)
 				parent.SetModified();
-			IDeDa deda = GetDrawingAdapter(e.BPObj) as IDeDa;
-			if (deda != null && deda.ShapeHandle < 0)
-				deda.Load();
+			ArrayList objects = BPDUtil.GetChildren((BPD_Object)e.BPObj), adapters = new ArrayList();
+			objects.Insert(0, e.BPObj);
+			foreach (BPD_Object obj in objects)
+			{
+				IDeDa deda = GetDrawingAdapter(obj) as IDeDa;
+				if (deda != null && deda.ShapeHandle < 0)
+					adapters.Add(deda);
+			}
+			BPDUtil.LoadAdapters(adapters);
+			// A shape that was hidden (a pool without its boundary) is hidden again.
+			foreach (IDeDa deda in adapters)
+				if (deda.ShapeHandle >= 0 && !deda.IsShapeVisible)
+					control.SetVisible(deda.ShapeHandle, false);
 			IsDirty = true;
 		}
 
 		/// <summary>
-		/// A deleted object's shape leaves the canvas.
+		/// A deleted object's shape leaves the canvas, after the shapes of the objects inside it (a
+		/// pool's lanes, tasks and flows); each shape is kept in its object first, so that an undo
+		/// draws it again as it was.
 		/// </summary>
 		private void OnObjectDeleted(BPDeletionEventArgs e)
 		{
 			BPD_Object bpd = e.BPObj as BPD_Object;
 			if (bpd == null || control == null)
 				return;
-			foreach (IDrawingAdapter a in DeDaFactory.QueryDrawingAdapters(bpd))
-			{
-				BaseDeDa deda = a as BaseDeDa;
-				if (deda != null && deda.Control == control)
+			ArrayList objects = BPDUtil.GetChildren(bpd);
+			objects.Reverse();
+			objects.Add(bpd);
+			foreach (BPD_Object obj in objects)
+				foreach (IDrawingAdapter a in DeDaFactory.QueryDrawingAdapters(obj))
 				{
-					deda.IsShapeInitialized = false;
-					if (deda.Parent != null)
-						deda.Parent.SetModified();
+					BaseDeDa deda = a as BaseDeDa;
+					if (deda != null && deda.Control == control)
+					{
+						deda.Save();
+						deda.IsShapeInitialized = false;
+						if (deda.Parent != null)
+							deda.Parent.SetModified();
+					}
 				}
-			}
 			IsDirty = true;
 		}
 

@@ -20,6 +20,7 @@ using LANRITEC.GUI;
 using LANRITEC.GUI.Internal.Registry;
 using LANRITEC.GUI.Workbench;
 using LANRITEC.Core.Runtime.Preferences;
+using LANRITEC.GUI.Controls.BPMN;
 using LANRITEC.GUI.Editors;
 using LANRITEC.GUI.Editors.BPMN;
 using LANRITEC.GUI.Editors.BPMN.Adapters;
@@ -93,6 +94,12 @@ namespace Obdevo.Tests
 		public void AShapeSelectedOnTheDiagramTurnsEditDeleteOnAndIsDeletedByIt()
 		{
 			EditorCase.DeleteSelected();
+		}
+
+		[Fact]
+		public void ADeletedPoolTakesItsShapesOffTheDiagramAndItsUndoBringsThemBackInPlace()
+		{
+			EditorCase.DeletePool();
 		}
 
 		[Fact]
@@ -388,6 +395,34 @@ namespace Obdevo.Tests
 				Assert.True(delete.Enabled);
 				delete.Run();
 				Assert.DoesNotContain(m.Check, m.Lane1.VisualObjects.Cast<object>());
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// The pool (with its lanes, two tasks and their flows) deleted with Edit > Delete on the open
+		/// diagram leaves no shape on the canvas; Ctrl+Z brings the pool and its tasks back at their
+		/// bounds.
+		/// </summary>
+		public static void DeletePool()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				DiagramControlBPMN canvas = editor.DiagramControl;
+				IDeDa[] shapes = new BPObject[] { m.Pool, m.Check, m.Ship }.Select(o => (IDeDa)editor.GetDrawingAdapter(o)).ToArray();
+				Rectangle[] bounds = shapes.Select(s => s.Bounds).ToArray();
+				editor.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Pool);
+				NavigatorCase.Find(GuiWorkbench.Layout.MenuManager.Items, "delete").Run();
+				canvas.DoSelectAll();
+				Assert.Empty(canvas.CanvasSelection);
+				Assert.True(Key(canvas, Keys.Control | Keys.Z));
+				Assert.Equal(bounds, shapes.Select(s => canvas.GetShapeOnlyBounds(s.ShapeHandle)));
 			}
 			finally
 			{
