@@ -108,7 +108,9 @@ namespace LANRITEC.GUI.Views.Navigator
 			{
 				IEditor editor = editorsToSave[ i ] as IEditor;
 
-				if ( editor != null )
+				// An editor that an earlier save left clean is not saved again (a model file's save
+				// writes the shapes of all its diagram editors, so the file is written once).
+				if ( ( editor != null ) && editor.IsDirty )
 				{
 					editor.DoSave( monitor );
 				}

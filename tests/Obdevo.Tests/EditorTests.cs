@@ -314,6 +314,9 @@ namespace Obdevo.Tests
 		public static void SaveAllOnce()
 		{
 			GuiWorkbench.EnsureOpen();
+			// The save of all saves every dirty editor: none of another test's (a project editor a
+			// changed model of a project since removed left dirty) is among them.
+			GuiWorkbench.Layout.CloseAllEditors(false);
 			using (ScratchProject scratch = new ScratchProject("saving"))
 			{
 				ModelTests.Sample m = new ModelTests.Sample();

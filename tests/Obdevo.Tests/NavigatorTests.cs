@@ -81,6 +81,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ARenameWithNoDiagramOpenIsSavedWithTheProjectAndTheSaveListWritesTwoChangedDiagramsOnce()
+		{
+			NavigatorCase.SaveFromTheNavigator(root);
+		}
+
+		[Fact]
 		public void PasteWithNothingSelectedAndAnEmptyClipboardIsOff()
 		{
 			NavigatorCase.PasteOnEmptyClipboard();
@@ -579,6 +585,50 @@ namespace Obdevo.Tests
 			copy.URI = m.File.URI;
 			Assert.True(copy.RawOpen());
 			Assert.Equal(ship.Persistence, copy.FindOneByID(m.Ship.ID).Persistence);
+		}
+
+		/// <summary>
+		/// A task renamed in the tree with no diagram open makes the project's editor dirty, and its
+		/// Save project writes the name; two diagrams of the model, a shape moved in each, saved
+		/// through the save list of a Delete of their measure point: the file is written once.
+		/// </summary>
+		public static void SaveFromTheNavigator(string root)
+		{
+			Model m = NewModel(root, "Iota");
+			GuiWorkbench.Layout.CloseEditor(LANRITEC.GUI.Editors.EditorHelper.GetEditor(m.Diagram), false);
+			LANRITEC.GUI.IEditor project = GuiWorkbench.Layout.GetEditor(new LANRITEC.GUI.Workbench.ObjectEditorInput(m.Project));
+			project.DoSave(null);
+			Navigator.OnValidated(m.Receive, new LANRITEC.GUI.Viewers.TextEventArgs("Take order"));
+			Assert.True(project.IsDirty);
+			RunObjectAction(m.Project, "LANRITEC.GUI.Views.Navigator.SaveProjectAction");
+			Func<string, LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject> read = delegate(string id)
+			{
+				LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree copy = new LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree();
+				copy.URI = m.File.URI;
+				Assert.True(copy.RawOpen());
+				return copy.FindOneByID(id);
+			};
+			Assert.Equal("Take order", read(m.Receive.ID).Name);
+
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram second = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram>(m.AsIs, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewDiagram");
+			LANRITEC.GUI.Editors.BPMN.DiagramEditor[] editors = { (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.OpenEditor(m.Diagram), (LANRITEC.GUI.Editors.BPMN.DiagramEditor)LANRITEC.GUI.Editors.EditorHelper.GetEditor(second) };
+			project.DoSave(null);
+			string before = File.ReadAllText(m.File.URI);
+			LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa[] moved = { (LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa)editors[0].GetDrawingAdapter(m.Ship), (LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa)editors[1].GetDrawingAdapter((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject)second.Pools[0]) };
+			for (int i = 0; i < 2; i++)
+				Assert.True(new LANRITEC.GUI.Editors.BPMN.Transactions.MoveShapesTransaction(moved[i], editors[i], new System.Drawing.Size(5, 0)).Do());
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Dialogs.ListSelectionDialog))
+					return false;
+				form.DialogResult = DialogResult.OK;
+				return true;
+			}))
+				Assert.True(LANRITEC.GUI.Views.Navigator.EditorUtil.SaveEditors(LANRITEC.GUI.Views.Navigator.EditorUtil.GetSortedDirtyEditors(m.AsIs), "Delete", "Save these editors?"));
+			// written once: the backup holds the file as it was, and the file both moved shapes
+			Assert.Equal(before, File.ReadAllText(m.File.URI + ".1"));
+			foreach (LANRITEC.GUI.Editors.BPMN.Adapters.IDeDa shape in moved)
+				Assert.Equal(shape.Persistence, read(((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject)shape.Target).ID).Persistence);
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
 using System;
 using LANRITEC.Core.Runtime;
+using LANRITEC.Core.Resources.Impl.Workspace;
 using LANRITEC.Core.Resources.Workspace;
 
 namespace LANRITEC.Core.Resources.StructuredFile
@@ -89,7 +90,8 @@ namespace LANRITEC.Core.Resources.StructuredFile
 
 		/// <summary>
 		/// The file's content changed: the workspace reports the file modified, so the views that
-		/// show it (the navigator's tree of its objects) take the change.
+		/// show it (the navigator's tree of its objects) take the change; while the change is not
+		/// saved, its project is told the file changed, so that the project's save writes it.
 		/// </summary>
 		protected virtual void OnDirtyChanged(IFile file)
 		{
@@ -98,6 +100,9 @@ namespace LANRITEC.Core.Resources.StructuredFile
 				return;
 			workspace.EnqueueModification(file);
 			workspace.PostChanges();
+			XmlProject project = file.Project as XmlProject;
+			if (project != null && IsDirty(file))
+				project.OnResourceChange(file, WorkspaceEventFlags.FileChanged);
 		}
 
 		#endregion
