@@ -867,8 +867,10 @@ namespace LANRITEC.Core.Categories
 		/// <summary>
 		/// Watching applies only to project managers whose file is the project's current default.
 		/// The old watcher is always disposed first, so a new one is built on each call. The filter
-		/// is Name plus FileExtension, so Name carries no extension.
+		/// is Name plus FileExtension, so Name carries no extension. One call at a time: a new
+		/// project manager's Init on the pool thread and a default file set meet here.
 		/// </summary>
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		protected static void UpdateWatcher(CategoriesManager manager)
 		{
 			if (manager == null || !manager.isProjectManager) return;
