@@ -51,6 +51,8 @@ namespace Obdevo.Tests
 					? new string[] { PluginAssemblies.PluginsRoot, testPlugins }
 					: new string[] { PluginAssemblies.PluginsRoot };
 				InternalPlatform.Startup(pluginPaths, PluginAssemblies.BuildRoot, new string[0]);
+				// Mono keeps the home it read first for the documents folder: the run's own is set.
+				InternalPlatform.SetDocumentsLocation(new LANRITEC.Core.Runtime.Path(Path.Combine(home, "Obdevo Projects")), true);
 				started = true;
 			}
 		}
