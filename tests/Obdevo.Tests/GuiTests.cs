@@ -132,6 +132,30 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void WindowMenuListsTwoOpenEditorsTogetherAndInOrderAfterPreferences()
+		{
+			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;
+			IEditor first = layout.OpenEditor(new ObjectEditorInput("first.guitest"), "Obdevo.Tests.Gui.TextEditor");
+			IEditor second = layout.OpenEditor(new ObjectEditorInput("second.guitest"), "Obdevo.Tests.Gui.TextEditor");
+			try
+			{
+				// The menu bar's Window menu, opened as a click does.
+				ToolStripMenuItem window = ((MenuManager)layout.MenuManager.FindMenuUsingPath("Window")).CreateMenu();
+				window.ShowDropDown();
+				window.HideDropDown();
+				string[] texts = window.DropDownItems.Cast<ToolStripItem>().Select(item => item.Text).ToArray();
+				int at = Array.FindIndex(texts, text => text.EndsWith(" first.guitest"));
+				Assert.True(at > Array.IndexOf(texts, "&Preferences..."), string.Join(" | ", texts));
+				Assert.Equal(at + 1, Array.FindIndex(texts, text => text.EndsWith(" second.guitest")));
+			}
+			finally
+			{
+				layout.CloseEditor(second, false);
+				layout.CloseEditor(first, false);
+			}
+		}
+
+		[Fact]
 		public void EditorActionsFromAManifestShowWithTheirEditorAndAreGivenIt()
 		{
 			DefaultWorkbenchLayout layout = GuiWorkbench.Layout;

@@ -269,7 +269,7 @@ namespace LANRITEC.GUI.Actions
 					strip.Add(new ToolStripSeparator());
 				pendingSeparator = false;
 				int before = strip.Count;
-				item.FillMenu(strip, -1);
+				item.FillMenu(strip, before);
 				for (int i = before; i < strip.Count; i++)
 				{
 					if (strip[i].Tag == null)

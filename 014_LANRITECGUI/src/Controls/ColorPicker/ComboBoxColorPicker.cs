@@ -97,7 +97,11 @@ namespace LANRITEC.GUI.Controls.ColorPicker
 		{
 			DroppedDown = false;
 			if (palette == null)
-				palette = CreatePalette();
+			{
+				ToolStripDropDown created = palette = CreatePalette();
+				// The dialog that holds the picker may be closed and not disposed: the palette goes with it.
+				FindForm().FormClosed += delegate { created.Dispose(); palette = null; };
+			}
 			palette.Show(this, new Point(0, Height));
 		}
 
