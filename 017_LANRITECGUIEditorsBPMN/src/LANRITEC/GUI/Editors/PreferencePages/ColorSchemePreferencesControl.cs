@@ -671,6 +671,9 @@ namespace LANRITEC.GUI.Editors.PreferencePages {
                 this.buttonRemove.Enabled = canRemove;
                 this.buttonExport.Enabled = this.currentScheme != null;
                 this.buttonSetDefault.Enabled = this.currentScheme != null && this.currentScheme != this.DefaultScheme;
+                // A click on the selected row edits its name only where BeforeLabelEdit allows it: Mono's list
+                // pumps the click's mouse-up when the edit is cancelled, and its mouse-down then throws.
+                this.listViewColorScheme.LabelEdit = this.currentScheme != null && this.currentScheme.FileName != BPMNColorScheme.DefaultColorScheme.FileName;
 
                 if (this.currentScheme != null) this.UpdatePreviewShapes(this.currentScheme);
             }
