@@ -131,7 +131,9 @@ namespace LANRITEC.GUI.Viewers
 		private void LabelProvider_Changed(object sender, LabelProviderChangedArgs args)
 		{
 			Control control = Control;
-			if (control == null || control.IsDisposed)
+			// A change from another thread once the control has no window (the workbench closed at
+			// Exit, the viewer not yet disposed) can't be posted to it and need not be.
+			if (control == null || control.IsDisposed || (control.InvokeRequired && !control.IsHandleCreated))
 				return;
 			if (control.InvokeRequired)
 				control.BeginInvoke(new LabelProviderChangedHandler(LabelProvider_Changed), new object[] { sender, args });
