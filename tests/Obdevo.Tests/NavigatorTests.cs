@@ -63,6 +63,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void AnUndoneDeleteOfTheOnlyChildOfAnOpenNodeShowsItsNodeWithItsLabel()
+		{
+			NavigatorCase.UndoneDeleteOfTheOnlyChild(root);
+		}
+
+		[Fact]
 		public void RenameInTheTreeRefusesAnInvalidCharacterAndADuplicate()
 		{
 			NavigatorCase.RenameRefused(root);
@@ -514,6 +520,25 @@ namespace Obdevo.Tests
 			LANRITEC.Core.Runtime.Command.UndoStackUtility.Instance.Undo(LANRITEC.GUI.Internal.Actions.DefaultRedoUndoFilter.Instance);
 			Assert.False(m.Pool.Children.Contains(copy.ID));
 			Assert.False(drawn.IsShapeInitialized);
+		}
+
+		/// <summary>
+		/// The diagram's node open and selected in the tree, its only child, the pool, deleted (the
+		/// navigator's Delete) and undone: the node shows the pool's node with its label again.
+		/// </summary>
+		public static void UndoneDeleteOfTheOnlyChild(string root)
+		{
+			Model m = NewModel(root, "Mu");
+			GuiWorkbench.Layout.Activate(Navigator);
+			Navigator.Viewer.EnsureVisible(m.Pool);
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			TreeNode diagram = NodeOf(((TreeView)Navigator.Viewer.Control).Nodes, m.Diagram);
+			LANRITEC.GUI.Views.Navigator.DeleteActionHandler.DoDeleteOnBPObject(m.Pool);
+			Assert.Empty(diagram.Nodes);
+			LANRITEC.Core.Runtime.Command.UndoStackUtility.Instance.Undo(LANRITEC.GUI.Internal.Actions.DefaultRedoUndoFilter.Instance);
+			TreeNode pool = (TreeNode)Assert.Single(diagram.Nodes);
+			Assert.Same(m.Pool, pool.Tag);
+			Assert.Equal(m.Pool.Name, pool.Text);
 		}
 
 		/// <summary>

@@ -462,6 +462,8 @@ namespace LANRITEC.GUI.Viewers
 				node.Nodes.Clear();
 				if (IsExpandable(element))
 					node.Nodes.Add(new TreeNode() { Tag = Placeholder });
+				if (node.IsExpanded)
+					CreateChildren(node);
 			}
 		}
 
