@@ -175,6 +175,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 			control.CanvasIsDirtyChanged += new EventHandler(OnCanvasDirtyChanged);
 			control.RequestChangeLabel += new LabelChagedEventHandler(OnRequestChangeLabel);
 			control.OperationCanceled += new OperationCancelEventHandler(OnOperationCanceled);
+			control.ExpanderClicked += new SendShapeIDEventHandler(OnExpanderClicked);
 			HookTree(true);
 			ResourcesPlugin.StructuredFileTypeManager.BeforeSave += new StructuredFileEventHandler(OnFileBeforeSave);
 			CreateActions();
@@ -430,8 +431,6 @@ namespace LANRITEC.GUI.Editors.BPMN
 				if (a == null || a.Target == null)
 					continue;
 				a.Target.SetSessionProperty(DeDaFactory.PropNameAdapter, null);
-				if (a.Parent != null)
-					a.Parent.SetModified();
 			}
 		}
 
@@ -675,6 +674,16 @@ namespace LANRITEC.GUI.Editors.BPMN
 		private void OnOperationCanceled(object sender, OperationCancelType type)
 		{
 			InsertState = RubberbandType.None;
+		}
+
+		/// <summary>
+		/// A sub-process's marker clicked on the canvas expands or collapses it as an undoable step.
+		/// </summary>
+		private void OnExpanderClicked(object sender, ShapeIDEventArgs e)
+		{
+			SubProcessDeDa subProcess = FindDrawingAdapter(e.shapeID) as SubProcessDeDa;
+			if (subProcess != null)
+				new Transactions.ExpandShapeTransaction(subProcess, this, !subProcess.IsExpanded).Do();
 		}
 
 		private void HookTree(bool hook)

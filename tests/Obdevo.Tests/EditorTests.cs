@@ -103,6 +103,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ASubProcessMarkerClickedDrawsItsTaskInsideAndItsUndoCollapsesIt()
+		{
+			EditorCase.ExpandSubProcess();
+		}
+
+		[Fact]
 		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeAndARenamedDiagramItsEditor()
 		{
 			EditorCase.LabelEdit();
@@ -426,6 +432,40 @@ namespace Obdevo.Tests
 				Assert.Empty(canvas.CanvasSelection);
 				Assert.True(Key(canvas, Keys.Control | Keys.Z));
 				Assert.Equal(bounds, shapes.Select(s => canvas.GetShapeOnlyBounds(s.ShapeHandle)));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A click on a collapsed sub-process's marker (the control's ExpanderClicked) draws its task
+		/// inside its bounds; Ctrl+Z collapses it again.
+		/// </summary>
+		public static void ExpandSubProcess()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
+			BPD_Task wrap = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Wrap", m.Diagram));
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				DiagramControlBPMN canvas = editor.DiagramControl;
+				canvas.RulersVisible = false;
+				SubProcessDeDa sub = (SubProcessDeDa)editor.GetDrawingAdapter(pack);
+				Assert.Null(editor.GetDrawingAdapter(wrap));
+				Point marker = new Point(sub.Bounds.Left + sub.Bounds.Width / 2, sub.Bounds.Bottom - 8);
+				DiagramDriver.Drag(canvas, marker, marker);
+				IDeDa task = (IDeDa)editor.GetDrawingAdapter(wrap);
+				Assert.True(task != null && task.ShapeHandle >= 0, "the task has a shape on the canvas");
+				Rectangle inside = canvas.GetShapeOnlyBounds(task.ShapeHandle);
+				Assert.True(sub.Bounds.Contains(inside), "the task is drawn inside the sub-process");
+				Assert.True(Key(canvas, Keys.Control | Keys.Z));
+				Assert.False(sub.IsExpanded);
+				Assert.Null(editor.GetDrawingAdapter(wrap));
+				Assert.DoesNotContain(task.ShapeHandle, canvas.GetBPMNShapesAt(inside.X + 5, inside.Y + 5));
 			}
 			finally
 			{

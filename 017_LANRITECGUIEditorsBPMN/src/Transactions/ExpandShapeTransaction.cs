@@ -326,16 +326,14 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 		/// <returns>True if the operation is successful, else false .</returns>
 		public override bool Execute()
 		{ 
-			// Execute only toggles IsExpanded; the DoExpand and DoCollapse layout steps are not
-			// called from here.
 			using ( DiagramFreezer freezer = new DiagramFreezer( this.editor ) )
 			{
 				try
 				{
 					this.SaveOldState();
 					if ( this.bExpand )
-						this.DoExpandX();
-					else this.DoCollapseX();
+						this.DoExpand();
+					else this.DoCollapse();
 				}
 				catch( Exception )
 				{

@@ -195,7 +195,7 @@ namespace DiagramEngine
 		}
 
 		/// <summary>
-		/// The box of a collapsed sub-process's expander marker.
+		/// The box of a sub-process's expander marker (+ collapsed, - expanded).
 		/// </summary>
 		public static Rectangle ExpanderBox(DiagramShape s)
 		{
@@ -298,7 +298,7 @@ namespace DiagramEngine
 			}
 			int hit = HitTest(pt);
 			DiagramShape shape = Model.Get(hit);
-			if (shape != null && shape.Form == ShapeForm.SubProcess && !shape.Expanded && ExpanderBox(shape).Contains(pt))
+			if (shape != null && shape.Form == ShapeForm.SubProcess && ExpanderBox(shape).Contains(pt))
 			{
 				Send(DiagramMessage.Expander, new DiagramNotification { ShapeId = hit });
 				return;

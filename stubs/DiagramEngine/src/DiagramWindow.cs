@@ -362,12 +362,13 @@ namespace DiagramEngine
 					g.DrawPath(pen, path);
 				if (s.Form == ShapeForm.Gateway)
 					DrawGatewayMarker(g, s.Kind, new Rectangle(cx - r.Width / 5, cy - r.Height / 5, r.Width * 2 / 5, r.Height * 2 / 5));
-				if (s.Form == ShapeForm.SubProcess && !s.Expanded)
+				if (s.Form == ShapeForm.SubProcess)
 				{
 					Rectangle box = DiagramController.ExpanderBox(s);
 					g.DrawRectangle(Pens.Black, box);
 					g.DrawLine(Pens.Black, box.Left + 3, box.Top + 6, box.Right - 3, box.Top + 6);
-					g.DrawLine(Pens.Black, box.Left + 6, box.Top + 3, box.Left + 6, box.Bottom - 3);
+					if (!s.Expanded)
+						g.DrawLine(Pens.Black, box.Left + 6, box.Top + 3, box.Left + 6, box.Bottom - 3);
 				}
 			}
 		}
