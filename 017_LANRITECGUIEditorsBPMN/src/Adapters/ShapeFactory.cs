@@ -42,7 +42,12 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			IDrawingAdapter adapter = DrawingAdapterFactory.Instance.FindDrawingAdapter(target, parent);
 			BPMNAdapterKind kind = adapter == null ? BPMNAdapterKind.None : adapter.ShapeType;
 			string name = ((BPObject)target).Name ?? string.Empty;
-			string persistence = ((BPObject)target).Persistence;
+			// A shape shown again by an expanded sub-process takes the place kept when it collapsed.
+			string persistence = null;
+			for (IParentDrawingAdapter p = parent; p != null && persistence == null; p = p.Parent)
+				persistence = p.GetCachedPersistence(((BPObject)target).ID);
+			if (persistence == null)
+				persistence = ((BPObject)target).Persistence;
 			bool stored = persistence != null && persistence.Trim().Length > 0;
 
 			BPD_Connection link = target as BPD_Connection;
