@@ -241,7 +241,12 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			// then runs the full expand logic.
 			if (wasInitialized == false && IsShapeInitialized)
 			{
+                bool wasCollapsed = !IsExpanded;
                 IsExpanded = Control.GetSubprocessExpanded (ShapeHandle);
+                // Its collapsed size is not stored: opened expanded, it collapses to a new
+                // sub-process's size.
+                if (wasCollapsed && IsExpanded)
+                    collapsedBounds.Size = new Size (100, 60);
 			}
 		}
 		
