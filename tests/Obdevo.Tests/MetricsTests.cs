@@ -53,6 +53,12 @@ namespace Obdevo.Tests
 		{
 			MetricsCase.DialogEdit();
 		}
+
+		[Fact]
+		public void InspectorShowsAndKeepsAValueSetInTheDialog()
+		{
+			MetricsCase.InspectorAfterDialog();
+		}
 	}
 
 	internal static class MetricsCase
@@ -263,6 +269,42 @@ namespace Obdevo.Tests
 				Assert.True(WaitFor(() => m.Ship.Property.Contains(MetricsPropertyGrid.MODIFIED) && !(bool)m.Ship.Property[MetricsPropertyGrid.MODIFIED].Value));
 				Edit((PropertyGrid)dialog.Controls[0], "Fixed cost", 150.0);
 				Assert.True(WaitFor(() => Value(m.Ship, "Cost.FixedCost") == "150" && Value(m.Ship, "Cost.TotalCost") == "162"), "the edit is stored and the total recalculated");
+			}
+		}
+
+		/// <summary>
+		/// The inspector shows the task that the dialog edits: it shows the dialog's fixed cost and
+		/// the stored total, and its next edit keeps the fixed cost.
+		/// </summary>
+		public static void InspectorAfterDialog()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			Fill(m);
+			const string id = "LANRITEC.Metrics.Views.MetricsInspector.MetricsInspector";
+			GuiWorkbench.Layout.ShowView(id);
+			MetricsInspector view = (MetricsInspector)GuiWorkbench.Layout.GetView(id);
+			GuiWorkbench.Layout.Activate(view);
+			PropertyGrid grid = (PropertyGrid)view.Control;
+			try
+			{
+				view.viewer.CurrentSelection = new StructuredSelection(m.Ship);
+				Assert.True(WaitFor(() => m.Ship.Property.Contains(MetricsPropertyGrid.MODIFIED) && !(bool)m.Ship.Property[MetricsPropertyGrid.MODIFIED].Value));
+				using (LANRITEC.Metrics.Forms.MPropertyBrowser dialog = new LANRITEC.Metrics.Forms.MPropertyBrowser(m.Ship, null, new StructuredSelection(m.Ship)))
+				{
+					dialog.Show();
+					Edit((PropertyGrid)dialog.Controls[0], "Fixed cost", 150.0);
+					Assert.True(WaitFor(() => ((PropertyTable)grid.SelectedObject)[P + "Cost.FixedCost"].ToString() == "150"), "the inspector shows the dialog's fixed cost");
+					Assert.Equal(Value(m.Ship, "Cost.TotalCost"), ((PropertyTable)grid.SelectedObject)[P + "Cost.TotalCost"].ToString());
+				}
+				Edit(grid, "Unit time", "2h");
+				Assert.True(WaitFor(() => Value(m.Ship, "Time.TotalTime") == "8h"), "the inspector's edit is stored");
+				Assert.Equal("150", Value(m.Ship, "Cost.FixedCost"));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.HideView(view);
+				view.Dispose();
 			}
 		}
 	}

@@ -253,6 +253,9 @@ namespace LANRITEC.Metrics.Calculate
 					break;
 			}
 		
+			// The job's runnable runs on the workbench's thread once the job's work is done.
+			if (runnable != null)
+				LANRITEC.GUI.Plugin.GUIPlugin.Workbench.AsyncExecute(runnable);
 			// Return a successful status for now.
 			return Status.OK_STATUS;
 

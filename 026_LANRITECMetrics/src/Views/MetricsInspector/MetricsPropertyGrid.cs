@@ -197,8 +197,19 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                     if (table != null)
                     {
                         // JobType 0 marks a recalculation started by a value edit. Only this job
-                        // gets the grid, so it can refresh the grid when it finishes.
-                        JobCalculate job = new JobCalculate(null, selectedObj.ToString());
+                        // gets the grid, so it can refresh the grid when it finishes. Its runnable
+                        // queues and posts the change on the element's tree once the values are
+                        // stored, so other listeners read them; this viewer keeps its own table.
+                        JobCalculate job = new JobCalculate(new LANRITEC.Core.Runtime.RunnableAdapter(delegate
+                        {
+                            if (selectedObj is BPObject)
+                            {
+                                posting = true;
+                                (selectedObj as BPObject).Tree.EnqueueModification(selectedObj as BPObject);
+                                (selectedObj as BPObject).Tree.PostChanges();
+                                posting = false;
+                            }
+                        }), selectedObj.ToString());
                         job.ManagerOp = this.managerOperations;
                         job.SelectedObject = selectedObj;
                         job.Grid = this.grid;
@@ -208,13 +219,6 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                         job.SelectedLabel = e.ChangedItem.Label;
                         job.Schedule();
                         
-                    }
-                    // Queues and posts the change on the element's tree so other listeners see it.
-                    // This also raises ModifyEvent back into this viewer.
-                    if (selectedObj is BPObject)
-                    {
-                        (selectedObj as BPObject).Tree.EnqueueModification(selectedObj as BPObject);
-                        (selectedObj as BPObject).Tree.PostChanges();
                     }
                 }
             }
@@ -246,6 +250,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 		
 		PropertyGrid grid = null;
 		ISelection currentSelection = null;
+		bool posting = false;
 		protected ManagerOperations managerOperations = null;
         #endregion
 
@@ -494,10 +499,10 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 
         private void BPTree_ModifyEvent(BPEventArgs e)
         {            
-            // Compares the changed element with grid.SelectedObject, which holds a PropertyTable,
-            // not the element itself.
-            if (grid != null && e.BPObj == grid.SelectedObject)
-                TargetChanged(this, EventArgs.Empty);
+            // A change of the shown element made elsewhere (the metrics dialog) gives the grid a
+            // fresh table of it, as a new selection does.
+            if (grid != null && !posting && grid.SelectedObject is PropertyTable && e.BPObj == (grid.SelectedObject as PropertyTable).Owner)
+                CurrentSelection = currentSelection;
 			
 			if(e.BPObj is BPD_SubProcess){
 						BPD_SubProcess subproces=e.BPObj as BPD_SubProcess;
