@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using LANRITEC.Core.Runtime;
-using LANRITEC.Core.Resources;
-using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Impl.Workspace;
 using LANRITEC.Core.Resources.Workspace;
 using LANRITEC.GUI.Workbench;
@@ -38,26 +36,10 @@ namespace LANRITEC.GUI.Views.Navigator
 			XmlProject project = Project as XmlProject;
 			if (project != null && project.IsOpen)
 			{
-				SaveFiles(project.RootFolder, monitor);
+				project.SaveFiles(monitor);
 				project.Save(monitor);
 			}
 			IsDirty = false;
-		}
-
-		/// <summary>
-		/// Writes the changed structured files of the folder and of its folders (a model changed in
-		/// the navigator with no diagram open), each once.
-		/// </summary>
-		private static void SaveFiles(IFolder folder, IProgressMonitor monitor)
-		{
-			foreach (IFolder child in folder.Folders)
-				SaveFiles(child, monitor);
-			foreach (IFile file in folder.Files)
-			{
-				IStructuredFileManager manager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
-				if (manager != null && manager.IsOpen(file) && manager.IsDirty(file))
-					manager.Save(file, monitor);
-			}
 		}
 	}
 }

@@ -171,6 +171,22 @@ namespace LANRITEC.Core.Resources.Impl.Workspace
 		}
 
 		/// <summary>
+		/// Writes the project's changed open structured files (a model changed in the navigator
+		/// with no diagram open), each once.
+		/// </summary>
+		public void SaveFiles(IProgressMonitor monitor)
+		{
+			List<IFile> files = new List<IFile>();
+			rootFolder.CollectFiles(files);
+			foreach (IFile file in files)
+			{
+				IStructuredFileManager manager = StructuredFileTypeManager.Instance.GetManager(file);
+				if (manager != null && manager.IsOpen(file) && manager.IsDirty(file))
+					manager.Save(file, monitor);
+			}
+		}
+
+		/// <summary>
 		/// Writes the project file at <paramref name="path"/>. A closed project is not written, so
 		/// that its folders and files are kept.
 		/// </summary>
