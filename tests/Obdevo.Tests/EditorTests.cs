@@ -109,6 +109,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ASubProcessCollapsedByItsMarkerAfterItsTaskMovedHasItsBoundsBackOnUndo()
+		{
+			EditorCase.CollapseUndo();
+		}
+
+		[Fact]
 		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeAndARenamedDiagramItsEditor()
 		{
 			EditorCase.LabelEdit();
@@ -466,6 +472,41 @@ namespace Obdevo.Tests
 				Assert.False(sub.IsExpanded);
 				Assert.Null(editor.GetDrawingAdapter(wrap));
 				Assert.DoesNotContain(task.ShapeHandle, canvas.GetBPMNShapesAt(inside.X + 5, inside.Y + 5));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// An expanded sub-process whose task was dragged toward its lower right, collapsed by its
+		/// marker, has on Ctrl+Z the bounds it had before the collapse.
+		/// </summary>
+		public static void CollapseUndo()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
+			BPD_Task wrap = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Wrap", m.Diagram));
+			m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Tie", m.Diagram));
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				DiagramControlBPMN canvas = editor.DiagramControl;
+				canvas.RulersVisible = false;
+				SubProcessDeDa sub = (SubProcessDeDa)editor.GetDrawingAdapter(pack);
+				Point marker = new Point(sub.Bounds.Left + sub.Bounds.Width / 2, sub.Bounds.Bottom - 8);
+				DiagramDriver.Drag(canvas, marker, marker);
+				Rectangle task = ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds;
+				Point from = new Point(task.Left + 10, task.Top + 10);
+				DiagramDriver.Drag(canvas, from, from + new Size(30, 30));
+				Rectangle before = sub.Bounds;
+				marker = new Point(before.Left + before.Width / 2, before.Bottom - 8);
+				DiagramDriver.Drag(canvas, marker, marker);
+				Assert.False(sub.IsExpanded);
+				Assert.True(Key(canvas, Keys.Control | Keys.Z));
+				Assert.Equal(before, sub.Bounds);
 			}
 			finally
 			{

@@ -297,8 +297,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 		/// </summary>
 		protected virtual void UnDo()
 		{
-			// Puts back the expanded state from before Execute, then restores each saved bound
-			// apart from the sub-process itself.
+			// Puts back the expanded state from before Execute, then restores each saved bound.
 			this.expandoShape.IsExpanded = !this.bExpand;
 
 			int i = 0;
@@ -306,9 +305,6 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			for ( i = 0 ; i < num ; ++i )
 			{
 				if ( !DefaultMovingRule.IsValidMoveChild(this.adapters[i] as IDeDa) )
-					continue;
-
-				if ( this.adapters[i] == this.expandoShape )
 					continue;
 
 				// Depends on AllChildren being in the same order it had when SaveOldState ran.
