@@ -757,7 +757,8 @@ namespace LANRITEC.Export.MSProject
             else
                 enumerator = new SubProcessChildrenEnumerator((BPD_SubProcess)parent);
 
-            FilterEnumerator filter = new MultiTypeFilterEnumerator(enumerator, typeof(BPD_Activity), typeof(BPD_Event), typeof(BPD_Gateway));
+            // A pool's process (the XPDL export gives a pool one) is an activity drawn as its pool, not a task.
+            FilterEnumerator filter = new NotTypeFilterEnumerator(new MultiTypeFilterEnumerator(enumerator, typeof(BPD_Activity), typeof(BPD_Event), typeof(BPD_Gateway)), typeof(BPD_Process));
 
             while (filter.MoveNext())
             {

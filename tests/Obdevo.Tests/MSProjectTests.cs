@@ -3,10 +3,12 @@ using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Runtime;
 using LANRITEC.Export.MSProject;
+using LANRITEC.GUI;
 using LANRITEC.GUI.Actions;
 using LANRITEC.GUI.Dialogs.Wizard;
 using LANRITEC.GUI.Editors;
@@ -35,6 +37,12 @@ namespace Obdevo.Tests
 		{
 			MSProjectCase.Export();
 		}
+
+		[Fact]
+		public void ADiagramExportedWhileClosedIsExportedWithTheSameTasksWhenOpenInItsEditor()
+		{
+			MSProjectCase.ExportClosedThenOpen();
+		}
 	}
 
 	/// <summary>
@@ -53,6 +61,35 @@ namespace Obdevo.Tests
 			time.Value = value;
 			table[Exporter.TotalTimeProperty] = time.ToStoredData(null);
 			manager.SaveMetricsValues(obj, table);
+		}
+
+		/// <summary>
+		/// The diagram's Export to MS Project, without a licence; the wizard as the user leaves it: a
+		/// new project, and the limits message answered. The tasks of the plan made.
+		/// </summary>
+		static Task[] ExportTasks(BPD_Diagram diagram)
+		{
+			MenuManager menu = new MenuManager();
+			ObjectActionContributorManager.Manager.ContributeObjectActions(null, menu, new StructuredSelection(diagram));
+			IAction export = menu.Items.OfType<ActionItem>().Single(i => i.WrappedAction.Identifier.StartsWith("LANRITEC.Export.MSProject.ExportToMSProject")).WrappedAction;
+			EventHandler finish = delegate
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+					if (f is WizardDialog)
+						f.Controls.OfType<Button>().Single(b => b.Text == "Finish").PerformClick();
+			};
+			Application.Idle += finish;
+			try
+			{
+				using (new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
+					export.Run();
+			}
+			finally
+			{
+				Application.Idle -= finish;
+			}
+
+			return new ApplicationClass().ActiveProject.Tasks.Cast<Task>().ToArray();
 		}
 
 		public static void Export()
@@ -76,30 +113,7 @@ namespace Obdevo.Tests
 			// looked at in the editor and closed: the export reads the diagram from the model, laid out
 			GuiWorkbench.Layout.CloseEditor(EditorHelper.OpenEditor(m.Diagram), false);
 
-			// the diagram's Export to MS Project, without a licence; the wizard as the user leaves it: a
-			// new project, and the limits message answered
-			MenuManager menu = new MenuManager();
-			ObjectActionContributorManager.Manager.ContributeObjectActions(null, menu, new StructuredSelection(m.Diagram));
-			IAction export = menu.Items.OfType<ActionItem>().Single(i => i.WrappedAction.Identifier.StartsWith("LANRITEC.Export.MSProject.ExportToMSProject")).WrappedAction;
-			EventHandler finish = delegate
-			{
-				foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
-					if (f is WizardDialog)
-						f.Controls.OfType<Button>().Single(b => b.Text == "Finish").PerformClick();
-			};
-			Application.Idle += finish;
-			try
-			{
-				using (new ModalAnswer(ModalAnswer.MessageBox(DialogResult.OK)))
-					export.Run();
-			}
-			finally
-			{
-				Application.Idle -= finish;
-			}
-
-			Project project = new ApplicationClass().ActiveProject;
-			Task[] tasks = project.Tasks.Cast<Task>().ToArray();
+			Task[] tasks = ExportTasks(m.Diagram);
 			try
 			{
 				// one task an activity, event and gateway, the sub-process's tasks below it, in flow order;
@@ -124,6 +138,33 @@ namespace Obdevo.Tests
 			}
 			finally
 			{
+				new ApplicationClass().AppMinimize();
+			}
+		}
+
+		/// <summary>
+		/// Exported while closed, then opened in its editor (which keeps that export's adapters with
+		/// its own) and exported again: the same tasks, in the same order, with the same links; the
+		/// pool's process is none of them.
+		/// </summary>
+		public static void ExportClosedThenOpen()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			// the pool's process, as an XPDL export gives it one: drawn as the pool, no task
+			m.Do(new BPD_CreateProcessTransaction("process", m.Tree, m.Pool.Name, m.Pool, m.Pool.ID, true, "", m.Diagram));
+			GuiWorkbench.Layout.CloseEditor(EditorHelper.OpenEditor(m.Diagram), false);
+			Func<Task, string> task = t => t.Name + ":" + string.Join(",", t.Predecessors.Split(',').OrderBy(p => p));
+			string[] closed = ExportTasks(m.Diagram).Select(task).ToArray();
+			IEditor editor = EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				Assert.Equal(5, closed.Length);
+				Assert.Equal(closed, ExportTasks(m.Diagram).Select(task));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
 				new ApplicationClass().AppMinimize();
 			}
 		}

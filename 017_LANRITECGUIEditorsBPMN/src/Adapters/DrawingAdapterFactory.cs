@@ -118,6 +118,15 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			return FindAdapter( adaptableObject, AdapterType, key ) as IDrawingAdapter;
 		}
 
+		public override object FindAdapter(object adaptableObject, Type adapterType, object key)
+		{
+			// An editor opened on a diagram that already had an adapter (made by an export while it
+			// was closed) keeps both in the DeDaFactory's collection, which holds them by key.
+			ISessionPropertiesHolder holder = adaptableObject as ISessionPropertiesHolder;
+			IDrawingAdapterCollection c = holder == null ? null : holder.GetSessionProperty( PropertyName ) as IDrawingAdapterCollection;
+			return c != null ? c[key] : base.FindAdapter( adaptableObject, adapterType, key );
+		}
+
 		/// <summary>   Queries all registered drawing adapters of the object.
 		/// </summary>
 		/// <param name="adaptableObject">  The adaptable object.
