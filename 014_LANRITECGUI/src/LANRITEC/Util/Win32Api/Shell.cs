@@ -1,6 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
+using System.Text.RegularExpressions;
 
 namespace LANRITEC.Util.Win32Api{
 	/// <summary>
@@ -14,6 +16,10 @@ namespace LANRITEC.Util.Win32Api{
 			info.UseShellExecute = true;
 			info.Verb = operation;
 			info.WorkingDirectory = directory;
+			// Off Windows, a path that names no file or folder (and no address with a scheme) fails
+			// as ShellExecute's "file not found" (2).
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT && !File.Exists(file) && !Directory.Exists(file) && !Regex.IsMatch(file, "^[A-Za-z][A-Za-z0-9+.-]+:"))
+				return 2;
 			// Mono's shell start finds no opener for a document or address: the desktop's is asked.
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 				info = new ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
