@@ -462,8 +462,7 @@ namespace Obdevo.Tests
 				canvas.RulersVisible = false;
 				SubProcessDeDa sub = (SubProcessDeDa)editor.GetDrawingAdapter(pack);
 				Assert.Null(editor.GetDrawingAdapter(wrap));
-				Point marker = new Point(sub.Bounds.Left + sub.Bounds.Width / 2, sub.Bounds.Bottom - 8);
-				DiagramDriver.Drag(canvas, marker, marker);
+				ClickMarker(canvas, sub);
 				IDeDa task = (IDeDa)editor.GetDrawingAdapter(wrap);
 				Assert.True(task != null && task.ShapeHandle >= 0, "the task has a shape on the canvas");
 				Rectangle inside = canvas.GetShapeOnlyBounds(task.ShapeHandle);
@@ -477,6 +476,13 @@ namespace Obdevo.Tests
 			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
+		}
+
+		/// <summary>A click on the sub-process's +/- marker, at the middle of its bottom edge.</summary>
+		static void ClickMarker(DiagramControlBPMN canvas, IDeDa sub)
+		{
+			Point marker = new Point(sub.Bounds.Left + sub.Bounds.Width / 2, sub.Bounds.Bottom - 8);
+			DiagramDriver.Drag(canvas, marker, marker);
 		}
 
 		/// <summary>
@@ -496,14 +502,12 @@ namespace Obdevo.Tests
 				DiagramControlBPMN canvas = editor.DiagramControl;
 				canvas.RulersVisible = false;
 				SubProcessDeDa sub = (SubProcessDeDa)editor.GetDrawingAdapter(pack);
-				Point marker = new Point(sub.Bounds.Left + sub.Bounds.Width / 2, sub.Bounds.Bottom - 8);
-				DiagramDriver.Drag(canvas, marker, marker);
+				ClickMarker(canvas, sub);
 				Rectangle task = ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds;
 				Point from = new Point(task.Left + 10, task.Top + 10);
 				DiagramDriver.Drag(canvas, from, from + new Size(30, 30));
 				Rectangle before = sub.Bounds;
-				marker = new Point(before.Left + before.Width / 2, before.Bottom - 8);
-				DiagramDriver.Drag(canvas, marker, marker);
+				ClickMarker(canvas, sub);
 				Assert.False(sub.IsExpanded);
 				Assert.True(Key(canvas, Keys.Control | Keys.Z));
 				Assert.Equal(before, sub.Bounds);
