@@ -20,9 +20,13 @@ namespace LANRITEC.Util.Win32Api{
 			// fails as ShellExecute's "file not found" (2).
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT && !File.Exists(file) && !Directory.Exists(file) && !Regex.IsMatch(file, "^([A-Za-z][A-Za-z0-9+.-]+:|www\\.|ftp\\.)"))
 				return 2;
-			// Mono's shell start finds no opener for a document or address: the desktop's is asked.
+			// Mono's shell start finds no opener for a document or address: the desktop's is asked,
+			// with a www. or ftp. address given its scheme as ShellExecute reads it, and quotes kept.
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
-				info = new ProcessStartInfo("xdg-open", "\"" + file + "\"") { UseShellExecute = false };
+			{
+				string target = Regex.Replace(Regex.Replace(file, "^www\\.", "http://www."), "^ftp\\.", "ftp://ftp.");
+				info = new ProcessStartInfo("xdg-open", "\"" + target.Replace("\"", "\\\"") + "\"") { UseShellExecute = false };
+			}
 			try
 			{
 				Process.Start(info);
