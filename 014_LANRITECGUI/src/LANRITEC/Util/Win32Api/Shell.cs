@@ -18,10 +18,13 @@ namespace LANRITEC.Util.Win32Api{
 			info.WorkingDirectory = directory;
 			// Off Windows, Mono's shell start finds no opener for a document or address: the desktop's
 			// is asked, with a www. or ftp. address given its scheme as ShellExecute reads it, and
-			// quotes kept. A path that names no file or folder (and no address: a scheme, www. or
-			// ftp.) fails as ShellExecute's "file not found" (2).
+			// quotes kept; Windows' file manager (explorer.exe) is asked for as its working folder. A
+			// path that names no file or folder (and no address: a scheme, www. or ftp.) fails as
+			// ShellExecute's "file not found" (2).
 			if (Environment.OSVersion.Platform != PlatformID.Win32NT)
 			{
+				if (file == "explorer.exe")
+					file = directory;
 				if (!File.Exists(file) && !Directory.Exists(file) && !Regex.IsMatch(file, "^([A-Za-z][A-Za-z0-9+.-]+:|www\\.|ftp\\.)"))
 					return 2;
 				string target = Regex.Replace(Regex.Replace(file, "^www\\.", "http://www."), "^ftp\\.", "ftp://ftp.");
