@@ -5,6 +5,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
     using System.Drawing;
     using LANRITEC.Core.Resources.ProcessModel;
     using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
+    using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document;
     using LANRITEC.Core.Runtime.Command;
     using LANRITEC.Core.Runtime.Preferences;
     using LANRITEC.GUI.Actions;
@@ -96,9 +97,10 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
         public override void SelectionChanged(IAction action, ISelection selection)
         {
             base.SelectionChanged(action, selection);
-            // Passing a null selection counts as empty. The menu then shows and runs diagram
+            // Passing a null selection counts as empty, and so does the diagram alone (the editor's
+            // selection when no shape is selected). The menu then shows and runs diagram
             // default properties rather than shape properties.
-            bDefault = (selection == null || selection.IsEmpty);
+            bDefault = (selection == null || selection.IsEmpty || ((IStructuredSelection)selection).FirstElement is BPD_Diagram);
             string key = bDefault ? "Actions.Diagram.DefaultProperties.Name" : "Actions.Diagram.ShapeProperties.Name";
             action.Text = EditorsPlugin.Instance.GetResourceString(key);
         }
