@@ -35,6 +35,7 @@ namespace DiagramEngine
 		private TextBox m_edit;
 		private int m_nEditId;
 		private int m_nPage;
+		private int m_nZoom = 100;
 
 		public DiagramWindow(DiagramModel model, DiagramController controller)
 		{
@@ -103,6 +104,7 @@ namespace DiagramEngine
 			int w = client.Width - Origin.X, h = client.Height - Origin.Y;
 			Model.Zoom = Math.Max(25, Math.Min(1600, (int)(100.0 * Math.Min(w / (double)r.Width, h / (double)r.Height))));
 			Scroll = new Point((int)(r.X * Scale), (int)(r.Y * Scale));
+			m_nZoom = Model.Zoom;
 			Model.Touch();
 		}
 
@@ -199,9 +201,13 @@ namespace DiagramEngine
 
 		/// <summary>
 		/// Paints the visible part of the canvas with grid, pages, selection, drag outlines and rulers.
+		/// After a zoom change the scroll offset follows the new scale, within the canvas.
 		/// </summary>
 		public void Paint(Graphics g, Size client)
 		{
+			if (Model.Zoom != m_nZoom)
+				Scroll = new Point(Math.Max(0, Math.Min(Scroll.X * Model.Zoom / m_nZoom, (int)(Model.CanvasSize.Width * Scale) + Origin.X - client.Width)), Math.Max(0, Math.Min(Scroll.Y * Model.Zoom / m_nZoom, (int)(Model.CanvasSize.Height * Scale) + Origin.Y - client.Height)));
+			m_nZoom = Model.Zoom;
 			g.Clear(Model.OutOfBoundsColor);
 			GraphicsState state = g.Save();
 			g.TranslateTransform(Origin.X - Scroll.X, Origin.Y - Scroll.Y);
