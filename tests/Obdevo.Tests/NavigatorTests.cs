@@ -127,6 +127,12 @@ namespace Obdevo.Tests
 		{
 			NavigatorCase.CallTree(root);
 		}
+
+		[Fact]
+		public void ViewLinkedDiagramOpensTheDiagramTheSubProcessIsLinkedTo()
+		{
+			NavigatorCase.ViewLinkedDiagram(root);
+		}
 	}
 
 	/// <summary>
@@ -811,6 +817,37 @@ namespace Obdevo.Tests
 		public static void CallTree(string root)
 		{
 			Model m = NewModel(root, "Zeta");
+			LinkedSubProcess(m);
+
+			LANRITEC.GUI.IWorkbenchLayout layout = GuiWorkbench.Layout;
+			layout.ShowView("LANRITEC.GUI.Views.CallTree.CallTreeView");
+			layout.Activate(Navigator);
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			TreeView calls = (TreeView)ControlNamed(layout.GetView("LANRITEC.GUI.Views.CallTree.CallTreeView").Control, "treeView1");
+			Assert.Equal(m.Diagram.Name, calls.Nodes[0].Text);
+			Assert.Equal("[Pack] Packing", calls.Nodes[0].Nodes[0].Text);
+		}
+
+		/// <summary>
+		/// View linked diagram on a sub-process linked to another diagram, with every editor closed:
+		/// the linked diagram's editor opens and is the active editor.
+		/// </summary>
+		public static void ViewLinkedDiagram(string root)
+		{
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = LinkedSubProcess(NewModel(root, "Lambda"));
+			GuiWorkbench.Layout.CloseAllEditors(false);
+			RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.ViewExternalProcessAction");
+			LANRITEC.GUI.IEditor editor = LANRITEC.GUI.Editors.EditorHelper.GetEditor(pack.DiagramRef);
+			Assert.NotNull(editor);
+			Assert.Same(editor, GuiWorkbench.Layout.ActiveEditor);
+		}
+
+		/// <summary>
+		/// A sub-process "Pack" made in the model's pool (New > Sub-process) and linked (Link to
+		/// diagram...) to a second diagram "Packing" of the As-Is measure point.
+		/// </summary>
+		static LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess LinkedSubProcess(Model m)
+		{
 			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram called = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram>(m.AsIs, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewDiagram");
 			Navigator.OnValidated(called, new LANRITEC.GUI.Viewers.TextEventArgs("Packing"));
 			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSubProcess");
@@ -828,14 +865,7 @@ namespace Obdevo.Tests
 			}))
 				RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToExternalProcessAction");
 			Assert.Same(called, pack.DiagramRef);
-
-			LANRITEC.GUI.IWorkbenchLayout layout = GuiWorkbench.Layout;
-			layout.ShowView("LANRITEC.GUI.Views.CallTree.CallTreeView");
-			layout.Activate(Navigator);
-			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
-			TreeView calls = (TreeView)ControlNamed(layout.GetView("LANRITEC.GUI.Views.CallTree.CallTreeView").Control, "treeView1");
-			Assert.Equal(m.Diagram.Name, calls.Nodes[0].Text);
-			Assert.Equal("[Pack] Packing", calls.Nodes[0].Nodes[0].Text);
+			return pack;
 		}
 	}
 }

@@ -46,10 +46,8 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
             if (selection != null && !selection.IsEmpty)
             {
                 object obj = selection.FirstElement;
-                // Opens the editor for the selected object itself; the referenced diagram is not
-                // resolved here.
-                if (obj != null && obj is BPObject)
-                    EditorHelper.OpenEditor((BPObject)obj);
+                if (obj != null && obj is BPD_SubProcess)
+                    EditorHelper.OpenEditor(((BPD_SubProcess)obj).DiagramRef);
             }
 		}
 
