@@ -144,16 +144,22 @@ namespace DiagramEngine
 		}
 
 		/// <summary>
-		/// Moves the shapes to the front (+1 forward one step, -1 back one step, 2 front, -2 back).
+		/// Moves the shapes to the front (+1 forward one step, -1 back one step, 2 front, -2 back);
+		/// back never below the shape that holds them.
 		/// </summary>
 		public void ChangeZOrder(int[] ids, int how)
 		{
 			List<DiagramShape> sel = Shapes.Where(s => ids.Contains(s.Id)).ToList();
 			if (how == 2 || how == -2)
 			{
+				if (how < 0)
+					sel.Reverse();
 				foreach (DiagramShape s in sel)
+				{
+					int h = Holder(s);
 					Shapes.Remove(s);
-				Shapes.InsertRange(how > 0 ? Shapes.Count : 0, sel);
+					Shapes.Insert(how > 0 ? Shapes.Count : h + 1, s);
+				}
 			}
 			else
 			{
@@ -162,13 +168,21 @@ namespace DiagramEngine
 				foreach (DiagramShape s in sel)
 				{
 					int i = Shapes.IndexOf(s), j = i + how;
-					if (j < 0 || j >= Shapes.Count || sel.Contains(Shapes[j]))
+					if (j < 0 || j >= Shapes.Count || sel.Contains(Shapes[j]) || j == Holder(s))
 						continue;
 					Shapes[i] = Shapes[j];
 					Shapes[j] = s;
 				}
 			}
 			Touch();
+		}
+
+		/// <summary>
+		/// The index of the shape that holds s (the nearest shape under it whose bounds contain it), or -1.
+		/// </summary>
+		private int Holder(DiagramShape s)
+		{
+			return Shapes.FindLastIndex(Shapes.IndexOf(s), h => h != s && !h.IsLink && h.Bounds.Contains(s.Bounds));
 		}
 
 		/// <summary>
