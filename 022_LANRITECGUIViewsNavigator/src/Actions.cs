@@ -145,6 +145,12 @@ namespace LANRITEC.GUI.Views.Navigator
 	public class ExecuteLuaAction: ObjectActionDelegate
 	{
 		/// <summary>
+		/// Runs a Lua file; set by the Lua plug-in when it starts (Run starts it), as this plug-in
+		/// cannot refer to it.
+		/// </summary>
+		public static System.Action<IFile> RunScript;
+		//------------------------------------------------------------------------------
+		/// <summary>
 		/// On an empty or non-structured selection, the enabled state is left as it was.
 		/// </summary>
 		public override void SelectionChanged( IAction action, ISelection selection )
@@ -178,7 +184,8 @@ namespace LANRITEC.GUI.Views.Navigator
 			IFile					file			= structuredSelection.FirstElement as IFile;
 			if ( file == null )
 				return;
-			string						URI				= file.URI;
+			Platform.GetPlugin("LANRITEC.Lua");
+			RunScript(file);
 		}
 	}
 	//------------------------------------------------------------------------------

@@ -91,6 +91,8 @@ namespace LANRITEC.Lua
             base.Startup();
             // Set after the base startup so that messages resolve against this plugin's resources.
             SetMessageBaseName(MessageBaseName);
+            // The navigator's Execute script runs a .lua file as the Lua editor's Run does, with no editor.
+            LANRITEC.GUI.Views.Navigator.ExecuteLuaAction.RunScript = delegate(IFile file) { new LuaExecute(null, file).Schedule(); };
         }
         /// <summary>
         /// Instead of GetMessageResourceManager, we now use Message, simpler

@@ -65,6 +65,9 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void ScriptRunTwiceOffersItsPopupActionOnceAndTheActionCallsTheScript() { LuaCase.Popup(scratch); }
+
+		[Fact]
+		public void NavigatorsExecuteScriptRunsTheScriptFileIntoTheConsole() { LuaCase.ExecuteScript(scratch); }
 	}
 
 	/// <summary>
@@ -288,6 +291,17 @@ end");
 		{
 			return GuiWorkbench.Layout.ToolManager.Control.Controls.Cast<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>())
 				.First(i => i.ToolTipText == toolTip);
+		}
+
+		/// <summary>
+		/// The navigator's Execute script on a script file of the project runs it with no editor.
+		/// </summary>
+		public static void ExecuteScript(ScratchProject scratch)
+		{
+			GuiWorkbench.Layout.ShowView("LANRITEC.Lua.Views.LuaConsole");
+			IFile file = scratch.AddFile("execute.lua", "print('executed ', 7)");
+			NavigatorCase.RunObjectAction(file, "LANRITEC.GUI.Views.Navigator.ExecuteLuaAction");
+			ScratchProject.PumpUntil(() => LuaConsole.TheView.Control.Text.Contains("executed 7"), "the script ran");
 		}
 
 		public static void Startup(ScratchProject scratch)
