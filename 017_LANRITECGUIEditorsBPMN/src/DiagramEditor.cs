@@ -347,7 +347,9 @@ namespace LANRITEC.GUI.Editors.BPMN
 
 		/// <summary>
 		/// The drawing adapter of an object in this editor: the diagram's adapter for the diagram,
-		/// else the child adapter under the adapter of its nearest sub-process (or the diagram).
+		/// else the child adapter under the adapter of its nearest sub-process (or the diagram); a
+		/// sub-process's boundary events and the flows leaving it are, as the load files them, under
+		/// the adapter that holds the sub-process.
 		/// </summary>
 		public IDrawingAdapter GetDrawingAdapter(BPObject obj)
 		{
@@ -357,9 +359,9 @@ namespace LANRITEC.GUI.Editors.BPMN
 			if (bpd == diagram)
 				return diagramAdapter;
 			IParentDrawingAdapter parent = diagramAdapter;
-			for (BPObject p = bpd.Parent; p != null && p != diagram; p = p.Parent)
+			for (BPObject c = bpd, p = bpd.Parent; p != null && p != diagram; c = p, p = p.Parent)
 			{
-				if (p is BPD_SubProcess)
+				if (p is BPD_SubProcess && !BPDUtil.GetBoundaryEvents((BPD_Object)p).Contains(c) && !BPDUtil.GetOutgoingLinks((BPD_Object)p).Contains(c))
 				{
 					parent = GetDrawingAdapter(p) as IParentDrawingAdapter;
 					break;
@@ -720,8 +722,8 @@ namespace LANRITEC.GUI.Editors.BPMN
 			if (!InThisDiagram(e.BPObj) || control == null)
 				return;
 			diagramAdapter.SetModified();
-			IParentDrawingAdapter parent = e.BPObj.Parent is BPD_SubProcess
-				? GetDrawingAdapter(e.BPObj.Parent) as IParentDrawingAdapter : diagramAdapter;
+			IDrawingAdapter added = GetDrawingAdapter(e.BPObj);
+			IParentDrawingAdapter parent = added == null ? null : added.Parent;
 			if (parent != null)
 				parent.SetModified();
 			ArrayList objects = BPDUtil.GetChildren((BPD_Object)e.BPObj), adapters = new ArrayList();

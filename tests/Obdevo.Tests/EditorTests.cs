@@ -115,6 +115,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ASequenceFlowJoinedFromASubProcessOnTheOpenDiagramIsDrawn()
+		{
+			EditorCase.FlowFromSubProcess();
+		}
+
+		[Fact]
 		public void AnInPlaceLabelEditRenamesTheTaskAndItsShapeAndARenamedDiagramItsEditor()
 		{
 			EditorCase.LabelEdit();
@@ -511,6 +517,27 @@ namespace Obdevo.Tests
 				Assert.False(sub.IsExpanded);
 				Assert.True(Key(canvas, Keys.Control | Keys.Z));
 				Assert.Equal(before, sub.Bounds);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A sequence flow joined from a collapsed sub-process to the end event on the open diagram
+		/// gets a shape.
+		/// </summary>
+		public static void FlowFromSubProcess()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				IDeDa flow = (IDeDa)editor.GetDrawingAdapter(m.Flow(pack, m.End));
+				Assert.True(flow != null && flow.ShapeHandle >= 0, "the flow has a shape on the canvas");
 			}
 			finally
 			{
