@@ -179,6 +179,12 @@ namespace LANRITEC.GUI.Editors.BPMN
 			HookTree(true);
 			ResourcesPlugin.StructuredFileTypeManager.BeforeSave += new StructuredFileEventHandler(OnFileBeforeSave);
 			CreateActions();
+			// The canvas's context menu gets the plug-ins' object actions for the editor's selection,
+			// the diagram's while nothing was ever selected.
+			MenuManager contextMenu = new MenuManager();
+			contextMenu.AboutToShow += delegate { if (selection.IsEmpty) OnCanvasSelectionChanged(control, EventArgs.Empty); };
+			control.ContextMenuStrip = contextMenu.CreateContextMenu();
+			Site.RegisterContextMenu(contextMenu, this);
 			IsDirty = neverLaidOut;
 		}
 

@@ -29,10 +29,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
 		public override void SetActivePart(IAction action, IWorkbenchPart targetPart)
 		{
 			base.SetActivePart(action, targetPart);
-			// Only diagram editors can run this action. Otherwise it stays disabled after the base
-			// has processed the part.
-			if (!(targetPart is DiagramEditor))
-				action.Enabled = false;
+			// Only diagram editors can run this action: one action serves every part's menu, so it
+			// is enabled in an editor's and disabled in the others.
+			action.Enabled = targetPart is DiagramEditor;
 		}
 
 		public override void Run(IAction action)

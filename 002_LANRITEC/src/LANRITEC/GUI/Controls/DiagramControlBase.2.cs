@@ -212,6 +212,14 @@ namespace LANRITEC.GUI.Controls
 			Focus();
 			if (e.Button == MouseButtons.Left)
 				Window.MouseDown(GetFlags(e.Button), e.Location);
+			else if (e.Button == MouseButtons.Right && !Controller.SelectionLocked)
+			{
+				// A right-click selects the shape under the mouse (nothing on empty canvas) unless it
+				// is selected, so the context menu is the one of what was clicked.
+				int hit = Controller.HitTest(Window.ToCanvas(e.Location));
+				if (!Controller.Selection.Contains(hit))
+					Controller.Select(new int[] { hit });
+			}
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
