@@ -127,6 +127,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ATaskRightClickedOnTheCanvasTakesPartInPartialLayoutAndLayOutNowMovesIt()
+		{
+			EditorCase.PartialLayout();
+		}
+
+		[Fact]
 		public void PoolGraphOrdersTheFlowAndLinkEndsOfBoundaryEventsAreTheirActivity()
 		{
 			EditorCase.PoolGraph();
@@ -568,6 +574,41 @@ namespace Obdevo.Tests
 				// a diagram renamed (as the navigator renames) renames the editor's tab
 				Assert.True(new BPObjectPropertyCommand(m.Diagram, "Name", "Returns").Do());
 				Assert.Equal("Returns", editor.Title);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// A task moved down and right-clicked on the canvas: its context menu's "Take part in partial
+		/// layout" makes Layout > Lay out now move it; undoing the layout leaves the move before it.
+		/// </summary>
+		public static void PartialLayout()
+		{
+			GuiWorkbench.EnsureOpen();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			DiagramControlBPMN canvas = editor.DiagramControl;
+			try
+			{
+				canvas.RulersVisible = false;
+				IDeDa check = (IDeDa)editor.GetDrawingAdapter(m.Check);
+				Assert.True(new MoveShapesTransaction(check, editor, new Size(0, 40)).Do());
+				Rectangle moved = check.Bounds;
+				typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(canvas, new object[] { new MouseEventArgs(MouseButtons.Right, 1, moved.Left + 10, moved.Top + 10, 0) });
+				ContextMenuStrip menu = canvas.ContextMenuStrip;
+				menu.Show(canvas, moved.Location);
+				ToolStripItem item = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == "Take part in partial layout");
+				Assert.True(item.Enabled);
+				item.PerformClick();
+				menu.Close();
+				NavigatorCase.RunMenuAction("LANRITEC.GUI.Editors.BPMN.DiagramActions.ForceAutoLayout");
+				Assert.NotEqual(moved, check.Bounds);
+				UndoStackUtility.Instance.Undo(new AnyCommand());
+				Assert.Equal(moved, check.Bounds);
 			}
 			finally
 			{

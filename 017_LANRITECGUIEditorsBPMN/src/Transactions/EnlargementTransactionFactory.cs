@@ -620,12 +620,11 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 
 		public override bool Unexecute()
 		{
-			// Restoring is done inside a diagram freezer, so the bounds reset and the undo step
-			// run together under the freezer.
+			// Restoring is done inside a diagram freezer, so the bounds reset is drawn once; the
+			// layout left no step of its own on the undo stack, so none is undone here.
 			using (new DiagramFreezer(editor))
 			{
 				RestoreOldState();
-				UndoStackUtility.Instance.Undo(LANRITEC.GUI.Internal.Actions.DefaultRedoUndoFilter.Instance);
 			}
 			return base.Unexecute();
 		}
