@@ -134,19 +134,28 @@ namespace Obdevo.Tests
 		}
 
 		/// <summary>
-		/// Fills the document dialog once it shows and presses OK.
+		/// Fills the document dialog once it shows and presses OK until it is gone.
 		/// </summary>
 		static void Answer(Action<AssociatedDocumentDialog> fill)
 		{
 			Timer timer = new Timer { Interval = 50 };
+			AssociatedDocumentDialog answered = null;
 			timer.Tick += delegate
 			{
-				AssociatedDocumentDialog dialog = Application.OpenForms.OfType<AssociatedDocumentDialog>().FirstOrDefault(f => f.Visible);
-				// Mono's PerformClick does nothing while the button can't be selected yet (the dialog still showing).
+				if (answered != null && !answered.Visible)
+				{
+					timer.Dispose();
+					return;
+				}
+				AssociatedDocumentDialog dialog = answered ?? Application.OpenForms.OfType<AssociatedDocumentDialog>().FirstOrDefault(f => f.Visible);
+				// Mono's PerformClick does nothing while the button can't be selected yet (the dialog still
+				// showing); OK is pressed again while the dialog stays, so a press that did not take leaves
+				// no dialog waiting.
 				if (dialog == null || !((Button)dialog.AcceptButton).CanSelect)
 					return;
-				timer.Dispose();
-				fill(dialog);
+				if (answered == null)
+					fill(dialog);
+				answered = dialog;
 				((Button)dialog.AcceptButton).PerformClick();
 			};
 			timer.Start();
