@@ -499,7 +499,7 @@ namespace Obdevo.Tests
 
 		/// <summary>
 		/// An expanded sub-process whose task was dragged toward its lower right, collapsed by its
-		/// marker, has on Ctrl+Z the bounds it had before the collapse.
+		/// marker, has on Ctrl+Z the bounds it had before the collapse, and its task where it was dragged.
 		/// </summary>
 		public static void CollapseUndo()
 		{
@@ -507,7 +507,7 @@ namespace Obdevo.Tests
 			ModelTests.Sample m = new ModelTests.Sample();
 			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
 			BPD_Task wrap = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Wrap", m.Diagram));
-			m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Tie", m.Diagram));
+			BPD_Task tie = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, pack, "Tie", m.Diagram));
 			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
 			try
 			{
@@ -515,14 +515,19 @@ namespace Obdevo.Tests
 				canvas.RulersVisible = false;
 				SubProcessDeDa sub = (SubProcessDeDa)editor.GetDrawingAdapter(pack);
 				ClickMarker(canvas, sub);
+				// the upper task, which a new layout of the sub-process would move back to its corner
+				if (((IDeDa)editor.GetDrawingAdapter(tie)).Bounds.Top < ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds.Top)
+					wrap = tie;
 				Rectangle task = ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds;
 				Point from = new Point(task.Left + 10, task.Top + 10);
 				DiagramDriver.Drag(canvas, from, from + new Size(30, 30));
 				Rectangle before = sub.Bounds;
+				Rectangle dragged = ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds;
 				ClickMarker(canvas, sub);
 				Assert.False(sub.IsExpanded);
 				Assert.True(Key(canvas, Keys.Control | Keys.Z));
 				Assert.Equal(before, sub.Bounds);
+				Assert.Equal(dragged, ((IDeDa)editor.GetDrawingAdapter(wrap)).Bounds);
 			}
 			finally
 			{

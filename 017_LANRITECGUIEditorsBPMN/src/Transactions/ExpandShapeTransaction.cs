@@ -297,18 +297,20 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 		/// </summary>
 		protected virtual void UnDo()
 		{
-			// Puts back the expanded state from before Execute, then restores each saved bound.
+			// Puts back the expanded state from before Execute, then restores each saved bound on
+			// the adapter its object has now (a collapse purges the adapters of the children).
 			this.expandoShape.IsExpanded = !this.bExpand;
 
 			int i = 0;
 			int num = this.adapters.Length;
 			for ( i = 0 ; i < num ; ++i )
 			{
-				if ( !DefaultMovingRule.IsValidMoveChild(this.adapters[i] as IDeDa) )
+				IDrawingAdapter adapter = this.editor.GetDrawingAdapter( this.adapters[i].Target ) ?? this.adapters[i];
+				if ( !DefaultMovingRule.IsValidMoveChild(adapter as IDeDa) )
 					continue;
 
 				// Depends on AllChildren being in the same order it had when SaveOldState ran.
-				this.adapters[i].Bounds = this.oldBounds[i];
+				adapter.Bounds = this.oldBounds[i];
 			}
 
 			this.editor.DiagramAdapter.Bounds = this.oldDiagramBounds;
