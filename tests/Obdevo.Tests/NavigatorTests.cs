@@ -133,6 +133,12 @@ namespace Obdevo.Tests
 		{
 			NavigatorCase.ViewLinkedDiagram(root);
 		}
+
+		[Fact]
+		public void UnlinkFromDiagramRunsInTheEditorOfTheSubProcessDiagram()
+		{
+			NavigatorCase.UnlinkFromDiagram(root);
+		}
 	}
 
 	/// <summary>
@@ -839,6 +845,20 @@ namespace Obdevo.Tests
 			RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.ViewExternalProcessAction");
 			LANRITEC.GUI.IEditor editor = LANRITEC.GUI.Editors.EditorHelper.GetEditor(pack.DiagramRef);
 			Assert.NotNull(editor);
+			Assert.Same(editor, GuiWorkbench.Layout.ActiveEditor);
+		}
+
+		/// <summary>
+		/// Unlink from diagram with the linked diagram's editor open and the sub-process's diagram's
+		/// editor active: the sub-process is unlinked and its diagram's editor stays active.
+		/// </summary>
+		public static void UnlinkFromDiagram(string root)
+		{
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = LinkedSubProcess(NewModel(root, "Nu"));
+			LANRITEC.GUI.Editors.EditorHelper.OpenEditor(pack.DiagramRef);
+			LANRITEC.GUI.IEditor editor = LANRITEC.GUI.Editors.EditorHelper.OpenEditor(pack.ParentDiagram);
+			RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.UnLinkFromExternalProcessAction");
+			Assert.Null(pack.DiagramRef);
 			Assert.Same(editor, GuiWorkbench.Layout.ActiveEditor);
 		}
 

@@ -138,9 +138,9 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions {
                 new BPD_LinkToExternalProcessTransaction("link to external process", targetSubProcess.Tree as BPMNTree, targetSubProcess, targetDiagram, targetSubProcess.ParentDiagram) :
                 new BPD_LinkToExternalProcessTransaction("link to external process", targetSubProcess.Tree as BPMNTree, targetSubProcess, targetXPath, targetSubProcess.ParentDiagram);
 
-            // When an editor is open for the sub-process, the transaction runs through the
-            // editor's command wrapper. Without an editor it runs directly.
-            IEditor editor = EditorHelper.GetEditor(targetSubProcess);
+            // When an editor is open for the sub-process's parent diagram, the transaction runs
+            // through the editor's command wrapper. Without an editor it runs directly.
+            IEditor editor = EditorHelper.GetEditor(targetSubProcess.ParentDiagram);
             if(editor != null)
                 new DiagramEditorCommandWrapper(editor, txn).Do();
             else
