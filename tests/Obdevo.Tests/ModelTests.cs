@@ -207,6 +207,24 @@ namespace Obdevo.Tests
 			Assert.Null(m.Tree.FindOneByID(m.Ship.ID));
 		}
 
+		/// <summary>
+		/// A sub-process linked to a diagram and linked again to another is, on undo, linked to the
+		/// first again.
+		/// </summary>
+		[Fact]
+		public void UndoneLinkGoesBackToTheDiagramLinkedBefore()
+		{
+			Sample m = new Sample();
+			BPD_Diagram returns = (BPD_Diagram)m.Do(new BPD_CreateDiagramTransaction("diagram", m.Tree, m.Tree.BPMNRoot, "Returns", "tester", "", true, m.Tree.BPMNRoot));
+			BPD_SubProcess pack = (BPD_SubProcess)m.Do(new BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Pack", m.Diagram));
+			Assert.True(new BPD_LinkToExternalProcessTransaction("link", m.Tree, pack, returns, m.Diagram).Do());
+			BPD_LinkToExternalProcessTransaction relink = new BPD_LinkToExternalProcessTransaction("link", m.Tree, pack, m.Diagram, m.Diagram);
+			Assert.True(relink.Do());
+			Assert.Same(m.Diagram, pack.DiagramRef);
+			UndoStackUtility.Instance.Undo(new Only(relink));
+			Assert.Same(returns, pack.DiagramRef);
+		}
+
 		[Fact]
 		public void SectionIsCopiedAndPasted()
 		{

@@ -60,8 +60,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 			if(diagram!=null)
 			{
 				// The unlink event is raised before the old type and ID are restored, while
-				// DiagramRef still points to the linked diagram.
+				// DiagramRef still points to the linked diagram; the reference is then cleared so
+				// the old ID is resolved again.
 				fTree.FireUnlinkEvent(subProcess,subProcess.DiagramRef);
+				subProcess.DiagramRef=null;
 				subProcess.SubProcessType=oldType;
 				subProcess.DiagramRefID=oldDiagramId;
 				fTree.EnqueueModification(subProcess);
