@@ -149,7 +149,7 @@ namespace DiagramEngine
 		#region label editing
 
 		/// <summary>
-		/// Opens a text box over a shape's label; Enter or leaving it sends the text (ShapeText), Escape drops it.
+		/// Opens a text box over a shape's label; Enter or leaving it sends the text (ShapeText), Escape drops it; Enter and Escape give the keyboard back to the canvas.
 		/// </summary>
 		public void StartLabelEdit(int id)
 		{
@@ -160,13 +160,22 @@ namespace DiagramEngine
 			EndLabelEdit(false);
 			Rectangle r = ToClient(Rectangle.Union(Model.LabelBounds(s), new Rectangle(Model.LabelBounds(s).Location, new Size(80, 20))));
 			m_nEditId = id;
-			m_edit = new LabelBox { Bounds = r, Text = n.Text ?? s.Label, Multiline = r.Height > 30 };
+			LabelBox box = new LabelBox { Bounds = r, Text = n.Text ?? s.Label, Multiline = r.Height > 30 };
+			m_edit = box;
 			m_edit.KeyDown += delegate(object o, KeyEventArgs e)
 			{
 				if (e.KeyCode == Keys.Escape || (e.KeyCode == Keys.Enter && !e.Shift))
+				{
 					EndLabelEdit(e.KeyCode == Keys.Enter);
+					m_host.Focus();
+				}
 			};
-			m_edit.Leave += delegate { EndLabelEdit(true); };
+			m_edit.LostFocus += delegate
+			{
+				EndLabelEdit(true);
+				if (box.FocusTarget != null)
+					box.FocusTarget.Focus();
+			};
 			m_host.Controls.Add(m_edit);
 			m_edit.Focus();
 			m_edit.SelectAll();
@@ -177,6 +186,16 @@ namespace DiagramEngine
 		/// </summary>
 		private class LabelBox : TextBox
 		{
+			/// <summary>The control the focus went to when it left the box; taking the box away gives the focus to the canvas, so it is given back.</summary>
+			public Control FocusTarget;
+
+			protected override void WndProc(ref Message m)
+			{
+				if (m.Msg == 0x0008)	// WM_KILLFOCUS: WParam is the window taking the focus
+					FocusTarget = FromChildHandle(m.WParam);
+				base.WndProc(ref m);
+			}
+
 			protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 			{
 				return (keyData & Keys.Control) != 0 && base.ProcessCmdKey(ref msg, keyData);
