@@ -139,6 +139,12 @@ namespace Obdevo.Tests
 		{
 			NavigatorCase.UnlinkFromDiagram(root);
 		}
+
+		[Fact]
+		public void ARenameOfALinkedSubProcessInTheTreeRunsInTheEditorOfItsDiagram()
+		{
+			NavigatorCase.RenameLinkedSubProcess(root);
+		}
 	}
 
 	/// <summary>
@@ -860,6 +866,28 @@ namespace Obdevo.Tests
 			RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.UnLinkFromExternalProcessAction");
 			Assert.Null(pack.DiagramRef);
 			Assert.Same(editor, GuiWorkbench.Layout.ActiveEditor);
+		}
+
+		/// <summary>
+		/// A rename in the tree of a linked sub-process with the linked diagram's editor open and the
+		/// sub-process's diagram's editor active: that editor stays active and its undo takes the name back.
+		/// </summary>
+		public static void RenameLinkedSubProcess(string root)
+		{
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = LinkedSubProcess(NewModel(root, "Xi"));
+			LANRITEC.GUI.Editors.EditorHelper.OpenEditor(pack.DiagramRef);
+			LANRITEC.GUI.IEditor editor = LANRITEC.GUI.Editors.EditorHelper.OpenEditor(pack.ParentDiagram);
+			try
+			{
+				Navigator.OnValidated(pack, new LANRITEC.GUI.Viewers.TextEventArgs("Wrap"));
+				Assert.Same(editor, GuiWorkbench.Layout.ActiveEditor);
+				LANRITEC.Core.Runtime.Command.UndoStackUtility.Instance.Undo(LANRITEC.GUI.Internal.Actions.DefaultRedoUndoFilter.Instance);
+				Assert.Equal("Pack", pack.Name);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseAllEditors(false);
+			}
 		}
 
 		/// <summary>

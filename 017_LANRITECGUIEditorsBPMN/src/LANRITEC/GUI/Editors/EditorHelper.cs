@@ -33,11 +33,12 @@ namespace LANRITEC.GUI.Editors {
 				// Get activation target
 				if (bpobj is BPD_Diagram)
 					bpobjActivation = bpobj as BPD_Diagram;
-				// A subprocess with its own diagram uses that diagram's editor; otherwise the
-				// editor of the enclosing diagram is used.
+				// An embedded subprocess with its own diagram uses that diagram's editor, as in
+				// OpenEditor; otherwise (also a subprocess linked to a diagram) the editor of the
+				// enclosing diagram is used.
 				if (bpobj is BPD_SubProcess) {
 					BPD_SubProcess subProcess = bpobj as BPD_SubProcess;
-					if (subProcess.DiagramRef != null)
+					if (subProcess.DiagramRef != null && subProcess.SubProcessType == BPD_SubProcess.SubProcessTypes.Embedded)
 						bpobjActivation = subProcess.DiagramRef;
 				}
 				// Get topmost diagram to activate and get editor from
