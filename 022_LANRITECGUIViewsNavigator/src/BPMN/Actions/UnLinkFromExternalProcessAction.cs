@@ -71,9 +71,9 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 							BPD_UnLinkFromExternalProcessTransaction cmd = new BPD_UnLinkFromExternalProcessTransaction("unlink from external process",
 								selObject.Tree as BPMNTree, selObject as BPD_SubProcess,
 								(selObject as BPD_SubProcess).ParentDiagram);
-							// When an editor shows the parent diagram, the wrapper runs the command
-							// there with diagram information; otherwise it runs directly.
-							IEditor editor = EditorHelper.GetEditor((selObject as BPD_SubProcess).ParentDiagram);
+							// When an editor shows the object, the wrapper runs the command there
+							// with diagram information; otherwise it runs directly.
+							IEditor editor = EditorHelper.GetEditor(selObject);
 							if (editor != null)
 								new DiagramEditorCommandWrapper(editor, cmd).Do();
 							else
