@@ -103,8 +103,9 @@ public sealed class LoaderAdapter : MarshalByRefObject
 			}
 			catch(Exception e)
 			{
-				// When RunPlatform throws, platformRC keeps its value from the previous pass, so
-				// an exception after a restart pass repeats the loop rather than ending it.
+				// When RunPlatform throws, platformRC is set to -1, so the loop ends and -1 is
+				// returned to the caller.
+				platformRC = -1;
 				Trace.Assert(false, "Loader error: The platform startup/shutdown sequence threw an exception.\n", (e.InnerException ?? e).ToString());
 			}
 
