@@ -600,7 +600,7 @@ internal partial class Module1
     }
     internal static unsafe int GetActivityFlags(CBPMNActivity* a)
     {
-        int ret = *(int*)((nint)a + 624);
+        int ret = *(int*)((nint)a + 620);
         return ret;
     }
     internal static unsafe void SetActivityFlags(CBPMNActivity* a, int flags)
