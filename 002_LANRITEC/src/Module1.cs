@@ -227,14 +227,14 @@ internal partial class Module1 {
         OffsetRect((tagRECT*)a, x, y);
     }
     /// <summary>
-    /// This wrapper calls SetScrollInfo, and the one below calls GetScrollInfo. The value 2 selects
+    /// This wrapper calls GetScrollInfo, and the one below calls SetScrollInfo. The value 2 selects
     /// the control's own scroll bar.
     /// </summary>
     internal static unsafe int GetScrollInfo(CScrollBar* a, tagSCROLLINFO* lpScrollInfo, uint nMask) {
-        return SetScrollInfo((CWnd*)a, 2, lpScrollInfo, nMask);
+        return GetScrollInfo((CWnd*)a, 2, lpScrollInfo, nMask);
     }
     internal static unsafe int SetScrollInfo(CScrollBar* a, tagSCROLLINFO* lpScrollInfo, int bRedraw) {
-        return GetScrollInfo((CWnd*)a, 2, lpScrollInfo, bRedraw);
+        return SetScrollInfo((CWnd*)a, 2, lpScrollInfo, bRedraw);
     }
     internal static unsafe int RedrawWindowRegion(CWnd* a, tagRECT *lpRectUpdate, CRgn* prgnUpdate, uint flags) {
         return RedrawWindow(*(int*)((nint)a + 32), lpRectUpdate, (HRGN__*)GetGdiObjectHandle((CGdiObject*)prgnUpdate), flags);
