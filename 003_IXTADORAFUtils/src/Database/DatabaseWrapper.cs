@@ -288,6 +288,13 @@ namespace IXTADOR.AF.Utils.Database
 					break;
 				}
 
+				case DbType.DateTime2 : 
+				{
+					paramType = SqlDbType.DateTime2;
+					break;
+				}
+
+				case DbType.UInt64 : 
 				case DbType.Decimal : 
 				{
 					paramType = SqlDbType.Decimal;
@@ -312,12 +319,14 @@ namespace IXTADOR.AF.Utils.Database
 					break;
 				}
 
+				case DbType.UInt16 : 
 				case DbType.Int32 : 
 				{
 					paramType = SqlDbType.Int;
 					break;
 				}
 
+				case DbType.UInt32 : 
 				case DbType.Int64 : 
 				{
 					paramType = SqlDbType.BigInt;
@@ -325,8 +334,9 @@ namespace IXTADOR.AF.Utils.Database
 				}
 
 				case DbType.Object : 
+				default :
 				{
-					paramType = SqlDbType.Udt;
+					paramType = SqlDbType.Variant;
 					break;
 				}
 
