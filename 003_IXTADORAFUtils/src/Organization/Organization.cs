@@ -123,6 +123,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -134,6 +135,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 			return true;
@@ -160,13 +162,14 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					if ((oldDept = GetDepartmentByID(dept.ID,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 					// In the ID path, the new code must not belong to an active department. In the
-					// code path, the code is the lookup key, and the active-code check is not
-					// repeated.
+					// code path, the code is the lookup key, and it must not belong to an active
+					// department either.
 					if (GetDepartmentByCode(dept.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentCodeAlreadyUsed"),dept.ID,dept.Name));
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
 					if ((oldDept = GetDepartmentByCode(dept.Code,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if (GetDepartmentByCode(dept.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentCodeAlreadyUsed"),dept.ID,dept.Name));
 				}
 				else throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidParameters,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidParameters"),dept.ID,dept.Name));
 				// The name check runs against the stored parent of the ghost row, not
@@ -179,6 +182,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -187,6 +191,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 			return true;
@@ -223,6 +228,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -231,6 +237,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -253,6 +260,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -261,6 +269,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -283,6 +292,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -291,6 +301,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -326,6 +337,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -334,6 +346,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -358,6 +371,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -366,6 +380,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -390,6 +405,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -398,6 +414,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -433,6 +450,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -441,6 +459,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -465,6 +484,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -473,6 +493,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -498,6 +519,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -506,6 +528,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -552,6 +575,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -560,6 +584,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -776,6 +801,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -784,6 +810,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 			return true;
@@ -812,6 +839,7 @@ namespace IXTADOR.AF.Utils.Organization
 				else if ((role.Code != null) && (role.Code.Trim() != String.Empty))
 				{
 					if ((oldRole = GetRoleByCode(role.Code,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if (GetRoleByCode(role.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleCodeAlreadyUsed"),role.ID,role.Name));
 				}
 				else throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidParameters,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidParameters"),role.ID,role.Name));
 				// This is checked against the stored DeptID of the ghost row and also assigns the
@@ -824,6 +852,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -832,6 +861,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 			return true;
@@ -868,6 +898,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -876,6 +907,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -898,6 +930,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -906,6 +939,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -928,6 +962,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -936,6 +971,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1136,6 +1172,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1144,6 +1181,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1168,6 +1206,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1176,6 +1215,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1201,6 +1241,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1209,6 +1250,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1241,6 +1283,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1249,6 +1292,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1273,6 +1317,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1281,6 +1326,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}	
@@ -1306,6 +1352,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			finally
@@ -1314,6 +1361,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Rollback();
+					trans = null;
 				}
 			}
 		}
@@ -1695,6 +1743,7 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					isTransactionStarted = false;
 					trans.Commit();
+					trans = null;
 				}
 			}
 			catch (OrganizationException)
