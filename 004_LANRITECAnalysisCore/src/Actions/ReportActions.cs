@@ -190,6 +190,7 @@ namespace LANRITEC.Analysis.Core.Actions
 						if (list.Count > 0)
 							reporterObject = list[0]	as BPD_Base;
 					}
+					else
 			
 					// get (as it is only one slection) the first element and test its type
 					reporterObject = ((selection as IStructuredSelection).FirstElement) as BPD_Base;
