@@ -205,6 +205,15 @@ namespace LANRITEC.Analysis.Core
 
 			// register for model change events
 			ReporterObject.Tree.ModifyEvent += new BPModifyEventHandler(Tree_ModifyEvent);
+			reporterTable.Disposed += new EventHandler(reporterTable_Disposed);
+		}
+
+		/// <summary>
+		/// Stop listening to model change events once the editor's control is gone
+		/// </summary>
+		private void reporterTable_Disposed(object sender, EventArgs e)
+		{
+			ReporterObject.Tree.ModifyEvent -= new BPModifyEventHandler(Tree_ModifyEvent);
 		}
 
 		/// <summary>
