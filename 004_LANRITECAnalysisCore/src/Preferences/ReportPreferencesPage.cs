@@ -65,18 +65,18 @@ namespace LANRITEC.Analysis.Core.Preferences
                 if (val != "" && val != null) prefs.HeaderRowHeight = Convert.ToInt32(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "HeaderCellColor");
-                // Colors round-trip through Color.Name; a name FromName does not recognise yields
-                // a color that is not a known color rather than an exception.
-                if (val != "" && val != null) prefs.HeaderCellColor = System.Drawing.Color.FromName(val);
+                // Colors round-trip through Color.Name; a custom color's name is its ARGB value in
+                // hex, which ColorFromName reads back.
+                if (val != "" && val != null) prefs.HeaderCellColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "PoolBreakColor");
-                if (val != "" && val != null) prefs.PoolBreakColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.PoolBreakColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "LaneBreakColor");
-                if (val != "" && val != null) prefs.LaneBreakColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.LaneBreakColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "DiagramBreakColor");
-                if (val != "" && val != null) prefs.DiagramBreakColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.DiagramBreakColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "WrapHeaderCellText");
                 // Convert.ToBoolean and Convert.ToInt32 throw on malformed text, and the catch
@@ -84,10 +84,10 @@ namespace LANRITEC.Analysis.Core.Preferences
                 if (val != "" && val != null) prefs.WrapHeaderCellText = Convert.ToBoolean(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "CellFontColor");
-                if (val != "" && val != null) prefs.CellFontColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.CellFontColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "HeaderFontColor");
-                if (val != "" && val != null) prefs.HeaderFontColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.HeaderFontColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "HeaderFont");
                 System.Drawing.FontConverter fc = new System.Drawing.FontConverter();
@@ -108,16 +108,16 @@ namespace LANRITEC.Analysis.Core.Preferences
 
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "SubTotalsColor");
-                if (val != "" && val != null) prefs.SubTotalsColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.SubTotalsColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "SubTotalsFontColor");
-                if (val != "" && val != null) prefs.SubTotalsFontColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.SubTotalsFontColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "TotalsColor");
-                if (val != "" && val != null) prefs.TotalsColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.TotalsColor = ColorFromName(val);
 
                 val = (string)GUIPlugin.Workbench.Preferences.GetValue(ReportPreferencesSection, "TotalsFontColor");
-                if (val != "" && val != null) prefs.TotalsFontColor = System.Drawing.Color.FromName(val);
+                if (val != "" && val != null) prefs.TotalsFontColor = ColorFromName(val);
             }
             catch (Exception)
             {
@@ -127,6 +127,15 @@ namespace LANRITEC.Analysis.Core.Preferences
             // state.
             control.UpdateUI(prefs);
             control.Show();
+        }
+
+        internal static System.Drawing.Color ColorFromName(string name)
+        {
+            System.Drawing.Color c = System.Drawing.Color.FromName(name);
+            int argb;
+            if (!c.IsKnownColor && int.TryParse(name, System.Globalization.NumberStyles.HexNumber, null, out argb))
+                return System.Drawing.Color.FromArgb(argb);
+            return c;
         }
 
         /// <summary>
