@@ -54,6 +54,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
 		protected int AddCategoriesColumns(int ColumnCount, int row)
 		{
+			categCount=0;
 			IPluginDescriptor pd = Platform.PluginRegistry.GetPluginDescriptor("LANRITEC.Core.Categories");
 			if (pd != null)
 			{
@@ -285,6 +286,7 @@ namespace LANRITEC.Analysis.Core.Reports
 		{
 			int nRow = 0;
 			BPD_Diagram pd = null;
+			string oldPool = this.namePool;
 			pools = ReportVolumeCosts_DiagramNativeXL.SortTasks(pools);
 			foreach (object visObject in pools)
 			{
@@ -305,8 +307,8 @@ namespace LANRITEC.Analysis.Core.Reports
 					}
 				}
 			}
-			// Cleared so rows outside a pool do not carry the previous pool name.
-			this.namePool = null;
+			// Restored so rows outside this pass do not carry the previous pool name.
+			this.namePool = oldPool;
 		}
 
 		public void ReportSubprocesses(BPD_SubProcess subProcess)
@@ -323,7 +325,8 @@ namespace LANRITEC.Analysis.Core.Reports
 				diagram = subProcess.DiagramRef;
 
 				nm = this.nameDiagram;
-				this.nameDiagram = diagram.Name;
+				if (diagram != null)
+					this.nameDiagram = diagram.Name;
 			}
 
 			this.nameSubprocess = subProcess.Name;
