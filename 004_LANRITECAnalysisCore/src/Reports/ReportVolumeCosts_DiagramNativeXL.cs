@@ -400,6 +400,8 @@ namespace LANRITEC.Analysis.Core.Reports
 			}
 
 			// The diagram totals row comes after every pool block.
+			if (bigestDiagram == null)
+				return;
 			PropertyTable diagramTable = diagramManager.GetPropertyTable(bigestDiagram);
 
 			CreateEmptyRow();
