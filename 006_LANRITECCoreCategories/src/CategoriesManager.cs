@@ -906,8 +906,15 @@ namespace LANRITEC.Core.Categories
 		/// </summary>
 		private void FileWatcherTimerRead(object stateInfo)
 		{
-			Read(DefinitionFile.URI, null);
-			OnModified();
+			IFile file = DefinitionFile;
+			if (file == null)
+				return;
+			try
+			{
+				Read(file.URI, null);
+				OnModified();
+			}
+			catch {}
 		}
 		
 		/// <summary>
