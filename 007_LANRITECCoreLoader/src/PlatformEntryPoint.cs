@@ -95,7 +95,8 @@ namespace LANRITEC.Core.Loader
 							// Take off the $(ApplicationBase) string from the plugin location and 
 							// use it as a relative search path - eliminating the need to load the 
 							// libraries explicitly.
-							logicalPaths.Append(plugin.Substring(applicationBase.Length) + Path.PathSeparator);
+							if( plugin.StartsWith(applicationBase, StringComparison.OrdinalIgnoreCase) )
+								logicalPaths.Append(plugin.Substring(applicationBase.Length) + Path.PathSeparator);
 						}
 					}
 				}
