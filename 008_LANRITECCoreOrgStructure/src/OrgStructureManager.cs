@@ -329,9 +329,12 @@ namespace LANRITEC.Core.OrgStructure
 				return;
 
 			// The field is cleared without posting a change; AddOrganizationUnits posts one only
-			// if the final string differs from empty.
+			// if the final string differs from empty, otherwise one is posted here if units were removed.
+			string oldIds = target.DepartmentID;
 			target.DepartmentID = string.Empty;
 			AddOrganizationUnits(target, orgUnits);
+			if (!String.IsNullOrEmpty(oldIds) && String.IsNullOrEmpty(target.DepartmentID))
+				FireChanged(target);
 		}
 
 		public void AddOrganizationUnit(BPD_Grouping target, Object orgUnit)
