@@ -476,20 +476,18 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 			fn.Add("MaterialsCost"); fv.Add(MaterialsCost);
 			fn.Add("TotalCost"); fv.Add(TotalCost);
 			fn.Add("TotalTime"); fv.Add(TotalTime);
-			fn.Add("TotalCost"); fv.Add(TotalCost);
+			fn.Add("RoleID"); fv.Add(RoleID);
 			fn.Add("UnitCost"); fv.Add(UnitCost);
-			fn.Add("TotalCost"); fv.Add(TotalCost);
 			fn.Add("UnitTime"); fv.Add(UnitTime);
 			fn.Add("Utilization"); fv.Add(Utilization);
 			fn.Add("Volume"); fv.Add(Volume);
-			fn.Add("Utilization"); fv.Add(Utilization);
 			fn.Add("CatID"); fv.Add(CategoryID);
 			fn.Add("DeptID"); fv.Add(DepartmentID);
 			fn.Add("MapID"); fv.Add(MapID);
 			fn.Add("SubMapID"); fv.Add(SubMapID);
 			fn.Add("MemFile"); fv.Add(WorkflowForm);
 
-			string q = GenerateUpdateSQL("AM_Maps", "ID", ID, fn, fv);
+			string q = GenerateUpdateSQL("AM_Activities", "ID", ID, fn, fv);
 			ExecuteSQL(q);
 
 			// The base class persists after this row has been written.
@@ -513,8 +511,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 		/// <returns></returns>
 		protected override BPObject GetProxy()
 		{
-			// Returns null for non-proxies. IsProxy only tests for null, so an empty SubMapID
-			// still counts as a proxy here.
+			// Returns null for non-proxies. A null or empty SubMapID does not count as a proxy.
 			if (!IsProxy())
 				return null;
 			return Tree.FindMap(SubMapID);
@@ -526,9 +523,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 		/// <returns></returns>
 		public override bool IsProxy()
 		{
-			// The constructor sets SubMapID to "", not null, so a new activity reports true until
-			// SubMapID is set to null.
-			return (SubMapID!=null);
+			// The constructor sets SubMapID to "", so a new activity reports false until
+			// SubMapID is set to a map id.
+			return (SubMapID!=null && SubMapID!="");
 		}
 
 		/// <summary>
@@ -977,8 +974,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 				// since.
 				if (m_Category != null)
 					return m_Category;
-				// This lookup uses the activity ID as the key, not CategoryID.
-				m_Category = Tree.Categories[ID];
+				// This lookup uses CategoryID as the key.
+				m_Category = Tree.Categories[CategoryID];
 				return m_Category;
 			}
 			set { m_Category=value; }

@@ -13,7 +13,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 {
 	/// <summary>
 	/// A node in the process model tree. Kind holds a ProcItemKind value stored as a short, and a
-	/// non-null MapID makes the node a proxy for that map.
+	/// non-empty MapID makes the node a proxy for that map.
 	/// </summary>
 	[Serializable()]
 		public class BP_Process : BPObject
@@ -307,12 +307,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 			return Tree.FindMap(MapID);
 		}
 		/// <summary>
-		/// Any non-null MapID counts, including an empty one, whereas Map treats an empty MapID as
-		/// no map.
+		/// A null or empty MapID does not count, as Map treats an empty MapID as no map.
 		/// </summary>
 		public override bool IsProxy()
 		{
-			if(MapID!=null)
+			if(MapID!=null && MapID!="")
 				return true;
 			return base.IsProxy();
 		}
