@@ -208,7 +208,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
       fReductionRatio = 0.5;
       fColor = new System.Drawing.Color();
       fColor = System.Drawing.Color.White;
-      fColorStr = fColor.ToString();
+      fColorStr = fColor.R + "," + fColor.G + "," + fColor.B;
     }
 
     public BP_Category(BPTree theTree, string itsID)
