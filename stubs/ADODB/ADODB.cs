@@ -7,6 +7,13 @@ using System.Runtime.InteropServices;
 
 namespace ADODB
 {
+	/// <summary>States of a recordset (Recordset.State).</summary>
+	public enum ObjectStateEnum
+	{
+		adStateClosed = 0,
+		adStateOpen = 1
+	}
+
 	/// <summary>Cursor types of Recordset.Open.</summary>
 	public enum CursorTypeEnum
 	{
@@ -90,6 +97,11 @@ namespace ADODB
 		public bool EOF
 		{
 			get { throw Provider.Closed(); }
+		}
+
+		public int State
+		{
+			get { return (int)ObjectStateEnum.adStateClosed; }
 		}
 
 		public void Open(object source, object activeConnection, CursorTypeEnum cursorType, LockTypeEnum lockType, int options)

@@ -390,6 +390,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF {
                 rs.Open( sqlString, Tree.Settings.ConnectionString, CursorTypeEnum.adOpenDynamic, ADODB.LockTypeEnum.adLockOptimistic, (int) CommandTypeEnum.adCmdText );
                 return !rs.EOF;
             } catch ( Exception ) {
+            } finally {
+                if( ( rs.State & (int) ObjectStateEnum.adStateOpen ) != 0 ) rs.Close();
             }
             return false;
         }
