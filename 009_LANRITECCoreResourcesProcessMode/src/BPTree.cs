@@ -2414,9 +2414,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
                         {
                             string saveElement = xtr.Name;
                             // Moves to the node after the start tag, usually its text, so
-                            // ParseName reads the element's value. For an empty element the reader
-                            // is not on a text node, and the value read is "".
-                            xtr.Read();
+                            // ParseName reads the element's value. An empty element has no
+                            // content to step to, and the value read is "".
+                            if (!xtr.IsEmptyElement)
+                                xtr.Read();
                             ParseName(saveElement, xtr);
                         }
                     }

@@ -352,9 +352,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 						if(reader.NodeType == XmlNodeType.Element)
 						{
 							String elementName = reader.Name;
-							// An empty element makes this Read move past its content, so ParseName
-							// then sees whatever node comes next.
-							reader.Read();
+							// An empty element has no content to step to, so ParseName then sees
+							// the element itself and an empty value.
+							if (!reader.IsEmptyElement)
+								reader.Read();
 							theActivity.ParseName (elementName, reader, theActivity);
 						}
 					}               

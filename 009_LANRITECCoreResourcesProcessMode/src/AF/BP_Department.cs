@@ -126,10 +126,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF {
                     while( reader.Read() ) {                    
                         if( reader.NodeType == XmlNodeType.Element ) {
                             // The name is taken before the next Read, because Read moves Name to
-                            // the following node. That following node is consumed here and is
-                            // never tested as an element itself.
+                            // the following node. An empty element has no content to step to.
                             String elementName = reader.Name;
-                            reader.Read();
+                            if( !reader.IsEmptyElement )
+                                reader.Read();
                             // parse node
                             theDepartment.ParseName( elementName, reader, theDepartment );                            
                         }

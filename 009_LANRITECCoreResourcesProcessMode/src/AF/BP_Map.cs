@@ -543,13 +543,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 					newMap.Parent = null;
 					Tree.Maps.Add(newMap.ID, newMap);
 
-					// Every cached activity is attached to each loaded map, whatever map it
-					// belongs to.
+					// Each cached activity is attached to the loaded map it belongs to.
 					foreach (BPObjects.AF.Collections.stringBP_ActivityEntry e1 in Tree.Activities)
 					{
 						DictionaryEntry entry1 = (DictionaryEntry)e1;
 						BP_Activity BP_Activity = (BP_Activity)entry1.Value;
-						if (BP_Activity != null)
+						if (BP_Activity != null && BP_Activity.MapID == newMap.ID)
 							newMap.Activities.Add(BP_Activity.ID,BP_Activity);
 					}
 
@@ -722,8 +721,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 						{
 							string xmlElement	=  workFlowSettingsReader.Name;
 							// Steps to the element's text node; an empty element gives ParseName
-							// an empty value or the next tag's node.
-							workFlowSettingsReader.Read( );
+							// an empty value.
+							if( !workFlowSettingsReader.IsEmptyElement )
+								workFlowSettingsReader.Read( );
 							theMap.ParseName( xmlElement, workFlowSettingsReader, theMap );
 						}
 					}
@@ -842,8 +842,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 			
 			#endregion
 
-			// Attaches every cached activity to each map loaded for the process, as the full
-			// reload does.
+			// Attaches each cached activity to the map loaded for the process that it belongs
+			// to, as the full reload does.
 			foreach (BPObjects.AF.Collections.stringBP_MapEntry e in itsProcess.Maps)
 			{
 				DictionaryEntry entry = (DictionaryEntry)e;
@@ -854,7 +854,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 					{
 						DictionaryEntry entry1 = (DictionaryEntry)e1;
 						BP_Activity BP_Activity = (BP_Activity)entry1.Value;
-						if (BP_Activity != null)
+						if (BP_Activity != null && BP_Activity.MapID == BP_Map.ID && BP_Map.Activities[BP_Activity.ID] == null)
 							BP_Map.Activities.Add(BP_Activity.ID, BP_Activity);
 					}
 				}
