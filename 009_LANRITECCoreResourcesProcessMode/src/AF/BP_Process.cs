@@ -275,7 +275,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 			{
 				ShowException(e);
 			}
-			return true;
+			return false;
 		}
 		protected override string getName()
 		{
@@ -574,7 +574,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 					"LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.BP_Process.Add",0,"Map doesn't have an ID",null));
 			}
 			foundActivity=new BP_Process();
-			foundActivity.ID="BLAH";
+			foundActivity.Tree=Tree;
+			foundActivity.ID=foundActivity.UniqueID();
 			foundActivity.Kind=(short)BP_Process.ProcItemKind.kProcItemMap;
 			foundActivity.Parent=this;
 			foundActivity.MapID=m.ID;
