@@ -68,7 +68,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF {
         }
 
         public override BPObject Rename(string newName) {
-            BP_Department newDepartment = new BP_Department(this.Tree, "");
+            BP_Role newDepartment = new BP_Role(this.Tree, "");
             newDepartment.Copy(newDepartment, this);
             newDepartment.Name = newName;
             this.Ghost = 1;
