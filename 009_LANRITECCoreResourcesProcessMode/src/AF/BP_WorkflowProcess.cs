@@ -61,6 +61,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
             x.NotifySupervisor = y.NotifySupervisor;
             x.RetryAction = y.RetryAction;
             x.RoleID = y.RoleID;
+            x.URL = y.URL;
+            x.WorkflowID = y.WorkflowID;
+            x.Type = y.Type;
+            x.StartLevel = y.StartLevel;
+            x.SplitType = y.SplitType;
+            x.MaxWaitingTime = y.MaxWaitingTime;
+            x.WarningMessage = y.WarningMessage;
+            x.LatencyTime = y.LatencyTime;
         }
 
         protected override string getRenderName()
@@ -430,8 +438,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
             TheValue.Add(Action2);
             TheField.Add("BatchEnable");
             TheValue.Add(BatchEnable);
-            // Department, Type and MaxWaitingTime are read on load but not written here, so edits
-            // to them are not saved by this method.
+            TheField.Add("Department");
+            TheValue.Add(DepartmentID);
+            TheField.Add("Type");
+            TheValue.Add(Type);
+            TheField.Add("MaxWaitingTime");
+            TheValue.Add(MaxWaitingTime);
             TheField.Add("Role");
             TheValue.Add(RoleID);
             TheField.Add("Description");
