@@ -153,9 +153,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 
 		public void CopyTo( stringBP_ActivityEntry[] array, int arrayIndex ) {
 			// Hashtable.CopyTo writes DictionaryEntry values, and the runtime does not apply the
-			// implicit conversion to array stores. A stringBP_ActivityEntry array can therefore
-			// fail as a target.
-			_innerHash.CopyTo( array, arrayIndex );
+			// implicit conversion to array stores, so each entry is converted here one by one.
+			foreach( DictionaryEntry entry in _innerHash ) array[arrayIndex++] = entry;
 		}
 
 		void ICollection.CopyTo( Array array, int arrayIndex ) {
