@@ -165,9 +165,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		}
 		public void CopyTo(stringBP_CandidateEntry[] array, int arrayIndex)
 		{
-			// The array element type must accept the DictionaryEntry items Hashtable.CopyTo
-			// writes; otherwise the copy fails at run time.
-			_innerHash.CopyTo(array, arrayIndex);
+			// Writes one typed entry per key/value pair, using the typed enumerator.
+			foreach (stringBP_CandidateEntry entry in this) array[arrayIndex++] = entry;
 		}
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
