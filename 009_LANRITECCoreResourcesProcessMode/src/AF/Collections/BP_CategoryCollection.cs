@@ -309,9 +309,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			stringBP_CategoryEntry[] array,
 			int arrayIndex)
 		{
-			_innerHash.CopyTo(
-				array,
-				arrayIndex);
+			foreach (stringBP_CategoryEntry entry in this)
+				array[arrayIndex++] =
+					entry;
 		}
 		void ICollection.CopyTo(
 			Array array,
