@@ -276,8 +276,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 					throw new ArgumentException("Argument cannot be multidimensional.", "array");
 				if (arrayIndex < 0)
 					throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-				if (arrayIndex >= array.Length)
-					throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+				if (arrayIndex > array.Length)
+					throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
 				// Worked example: with 3 entries, an array of length 5 and arrayIndex 3, only 2
 				// slots remain, so this throws.
 				if (_innerHash.Count > array.Length - arrayIndex)

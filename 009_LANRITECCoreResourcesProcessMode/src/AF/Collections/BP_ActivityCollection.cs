@@ -307,9 +307,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
 			if( array == null )                            throw new ArgumentNullException   ( "array" );
 			if( array.Rank > 1 )                           throw new ArgumentException       ( "Argument cannot be multidimensional.", "array");
 			if( arrayIndex < 0 )                           throw new ArgumentOutOfRangeException( "arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// An empty target array is refused here even when the collection is empty, because any
-			// index is at least 0, which is the length.
-			if( arrayIndex >= array.Length )               throw new ArgumentException       ( "Argument must be less than array length.", "arrayIndex");
+			if( arrayIndex > array.Length )               throw new ArgumentException       ( "Argument cannot exceed array length.", "arrayIndex");
 			// Throws if fewer slots remain after arrayIndex than there are entries. With 10 slots
 			// and arrayIndex 7, at most 3 entries fit.
 			if( _innerHash.Count > array.Length - arrayIndex ) throw new ArgumentException       ( "Argument section must be large enough for collection.", "array"              );

@@ -213,9 +213,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			if (array == null) throw new ArgumentNullException("array");
 			if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
 		    	if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// On an empty collection this still rejects a zero-length array, since index 0 is not
-			// less than length 0.
-			if (arrayIndex >= array.Length) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			if (arrayIndex > array.Length) throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
 			if (_innerHash.Count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
 		}
 		private sealed class Enumerator : IstringBP_CandidateEnumerator, IDictionaryEnumerator, IEnumerator

@@ -395,11 +395,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 					"arrayIndex",
 					arrayIndex,
 					"Argument cannot be negative.");
-			// An empty collection still needs a start index inside the array, so copying zero
-			// entries into an empty array throws.
-			if (arrayIndex >= array.Length)
+			if (arrayIndex > array.Length)
 				throw new ArgumentException(
-					"Argument must be less than array length.",
+					"Argument cannot exceed array length.",
 					"arrayIndex");
 			if (_innerHash.Count > array.Length - arrayIndex)
 				throw new ArgumentException(

@@ -228,9 +228,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
         
         public void CopyTo(stringBP_DepartmentEntry[] array, int arrayIndex) {
-            // No bounds check here; the Hashtable copy stores DictionaryEntry items, so a typed
-            // entry array can be rejected by the runtime as the wrong element type.
-            _innerHash.CopyTo(array, arrayIndex);
+            // Builds typed entries in enumeration order, since the Hashtable copy would store
+            // DictionaryEntry items that a typed entry array cannot hold.
+            foreach (stringBP_DepartmentEntry entry in this) {
+                array[arrayIndex++] = entry;
+            }
         }
         
         void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex) {
@@ -279,7 +281,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
         
         /// <summary>
-        /// Rules shared by the typed CopyTo methods: one dimension, index from 0 up to Length - 1,
+        /// Rules shared by the typed CopyTo methods: one dimension, index from 0 up to Length,
         /// and room for every entry from that index, e.g. 3 entries at index 2 need a length of at
         /// least 5.
         /// </summary>
@@ -293,10 +295,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
             if ((arrayIndex < 0)) {
                 throw new System.ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
             }
-            // Also rejects an empty collection copied to index == Length, which the framework
-            // collections allow.
-            if ((arrayIndex >= array.Length)) {
-                throw new System.ArgumentException("Argument must be less than array length.", "arrayIndex");
+            // Allows an empty collection copied to index == Length, as the framework
+            // collections do.
+            if ((arrayIndex > array.Length)) {
+                throw new System.ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             }
             if ((_innerHash.Count > (array.Length - arrayIndex))) {
                 throw new System.ArgumentException("Argument section must be large enough for collection.", "array");

@@ -458,9 +458,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 			if (array == null) throw new ArgumentNullException("array");
 			if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// The index must be inside the array even when nothing will be copied. An empty
-			// collection therefore cannot be copied into a zero-length array.
-			if (!(arrayIndex < array.Length)) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			if (!(arrayIndex <= array.Length)) throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
 			// The remaining room must hold every entry. For example, with Length 5 and arrayIndex
 			// 3 there are 2 free slots, so 3 entries throw.
 			if (_innerHash.Count > (array.Length - arrayIndex)) throw new ArgumentException("Argument section must be large enough for collection.", "array");

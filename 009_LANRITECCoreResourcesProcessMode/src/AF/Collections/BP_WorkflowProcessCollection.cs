@@ -290,9 +290,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         /// <summary>
-        /// Rejects null, multidimensional or too short targets. The index must be below the length
-        /// even when the collection is empty. For example, length 10 at index 7 holds at most 3
-        /// entries, so 4 entries throw.
+        /// Rejects null, multidimensional or too short targets. For example, length 10 at index 7
+        /// holds at most 3 entries, so 4 entries throw.
         /// </summary>
         private void CheckTargetArray(Array array, int arrayIndex)
         {
@@ -305,8 +304,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
 
-            if (!(arrayIndex < array.Length))
-                throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (!(arrayIndex <= array.Length))
+                throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
 
             if (_innerHash.Count > (array.Length - arrayIndex))
                 throw new ArgumentException("Argument section must be large enough for collection.", "array");

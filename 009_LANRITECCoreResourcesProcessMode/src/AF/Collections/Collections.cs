@@ -269,14 +269,13 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
         /// <summary>
         /// Rejects null, multidimensional or too-short targets. Example: 3 entries into an array of
-        /// length 5 need arrayIndex 0 to 2, since 5 - 3 = 2. An empty collection still needs
-        /// arrayIndex below array.Length.
+        /// length 5 need arrayIndex 0 to 2, since 5 - 3 = 2.
         /// </summary>
         private void CheckTargetArray(Array array, int arrayIndex) {
             if (array == null) throw new ArgumentNullException("array");
             if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            if (!(arrayIndex < array.Length)) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (!(arrayIndex <= array.Length)) throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             if (_innerHash.Count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
         }
 
@@ -734,7 +733,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
             if (array == null) throw new ArgumentNullException("array");
             if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            if (!(arrayIndex < array.Length)) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (!(arrayIndex <= array.Length)) throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             if (_innerHash.Count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
         }
 
