@@ -390,7 +390,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 		/// </summary>
 		public void CopyTo(stringBP_MapEntry[] array, Int32 arrayIndex)
 		{
-			_innerHash.CopyTo(array, arrayIndex);
+			foreach (stringBP_MapEntry entry in this) array[arrayIndex++] = entry;
 		}
 
 		void ICollection.CopyTo(Array array, Int32 arrayIndex)
