@@ -239,7 +239,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
 
         public void CopyTo(stringBP_WorkflowProcessEntry[] array, int arrayIndex)
         {
-            _innerHash.CopyTo(array, arrayIndex);
+            foreach (stringBP_WorkflowProcessEntry pair in this)
+                array[arrayIndex++] = pair;
         }
 
         void ICollection.CopyTo(Array array, int arrayIndex)
