@@ -220,11 +220,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         /// <summary>
-        /// Relies on the Hashtable copying DictionaryEntry items into an array of
-        /// stringBP_ProductEntry; this public overload skips CheckTargetArray.
+        /// Converts each DictionaryEntry from the Hashtable into a stringBP_ProductEntry; this
+        /// public overload skips CheckTargetArray.
         /// </summary>
         public void CopyTo(stringBP_ProductEntry[] array, int arrayIndex) {
-            _innerHash.CopyTo(array, arrayIndex);
+            foreach (DictionaryEntry entry in _innerHash)
+                array[arrayIndex++] = entry;
         }
 
         /// <summary>
@@ -686,7 +687,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
         }
 
         public void CopyTo(stringBP_MetricEntry[] array, int arrayIndex) {
-            _innerHash.CopyTo(array, arrayIndex);
+            foreach (DictionaryEntry entry in _innerHash)
+                array[arrayIndex++] = entry;
         }
 
         void ICollection.CopyTo(Array array, int arrayIndex) {
