@@ -68,6 +68,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions
 			fNewProcess.Name = fMapName;
 			// The map is stored under its own ID, which is the key Unexecute removes.
 			fNewProcess.Children.Add(fNewMap.ID, fNewMap);
+			fParentProcess.Children.Add(fNewProcess.ID, fNewProcess);
 			TargetObject = fNewProcess;
 			fTree.Processes.Add(fNewProcess.ID, fNewProcess);
 			fTree.Maps.Add(fNewMap.ID, fNewMap);
