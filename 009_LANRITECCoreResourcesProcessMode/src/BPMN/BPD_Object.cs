@@ -254,7 +254,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 				// The outgoing mapping is uncollected before it is replaced.
 				if (this.fCoMapping != null) this.fCoMapping.OnUnCollect();
 				this.fCoMapping = value;
-				if (this.fCoMapping != null) this.CoMappingID = this.fCoMapping.ID;
+				this.CoMappingID = (this.fCoMapping != null) ? this.fCoMapping.ID : "";
 			}
 		}
 
