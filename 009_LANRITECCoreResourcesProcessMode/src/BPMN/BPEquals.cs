@@ -190,6 +190,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
             // The property set is compared without its children. Both null counts as equal.
             if (!Equals(xPropertySet, yPropertySet, NoChildren))
                 return;
+            result = false;
 
             BPD_PropertyCollection xProperties = one.Property;
             BPD_PropertyCollection yProperties = other.Property;
@@ -199,6 +200,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
             // second. The counts are checked first, so the key sets end up identical.
             foreach (string key in xProperties.Keys)
             {
+                result = false;
                 if (!yProperties.ContainsKey(key))
                     return;
                 BPD_Property xProperty = xProperties[key], yProperty = yProperties[key];
@@ -230,6 +232,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
                 return;
             foreach (string key in xProperties.Keys)
             {
+                result = false;
                 if (!yProperties.ContainsKey(key))
                     return;
                 BPD_Property xProperty = xProperties[key], yProperty = yProperties[key];
@@ -255,9 +258,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
             if (one.Type != other.Type)
                 return;
 
-            // Calls Equals on the value object, so a null Value on the first property throws
-            // instead of reporting a mismatch.
-            if (!one.Value.Equals(other.Value))
+            // Compares the value objects; a null Value matches only another null Value.
+            if (!object.Equals(one.Value, other.Value))
                 return;
             
             if (one.CategoryID != other.CategoryID)
