@@ -390,8 +390,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
         }
 
 		/// <summary>
-		/// Clears the base tree and then every BPMN collection. BPMN_Messages and BPMN_Rules are
-		/// not in this list, and MetricsSettings stays as it is.
+		/// Clears the base tree and then every BPMN collection. MetricsSettings stays as it is.
 		/// </summary>
 		public override void Clear()
 		{
@@ -419,6 +418,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 			BPMN_CoMaps.Clear();
             BPMN_OutputSets.Clear();
             BPMN_InputSets.Clear();
+			BPMN_Messages.Clear();
+			BPMN_Rules.Clear();
 
 		}
 
@@ -1540,8 +1541,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 		}
 
 		/// <summary>
-		/// Here each child comes just before its own descendants. When bRecurse is false nothing at
-		/// all is added, not even the direct children.
+		/// Here each child comes just before its own descendants. When bRecurse is false only the
+		/// direct children are added.
 		/// </summary>
 		public static void CollectBPDChildren(ArrayList list, BPD_Base parent, bool bRecurse)
 		{
@@ -1549,13 +1550,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 				return;
 
 			ArrayList thisList = parent.VisualObjects;
-			if (bRecurse)
+			for (int i = 0; i < thisList.Count; i++)
 			{
-				for (int i = 0; i < thisList.Count; i++)
-				{
-					list.Add(thisList[i]);
+				list.Add(thisList[i]);
+				if (bRecurse)
 					CollectBPDChildren(list, thisList[i] as BPD_Base, bRecurse);
-				}
 			}
 		}
 
