@@ -222,7 +222,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
         public void CopyTo( stringBPD_ActivityEntry[] array, int arrayIndex )
         {
-            _innerHash.CopyTo( array, arrayIndex );
+            foreach ( stringBPD_ActivityEntry entry in this )
+            {
+                array[ arrayIndex++ ] = entry;
+            }
         }
 
         void ICollection.CopyTo( Array array, int arrayIndex )
