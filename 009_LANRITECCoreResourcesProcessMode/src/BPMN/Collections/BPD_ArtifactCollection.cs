@@ -537,9 +537,9 @@ public struct stringBPD_ArtifactEntry
                 throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            // This check rejects an index equal to Length even when the collection is empty.
-            if (arrayIndex >= array.Length) 
-                throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            // An index equal to Length is accepted when there is nothing to copy.
+            if (arrayIndex > array.Length) 
+                throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             if (_innerHash.Count > array.Length - arrayIndex)
                 throw new ArgumentException("Argument section must be large enough for collection.", "array");
         }
