@@ -206,7 +206,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
     public void CopyTo(stringBPD_AssignmentEntry[] array, int arrayIndex) 
     {
-      _innerHash.CopyTo(array, arrayIndex);
+      foreach (stringBPD_AssignmentEntry entry in this)
+        array[arrayIndex++] = entry;
     }
 
     void ICollection.CopyTo(Array array, int arrayIndex) 
