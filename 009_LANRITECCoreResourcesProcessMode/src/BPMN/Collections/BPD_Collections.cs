@@ -276,9 +276,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         }
         
         public void CopyTo(stringBPD_EntityEntry[] array, int arrayIndex) {
-            // No bounds check here; the table copies DictionaryEntry items, so a typed entry array
-            // can be rejected by the runtime as the wrong element type.
-            _innerHash.CopyTo(array, arrayIndex);
+            // No bounds check here; each entry is copied as a typed pair in enumeration order.
+            foreach (stringBPD_EntityEntry entry in this) {
+                array[arrayIndex++] = entry;
+            }
         }
         
         void System.Collections.ICollection.CopyTo(System.Array array, int arrayIndex) {
@@ -325,7 +326,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
         }
         
         /// <summary>
-        /// One dimension, index from 0 up to Length - 1, and room for every entry from that index:
+        /// One dimension, index from 0 up to Length, and room for every entry from that index:
         /// 4 entries at index 1 need a length of at least 5.
         /// </summary>
         private void CheckTargetArray(System.Array array, int arrayIndex) {
@@ -338,10 +339,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections {
             if ((arrayIndex < 0)) {
                 throw new System.ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
             }
-            // Also rejects an empty collection copied to index == Length, which the framework
+            // An empty collection may be copied to index == Length, as the framework
             // collections allow.
-            if ((arrayIndex >= array.Length)) {
-                throw new System.ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if ((arrayIndex > array.Length)) {
+                throw new System.ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             }
             if ((_innerHash.Count > (array.Length - arrayIndex))) {
                 throw new System.ArgumentException("Argument section must be large enough for collection.", "array");
