@@ -162,11 +162,13 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
       _innerHash.ContainsValue(value);
 
     /// <summary>
-    /// Hashtable.CopyTo writes DictionaryEntry values, so a stringBPD_EventTriggerEntry[] target is
-    /// accepted only if the runtime can store them there.
+    /// Writes each entry as a stringBPD_EventTriggerEntry, in Hashtable enumeration order.
     /// </summary>
-    public void CopyTo(stringBPD_EventTriggerEntry[] array, int arrayIndex) =>
-      _innerHash.CopyTo(array, arrayIndex);
+    public void CopyTo(stringBPD_EventTriggerEntry[] array, int arrayIndex)
+    {
+      foreach (stringBPD_EventTriggerEntry entry in this)
+        array[arrayIndex++] = entry;
+    }
 
     void ICollection.CopyTo(Array array, int arrayIndex) {
       // Checked first so rank, index and size errors surface as argument exceptions before the
