@@ -199,9 +199,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
 		public void CopyTo(stringBPD_GateEntry[] array, int arrayIndex)
 		{
-			// Hashtable writes DictionaryEntry items, so this works only if stringBPD_GateEntry is
-			// compatible with the array element type; it is not range-checked here.
-			_innerHash.CopyTo(array, arrayIndex);
+			// Writes one typed entry per gate; it is not range-checked here.
+			foreach (stringBPD_GateEntry entry in this)
+				array[arrayIndex++] = entry;
 		}
 
 		void ICollection.CopyTo(Array array, int arrayIndex)
