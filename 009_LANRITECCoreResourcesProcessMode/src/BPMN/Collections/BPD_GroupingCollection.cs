@@ -182,7 +182,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         { return _innerHash.ContainsValue(value); }
 
         public void CopyTo(stringBPD_GroupingEntry[] array, int arrayIndex)
-        { _innerHash.CopyTo(array, arrayIndex); }
+        {
+            if (_innerHash.Count > 0) CheckTargetArray(array, arrayIndex);
+            foreach (stringBPD_GroupingEntry entry in this)
+                array[arrayIndex++] = entry;
+        }
 
         void ICollection.CopyTo(Array array, int arrayIndex)
         {
