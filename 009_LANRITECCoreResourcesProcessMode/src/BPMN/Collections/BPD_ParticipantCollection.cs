@@ -182,7 +182,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		public void CopyTo(stringBPD_ParticipantEntry[] array, int arrayIndex)
 		{
-			_innerHash.CopyTo(array, arrayIndex);
+			foreach (stringBPD_ParticipantEntry entry in this)
+			{
+				array[arrayIndex++] = entry;
+			}
 		}
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
