@@ -217,9 +217,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		}
 		public void CopyTo(stringBPD_MessageEntry[] array, int arrayIndex)
 		{
-			// Entries are written by Hashtable.CopyTo as DictionaryEntry values; this public
-			// overload skips CheckTargetArray, so bad arguments get Hashtable's own errors.
-			_innerHash.CopyTo(array, arrayIndex);
+			// Entries are written as typed pairs in enumeration order; this public overload
+			// skips CheckTargetArray, so bad arguments fail when an entry is written.
+			foreach (stringBPD_MessageEntry entry in this)
+			{
+				array[arrayIndex++] = entry;
+			}
 		}
 		void ICollection.CopyTo(Array array, int arrayIndex)
 		{
