@@ -381,7 +381,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		
 		public void CopyTo( stringInputSetEntry[] array, int arrayIndex )
 		{
-			_innerHash.CopyTo( (Array)array, arrayIndex );
+			foreach ( DictionaryEntry entry in _innerHash )
+				array[arrayIndex++] = entry;
 		}
 	
 		/// <summary>
