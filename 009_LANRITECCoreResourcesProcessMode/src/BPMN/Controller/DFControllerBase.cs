@@ -112,7 +112,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		{
 			// Each subscribe and unsubscribe pair must use the same event source. An override of
 			// one half without the other leaves handlers attached or removes nothing.
-			fTree.ErrorEvent += eventHandler;
+			if (fTree != null)
+				fTree.ErrorEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -121,7 +122,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubScribeErrorEvent(BPErrorEventHandler eventHandler)
 		{
-			fTree.ErrorEvent -= eventHandler;
+			if (fTree != null)
+				fTree.ErrorEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -130,7 +132,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubScribeProjectEvent(BPProjectEventHandler eventHandler)
 		{
-			fTree.ProjectEvent +=eventHandler;
+			if (fTree != null)
+				fTree.ProjectEvent +=eventHandler;
 		}
 
 		/// <summary>
@@ -139,7 +142,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubScribeProjectEvent(BPProjectEventHandler eventHandler)
 		{
-			fTree.ProjectEvent -= eventHandler;
+			if (fTree != null)
+				fTree.ProjectEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -148,7 +152,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubScribeAnimateEvent(BPAnimateEventHandler eventHandler)
 		{
-			fTree.AnimateEvent +=eventHandler;
+			if (fTree != null)
+				fTree.AnimateEvent +=eventHandler;
 		}
 
 		/// <summary>
@@ -157,7 +162,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubScribeAnimateEvent(BPAnimateEventHandler eventHandler)
 		{
-			fTree.AnimateEvent -= eventHandler;
+			if (fTree != null)
+				fTree.AnimateEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -166,7 +172,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubscribeRemoveEvent(BPDeletionEventHandler eventHandler)
 		{
-			fTree.DeleteEvent += eventHandler;
+			if (fTree != null)
+				fTree.DeleteEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -175,7 +182,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubscribeRemoveEvent(BPDeletionEventHandler eventHandler)
 		{
-			fTree.DeleteEvent -= eventHandler;
+			if (fTree != null)
+				fTree.DeleteEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -184,7 +192,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubscribeWalkEvent(BPWalkEventHandler eventHandler)
 		{
-			fTree.WalkEvent += eventHandler;
+			if (fTree != null)
+				fTree.WalkEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -193,7 +202,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubscribeWalkEvent(BPWalkEventHandler eventHandler)
 		{
-			fTree.WalkEvent -= eventHandler;
+			if (fTree != null)
+				fTree.WalkEvent -= eventHandler;
 		}
 
 
@@ -203,7 +213,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubscribeModifyEvent(BPModifyEventHandler eventHandler)
 		{
-			fTree.ModifyEvent += eventHandler;
+			if (fTree != null)
+				fTree.ModifyEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -212,7 +223,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubscribeModifyEvent(BPModifyEventHandler eventHandler)
 		{
-			fTree.ModifyEvent -= eventHandler;
+			if (fTree != null)
+				fTree.ModifyEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -221,7 +233,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubscribeAddEvent(BPAddEventHandler eventHandler)
 		{
-			fTree.AddEvent += eventHandler;
+			if (fTree != null)
+				fTree.AddEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -230,7 +243,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubscribeAddEvent(BPAddEventHandler eventHandler)
 		{
-			fTree.AddEvent -= eventHandler;
+			if (fTree != null)
+				fTree.AddEvent -= eventHandler;
 		}
 
 		/// <summary>
@@ -239,7 +253,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void SubscribeMoveEvent(BPMoveEventHandler eventHandler)
 		{
-			fTree.MoveEvent += eventHandler;
+			if (fTree != null)
+				fTree.MoveEvent += eventHandler;
 		}
 
 		/// <summary>
@@ -248,7 +263,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 		/// <param name="eventHandler"></param>
 		public virtual void UnSubscribeMoveEvent(BPMoveEventHandler eventHandler)
 		{
-			fTree.MoveEvent -= eventHandler;
+			if (fTree != null)
+				fTree.MoveEvent -= eventHandler;
 		}
 		#endregion
 
@@ -265,12 +281,13 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Controller
 			{
 				return (fTree);
 			}
-			// Setting Tree does not move existing subscriptions. Handlers stay on the tree present
-			// at construction, while Dispose unsubscribes from whatever fTree refers to at that
-			// moment.
+			// Setting Tree moves existing subscriptions from the previous tree to the new one, so
+			// Dispose unsubscribes from the tree the handlers are attached to.
 			set
 			{
+				UnsubscribeBPTreeEvents();
 				fTree = value;
+				SubscribeBPTreeEvents();
 			}
 		}
 		#endregion
