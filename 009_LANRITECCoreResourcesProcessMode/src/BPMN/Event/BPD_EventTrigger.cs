@@ -297,6 +297,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event
             x.Message = y.Message;
             x.Timer = y.Timer;
             x.TimeDate = y.TimeDate;
+            x.TimeCycleSeconds = y.TimeCycleSeconds;
+            x.ProcessRefID = y.ProcessRefID;
+            x.SignalRef = y.SignalRef;
             x.Trigger = y.Trigger;
         }
 
