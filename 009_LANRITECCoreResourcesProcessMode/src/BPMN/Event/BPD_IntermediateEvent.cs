@@ -412,7 +412,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event
       {
         if (fActivity == null && ActivityID != "")
           fActivity = (Tree as BPMNTree).BPMN_Activities[ActivityID];
-        return null;
+        return fActivity as BPD_Activity;
       }
       set
       {
