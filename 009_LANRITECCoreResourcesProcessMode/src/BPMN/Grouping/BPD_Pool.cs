@@ -243,7 +243,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping
     {
       get
       {
-        if ((fParticipant != null) && (ParticipantID != null))
+        if ((fParticipant == null) && (ParticipantID != null))
           fParticipant = (Tree as BPMNTree).BPMN_Participants[ParticipantID];
         return fParticipant;
       }
