@@ -136,6 +136,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping
 			{
 				(this.Parent as BPD_Pool).Lanes.Remove(this);
 			}
+			else if (this.Parent is BPD_Swimlane && this.ParentPool != null)
+			{
+				this.ParentPool.Lanes.Remove(this);
+			}
 
 			// Reset the tree dictionaries.
 			(this.Tree as BPMNTree).BPMN_Pools.Remove(this.ID);
