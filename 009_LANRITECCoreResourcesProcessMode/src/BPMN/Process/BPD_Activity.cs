@@ -222,9 +222,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
             set
             {
                 fLoopCondition = value;
-                // Only a non-null expression updates the stored ID.
-                if (fLoopCondition != null)
-                    LoopConditionID = fLoopCondition.ID;
+                // The stored ID follows the expression; a null expression clears it.
+                LoopConditionID = fLoopCondition != null ? fLoopCondition.ID : null;
             }
         }
 
@@ -292,8 +291,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
             set
             {
                 fMICondition = value;
-                if (fMICondition != null)
-                    MIConditionID = fMICondition.ID;
+                MIConditionID = fMICondition != null ? fMICondition.ID : null;
 
             }
         }
@@ -320,8 +318,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
             set
             {
                 fComplexMIFlowCondition = value;
-                if (fComplexMIFlowCondition != null)
-                    ComplexMIFlowConditionID = fComplexMIFlowCondition.ID;
+                ComplexMIFlowConditionID = fComplexMIFlowCondition != null ? fComplexMIFlowCondition.ID : null;
             }
         }
         private BPD_Expression fComplexMIFlowCondition;
@@ -402,6 +399,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
             x.MIConditionID = y.MIConditionID;
             x.MIOrdering = y.MIOrdering;
             x.TestTime = y.TestTime;
+            x.LoopType = y.LoopType;
+            x.MIFlowCondition = y.MIFlowCondition;
+            x.ComplexMIFlowConditionID = y.ComplexMIFlowConditionID;
         }
 
         /// <summary>
