@@ -174,10 +174,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
 			set 
 			{ 
 				fAdHocCompletionCondition = value;
-				// Setting null clears the cached expression but keeps the old ID, so the next read
-				// looks the old expression up again.
-				if(fAdHocCompletionCondition != null)
-					AdHocCompletionConditionID = fAdHocCompletionCondition.ID;
+				// Setting null clears both the cached expression and its ID.
+				AdHocCompletionConditionID = fAdHocCompletionCondition != null ? fAdHocCompletionCondition.ID : null;
 			}
 		}
 		#endregion
@@ -226,10 +224,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process
 			set
 			{
 				fAddHocCompletionCondition = value;
-				// As with the other condition, assigning null leaves the previous ID in place and
-				// the getter reloads it.
-				if(fAddHocCompletionCondition != null)
-					AddHocCompletionConditionID = fAddHocCompletionCondition.ID;
+				// As with the other condition, assigning null also clears the ID.
+				AddHocCompletionConditionID = fAddHocCompletionCondition != null ? fAddHocCompletionCondition.ID : null;
 			}
 		}
 
