@@ -237,7 +237,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property
         {
             // Removal uses the current Name as the key and happens before the base detach changes
             // the parent.
-            if (Parent != null)
+            if (Parent is BPD_Base)
                 (Parent as BPD_Base).Property.Remove(this.Name);
             base.DetachFromParent();
         }
