@@ -91,6 +91,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property
 			Parent	 = itsParent;
 			Tree	 = Parent.Tree;
 			XPropertySet();
+			fProperties=itsProperties;
 		}
 		protected void XPropertySet()
 		{
