@@ -12,7 +12,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes
 	public class BPD_Participant : BPD_Object
 	{
 		private BPD_Role fRole;
-		private string RoleID;
+		public string RoleID;
 		private BPD_Entity fEntity;
 		public string EntityID;
 		private ParticipantTypes fParticipantType = ParticipantTypes.Role;
@@ -27,8 +27,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes
 		public BPD_Participant(ParticipantTypes itsType, BPD_Role itsRole, BPD_Entity itsEntity)
 		{
 			fParticipantType = itsType;
-			fRole = itsRole;
-			fEntity = itsEntity;
+			Role = itsRole;
+			Entity = itsEntity;
 		}
 		public ParticipantTypes ParticipantType
 		{
