@@ -26,7 +26,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes
 		public BPD_Rule(string itsName, BPD_Expression itsExpression)
 		{
 			Name = itsName;
-			fRuleExpression = itsExpression;
+			RuleExpression = itsExpression;
 		}
 		#endregion Constructor methods
 
