@@ -67,6 +67,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 					fNewObject.ID = fNewObject.UniqueID();
 				else
 					fNewObject.ID = fid;
+				if (fName != "")
+					fNewObject.Name = fName;
 			}
 
 			// The parent is set on every Execute, since Unexecute detaches it.
