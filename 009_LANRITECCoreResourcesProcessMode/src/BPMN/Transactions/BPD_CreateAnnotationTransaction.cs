@@ -57,6 +57,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
             {
                 fNewObject = new BPD_Artifact(fTree as BPMNTree, "");
 				if (fid == null) fNewObject.ID = fNewObject.UniqueID(); else fNewObject.ID = fid;
+				if (fName != "") fNewObject.Name = fName;
             }
 
             fNewObject.ArtifactType = BPD_Artifact.ArtifactKind.Annotation;
