@@ -145,11 +145,12 @@ public class BPD_DeleteProcessTransaction : BPTreeTransactionBase
         }
         public override bool Unexecute()
         {
-            // Undo reattaches the process but does not put it back into the pool's Process
-            // property.
+            // Undo reattaches the process and puts it back into the pool's Process property.
             if (fObj != null)
             {
                 fObj.SetParentEx(fObj.Parent);
+                if (fObj.Parent is BPMN.Grouping.BPD_Pool)
+                    ((BPMN.Grouping.BPD_Pool)fObj.Parent).Process = fObj;
                 fTree.EnqueueAddition(fObj);
             }
             return base.Unexecute();
