@@ -420,16 +420,18 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 
 		public override bool Execute()
 		{
-			// Only the object is kept across redo. The ID is assigned again on every Execute, and
-			// without an ID a new UniqueID is taken each time.
+			// The object and its ID are assigned only on the first Execute and kept across redo,
+			// so the ID stays the same.
 			if ( fNewDiagram == null )
+			{
 				fNewDiagram = new BPD_Diagram( fBPNTree, "" );
 
-			// Unlike the other transactions, an empty ID counts as absent here.
-			if ( itsid != null && itsid.Length > 0 )
-				fNewDiagram.ID = itsid;
-			else
-				fNewDiagram.ID = fNewDiagram.UniqueID();
+				// Unlike the other transactions, an empty ID counts as absent here.
+				if ( itsid != null && itsid.Length > 0 )
+					fNewDiagram.ID = itsid;
+				else
+					fNewDiagram.ID = fNewDiagram.UniqueID();
+			}
 
 			TargetObject = fNewDiagram;
 			fNewDiagram.Description = fDescription;
