@@ -54,7 +54,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 			fTree.EnqueueModification(subProcess);
 
 			// and send the events
-			fTree.FireUnlinkEvent(subProcess, subProcess.DiagramRef);
+			fTree.FireUnlinkEvent(subProcess, oldDiagram);
 
 			return base.Execute();
 		}
