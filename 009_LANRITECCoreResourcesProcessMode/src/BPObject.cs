@@ -279,7 +279,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 				// and the tree is marked dirty.
 				if (value == null)
 				{
-					tree.BPMN_Properties.Remove(propertyName);
+					tree.BPMN_Properties.Remove(bpdProperty.ID);
 					tree.EnqueueRemoval(bpdProperty);
 					tree.PostChanges();
 					tree.Dirty = true;
