@@ -217,7 +217,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 
 			public void CopyTo(stringBPObjectEntry[] array, int arrayIndex)
 			{
-				_innerHash.CopyTo(array, arrayIndex);
+				foreach (stringBPObjectEntry entry in this)
+					array[arrayIndex++] = entry;
 			}
 
 			void ICollection.CopyTo(System.Array array, int arrayIndex)
