@@ -284,16 +284,17 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
                 if (Settings.PersistenceOptions == BPTreeSettings.LoadingOptions.ReadAndWriteDB)
                     rc = WriteToDatabase(false);
 
-                // If rotation throws, the XML write below is skipped. The exception is caught by
-                // the empty handler, so rc keeps the database result or false.
+                // If rotation throws, the XML write below is skipped, and the handler below
+                // returns false.
                 RotateBackups();
                 // Write the model out to the file specified by "URI"
                 rc = WriteToXML(URI);
             }
             catch
             {
+                return false;
             }
-            // Runs whether or not the write succeeded, because any exception above is swallowed.
+            // Runs only when no exception was thrown above.
             // Dirty is cleared and Save fires even when rc is false.
             Dirty = false;
             FireProjectEvent(ProcessModel, BPProjectEventArgs.Codes.Save);
@@ -1523,8 +1524,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
         #region LoadOrganization
         /// <summary>
         /// Temporarily points Settings at the import connection, loads departments and roles, then
-        /// restores the previous connection string. Any exception in between is swallowed, so the
-        /// restore below always runs and the result is always true.
+        /// restores the previous connection string. Any exception in between is caught, so the
+        /// restore below always runs, and the result is then false.
         /// </summary>
         public bool LoadOrganization(string importConnectionString, bool ClearBeforeLoad)
         {
@@ -1539,6 +1540,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 
             Settings.ConnectionString = importConnectionString;
 
+            bool rc = true;
             try
             {
                 BP_Department.PersistFromDatabase(this, (string)null);
@@ -1548,11 +1550,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 
             catch
             {
+                rc = false;
             }
 
             Settings.ConnectionString = oldConnectionString;
 
-            return true;
+            return rc;
 
         } // LoadOrganization
 
