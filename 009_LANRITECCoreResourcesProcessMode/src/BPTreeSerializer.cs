@@ -105,9 +105,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 				
 				// Settings go first, so on load they are element 0, the object that DeSerialize
 				// takes as SectionRoot.
+				BPTreeObjects = new ArrayList();
 				BPTreeObjects.Add(theTree.Settings);
-				// Appends to the existing list, so a second call on the same instance saves the
-				// earlier objects again.
+				// Appends the candidates after the settings in the fresh list.
 				theTree.OnGetSerializeCandidates(BPTreeObjects);
 
 				sXml.Serialize(fSerializer, this);
