@@ -445,14 +445,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 
             // The clipboard string holds three parts separated by Environment.NewLine: the format
             // id, the comma-joined allowed parent type names, then the serialized XML. The XML is
-            // taken from the third line break on, so its leading newline stays in XmlData.
+            // taken from just after the second line break.
             int first = clipString.IndexOf(Environment.NewLine);
             Assert.IsValid(first > 0);
 
             first = clipString.IndexOf(Environment.NewLine, first+1);
             Assert.IsValid( first > 1 );
 
-            first = clipString.IndexOf( Environment.NewLine, first+1);
+            first += Environment.NewLine.Length;
             Assert.IsValid(first > 1);
 
             BP_ClipboardSection bcs = new BP_ClipboardSection();
