@@ -246,6 +246,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
         public override void TreeCopyTo(BPTree destinationTree, BPObject destinationTargetParent)
         {
             copiedItems = new ArrayList();
+            Mappings.Clear();
             ArrayList clones = new ArrayList();
             DestinationTree = destinationTree;
 

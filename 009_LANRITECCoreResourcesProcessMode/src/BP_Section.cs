@@ -110,10 +110,15 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 		public virtual void TreeCopyTo(BPTree destinationTree, BPObject destinationTargetParent)
 		{
 			ArrayList foundConnections = new ArrayList();
+			Mappings.Clear();
 			// Copy first, then retarget: connections can only be rewired once every original has a
 			// recorded clone.
 			BPObject C = TreeCopyEx(destinationTree, destinationTargetParent, RootObject);
-			if (C != null) RetargetConnections(destinationTree, C);
+			if (C != null)
+			{
+				RetargetConnections(destinationTree, C);
+				NormalizeConnections(destinationTree, C);
+			}
 			destinationTree.PostChanges();
 		}
 
