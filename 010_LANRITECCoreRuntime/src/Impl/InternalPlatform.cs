@@ -352,16 +352,15 @@ namespace LANRITEC.Core.Runtime.Impl
                 // This is to recombine any trimmed path that may contain spaces
                 if (combinedIndex > 0 && combined[combinedIndex - 1].StartsWith("\"") && !combined[combinedIndex - 1].EndsWith("\""))
                 {
-                    combined[combinedIndex - 1] += platformSettingsCommandLine[i];
+                    combined[combinedIndex - 1] += " " + platformSettingsCommandLine[i];
                     if (combined[combinedIndex - 1].EndsWith("\""))
                     {
                         // Once the closing quote arrives, the quotes are stripped and the slot is
                         // closed. A quote that never closes keeps its leading quote and absorbs
                         // every remaining token.
                         combined[combinedIndex - 1] = combined[combinedIndex - 1].Trim('"');
-                        // The index only advances on the closing token, so an open entry stays at
+                        // The index does not advance while recombining, so an open entry stays at
                         // combinedIndex - 1 while the loop keeps appending to it.
-                        combinedIndex++;
                     }
                     continue;
                 }
@@ -492,7 +491,7 @@ namespace LANRITEC.Core.Runtime.Impl
                         // applicationId names the running extension only while Run executes, and
                         // it is cleared on a normal return.
                         applicationId = extension.Identifier;
-                        result = (appO as IPlatformRunnable).Run(commandLineApplicationArgs);
+                        result = (appO as IPlatformRunnable).Run(CommandLineApplicationArgs);
                         applicationId = null;
                     }
                 }
