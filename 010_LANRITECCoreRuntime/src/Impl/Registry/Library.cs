@@ -171,11 +171,12 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
                 string productVersion;
                 // The product version is looked up under the string table of that first
                 // translation.
-                if (! Library.VerQueryValue(buffer, productVersionString, out productVersion, out len)) 
+                if (! Library.VerQueryValue(buffer, productVersionString, out buf, out len)) 
                 {
                     RuntimePlugin.Log (new Status(StatusSeverities.Warning, "LANRITEC.Core.Runtime", 0, RuntimePlugin.Message.Format("Library.FileVersionFailed", filePath), null));
                     return String.Empty;
                 }
+                productVersion = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(buf);
                 return productVersion;
             }
             catch (Exception e)
