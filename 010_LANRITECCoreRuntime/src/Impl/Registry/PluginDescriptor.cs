@@ -264,7 +264,9 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
       {
         // With no plugin.resources file the resource manager is null, so this throws and falls
         // through to returning the name.
-        return this.ResourceManager.GetString(name.Substring(PLUGIN_RESOURCE_PREFIX.Length));
+        string text = this.ResourceManager.GetString(name.Substring(PLUGIN_RESOURCE_PREFIX.Length));
+        if (text != null)
+          return text;
       }
       catch
       {
