@@ -70,6 +70,7 @@ namespace LANRITEC.Core.Runtime.Properties
 		/// </summary>
 		public void SetToDefault (string name)
 		{
+			this.isDirty = true;
 			if (this.properties != null)
 				this.properties.Remove (name);
 		}
@@ -93,6 +94,7 @@ namespace LANRITEC.Core.Runtime.Properties
 
 		public void SetValue (string name, object value)
 		{
+			this.isDirty = true;
 			object defaultValue= this.defaultProperties == null ? null : this.defaultProperties[name];
 			// A value equal to the default removes the current entry instead of storing a copy, so
 			// IsDefault becomes true. Boxed numbers compare by value, so SetValue("n", 1.0) with a
