@@ -66,7 +66,7 @@ namespace LANRITEC.Core.Runtime.Properties
                 // key; otherwise null is returned and nothing is stored.
                 if (adapterObject != null && 
                     adapterType.IsInstanceOfType(adapterObject) && 
-                    key == GetKey(adapterObject, adapterType))
+                    object.Equals(key, GetKey(adapterObject, adapterType)))
                     AddAdapter(adaptableObject, adapterObject, adapterType, key);
                 else
                     adapterObject = null;
@@ -88,14 +88,14 @@ namespace LANRITEC.Core.Runtime.Properties
             ArrayList adapterList = adapterObjects as ArrayList;
             if (adapterList == null)
             {
-                if (adapterType.IsInstanceOfType(adapterObjects) && key == GetKey(adapterObjects, adapterType))
+                if (adapterType.IsInstanceOfType(adapterObjects) && object.Equals(key, GetKey(adapterObjects, adapterType)))
                     return adapterObjects;
             }
             else
             {
                 foreach (object adapterObject in adapterList)
                 {
-                    if (adapterType.IsInstanceOfType(adapterObject) && key == GetKey(adapterObject, adapterType))
+                    if (adapterType.IsInstanceOfType(adapterObject) && object.Equals(key, GetKey(adapterObject, adapterType)))
                         return adapterObject;
                 }
             }
@@ -112,7 +112,7 @@ namespace LANRITEC.Core.Runtime.Properties
             if (adapterList == null)
             {
                 // A lone stored adapter is removed by clearing the whole property.
-                if (adapterType.IsInstanceOfType(adapterObjects) && key == GetKey(adapterObjects, adapterType))
+                if (adapterType.IsInstanceOfType(adapterObjects) && object.Equals(key, GetKey(adapterObjects, adapterType)))
                     propertiesHolder.SetSessionProperty(propertyName, null);
                 return;
             }
@@ -121,7 +121,7 @@ namespace LANRITEC.Core.Runtime.Properties
                 for (int i = adapterList.Count - 1; i >= 0; --i)
                 {
                     object adapterObject = adapterList[i];
-                    if (adapterType.IsInstanceOfType(adapterObject) && key == GetKey(adapterObject, adapterType))
+                    if (adapterType.IsInstanceOfType(adapterObject) && object.Equals(key, GetKey(adapterObject, adapterType)))
                     {
                         adapterList.RemoveAt(i);
                         // Only the first match found from the end is removed.
@@ -135,7 +135,7 @@ namespace LANRITEC.Core.Runtime.Properties
         {
             // Repeats the type and key checks so subclasses calling this directly cannot store an
             // adapter that lookup would never find.
-            if (adapterObject == null || !adapterType.IsInstanceOfType(adapterObject) || key != GetKey(adapterObject, adapterType))
+            if (adapterObject == null || !adapterType.IsInstanceOfType(adapterObject) || !object.Equals(key, GetKey(adapterObject, adapterType)))
                 return;
             ISessionPropertiesHolder propertiesHolder = adaptableObject as ISessionPropertiesHolder;
             if (propertiesHolder == null) // Can not save
@@ -152,7 +152,7 @@ namespace LANRITEC.Core.Runtime.Properties
                 ArrayList adapterList = adapterObjects as ArrayList;
                 if (adapterList == null)
                 {
-                    if (adapterType.IsInstanceOfType(adapterObjects) && key == GetKey(adapterObjects, adapterType))
+                    if (adapterType.IsInstanceOfType(adapterObjects) && object.Equals(key, GetKey(adapterObjects, adapterType)))
                         return;
 
                     // Second adapter promotes the single stored object into a list holding both.
@@ -165,7 +165,7 @@ namespace LANRITEC.Core.Runtime.Properties
                 {
                     foreach (object adapterO in adapterList)
                     {
-                        if (adapterType.IsInstanceOfType(adapterO) && key == GetKey(adapterO, adapterType))
+                        if (adapterType.IsInstanceOfType(adapterO) && object.Equals(key, GetKey(adapterO, adapterType)))
                             return; // Exists, so do nothing.
                     }
                     adapterList.Add(adapterObject);
