@@ -273,7 +273,7 @@ namespace LANRITEC.Core.Runtime
 
 		/**
 		 * Creates a new error status object.  The created status will
-		 * not be a multi-status, and will have no children or exception.
+		 * not be a multi-status, and will have no children.
 		 * 
 		 * @param code the code.
 		 * @param message a human-readable message, localized to the
@@ -284,7 +284,7 @@ namespace LANRITEC.Core.Runtime
 		public static IStatus CreateError(int code, string message, Exception exception) {
 				Plugin plugin = Platform.GetParentPlugin( Assembly.GetCallingAssembly() );
 				string pluginId = ( plugin != null ) ? plugin.Descriptor.Identifier : null;
-			return new Status( StatusSeverities.Error, pluginId, code, message, null);
+			return new Status( StatusSeverities.Error, pluginId, code, message, exception);
 		}
 
 
@@ -332,7 +332,7 @@ namespace LANRITEC.Core.Runtime
 
 		/**
 		 * Creates a new warning status object.  The created status will
-		 * not be a multi-status, and will have no children or exception.
+		 * not be a multi-status, and will have no children.
 		 * 
 		 * @param message a human-readable message, localized to the
 		 * current locale
@@ -341,7 +341,7 @@ namespace LANRITEC.Core.Runtime
 		public static IStatus CreateWarning(int code, string message, Exception exception) {
 				Plugin plugin = Platform.GetParentPlugin( Assembly.GetCallingAssembly() );
 				string pluginId = ( plugin != null ) ? plugin.Descriptor.Identifier : null;
-			return new Status( StatusSeverities.Warning, pluginId, code, message, null);
+			return new Status( StatusSeverities.Warning, pluginId, code, message, exception);
 		}
 
 
@@ -389,7 +389,7 @@ namespace LANRITEC.Core.Runtime
 
 		/**
 		 * Creates a new informational status object.  The created status will
-		 * not be a multi-status, and will have no children or exception.
+		 * not be a multi-status, and will have no children.
 		 * 
 		 * @param message a human-readable message, localized to the
 		 * current locale
@@ -398,7 +398,7 @@ namespace LANRITEC.Core.Runtime
 		public static IStatus CreateInfo(int code, string message, Exception exception) {
 				Plugin plugin = Platform.GetParentPlugin( Assembly.GetCallingAssembly() );
 				string pluginId = ( plugin != null ) ? plugin.Descriptor.Identifier : null;
-			return new Status( StatusSeverities.Info, pluginId, code, message, null );
+			return new Status( StatusSeverities.Info, pluginId, code, message, exception );
 		}
 
 		/**
