@@ -93,7 +93,7 @@ namespace LANRITEC.Core.Runtime
 		{
 			try
 			{
-				using (XmlReader r = XmlReader.Create(new FileStream(fileName, FileMode.Open, FileAccess.Read)))
+				using (XmlReader r = XmlReader.Create(new FileStream(fileName, FileMode.Open, FileAccess.Read), new XmlReaderSettings { CloseInput = true }))
 				{
 					Read(r, monitor);
 				}
@@ -178,6 +178,7 @@ namespace LANRITEC.Core.Runtime
 				{
 					Write(w, null);
 				}
+				return buf.ToString();
 			}
 			catch (OperationCancelledException)
 			{
@@ -194,9 +195,8 @@ namespace LANRITEC.Core.Runtime
 				Platform.Log(Status.CreateError(0, string.Empty, ex));
 			}
 
-			// After an error this returns whatever was written before the failure, possibly
-			// partial XML.
-			return buf.ToString();
+			// After an error this returns an empty string rather than partial XML.
+			return string.Empty;
 		}
 
 		public virtual byte[] WriteToBytes()
@@ -239,6 +239,7 @@ namespace LANRITEC.Core.Runtime
 			{
 				XmlWriterSettings settings = new XmlWriterSettings();
 				settings.Indent = true;
+				settings.CloseOutput = true;
 
 				// FileMode.Create truncates an existing file, so a failing write can leave it
 				// partial.
