@@ -10,14 +10,17 @@ namespace LANRITEC.Core.VersionControl.Commands {
   public class DeleteBackup : IDisposable {
     string tempUri = string.Empty;
     string fileUri = string.Empty;
+    bool backedUp = false;
 
     public DeleteBackup(string fileUri) {
       tempUri = Path.GetTempFileName();
       this.fileUri = fileUri;
 
       try {
-        if (File.Exists(fileUri))
+        if (File.Exists(fileUri)) {
           File.Copy(fileUri, tempUri, true);
+          backedUp = true;
+        }
       }
       catch (Exception e) {
         Debug.WriteLine(e.ToString());
@@ -46,7 +49,7 @@ namespace LANRITEC.Core.VersionControl.Commands {
         catch (Exception e) {
           Debug.WriteLine(e.ToString());
         }
-        if (File.Exists(tempUri))
+        if (backedUp && File.Exists(tempUri))
           File.Copy(tempUri, this.fileUri, overwrite);
       }
       catch (Exception e) {
