@@ -92,11 +92,11 @@ namespace LANRITEC.Core.VersionControl.Commands
 						Debug.WriteLine(e.ToString());
 					}
 				}
-				Init();
-				Cvs.CvsRoot = cvsString;
 				// The global lock keeps two commands from sharing the static Cvs events and
 				// CvsRoot.
 				lock (CvsManager.CommandLockObject) {
+					Init();
+					Cvs.CvsRoot = cvsString;
 					try {
 						Cvs.UpdateDelegate d = new Cvs.UpdateDelegate(Cvs.Update);
 						if (mergeFiles.Count > 0) {
@@ -129,12 +129,11 @@ namespace LANRITEC.Core.VersionControl.Commands
 						status = new Status(error ? StatusSeverities.Error : StatusSeverities.OK, "LANRITEC.Core.VersionControl", 0, errorString, null);
 					}
 					catch (Exception e) {
-						// Exceptions are reported with OK severity; only their message shows the
-						// problem.
-						status = new Status(StatusSeverities.OK, "LANRITEC.Core.VersionControl", 0, e.Message, e);
+						// Exceptions are reported with Error severity and their message.
+						status = new Status(StatusSeverities.Error, "LANRITEC.Core.VersionControl", 0, e.Message, e);
 					}
+					Clear();
 				}
-				Clear();
 			}
 			return status;
 		}
