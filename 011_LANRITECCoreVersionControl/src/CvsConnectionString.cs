@@ -36,10 +36,10 @@ namespace LANRITEC.Core.VersionControl
 		/// would otherwise take "port:path" as the path.
 		/// </summary>
 		private static readonly Regex[] regex = {
-			new Regex(@"^:(?<protocol>.*?):(?<user>.*?):(?<password>.*?)@(?<host>.*?):(?<port>.*?):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
-			new Regex(@"^:(?<protocol>.*?):(?<user>.*?):(?<password>.*?)@(?<host>.*?):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
+			new Regex(@"^:(?<protocol>.*?):(?<user>.*?)(?::(?<password>.*?))?@(?<host>.*?):(?<port>\d+):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
+			new Regex(@"^:(?<protocol>.*?):(?<user>.*?)(?::(?<password>.*?))?@(?<host>.*?):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
 			
-			new Regex(@"^:(?<protocol>.*?);username=(?<user>.*?);password=(?<password>.*?);hostname=(?<host>.*?);port=(?<port>.*?):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
+			new Regex(@"^:(?<protocol>.*?);username=(?<user>.*?);password=(?<password>.*?);hostname=(?<host>.*?);port=(?<port>\d+):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline),
 			new Regex(@"^:(?<protocol>.*?);username=(?<user>.*?);password=(?<password>.*?);hostname=(?<host>.*?):(?<path>.*?)$", RegexOptions.Compiled | RegexOptions.Singleline)
 		};
 		#endregion ------ 									Members end					-------		
