@@ -244,9 +244,10 @@ namespace LANRITEC.Core.VersionControl
 					InheritanceFlags.ObjectInherit,
 					PropagationFlags.InheritOnly,
 					AccessControlType.Allow));
-				// OpenSubKey without the writable flag opens the key read-only; any failure here
-				// is traced and the CurrentUser key is still tried.
-				CVSKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\CVS");
+				// The key is opened with rights to change its access list and delete values; any
+				// failure here is traced and the CurrentUser key is still tried.
+				CVSKey = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\CVS", RegistryKeyPermissionCheck.ReadWriteSubTree,
+					RegistryRights.ReadKey | RegistryRights.WriteKey | RegistryRights.ChangePermissions);
 				if (CVSKey != null) 
 				{
 					CVSKey.SetAccessControl(CVSSecurity);
@@ -260,7 +261,8 @@ namespace LANRITEC.Core.VersionControl
 
 			try 
 			{
-				CVSKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\CVS");
+				CVSKey = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\CVS", RegistryKeyPermissionCheck.ReadWriteSubTree,
+					RegistryRights.ReadKey | RegistryRights.WriteKey | RegistryRights.ChangePermissions);
 				if (CVSKey != null) 
 				{
 					CVSKey.SetAccessControl(CVSSecurity);
@@ -609,10 +611,10 @@ namespace LANRITEC.Core.VersionControl
 		{
 			try
 			{
-			    // A directory's entry is removed from that directory's own metadata, but a file's
-			    // entry is removed from its parent directory's metadata.
+			    // A directory's entry and a file's entry are both removed from the parent
+			    // directory's metadata.
 			    DirectoryInfo folder = Directory.Exists(resourcePath)
-			        ? new DirectoryInfo(resourcePath)
+			        ? new DirectoryInfo(resourcePath).Parent
 			        : new FileInfo(resourcePath).Directory;
 			    FileEntries.RemoveEntry(folder, resourcePath);
 			}
