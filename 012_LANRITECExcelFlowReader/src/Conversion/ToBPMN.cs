@@ -188,6 +188,7 @@ namespace LANRITEC.ExcelFlowReader.Conversion
             }
 
             monitor.SubTaskName = "Scanning for connections and references";
+            Hashtable events = new Hashtable();
             // Second pass: connectors are handled only now, after the first pass has created the
             // objects at both ends.
             foreach (Excel.Shape shape in ExcelHelper.FastShapes)
@@ -213,17 +214,19 @@ namespace LANRITEC.ExcelFlowReader.Conversion
                         Type t1 = Decoder.BPMN_Equivalent(fromshape);
                         // Events are made here, from the ends of a connector, rather than in the
                         // first pass, so an event shape with no connector never becomes an event.
-                        if (t1 == typeof(BPD_Event))
+                        if (t1 == typeof(BPD_Event) && !events.ContainsKey(fromshape.ID))
                         {
-                            // MakeEvent is called once per connector end, so an event shape
-                            // touched by several connectors may be created more than once.
+                            // MakeEvent is called once per event shape, even when the shape is
+                            // touched by several connectors.
                             BPD_Event beginevent = MakeEvent(parentlane, fromshape);
+                            events[fromshape.ID] = beginevent;
                             LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
                         }
                         t1 = Decoder.BPMN_Equivalent(toshape);
-                        if (t1 == typeof(BPD_Event))
+                        if (t1 == typeof(BPD_Event) && !events.ContainsKey(toshape.ID))
                         {
                             BPD_Event endevent = MakeEvent(parentlane, toshape);
+                            events[toshape.ID] = endevent;
                             LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
                         }
                         // Connectors into annotations are logged as associations, but both
@@ -267,9 +270,12 @@ namespace LANRITEC.ExcelFlowReader.Conversion
                 int fcount = filenames.Count;
                 foreach (string fname in filenames)
                 {
-                    // The result and the errors text are not checked, so a file that fails to open
-                    // still goes on to ConvertBook.
-                    OpenWorkbook(fname, ref errors);                    
+                    // A file that fails to open is logged and skipped.
+                    if (OpenWorkbook(fname, ref errors) == null)
+                    {
+                        LogHelper.Error(errors);
+                        continue;
+                    }
                     ConvertBook(monitor, fname);                    
                     CloseWorkbook();
                     ++count;
@@ -295,7 +301,10 @@ namespace LANRITEC.ExcelFlowReader.Conversion
             string errors = "";
             foreach (string fname in filenames)
             {
-                OpenWorkbook(fname, ref errors);
+                if (OpenWorkbook(fname, ref errors) == null)
+                    return new Status(StatusSeverities.Error,
+                    "LANRITEC.ExcelFlowReader",
+                    0, errors, null);
                 // No monitor is given here, so a fresh one from MonitorFor gets the progress.
                 ConvertBook(ProgressMonitor.MonitorFor(null), fname);
                 CloseWorkbook();
