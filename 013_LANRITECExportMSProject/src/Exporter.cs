@@ -590,11 +590,14 @@ namespace LANRITEC.Export.MSProject
 
                             TimeSpan time = GetTimeMetric(obj, TotalTimeProperty);
 
-                            // The time metric is given in minutes.
-                            task.Duration = time.TotalMinutes;
+                            if (time != TimeSpan.MinValue)
+                            {
+                                // The time metric is given in minutes.
+                                task.Duration = time.TotalMinutes;
 
-                            // A zero duration turns the task into a milestone.
-                            task.Milestone = time.TotalMinutes == 0;
+                                // A zero duration turns the task into a milestone.
+                                task.Milestone = time.TotalMinutes == 0;
+                            }
 
                             task.Estimated = false;
 
