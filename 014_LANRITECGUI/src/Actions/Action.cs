@@ -77,7 +77,7 @@ namespace LANRITEC.GUI.Actions
         /// These are the child element tags looked up under the action element.
         /// </summary>
         public const string tagEnablement = "enablement";
-        public const string tagVisibility = "visiblility";
+        public const string tagVisibility = "visibility";
         public const string tagSelection = "selection";
 
         /// <summary>

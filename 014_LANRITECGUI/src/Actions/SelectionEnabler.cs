@@ -148,7 +148,7 @@ namespace LANRITEC.GUI.Actions {
 			}
 
 			// Only the first matching child is used.
-			IConfigurationElement[] children = config.GetChildren( !forVisiblility ? "enablement" : "visiblility");
+			IConfigurationElement[] children = config.GetChildren( !forVisiblility ? "enablement" : "visibility");
 			if(children.Length > 0) {
 				enablementExpression = new ActionExpression(children[0]);
 			} else {
