@@ -77,7 +77,7 @@ namespace LANRITEC.GUI.Actions {
 		}
 
 		public virtual IContributionItem Remove(string id) {
-			IContributionItem retVal = wrappedManager.Remove(id);
+			IContributionItem retVal = UnWrap(wrappedManager.Remove(id));
 			if (retVal != null)
 				ItemRemoved(retVal);
 			return retVal;
