@@ -81,7 +81,7 @@ namespace LANRITEC.GUI.Actions {
 			if (classes.Count == 0)
 				return true;
 			
-			return true;
+			return VerifyElement(element);
 		}
 
 		private bool IsEnabledFor(ISelection selection, int count) {
