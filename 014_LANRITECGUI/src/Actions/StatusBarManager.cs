@@ -28,7 +28,7 @@ namespace LANRITEC.GUI.Actions
 				if (!StatusBarExist) 
 				{
 					control = new StatusManager();
-					Update (false);
+					Update (true);
 				}
 				return control;
 			}
@@ -110,7 +110,7 @@ namespace LANRITEC.GUI.Actions
 					}
 					
 					// Dispose what isn't needed
-					foreach (Control c in control.Controls)
+					foreach (Control c in new ArrayList (control.Controls))
 					{
 						// Only controls tagged with an item are managed; the untagged fixed
 						// controls stay.
@@ -156,21 +156,26 @@ namespace LANRITEC.GUI.Actions
 						else 
 						{
 							// Create the Control for item ci
-							ci.FillStatusBar (control.Items, 0);	
-							// Every control is retagged with the new item, not just the one added.
-							foreach (Control c in control.Controls) 
+							int before = control.Controls.Count;
+							ci.FillStatusBar (control.Items, i);	
+							int added = control.Controls.Count - before;
+							// Only the controls just added are tagged with the new item.
+							for (int k = i; k < i + added; k++) 
 							{
-								c.Tag = ci;
+								control.Controls[k].Tag = ci;
+								prev = control.Controls[k];
 							}
+							i += added;
 						}
 						cnt++;
 					}
 					
 					// Dispose of old controls after the position we last added to			
-					for (; i < control.Controls.Count; i++) 
+					for (; i < control.Controls.Count; ) 
 					{
-						control.Controls[i].Dispose();
+						Control old = control.Controls[i];
 						control.Controls.RemoveAt (i);
+						old.Dispose();
 					}					
 					
 					Dirty = false;
