@@ -100,6 +100,7 @@ namespace LANRITEC.GUI.Controls.FontComboBox
             // Only symbol fonts get the sample string beside their name, so other fonts add no
             // width for it.
             SizeF dispSize = (hashSymbolFonts[measuredFont] ? g.MeasureString(sampleString, measuredFont) : Size.Empty);
+            g.Dispose();
             // Adds 50 pixels of padding. For example, a 120 wide name and an 80 wide sample give a
             // row 250 wide.
             sampleSize = new SizeF(sampleSize.Width + dispSize.Width + 50, Math.Max(sampleSize.Height, dispSize.Height));
@@ -189,6 +190,7 @@ namespace LANRITEC.GUI.Controls.FontComboBox
             Graphics g = this.CreateGraphics();
             SizeF sampleSize = g.MeasureString(text, drawFont);
             SizeF dispSize = (hashSymbolFonts[font] ? g.MeasureString(sampleString, font) : Size.Empty);
+            g.Dispose();
 
             // The desired bound within the ItemRect for the two parts of the Item
             Rectangle dispRect = e.Bounds;
