@@ -104,7 +104,7 @@ namespace LANRITEC.GUI.Controls.FontComboBox
         Font f = (Font)Items[e.Index];
         string sFont = ((Font)Items[e.Index]).Name;
         Font fName = hashSymbolFonts[f] ? DefaultFont : f;
-        Graphics g = ComboBox.CreateGraphics();
+        Graphics g = e.Graphics;
         SizeF sName = g.MeasureString(sFont, fName);
         SizeF sSample = hashSymbolFonts[f] ? g.MeasureString(sampleString, f) : SizeF.Empty;
         // The width is the name plus the sample plus a 50 pixel margin, and the height is the
@@ -185,7 +185,7 @@ namespace LANRITEC.GUI.Controls.FontComboBox
       string sFont = f.Name;
       // try to use non-symbol font for displaying font name if using symbol font
       Font fName = hashSymbolFonts[f] ? DefaultFont : f;
-      Graphics g = ComboBox.CreateGraphics();
+      Graphics g = e.Graphics;
       SizeF sName = g.MeasureString(sFont, fName);
 
       SizeF sSample = hashSymbolFonts[f] ? g.MeasureString(sampleString, f) : SizeF.Empty;
