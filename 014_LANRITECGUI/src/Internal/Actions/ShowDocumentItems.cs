@@ -98,6 +98,7 @@ namespace LANRITEC.GUI.Internal.Actions
 			if (!first && (this.Parent as IMenuManager) != null)
 			{
 				(this.Parent as IMenuManager).AboutToShow += new MenuAboutToShowHandler(ShowDocumentItems_AboutToShow);
+				first = true;
 			}
 			MenuManager manager = new MenuManager("dummy", "dummy");
 
@@ -133,6 +134,11 @@ namespace LANRITEC.GUI.Internal.Actions
 		{
 			workbench.WorkbenchLayout.PartClosed -= new PartEventHandler(WorkbenchLayout_PartClosed);
 			workbench.WorkbenchLayout.PartOpened -= new PartEventHandler(WorkbenchLayout_PartOpened);
+			if (first && (this.Parent as IMenuManager) != null)
+			{
+				(this.Parent as IMenuManager).AboutToShow -= new MenuAboutToShowHandler(ShowDocumentItems_AboutToShow);
+				first = false;
+			}
 			base.Dispose();
 		}
 
