@@ -28,7 +28,9 @@ namespace LANRITEC.GUI.Internal.Decorators {
             Image image = cache[ descriptor ] as Image;
             if ( image == null ){
                 image = descriptor.CreateImage();
-                cache[ descriptor ] = image;
+                if ( image != null ){
+                    cache[ descriptor ] = image;
+                }
             }
             return image;
         }
