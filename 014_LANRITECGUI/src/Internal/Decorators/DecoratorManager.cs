@@ -164,7 +164,7 @@ namespace LANRITEC.GUI.Internal.Decorators
 			for (int i = 0; i < decs.Length; i++)
 			{
 				if (decs[i].Enablement.IsEnabledFor(element))
-					result = decs[i].DecorateImage(result, element);
+					result = decs[i].DecorateImage(result, element) ?? result;
 			}
 
 			return result;
@@ -177,7 +177,7 @@ namespace LANRITEC.GUI.Internal.Decorators
 			for (int i = 0; i < decs.Length; i++)
 			{
 				if (decs[i].Enablement.IsEnabledFor(element))
-					result = decs[i].DecorateText(result, element);
+					result = decs[i].DecorateText(result, element) ?? result;
 			}
 			return result;
 		}
@@ -189,7 +189,11 @@ namespace LANRITEC.GUI.Internal.Decorators
 			for (int i = 0; i < decs.Length; i++)
 			{
 				if (decs[i].Enablement.IsEnabledFor(element))
-					result = decs[i].DecorateBackColor(result, element);
+				{
+					System.Drawing.Color decorated = decs[i].DecorateBackColor(result, element);
+					if (!decorated.IsEmpty)
+						result = decorated;
+				}
 			}
 			return result;
 		}
@@ -201,7 +205,11 @@ namespace LANRITEC.GUI.Internal.Decorators
 			for (int i = 0; i < decs.Length; i++)
 			{
 				if (decs[i].Enablement.IsEnabledFor(element))
-					result = decs[i].DecorateForeColor(result, element);
+				{
+					System.Drawing.Color decorated = decs[i].DecorateForeColor(result, element);
+					if (!decorated.IsEmpty)
+						result = decorated;
+				}
 			}
 			return result;
 		}
