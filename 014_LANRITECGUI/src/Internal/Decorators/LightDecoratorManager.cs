@@ -219,8 +219,10 @@ namespace LANRITEC.GUI.Internal.Decorators
 			DecorationBuilder builder = new DecorationBuilder();
 			GetDecorations(element, builder);
 			// Each call builds a fresh result and overwrites the cache entry for the element. Null
-			// elements are keyed in the Hashtable, which throws.
-			resultCache[element] = result = builder.CreateResult();
+			// elements are not cached.
+			result = builder.CreateResult();
+			if (element != null)
+				resultCache[element] = result;
 			return result;
 		}
 
