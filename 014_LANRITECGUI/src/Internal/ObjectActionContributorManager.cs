@@ -259,8 +259,8 @@ namespace LANRITEC.GUI.Internal
 			if(!noInterfaces) 
 			{
 				ArrayList temp = new ArrayList();
-				if(classResult.Count == 0)
-					temp = GetInterfaces(classResult[0].GetType());
+				if(classResult.Count != 0)
+					temp = GetInterfaces((Type)classResult[0]);
 				foreach(Type interfaceObject in interfaceArray)
 				{
 					if(interfaceObject != null && !temp.Contains(interfaceObject)) 
