@@ -176,8 +176,10 @@ namespace LANRITEC.GUI.Internal.Preferences
 				SettingsToHash();
 				foreach (string s in persisted_values) 
 					child.SetAttribute(s, xml_hash[s] as string);
-				// Each call appends another section. Load reads only the first, so saving twice
-				// into the same string keeps the older values on reload.
+				// Any section from an earlier call is removed first, so the string holds only the
+				// newest values.
+				while (doc.DocumentElement[printer_section] != null)
+					doc.DocumentElement.RemoveChild(doc.DocumentElement[printer_section]);
 				doc.DocumentElement.AppendChild(child);
 			}
 			catch(Exception ex)
@@ -196,16 +198,15 @@ namespace LANRITEC.GUI.Internal.Preferences
 		{
 			if (document == null || persistence == null || persistence == string.Empty)
 				return;
+			settings_not_found = false;
 			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 			try 
 			{
 				doc.LoadXml(persistence);
 
 				System.Xml.XmlElement child;
-				// The section is looked up among the children of the document's first node. It is
-				// only found when the root element comes first, with no XML declaration or comment
-				// before it.
-				child = doc.FirstChild[printer_section] as System.Xml.XmlElement;
+				// The section is looked up among the children of the document's root element.
+				child = doc.DocumentElement[printer_section] as System.Xml.XmlElement;
 				if (child != null) 
 				{	
 					
