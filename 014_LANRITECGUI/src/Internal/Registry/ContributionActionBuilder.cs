@@ -282,9 +282,8 @@ namespace LANRITEC.GUI.Internal.Registry
 						return;
 					}
 				}
-				// Only an empty string maps to "Additions"; a null group with a path set is passed
-				// on as null.
-				if (menuGroup == string.Empty)
+				// A null or empty group maps to "Additions".
+				if (menuGroup == null || menuGroup == string.Empty)
 					menuGroup = "Additions";
 				
 
@@ -337,9 +336,8 @@ namespace LANRITEC.GUI.Internal.Registry
 				if (null == toolbarId && null == toolbarGroupId)
 					return;
 				
-				// A null group with a toolbar id set is passed on unchanged to Find and
-				// AppendToGroup.
-				if (toolbarGroupId == string.Empty)
+				// A null or empty group maps to "Additions".
+				if (toolbarGroupId == null || toolbarGroupId == string.Empty)
 					toolbarGroupId = "Additions";
 				
 				// Verify that the group exists
