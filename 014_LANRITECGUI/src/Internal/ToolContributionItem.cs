@@ -15,6 +15,7 @@ namespace LANRITEC.GUI.Internal
 		/// </summary>
 		private ToolItemToolBarManager toolManager;
 		private bool visible = true;
+		private ToolStrip createdControl;
 
 		/// <summary>
 		/// Default constructor.
@@ -57,7 +58,11 @@ namespace LANRITEC.GUI.Internal
 				// The control is created lazily, and creation can still return null when the
 				// parent has no panel.
 				if (toolBar == null) // create the tool control (maybe)
-				toolBar = CreateControl();
+				{
+					if (createdControl == null)
+						createdControl = CreateControl();
+					toolBar = createdControl;
+				}
 				return toolBar;
 			}
 		}
