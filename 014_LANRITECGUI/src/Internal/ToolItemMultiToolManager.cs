@@ -206,8 +206,11 @@ namespace LANRITEC.GUI.Internal
 				base.Add(item);
 			else
 			{
-				// After partitioning, plain adds go to the last nested group. This throws when
-				// toolBarItems is empty, for example after Clear.
+				// After partitioning, plain adds go to the last nested group. When toolBarItems
+				// is empty, for example after Clear, a group named after this manager's id is
+				// created first.
+				if (toolBarItems.Count == 0)
+					CreateGroup(id);
 				ToolContributionItem ci = toolBarItems[toolBarItems.Count - 1] as ToolContributionItem;
 				ci.ToolBarManager.Add(item);
 				// Adding a displayable item makes the whole manager visible again, even if it was
