@@ -63,9 +63,9 @@ namespace LANRITEC.GUI.Internal
         /// </summary>
         internal virtual void Insert(int index, IContributionItem item)
         {
-            // An index of zero or less, or -1 for not found, appends at the end.
+            // A negative index, -1 for not found, or an empty list appends at the end.
             IContributionItem[] items = this.Items;
-            if (index > 0)
+            if (index >= 0 && items.Length > 0)
             {
                 if (index >= items.Length)
                 {
