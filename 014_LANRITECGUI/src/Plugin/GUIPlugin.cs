@@ -158,7 +158,7 @@ namespace LANRITEC.GUI.Plugin
 				}
 				catch (Exception e)
 				{
-					new CoreException(new Status(StatusSeverities.Error, element.Extension.PluginDescriptor.Identifier, 0, "Cannot create class: " + className, e));
+					throw new CoreException(new Status(StatusSeverities.Error, element.Extension.PluginDescriptor.Identifier, 0, "Cannot create class: " + className, e));
 				}
 				return result;
 			}
