@@ -22,13 +22,11 @@ namespace LANRITEC.GUI.Progress
 		}
 
 		/// <summary>
-		/// The delegate runs only if it is bound to an instance; a delegate on a static method has
-		/// a null Target and is silently skipped.
+		/// The delegate runs if it is set, whether it is bound to an instance or to a static method.
 		/// </summary>
 		public void Run(IProgressMonitor monitor)
 		{
-			if (this.runnableDelegate != null &&
-				this.runnableDelegate.Target != null)
+			if (this.runnableDelegate != null)
 				this.runnableDelegate(monitor);
 		}
 	}
