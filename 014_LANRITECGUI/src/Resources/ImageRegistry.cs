@@ -69,7 +69,7 @@ namespace LANRITEC.GUI.Resources
 			}
 			// The registry owns the stored images, so the previous image is disposed when it is
 			// replaced or removed.
-			if(entry.image != null) 
+			if(entry.image != null && entry.image != image) 
 			{
 				entry.image.Dispose();
 				entry.image = null;
