@@ -32,10 +32,9 @@ namespace LANRITEC.GUI.Resources
 
         public override Image CreateImage()
         {
-            // The decoded image is cached on first use, and later calls return the same Image
-            // instance.
+            // The decoded image is cached on first use, and later calls return a copy of it.
             if (createdImage != null)
-                return createdImage;
+                return (Image)createdImage.Clone();
 
             MemoryStream mStrm = 
                 new MemoryStream(
@@ -44,14 +43,15 @@ namespace LANRITEC.GUI.Resources
 
             try
             {
-                createdImage = Image.FromStream(mStrm);
+                using (Image decoded = Image.FromStream(mStrm))
+                    createdImage = new Bitmap(decoded);
             }
             finally
             {
                 if (mStrm != null)
                     mStrm.Close();
             }
-            return createdImage;
+            return (Image)createdImage.Clone();
         }
         #endregion Methods
 
