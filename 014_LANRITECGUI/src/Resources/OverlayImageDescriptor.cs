@@ -306,7 +306,7 @@ namespace LANRITEC.GUI.Resources
 			}
 			
 			Bitmap baseBitmap = nativeDescriptor
-				? new Bitmap(size.Width, size.Height) : new Bitmap(background.CreateImage());
+				? new Bitmap(Math.Max(size.Width, 1), Math.Max(size.Height, 1)) : new Bitmap(background.CreateImage());
 			
 			// paint on base
 			Graphics g = Graphics.FromImage(baseBitmap);
