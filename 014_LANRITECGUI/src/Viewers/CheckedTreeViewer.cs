@@ -140,13 +140,12 @@ namespace LANRITEC.GUI.Viewers
             if (node.Checked != containsTag)
                 node.Checked = containsTag;
 
-            // Matched tags are consumed from the list, and the walk stops once every wanted item
-            // has been found. If the same tag is on two nodes, only the first gets checked.
+            // Matched tags are consumed from the list, and the walk goes on over every node.
+            // If the same tag is on two nodes, only the first gets checked.
             if (containsTag)
                 items.Remove(node.Tag);
-            // Because of this early stop, nodes after the last match keep their current check
-            // state.
-            return items.Count > 0;
+            // Nodes after the last match are unchecked because the walk does not stop early.
+            return true;
         }
 
         protected bool AllChecked_PreorderHandler(object state, TreeNode node)
@@ -207,12 +206,14 @@ namespace LANRITEC.GUI.Viewers
                     if (items.Count > 0)
                     {
                         // Items left in the list were not found in the tree. The event reports
-                        // those left-over items rather than the items that were checked.
+                        // the items that were checked, without those left-over items.
                         ArrayList remainingItems = ((IStructuredSelection)value).ToArrayList();
                         for (int i = 0, N = items.Count; i < N; ++i)
                             remainingItems.Remove(items[i]);
                         newSelection = new StructuredSelection(remainingItems);
                     }
+                    else
+                        newSelection = new StructuredSelection(((IStructuredSelection)value).ToArrayList());
                 }
                 OnCheckedSelectionChanged(newSelection);
             }
