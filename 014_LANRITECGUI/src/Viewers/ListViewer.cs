@@ -32,17 +32,17 @@ namespace LANRITEC.GUI.Viewers
 			object[] toAdd = Filter(elements);
 			IBaseLabelProvider baseLabelProvider = LabelProvider;
 			ILabelProvider labelProvider = baseLabelProvider as ILabelProvider;
-			foreach(object element in elements)
+			foreach(object element in toAdd)
 			{
-				// The index decides where the element goes in listMap, but the row itself is
-				// always appended at the end of the ListView.
+				// The index decides where the element goes in listMap, and the row itself is
+				// inserted at the same index in the ListView.
 				int idx = IndexForElement(element);
 				ListViewItem item = new ListViewItem();
 				DoUpdateItem(item, element, true);
 				// Each element is inserted into listMap before its row is added, so the next
 				// element's binary search sees it.
 				listMap.Insert(idx, element);
-				list.Items.Add(item);
+				list.Items.Insert(idx, item);
 				MapElement(element, item);
 			}
 		}
