@@ -125,9 +125,9 @@ namespace LANRITEC.GUI.Workbench
         {
             Viewers.ISelectionProvider /*!*/ provider;
 
-            if (part != null)
+            if (thisPart != null)
             {
-                provider = part.Site.SelectionProvider;
+                provider = thisPart.Site.SelectionProvider;
              
                 if (provider != null)
                 {
