@@ -108,7 +108,7 @@ namespace LANRITEC.GUI.Workbench
 				if (wpc == null || wpc.part != part)
 					return false;
 			}
-			return command.Equals(obj);
+			return command.Equals(((WorkbenchPartCommandWrapper)obj).command);
 		}
 
 		/// <summary>
