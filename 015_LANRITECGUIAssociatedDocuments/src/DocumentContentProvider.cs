@@ -23,6 +23,8 @@ namespace LANRITEC.GUI.AssociatedDocuments
 
 			foreach (IAssociatedDocumentsAdapter adapter in adapters) 
 			{
+				if (adapter == null)
+					continue;
 				// The adapter's documents are copied into an array first, and one entry is made
 				// per document, each tagged with its role and owning adapter.
 				IAssociatedDocument[] documents = new LANRITEC.Core.AssociatedDocuments.IAssociatedDocument[adapter.Count];
