@@ -104,6 +104,16 @@ namespace LANRITEC.GUI.AssociatedDocuments
 			// Detached before the viewer is nulled so a late selection change cannot reach a
 			// disposed viewer.
 			Site.WorkbenchLayout.SelectionChanged -= new PartSelectionChangedEventHandler(WorkbenchLayout_SelectionChanged);
+			foreach (DictionaryEntry entry in allAdapters)
+			{
+				IAssociatedDocumentsAdapter adapter = entry.Key as IAssociatedDocumentsAdapter;
+				if (adapter == null)
+					continue;
+				adapter.DocumentAdded -= new AssociatedDocumentsEvent(AssociatedDocuments_DocumentAdded);
+				adapter.DocumentChanged -= new AssociatedDocumentsEvent(AssociatedDocuments_DocumentChanged);
+				adapter.DocumentRemoved -= new AssociatedDocumentsEvent(AssociatedDocuments_DocumentRemoved);
+			}
+			allAdapters.Clear();
 			viewer.Dispose();
 			viewer = null;
 			base.Dispose();
