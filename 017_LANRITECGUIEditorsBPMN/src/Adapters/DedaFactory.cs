@@ -230,6 +230,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 						deda2 = new DiagramDeDa(diagram, control);
 						c = new DeDaCollection(deda2);
 						diagram.SetSessionProperty(PropNameAdapter, c);
+						deda = deda2;
 					}
 					else if (deda2 == null || deda2.Control != control)
 					{
