@@ -171,7 +171,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 						if (goodones != null)
 							goodones.Add( list[i] );
 					}
-					else
+					else if (goodones == null)
 					{
 						// The list is copied only when the first bad entry is found. The earlier
 						// entries are known to be good, and later ones are added only if they
