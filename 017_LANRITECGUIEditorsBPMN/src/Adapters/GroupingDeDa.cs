@@ -40,6 +40,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			Rectangle combined = new Rectangle( 0, 0, 0, 0 );
 			Rectangle combinedCopy = new Rectangle( 0, 0, 200, 130 );
 			Rectangle rcThisChild = new Rectangle( 0, 0, 0, 0 );
+			bool bFoundChild = false;
 
 			// combine the interior children's bounding rectangles to make up the 
 			// new bounding rectangle for the grouping container.
@@ -52,11 +53,12 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 					continue;
 
 				rcThisChild = childDeDa.Bounds;
-				// Index 0 replaces the default outright even if that child is later skipped, so a
-				// hidden first child never leaves a stray default in the union.
-				if( i == 0 )
+				// The first counted child replaces the default outright, so a skipped child
+				// never leaves a stray default in the union.
+				if( !bFoundChild )
 				{
 					combinedCopy = rcThisChild;
+					bFoundChild = true;
 				}
 				else
 				{
