@@ -22,7 +22,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 		/// <summary>
 		/// Keeps the text around the first Model element, replaces all of its attributes with x and
 		/// y, and keeps the self-closing slash. The result is used as a format string, so any
-		/// braces elsewhere in the stored XML would break the String.Format call below.
+		/// braces elsewhere in the stored XML are doubled before the replacement.
 		/// </summary>
 		public const string BoundsSetReplaceFormat = @"${begin}<Model x=""{0:d}"" y=""{1:d}"" ${slash}>${end}";
 
@@ -77,7 +77,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				{
 					try
 					{
-						format = BoundsSetRegex.Replace(currentXml, BoundsSetReplaceFormat);
+						format = BoundsSetRegex.Replace(currentXml.Replace("{", "{{").Replace("}", "}}"), BoundsSetReplaceFormat);
 					}
 					catch
 					{ // The string was corrupt
