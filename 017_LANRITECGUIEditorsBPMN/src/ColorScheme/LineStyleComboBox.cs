@@ -169,7 +169,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
         protected void PopulateCombo()
         {
             // Load line styles into control...
-            theFont = Font ?? Parent.Font;
+            theFont = (Font)(Font ?? Parent.Font).Clone();
             thePen = new Pen(Color.Black, 0F);
             dashPen = new Pen(Color.Black, 3F);
             dashPen.DashStyle = DashStyle.Custom;
@@ -223,7 +223,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
             if (!disposing)
                 return;
              
-            // theFont may be the control's own Font object, which this disposes as well.
+            // theFont is a private copy of the control's font, owned by this control.
             theFont.Dispose();
             thePen.Dispose();
             dashPen.Dispose();
