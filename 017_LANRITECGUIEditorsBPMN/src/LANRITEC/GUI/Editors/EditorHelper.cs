@@ -121,9 +121,11 @@ namespace LANRITEC.GUI.Editors {
 				if (currentFileModel != null) {
 					IFolder localFolderRoot = currentFileModel.ParentFolder;
 					if (localFolderRoot == null) localFolderRoot = currentFileModel.Project.Project.RootFolder;
-					if (localFolderRoot != null)
-						file = new LocalFile(Path.GetDirectoryName(filePath),
-						                     Path.GetFileName(filePath));
+					if (localFolderRoot != null) {
+						String fullPath = Path.Combine(Path.GetDirectoryName(currentFileModel.URI), filePath);
+						file = new LocalFile(Path.GetDirectoryName(fullPath),
+						                     Path.GetFileName(fullPath));
+					}
 				}
 			}
 			return file;
