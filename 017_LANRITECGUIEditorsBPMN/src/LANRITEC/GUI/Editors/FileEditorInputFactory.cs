@@ -47,7 +47,7 @@ namespace LANRITEC.GUI.Editors {
             string fileURI = null;
             // Only a first child named URI is read; any other first child counts as having no URI.
             if (memento.FirstChild.Name == tagURI)
-                fileURI = memento.FirstChild.Value;
+                fileURI = memento.FirstChild.InnerText;
 
             if (fileURI == null || fileURI == String.Empty)
                 return null;
