@@ -71,6 +71,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
                 int j = 0, l = list.Count;
                 while (j < l)
                 {
+                    sorted.Add(list[j]);
                     j++;
                 }
             }
@@ -211,13 +212,13 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
                 // while including. The list must be sorted for BinarySearch.
                 if (excluding == (vertices.BinarySearch(i) < 0))
                 {
-                    k = 0;
+                    k = j + 1;
                     for (int l = i + 1; l < count; ++l)
                     {
                         if (excluding == (vertices.BinarySearch(l) < 0))
                         {
                             subGraph.Edges[j, k] = graph.Edges[i, l];
-                            subGraph.Edges[k, j] = graph.Edges[k, j];
+                            subGraph.Edges[k, j] = graph.Edges[l, i];
                             k++;
                         }
                     }
