@@ -208,6 +208,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
 							if (objInfo.Lane != info.Lane)
 								offsetY = laneBounds[info.Lane].Top + LayoutManagerConstants.SwimlanePadding - objectBounds[objectOrder[i]].Top;
 							objectBounds[objectOrder[i]].Offset(offsetX, offsetY);
+							break;
 						}
 					}
 					// se asegura que no colisione con otro objeto del pool
