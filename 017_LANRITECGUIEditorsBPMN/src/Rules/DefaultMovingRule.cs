@@ -134,6 +134,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
             for (i = 0; i < shapeCnt && retStatus; i++)
             {
                 IDeDa da = updatedCollection[i] as IDeDa;
+                if (!affectedBounds.ContainsKey(da))
+                    continue;
 
                 IDrawingAdapter parentDa = BPDUtil.GetBPDParentAdapter(da);
                 // The Hashtable indexer returns null for a missing key, so a null here means the
@@ -146,16 +148,16 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
                 newShapeBounds = (Rectangle)affectedBounds[da];
 
-                // Only one of these four checks decides each shape. When the offset moves on both
-                // axes, the horizontal check runs last and its result replaces the vertical one.
+                // Every check that applies to the offset must pass. When the offset moves on both
+                // axes, both the vertical and the horizontal check decide the shape.
                 if (offset.Height > 0)
-                    retStatus = newShapeBounds.Bottom <= parentBounds.Bottom;// Skip the border.
+                    retStatus &= newShapeBounds.Bottom <= parentBounds.Bottom;// Skip the border.
                 if (offset.Height < 0)
-                    retStatus = newShapeBounds.Top >= parentBounds.Top;// Skip the  border.
+                    retStatus &= newShapeBounds.Top >= parentBounds.Top;// Skip the  border.
                 if (offset.Width > 0)
-                    retStatus = newShapeBounds.Right <= parentBounds.Right;// Skip the  border.
+                    retStatus &= newShapeBounds.Right <= parentBounds.Right;// Skip the  border.
                 if (offset.Width < 0)
-                    retStatus = newShapeBounds.Left >= parentBounds.Left;// Skip the border.
+                    retStatus &= newShapeBounds.Left >= parentBounds.Left;// Skip the border.
             }
 
             return retStatus;
