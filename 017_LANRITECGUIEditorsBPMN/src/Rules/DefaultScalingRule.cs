@@ -218,6 +218,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
       // Validate potential parent bounds
       for (i=0; i < length && isValid; i++)
       {
+        if (htSize[dedaArray[i]] == null)
+          continue;
+
         r = RulesUtil.GetGridRectangle(control, (Rectangle)htSize[dedaArray[i]]);
 
         IDrawingAdapter anchorParent = BPDUtil.GetBPDParentAdapter(dedaArray[i]);
@@ -354,11 +357,11 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
 
       for (i = 0; i < length && isValid; i++)
       {
-        // Symmetry is always passed as false here, even though newSymmetric is read and stored.
+        // The symmetric flag from the key state is passed, so the checked bounds match the drag.
         newRect[i] = RulesUtil.GetGridRectangle(control, ApplyScale(selection[i].Bounds,
           newScaleX, newScaleY,
           scaleControlPoint,
-          false));
+          newSymmetric));
         Size minSize = selection[i].MinSize;
         isValid = (newRect[i].Width >= minSize.Width) && (newRect[i].Height >= minSize.Height);
       }
