@@ -102,10 +102,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
                     // Moving a container alone would leave its children behind, so their contents
                     // are shifted by the same offset.
                     if (shape is SubProcessDeDa)
-                        OffsetSubprocess(shape as SubProcessDeDa, offset);
+                        OffsetSubprocess(shape as SubProcessDeDa, offsetPoint);
 
                     if (shape is GroupingDeDa)
-                        OffsetGroupping(shape as GroupingDeDa, offset);
+                        OffsetGroupping(shape as GroupingDeDa, offsetPoint);
                 }
 
                 Point anchorBottomRight = GetAnchorBottomRight(anchorParent);
@@ -183,7 +183,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
             IDrawingAdapter curParent = nAdapters > 0 ? BPDUtil.GetBPDParentAdapter(adapters[0]) : null;
             bool retVal = nAdapters > 0 ? filterType.IsInstanceOfType(adapters[0]) : true;
 
-            for(i = 1; i < nAdapters - 1 && retVal; i++)
+            for(i = 1; i < nAdapters && retVal; i++)
             {
                 retVal = curParent == BPDUtil.GetBPDParentAdapter(adapters[i]) && adapters[i] is GroupingDeDa;
             }
