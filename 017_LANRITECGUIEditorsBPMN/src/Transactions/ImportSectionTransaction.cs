@@ -159,6 +159,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions {
 		public override bool Do() {
 			// With an open editor, the wrapper runs this command inside the editor; without one,
 			// the plain command base runs it.
+			InitialUpdate();
 			if (diagramEditor != null) {
 				// Let the DiagramEditorCommandWrapper command do its work.
 				return new DiagramEditorCommandWrapper(diagramEditor, this).Do();
@@ -226,13 +227,13 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions {
 			} else {
 				// Freeze the target diagram editor while removing the section.
 				using (new DiagramFreezer(diagramEditor)) {
+					// The enlarge layout is undone first, before the old bounds are restored.
+					if (elTrans != null) elTrans.Unexecute();
+
 					// Remove the section from the new parent.
 					section.DetachFromParent();
 					
 					RestoreState();
-
-					// The enlarge layout is undone last, after the old bounds have been restored.
-					if (elTrans != null) elTrans.Unexecute();
 				}
 			}
 			
