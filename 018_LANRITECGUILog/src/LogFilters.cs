@@ -211,7 +211,7 @@ namespace LANRITEC.GUI.Log
 			LogViewSettings.ShowInfo = checkBoxInfo.Checked;
 			LogViewSettings.ShowWarnings = checkBoxWarning.Checked;
 			LogViewSettings.ShowErrors = checkBoxError.Checked;
-			LogViewSettings.LogLimit = Int32.Parse(this.textBoxLimit.Text);
+			LogViewSettings.LogLimit = (int)Convert.ToDecimal(this.textBoxLimit.Text);
 			LogViewSettings.UseLogLimit = checkBoxLimit.Checked;
 			LogViewSettings.ShowAllSessions = this.radioButtonAllSessions.Checked;
 		}
