@@ -56,10 +56,11 @@ namespace LANRITEC.GUI.OrgStructure
 			if (organizationUnits == null || organizationUnits.Length == 0)
 				return text;
 
-            // The decoration is returned without the original text, for example Start + "Sales" +
+            // The decoration is appended to the original text, for example text + Start + "Sales" +
             // NamespaceSeparator + "Clerk" + End.
-            StringBuilder sb = new StringBuilder();
+            StringBuilder sb = new StringBuilder(text);
 			sb.Append(DecorationStart);
+            int startLength = sb.Length;
 
             int cnt = 0;
 			for(int i = 0, n = organizationUnits.Length; i < n; i++)
@@ -69,7 +70,7 @@ namespace LANRITEC.GUI.OrgStructure
 				{
                     // A separator goes before every unit except the first, because the builder has
                     // grown past the start marker only after one unit is written.
-                    if (sb.Length > DecorationStart.Length)
+                    if (sb.Length > startLength)
 						sb.Append(DecorationSeparator);
 
                     // Only roles carry a department ID; a role whose department is found is
