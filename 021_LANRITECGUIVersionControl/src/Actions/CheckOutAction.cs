@@ -82,9 +82,9 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				}
 				else
 				{
-					// The project is not in the workspace but its .amproject file exists on disk.
+					// The project is not in the workspace but its .amproject file or its folder exists on disk.
 					// Checking out will overwrite that folder, so the user must confirm first.
-					if (File.Exists(amprojectFullPath))
+					if (File.Exists(amprojectFullPath) || Directory.Exists(projectFullPath))
 					{
 						string message = CvsGuiPlugin.Message.GetString("Message.Actions.CheckOut.ProjectExist");
 						DialogResult msgRes = MessageBox.Show(DialogHelper.WorkbenchWindow, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
