@@ -48,9 +48,9 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 				}
 			}
 			
-			// Projects always reach this branch through their root folder, even when their own
-			// state already demands a commit; plain files never do.
-			if ((!result && node is IFolder) || node is IProject) {
+			// Projects reach this branch through their root folder unless their own state
+			// already demands a commit; plain files never do.
+			if (!result && (node is IFolder || node is IProject)) {
 				
 				IFolder folder = (node is IProject) ? ((IProject) node).RootFolder : (IFolder) node;
 				string cvsName = CvsManager.GetCvsName(folder);
