@@ -18,9 +18,8 @@ namespace LANRITEC.GUI.VersionControl.Adapters
 
 			IWorkbenchAdapter adapter = 
 				node.TheBPObject.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
-			// The diff node itself is passed here, while the other members pass the wrapped
-			// object.
-			return adapter.GetChildren(adapted);
+			// The wrapped object is passed here, as in the other members.
+			return adapter.GetChildren(node.TheBPObject);
 		}
 
 		public override ImageDescriptor GetImageDescriptor(object adapted)
