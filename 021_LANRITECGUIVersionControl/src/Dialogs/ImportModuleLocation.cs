@@ -343,14 +343,12 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 		private void buttonBrowse_Click(object sender, System.EventArgs e)
 		{
 			string currDir = textBoxProjectLocation.Text;
-			// Created first so the folder browser can open on it; an empty or invalid path throws
-			// here.
-			if (!Directory.Exists(currDir))
-				Directory.CreateDirectory(currDir);
-
+			// The folder browser opens on the current path only when that folder already
+			// exists.
 			FolderBrowserDialog browser = new FolderBrowserDialog();
 			browser.Description = CvsGuiPlugin.Message.GetString("Message.Dialogs.ImportModuleLocation.FolderBrowserDescription");
-			browser.SelectedPath = currDir;
+			if (Directory.Exists(currDir))
+				browser.SelectedPath = currDir;
 			if (browser.ShowDialog() == DialogResult.OK)
 			  textBoxProjectLocation.Text = browser.SelectedPath;
 		}
