@@ -232,7 +232,8 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 			// The full path is formed from the project path and either the alias or the typed
 			// name.
 			connectionString.ModuleName = this.radioUseProject.Checked ? connectionString.ModuleAlias : textModuleName.Text;
-			connectionString.ModuleName = Path.Combine(connectionString.ProjectPath, connectionString.ModuleName);
+			if (! string.IsNullOrEmpty(connectionString.ProjectPath))
+				connectionString.ModuleName = connectionString.ProjectPath.TrimEnd('/', '\\') + "/" + connectionString.ModuleName.TrimStart('/', '\\');
 			CvsDefaults.FillLogMessage(textBoxMessage.Text);
 			
 			return base.SaveContents();
