@@ -53,10 +53,15 @@ namespace LANRITEC.GUI.VersionControl.Views {
         }
 
         public override void InitializeUIComponents() {
-            // Subscribes before the base setup so raw output is captured from the start. Nothing
-            // here unsubscribes, so the handler keeps the view alive.
+            // Subscribes before the base setup so raw output is captured from the start. The
+            // handler is removed again when the text control is disposed.
             Cvs.RawLine += new RawLineEventHandler(Cvs_RawLine);
+            textControl.Disposed += new EventHandler(textControl_Disposed);
             base.InitializeUIComponents();
+        }
+
+        private void textControl_Disposed(object sender, EventArgs e) {
+            Cvs.RawLine -= new RawLineEventHandler(Cvs_RawLine);
         }
 
         private void Cvs_RawLine(string line) {
