@@ -50,7 +50,12 @@ namespace LANRITEC.GUI.VersionControl.Views {
 			// Each raw line from the CVS layer gets a trailing newline, so every output line shows
 			// on its own row.
 			Cvs.RawLine += new RawLineEventHandler(Cvs_RawLine);
+			textControl.Disposed += new EventHandler(textControl_Disposed);
 			base.InitializeUIComponents();
+		}
+
+		private void textControl_Disposed(object sender, EventArgs e) {
+			Cvs.RawLine -= new RawLineEventHandler(Cvs_RawLine);
 		}
 
 		private void Cvs_RawLine(string line) {
