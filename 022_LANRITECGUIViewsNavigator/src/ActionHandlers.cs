@@ -33,10 +33,10 @@ namespace LANRITEC.GUI.Views.Navigator
 		/// </summary>
 		public RefreshActionHandler()
 		{
-			Text = GUIPlugin.Plugin.GetResourceString("Actions.Copy.Name");
-			Description = GUIPlugin.Plugin.GetResourceString("Actions.Copy.Description");
-			Accelerator = Action.ParseAccelerator(GUIPlugin.Plugin.GetResourceString("Actions.Copy.Accelerator"));
-			Icon = GUIPlugin.Instance.GetImageRegistry("WorkbenchIcons").GetImageDescriptor("Copy");
+			Text = GUIPlugin.Plugin.GetResourceString("Actions.Refresh.Name");
+			Description = GUIPlugin.Plugin.GetResourceString("Actions.Refresh.Description");
+			Accelerator = Action.ParseAccelerator(GUIPlugin.Plugin.GetResourceString("Actions.Refresh.Accelerator"));
+			Icon = GUIPlugin.Instance.GetImageRegistry("WorkbenchIcons").GetImageDescriptor("Arrow-refresh");
 			Enabled = true;
 		}
 
