@@ -111,7 +111,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 
         /// <summary>
         /// When either argument is null the dialog is left empty: no caption suffix, no tree and no
-        /// viewer, so the OK button must not be pressed before a viewer exists.
+        /// viewer, so the OK button joins nothing while no viewer exists.
         /// </summary>
         public BPMNJoinDialog(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base sourceObject, Type connectionType)
         {
@@ -208,6 +208,8 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         /// </summary>
         void buttonOK_Click(object sender, System.EventArgs e)
         {
+            if (viewer == null)
+                return;
             LANRITEC.GUI.Viewers.IStructuredSelection sel = viewer.Selection as LANRITEC.GUI.Viewers.IStructuredSelection;
             LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base target = sel == null ? null : sel.FirstElement as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
             if (!CanConnect(theSourceObject, target, theConnectionType))
