@@ -31,10 +31,10 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 	public class ExportSectionAction : ObjectActionDelegate 
 	{
 		/// <summary>
-		/// Characters in the element name that are invalid in paths are replaced with underscores
+		/// Characters in the element name that are invalid in file names are replaced with underscores
 		/// to build the suggested file name.
 		/// </summary>
-		public readonly Char[] InvalidChars = Path.GetInvalidPathChars();
+		public readonly Char[] InvalidChars = Path.GetInvalidFileNameChars();
 
 		public override void SelectionChanged(IAction action, ISelection selection)
 		{
@@ -73,6 +73,15 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 				if (structuredSelection != null && !structuredSelection.IsEmpty)
 				{
 					BPObject bpObject = structuredSelection.FirstElement as BPObject;
+					// Use the first process-model object when the first element is something else.
+					foreach (object element in structuredSelection.ToArrayList())
+					{
+						if (bpObject != null)
+							break;
+						bpObject = element as BPObject;
+					}
+					if (bpObject == null)
+						return;
 
 					//Display Save dialogue
 					SaveFileDialog fileDiag = new SaveFileDialog();
@@ -157,15 +166,14 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 
 							try
 							{
-								// Write failures are swallowed, so the user gets no message when
-								// the file cannot be written.
+								// Write failures are reported to the user with the error message.
 								StreamWriter sw = new StreamWriter(fileDiag.FileName);
 								using (sw)
 								{
 									sw.Write(fileString); // store string
 								}
 							}
-							catch {};
+							catch (Exception ex) { MessageBox.Show(ex.Message); };
 						}
 					}
 				}
