@@ -227,8 +227,8 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
             {
                 if (MatchCase) re = new Regex(LastFind);
                 else re = new Regex(LastFind, RegexOptions.IgnoreCase);
-                // Starts at the last found index, not 0, so targets before it are not replaced.
-                findIndex = lastFoundIndex;
+                // Starts at 0 so every target is considered.
+                findIndex = 0;
                 return FindReplaceWorker(true);
             }
             return -1;
