@@ -54,13 +54,16 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 								if (file != null)
 									fileManager = ResourcesPlugin.StructuredFileTypeManager.GetManager(file);
 
-								// The save needs no dialog or confirmation. Any failure is
-								// swallowed by the empty catch below.
+								// The save needs no dialog or confirmation. A failure is
+								// shown to the user by the catch below.
 								if (fileManager != null)
 									fileManager.Save(file, null);
 							}
 						}
-						catch{}
+						catch (System.Exception ex)
+						{
+							System.Windows.Forms.MessageBox.Show(ex.Message);
+						}
 					}
 				}
 			}
