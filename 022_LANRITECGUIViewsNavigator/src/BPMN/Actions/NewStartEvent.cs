@@ -30,7 +30,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 				if ( selectionList.Count > 0 )
 				{
 					BPObject obj = selectionList[ 0 ] as BPObject;
-					if ( obj != null )
+					if ( obj is BPD_Base )
 					{
 						string commandText = ViewsPlugin.Plugin.GetResourceString( "Messages.NewStartEvent" );
 
