@@ -40,8 +40,8 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
 		}
 
 		/// <summary>
-		/// Reads every registered setting from the ProcessModel.Preferences section with "" as the
-		/// fallback, then pushes the values to the controls.
+		/// Reads every registered setting from the ProcessModel.Preferences section with the
+		/// descriptor's current value as the fallback, then pushes the values to the controls.
 		/// </summary>
 		protected override void LoadFromPreferences()
 		{
@@ -56,7 +56,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
             // runs.
             foreach (descriptor setting in ProcessModelPreferences)
             {
-                setting.Value = pref.GetValue(ProcessModelPreferencesSection, setting.ID, "");
+                setting.Value = pref.GetValue(ProcessModelPreferencesSection, setting.ID, Convert.ToString(setting.Value));
             }
 			control.UpdateUI(ProcessModelPreferences);
 		}
@@ -176,8 +176,8 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
                 foreach (descriptor setting in preferences)
                 {
                     if (setting == null) continue;
-                    // A value that will not convert, such as "" for a missing preference, leaves
-                    // that control at its current state and moves on to the next setting.
+                    // A value that will not convert leaves that control at its current state and
+                    // moves on to the next setting.
                     try
                     {
                         switch ((string)setting.ID)
