@@ -259,9 +259,9 @@ namespace LANRITEC.GUI.Views.Navigator
 				IFile[] files = parent.Files;
 				string[] names = new string[ files.Length ];
 
-				// Sibling names include their extensions while the candidate does not, so
-				// uniqueness is checked against full file names.
-				for ( int i = 0, count = names.Length; i < count; i++ )   names[ i ] = files[ i ].Name;
+				// The candidate has no extension, so uniqueness is checked against sibling
+				// names without their extensions.
+				for ( int i = 0, count = names.Length; i < count; i++ )   names[ i ] = System.IO.Path.GetFileNameWithoutExtension( files[ i ].Name );
 
 				name = copyPrefix + name;
 
