@@ -278,11 +278,12 @@ namespace LANRITEC.GUI.Views.Navigator
 			if (node == null)
 				return;
 
-			// SuspendLayout has no matching ResumeLayout in this method.
+			// Layout is suspended while the node is restyled and resumed afterwards.
 			this.tree.SuspendLayout();
 			node.NodeFont = new Font(tree.Font, FontStyle.Underline);
 			node.EnsureVisible();
 			tree.Update();
+			this.tree.ResumeLayout();
 		}
 		private void DeactivateEditor(IEditor editor)
 		{
@@ -618,12 +619,13 @@ namespace LANRITEC.GUI.Views.Navigator
 
 					DiagramEditor ed = editor as DiagramEditor;
 
-					if ((editor != null) && (add_new.TargetObject != null))
+					if ((ed != null) && (add_new.TargetObject != null))
 					{
 						old_gateway_da = ed.GetDrawingAdapter(old_gateway) as IDeDa;
 						new_gateway_da = ed.GetDrawingAdapter(add_new.TargetObject) as IDeDa;
 
-						new_gateway_da.Bounds = old_gateway_da.Bounds;
+						if (old_gateway_da != null && new_gateway_da != null)
+							new_gateway_da.Bounds = old_gateway_da.Bounds;
 
 
 
