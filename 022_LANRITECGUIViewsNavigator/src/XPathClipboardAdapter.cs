@@ -121,6 +121,9 @@ namespace LANRITEC.GUI.Views.Navigator
 			}
 
 			DecorateCommand(command).Do();
+
+			// After a cut-paste the clipboard holds the item at its new place as a plain copy.
+			if (clipboard.IsCut) new XPathClipboardData(source).ToClipboard();
 		}
 
 		protected virtual CommandBase GetDeleteCommand(object source)
