@@ -176,9 +176,22 @@ namespace LANRITEC.GUI.Views.CallTree
                 if (o is BPObjects.BPMN.Process.BPD_SubProcess)
                 {
                     n = ((view.Control) as CallTreeControl).AddDiagram(o as BPObjects.BPMN.Process.BPD_SubProcess, anode);
-                    AddChildren((o as BPObjects.BPMN.Process.BPD_SubProcess).DiagramRef, n);
+                    if (!IsOnPath((o as BPObjects.BPMN.Process.BPD_SubProcess).DiagramRef, anode))
+                        AddChildren((o as BPObjects.BPMN.Process.BPD_SubProcess).DiagramRef, n);
                 }
             }
+        }
+
+        private bool IsOnPath(BPObjects.BPMN.Document.BPD_Diagram d, TreeNode node)
+        {
+            for (TreeNode p = node; p != null; p = p.Parent)
+            {
+                BPObjects.BPMN.Process.BPD_SubProcess sp = p.Tag as BPObjects.BPMN.Process.BPD_SubProcess;
+                object diag = (sp != null) ? (object)sp.DiagramRef : p.Tag;
+                if (diag == (object)d)
+                    return true;
+            }
+            return false;
         }
 
         public void GenerateCallTree(BPObjects.BPObject o)
