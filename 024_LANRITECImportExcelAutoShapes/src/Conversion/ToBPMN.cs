@@ -231,6 +231,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			}
 			/// Run the connections builder
 			monitor.SubTaskName = "Scanning for connections and references";
+			Hashtable events = new Hashtable();
 			foreach (Shape shape in ExcelHelper.FastShapes) 
 			{				
 				if (shape!= null) parentlane = PoolHelper.EnclosingLane(Diagram, shape);
@@ -249,13 +250,23 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 						Type publisher = Decoder.BPMN_Equivalent(bsh);
 						if (publisher == typeof(BPD_Event)) 
 						{
-							BPD_Event o=MakeEvent(parentlane, bsh);
+							BPD_Event o = events[bsh.ID] as BPD_Event;
+							if (o == null) 
+							{
+								o = MakeEvent(parentlane, bsh);
+								events[bsh.ID] = o;
+							}
 							LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
 						}						
 						publisher = Decoder.BPMN_Equivalent(esh);
 						if (publisher == typeof(BPD_Event)) 
 						{
-							BPD_Event o=MakeEvent(parentlane, esh);
+							BPD_Event o = events[esh.ID] as BPD_Event;
+							if (o == null) 
+							{
+								o = MakeEvent(parentlane, esh);
+								events[esh.ID] = o;
+							}
 							LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
 						}
 						// Flows ending on an annotation are logged as associations but built the
@@ -299,7 +310,11 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 				if (total > 0) LoadTemplateSheet("BPMN_Training.wks");
 				foreach (string fname in filenames) 													
 				{					
-					OpenWorkbook(fname, ref errors);
+					if (OpenWorkbook(fname, ref errors) == null)
+					{
+						LogHelper.Error(errors);
+						continue;
+					}
 					ConvertBook(monitor, fname);
 					CloseWorkbook();
 					converted++;
@@ -327,7 +342,8 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			string errors = "";
 			foreach (string fname in filenames) 
 			{					
-				OpenWorkbook(fname, ref errors);
+				if (OpenWorkbook(fname, ref errors) == null)
+					return new LANRITEC.Core.Runtime.Status(StatusSeverities.Error, "LANRITEC.Import.ExcelAutoShapes",0, errors, null);
 				ConvertBook(null, fname);
 				CloseWorkbook();
 				converted++;
