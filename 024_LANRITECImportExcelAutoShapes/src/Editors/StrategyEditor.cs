@@ -166,12 +166,13 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 					
 						fs.Close();
 					}
-				}
-				catch(Exception)
-				{
-				}
 
-				IsDirty = false;
+					IsDirty = false;
+				}
+				catch(Exception ex)
+				{
+					MessageBox.Show(ex.Message, EditorInput.Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				}
 			}
 		}
 
