@@ -99,8 +99,9 @@ namespace LANRITEC.Import.ExcelAutoShapes
             if (book != null)
             {
                 // Caches each shape of the active sheet in the static FastShapes list. Excel
-                // collections are 1-based, hence Item(i + 1). Repeated opens append to the list
-                // without clearing it.
+                // collections are 1-based, hence Item(i + 1). Each open replaces the list with the
+                // shapes of the newly opened workbook.
+                ExcelHelper.FastShapes.Clear();
                 int shapesCount = this.Shapes.Count;
                 for (int i = 0; i < shapesCount; i++)
                 {
@@ -548,7 +549,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 							if (prevLane!=null)
 							{
 								prevLane.Right = Convert.ToInt32(rg.Left);
-								prevLane.Width=prevLane.Right;
+								prevLane.Width=prevLane.Right - prevLane.Left;
 							}
 							String cell=GetCellText(verticalOffset,i);
 							// Only an empty column 2 gets a generated name like "[n]"; other empty
