@@ -122,6 +122,21 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void CommandLineFromPreferencesKeepsAQuotedPathWithSpaces()
+		{
+			IPreferences prefs = Platform.PluginRegistry.GetPluginDescriptor(RuntimePlugin.Identifier).PluginPreferences;
+			prefs.SetValue("General", "CommandLine", "-pluginPath \"/opt/My Plugins\" -consoleLog");
+			try
+			{
+				Assert.Equal(new[] { "-pluginPath", "/opt/My Plugins", "-consoleLog" }, InternalPlatform.GetPreferencesCommandLine());
+			}
+			finally
+			{
+				prefs.RemoveEntry("General", "CommandLine");
+			}
+		}
+
+		[Fact]
 		public void PathCanonicalizesAndRelates()
 		{
 			IPath state = new RPath("/home/u/.config/Obnemex-Tec/Obdevo/State/");
@@ -177,6 +192,8 @@ namespace Obdevo.Tests
 			written["ratio"] = 0.25;
 			written["blob"] = new byte[] { 0, 1, 254, 255 };
 			Assert.True(new PersistentPropertiesWriter(written).Write(file, null).IsOK);
+			// A failed write reports its cause.
+			Assert.IsAssignableFrom<IOException>(new PersistentPropertiesWriter(written).Write(System.IO.Path.Combine(temp, "no", "plugin.properties"), null).Exception);
 
 			Dictionary<string, object> read = new Dictionary<string, object>();
 			Assert.True(new PersistentPropertiesReader(read).Read(file, null).IsOK);
