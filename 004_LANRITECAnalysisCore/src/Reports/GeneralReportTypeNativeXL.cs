@@ -1065,16 +1065,16 @@ namespace LANRITEC.Analysis.Core.Reports
 		{
 			//Get User settings
 			string setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "DiagramBreakColor", "LightSteelBlue" ) ;
-			if ( setting != "" && null != setting ) diagrambreakcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) diagrambreakcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "HeaderCellColor", "Gray" ) ;
-			if ( setting != "" && null != setting ) headercellcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) headercellcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "PoolBreakColor", "LightCyan" ) ;
-			if ( setting != "" && null != setting ) poolbreakcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) poolbreakcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "LaneBreakColor", "Wheat" ) ;
-			if ( setting != "" && null != setting ) lanebreakcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) lanebreakcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "HeaderRowHeight", "35" ) ;
 			if ( setting != "" && null != setting ) headerrowheight = Convert.ToInt32 ( setting ) ;
@@ -1093,10 +1093,10 @@ namespace LANRITEC.Analysis.Core.Reports
 			if ( null != setting ) cellfont = ( Font )converter.ConvertFromString ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "HeaderFontColor", "White" ) ;
-			if ( setting != "" && null != setting ) headerfontcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) headerfontcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "CellFontColor", "Black" ) ;
-			if ( setting != "" && null != setting ) cellfontcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) cellfontcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "TotalsFont" ) ;
 			if ( null != setting ) totalsfont = ( Font )converter.ConvertFromString ( setting ) ;
@@ -1105,16 +1105,16 @@ namespace LANRITEC.Analysis.Core.Reports
 			if ( null != setting ) subtotalsfont = ( Font )converter.ConvertFromString ( setting ) ;
 
 			setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "SubTotalsColor" ) ;
-			if ( setting != "" && null != setting ) subtotalscolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) subtotalscolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "SubTotalsFontColor" ) ;
-			if ( setting != "" && null != setting ) subtotalsfontcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) subtotalsfontcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "TotalsColor" ) ;
-			if ( setting != "" && null != setting ) totalscolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) totalscolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "TotalsFontColor" ) ;
-			if ( setting != "" && null != setting ) totalsfontcolor = System.Drawing.Color.FromName ( setting ) ;
+			if ( setting != "" && null != setting ) totalsfontcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 		}
 
 		#region IReportType Implementation
