@@ -226,6 +226,8 @@ namespace Obdevo.Tests
 				Assert.IsType<LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage>(EditorCase.Page("LANRITEC.Analysis.Core.Preferences"));
 			Assert.Equal("Reports", page.Title);
 			page.prefs.HeaderRowHeight = 50;
+			// a colour of the page's Custom tab is stored by its hex name
+			page.prefs.HeaderCellColor = System.Drawing.Color.FromArgb(18, 52, 86);
 			Assert.True(page.PerformOK());
 			try
 			{
@@ -233,12 +235,18 @@ namespace Obdevo.Tests
 				WhereUsedNativeXL report = new WhereUsedNativeXL(m.Diagram);
 				report.Do(new NullProgressMonitor());
 				using (FileStream stream = File.OpenRead(report.OutputFileName))
-					Assert.Equal(50f, new HSSFWorkbook(stream).GetSheetAt(0).GetRow(0).HeightInPoints);
+				{
+					HSSFWorkbook book = new HSSFWorkbook(stream);
+					Assert.Equal(50f, book.GetSheetAt(0).GetRow(0).HeightInPoints);
+					ICellStyle header = book.GetSheetAt(0).GetRow(0).GetCell(0).CellStyle;
+					Assert.Equal(new byte[] { 18, 52, 86 }, book.GetCustomPalette().GetColor(header.FillForegroundColor).RGB);
+				}
 				File.Delete(report.OutputFileName);
 			}
 			finally
 			{
 				page.prefs.HeaderRowHeight = 35;
+				page.prefs.HeaderCellColor = System.Drawing.Color.Gray;
 				page.PerformOK();
 			}
 		}
