@@ -257,14 +257,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
     /// <summary>
     /// The target must be one-dimensional with room for all entries from arrayIndex on. For
     /// example, 3 entries fit a length-5 array at index 2 (5 - 2 = 3) but not at index 3. An index
-    /// equal to the length is refused even when the collection is empty.
+    /// equal to the length is accepted when the collection is empty.
     /// </summary>
     private void CheckTargetArray(Array array, int arrayIndex) 
     {
       if (array == null) throw new ArgumentNullException("array");
       if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
       if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-      if (arrayIndex >= array.Length) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+      if (arrayIndex > array.Length) throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
       if (_innerHash.Count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
     }
 
