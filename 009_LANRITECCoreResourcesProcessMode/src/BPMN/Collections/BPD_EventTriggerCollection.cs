@@ -209,10 +209,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
       if (arrayIndex < 0)
         throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex,
                                               "Argument cannot be negative.");
-      // This also rejects an empty array, even when the collection is empty and nothing would be
+      // An index equal to the length is accepted when the collection is empty and nothing is
       // copied.
-      if (arrayIndex >= array.Length)
-        throw new ArgumentException("Argument must be less than array length.",
+      if (arrayIndex > array.Length)
+        throw new ArgumentException("Argument cannot be greater than array length.",
                                     "arrayIndex");
       // Example: 5 entries, array length 8, arrayIndex 4 leaves room for 4, so it throws.
       if (_innerHash.Count > array.Length - arrayIndex)
