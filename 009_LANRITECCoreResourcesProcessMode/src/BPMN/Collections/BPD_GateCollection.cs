@@ -254,10 +254,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 				throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0)
 				throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// An empty collection still needs arrayIndex within the array, so copying into a
-			// zero-length array throws.
-			if (arrayIndex >= array.Length)
-				throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			// An index equal to the length is accepted when there is nothing to copy, so an empty
+			// collection fits a zero-length array.
+			if (arrayIndex > array.Length)
+				throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
 			// Example: 3 gates, array length 5, index 3 leaves 2 slots and throws.
 			if (_innerHash.Count > array.Length - arrayIndex)
 				throw new ArgumentException("Argument section must be large enough for collection.", "array");
