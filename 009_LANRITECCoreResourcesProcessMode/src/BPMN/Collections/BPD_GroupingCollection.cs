@@ -234,8 +234,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
             if (array == null) throw new ArgumentNullException("array");
             if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            // An arrayIndex equal to array.Length is rejected even when the collection is empty.
-            if (arrayIndex >= array.Length) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            // An arrayIndex equal to array.Length is accepted when the collection is empty.
+            if (arrayIndex > array.Length) throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             // The space needed is the item count from arrayIndex onwards. For example, 3 items
             // with arrayIndex 2 need an array length of at least 5.
             if (_innerHash.Count > (array.Length - arrayIndex)) throw new ArgumentException("Argument section must be large enough for collection.", "array");
