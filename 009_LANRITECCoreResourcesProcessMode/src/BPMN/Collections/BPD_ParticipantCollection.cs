@@ -232,10 +232,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 				throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0)
 				throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// This also rejects an empty array even when the collection is empty, because any
-			// index is then >= Length.
-			if (arrayIndex >= array.Length)
-				throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			// An index equal to Length is accepted when there is nothing to copy, so an empty
+			// collection fits an empty array.
+			if (arrayIndex > array.Length)
+				throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
 			// Example: with 5 entries, a 10-element array accepts arrayIndex 0 to 5; at 6 only 4
 			// slots remain and this throws.
 			if (_innerHash.Count > (array.Length - arrayIndex))
