@@ -269,8 +269,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 				throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0)
 				throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			if (arrayIndex >= array.Length)
-				throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			if (arrayIndex > array.Length)
+				throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
 			// Example: 3 entries and an 8-element array allow arrayIndex up to 5; at 6 only 2
 			// slots remain, so this throws.
 			if (_innerHash.Count > (array.Length - arrayIndex))
