@@ -521,10 +521,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 				throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0)
 				throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// The start index must fall inside the array, so even an empty collection cannot be
-			// copied into a zero-length array.
-			if (arrayIndex >= array.Length)
-				throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			// The start index may equal the length when there is nothing to copy, so an empty
+			// collection can be copied into a zero-length array.
+			if (arrayIndex > array.Length)
+				throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
 			// Example: Count 3 into an array of length 5 passes at index 2, where 3 slots remain,
 			// and fails at index 3.
 			if (_innerHash.Count > array.Length - arrayIndex)
