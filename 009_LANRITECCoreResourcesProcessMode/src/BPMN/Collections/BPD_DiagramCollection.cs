@@ -323,7 +323,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
         /// <summary>
         /// Example: with 4 entries, a 4-slot array and arrayIndex 1, only 3 slots are free, so this
-        /// throws. An empty array is always rejected because arrayIndex &gt;= 0 = Length.
+        /// throws. An empty collection fits an empty array, since arrayIndex may equal Length.
         /// </summary>
         private void CheckTargetArray(Array array, int arrayIndex)
         {
@@ -333,8 +333,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
                 throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            if (arrayIndex >= array.Length)
-                throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (arrayIndex > array.Length)
+                throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             if (_innerHash.Count > array.Length - arrayIndex)
                 throw new ArgumentException("Argument section must be large enough for collection.", "array");
         }
