@@ -701,8 +701,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
 		/// <summary>
 		/// Example: an array of length 5 with index 3 leaves room for 2, so a collection of 3
-		/// entries is rejected. Index 0 on an empty array is always rejected, even when the
-		/// collection is empty.
+		/// entries is rejected. Index 0 on an empty array is accepted when the collection is
+		/// empty.
 		/// </summary>
 		private void CheckTargetArray(Array array, int arrayIndex)			
 		{
@@ -713,8 +713,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 			if (arrayIndex < 0)
 				throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex,
 					"Argument cannot be negative.");
-			if (arrayIndex >= array.Length)
-				throw new ArgumentException("Argument must be less than array length.",
+			if (arrayIndex > array.Length)
+				throw new ArgumentException("Argument cannot be greater than array length.",
 					"arrayIndex");
 			if (_innerHash.Count > array.Length - arrayIndex)
 				throw new ArgumentException("Argument section must be large enough for collection.",
