@@ -286,8 +286,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
         /// <summary>
         /// Example: with 3 entries, a 5-slot array and arrayIndex 2, there are 5 - 2 = 3 free
-        /// slots, so the check passes; arrayIndex 3 would fail. The check arrayIndex &gt;= Length
-        /// also rejects an empty array even when the collection is empty.
+        /// slots, so the check passes; arrayIndex 3 would fail. An arrayIndex equal to Length is
+        /// accepted when the collection is empty, so an empty array fits.
         /// </summary>
         private void CheckTargetArray(Array array, int arrayIndex)
         {
@@ -297,8 +297,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
                 throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            if (arrayIndex >= array.Length)
-                throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (arrayIndex > array.Length)
+                throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             if (_innerHash.Count > array.Length - arrayIndex)
                 throw new ArgumentException("Argument section must be large enough for collection.", "array");
         }
