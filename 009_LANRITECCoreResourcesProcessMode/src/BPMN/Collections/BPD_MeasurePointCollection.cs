@@ -734,11 +734,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
             {
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
             }
-            // Even an empty collection fails on an empty array or an index at the end, since the
-            // start index must be inside the array.
-            if (arrayIndex >= array.Length)
+            // An empty collection fits an empty array or an index at the end, since nothing is
+            // copied.
+            if (arrayIndex > array.Length)
             {
-                throw new System.ArgumentException("Argument must be less than array length.", "arrayIndex");
+                throw new System.ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             }
             if (_innerHash.Count > array.Length - arrayIndex)
             {
