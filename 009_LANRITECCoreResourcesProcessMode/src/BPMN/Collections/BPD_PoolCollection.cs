@@ -286,8 +286,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		public virtual stringBPD_GroupingEntry[] ToArray()
 		{
 			stringBPD_GroupingEntry[] array = new stringBPD_GroupingEntry[_count];
-			// CheckTargetArray rejects an arrayIndex equal to the array length, and a zero-length
-			// array always hits that check, so an empty collection skips the copy.
+			// An empty collection has nothing to copy and skips the copy.
 			if (_count > 0) CopyTo(array, 0); return array;
 		}
 
@@ -311,9 +310,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 			if (array == null) throw new ArgumentNullException("array");
 			if (array.Rank > 1) throw new ArgumentException("Argument cannot be multidimensional.", "array");
 			if (arrayIndex < 0) throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-			// This check holds even when the collection is empty, so copying into a zero-length
-			// array always throws.
-			if (arrayIndex >= array.Length) throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+			if (arrayIndex > array.Length) throw new ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
 			if (_count > array.Length - arrayIndex) throw new ArgumentException("Argument section must be large enough for collection.", "array");
 		}
 
