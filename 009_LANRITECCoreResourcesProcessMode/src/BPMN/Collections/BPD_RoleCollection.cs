@@ -328,8 +328,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
         
         /// <summary>
         /// The target range must hold every entry. Example: with Count 3 and Length 5, arrayIndex 2
-        /// passes (3 &lt;= 3) and arrayIndex 3 throws. An arrayIndex equal to Length is rejected
-        /// even when the collection is empty.
+        /// passes (3 &lt;= 3) and arrayIndex 3 throws. An arrayIndex equal to Length is accepted
+        /// when the collection is empty.
         /// </summary>
         private void CheckTargetArray(System.Array array, int arrayIndex) {
             if ((array == null)) {
@@ -341,8 +341,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
             if ((arrayIndex < 0)) {
                 throw new System.ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
             }
-            if ((arrayIndex >= array.Length)) {
-                throw new System.ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if ((arrayIndex > array.Length)) {
+                throw new System.ArgumentException("Argument cannot be greater than array length.", "arrayIndex");
             }
             if ((this._innerHash.Count > (array.Length - arrayIndex))) {
                 throw new System.ArgumentException("Argument section must be large enough for collection.", "array");
