@@ -222,7 +222,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
         public void CopyTo( stringBPD_RuleEntry[] array, int arrayIndex )
         {
-            _innerHash.CopyTo( array, arrayIndex );
+            foreach ( stringBPD_RuleEntry entry in this )
+            {
+                array[ arrayIndex++ ] = entry;
+            }
         }
 
         void ICollection.CopyTo( Array array, int arrayIndex )
@@ -276,8 +279,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 
         /// <summary>
         /// Example: Count 3, array length 5, arrayIndex 2 passes because 5 - 2 = 3, while
-        /// arrayIndex 3 fails. Because arrayIndex must be below the length, a zero-length array is
-        /// rejected even when the collection is empty.
+        /// arrayIndex 3 fails. An index equal to the length is accepted when there is nothing to
+        /// copy, so an empty collection fits a zero-length array.
         /// </summary>
         private void CheckTargetArray( Array array, int arrayIndex )
         {
@@ -296,9 +299,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
                 throw new ArgumentOutOfRangeException( "arrayIndex", arrayIndex, "Argument cannot be negative." );
             }
 
-            if ( arrayIndex >= array.Length )
+            if ( arrayIndex > array.Length )
             {
-                throw new ArgumentException( "Argument must be less than array length.", "arrayIndex" );
+                throw new ArgumentException( "Argument cannot be greater than array length.", "arrayIndex" );
             }
 
             if ( _innerHash.Count > ( array.Length - arrayIndex ) )
