@@ -381,12 +381,13 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 		
 		public void CopyTo( stringOutputSetEntry[] array, int arrayIndex )
 		{
-			_innerHash.CopyTo( (Array)array, arrayIndex );
+			foreach ( DictionaryEntry entry in _innerHash )
+				array[arrayIndex++] = entry;
 		}
 	
 		/// <summary>
 		/// Example: 3 entries fit a 5-element array from index 2 (3 ≤ 5 − 2) but not from index 3.
-		/// An empty array always fails the index check, even when the collection is empty.
+		/// An empty collection also fits an empty array at index 0.
 		/// </summary>
 		private void CheckTargetArray( Array array, int arrayIndex )
 		{
@@ -396,8 +397,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Collections
 				throw new System.ArgumentException( "Argument cannot be multidimensional.", "array" );
 			else if ( arrayIndex < 0 )
 				throw new System.ArgumentOutOfRangeException( "arrayIndex", (object)arrayIndex, "Argument cannot be negative." );
-			else if ( !( arrayIndex < array.Length ) )
-				throw new System.ArgumentException( "Argument must be less than array length.", "arrayIndex" );
+			else if ( !( arrayIndex <= array.Length ) )
+				throw new System.ArgumentException( "Argument cannot be greater than array length.", "arrayIndex" );
 			else if ( _innerHash.Count > (array.Length - arrayIndex) )
 				throw new System.ArgumentException( "Argument section must be large enough for collection.", "array" );
 		}
