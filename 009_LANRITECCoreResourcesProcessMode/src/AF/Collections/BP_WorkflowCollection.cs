@@ -527,10 +527,9 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
       if (arrayIndex < 0)
         throw new ArgumentOutOfRangeException(
           "arrayIndex", arrayIndex, "Argument cannot be negative.");
-      // This check also rejects an empty array, even when the collection is empty.
-      if (arrayIndex >= array.Length)
+      if (arrayIndex > array.Length)
         throw new ArgumentException(
-          "Argument must be less than array length.", "arrayIndex");
+          "Argument cannot exceed array length.", "arrayIndex");
       if (_innerHash.Count > array.Length - arrayIndex)
         throw new ArgumentException(
           "Argument section must be large enough for collection.", "array");
