@@ -350,10 +350,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
                 throw new ArgumentException("Argument cannot be multidimensional.", "array");
             if (arrayIndex < 0)
                 throw new ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
-            // An empty collection still needs an index inside the array, so copying into an empty
-            // array throws.
-            if (arrayIndex >= array.Length)
-                throw new ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if (arrayIndex > array.Length)
+                throw new ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             // For example, with 5 entries, array length 8 and index 4, only 4 slots remain, so
             // this throws.
             if (this._innerHash.Count > array.Length - arrayIndex)
