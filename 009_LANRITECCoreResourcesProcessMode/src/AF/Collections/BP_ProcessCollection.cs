@@ -342,8 +342,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
         }
 
         /// <summary>
-        /// Example: with 3 entries and an array of length 5, index 2 passes and index 3 throws. An
-        /// index equal to the length throws even when the collection is empty.
+        /// Example: with 3 entries and an array of length 5, index 2 passes and index 3 throws.
         /// </summary>
         private void CheckTargetArray(System.Array array, int arrayIndex) {
             if ((array == null)) {
@@ -355,8 +354,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections {
             if ((arrayIndex < 0)) {
                 throw new System.ArgumentOutOfRangeException("arrayIndex", arrayIndex, "Argument cannot be negative.");
             }
-            if ((arrayIndex >= array.Length)) {
-                throw new System.ArgumentException("Argument must be less than array length.", "arrayIndex");
+            if ((arrayIndex > array.Length)) {
+                throw new System.ArgumentException("Argument cannot exceed array length.", "arrayIndex");
             }
             if ((_innerHash.Count > (array.Length - arrayIndex))) {
                 throw new System.ArgumentException("Argument section must be large enough for collection.", "array");
