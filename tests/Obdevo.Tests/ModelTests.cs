@@ -245,6 +245,24 @@ namespace Obdevo.Tests
 			Assert.Same(m.Check, m.Tree.FindOneByID(m.Check.ID));
 		}
 
+		/// <summary>
+		/// A paste redone after its undo joins the flows of its copy to that copy's own objects.
+		/// </summary>
+		[Fact]
+		public void RedonePasteJoinsItsFlowsToItsOwnCopies()
+		{
+			Sample m = new Sample();
+			BP_ClipboardSection section = BP_ClipboardSection.CreateFromClipboardData(new BP_ClipboardSection(new ArrayList { m.Lane1 }).CreateClipboardData());
+			BPD_PasteSectionTransaction paste = new BPD_PasteSectionTransaction("paste", m.Tree, m.Pool, section, m.Diagram);
+			Assert.True(paste.Do());
+			UndoStackUtility.Instance.Undo(new Only(paste));
+			UndoStackUtility.Instance.Redo(new Only(paste));
+			BPObject copy = section.GetCopiedRootItems().Single();
+			BPD_Connection[] flows = ((ICollection)copy.Children.Values).Cast<BPObject>().SelectMany(o => ((ICollection)o.Children.Values).OfType<BPD_Connection>()).ToArray();
+			Assert.NotEmpty(flows);
+			Assert.All(flows, f => Assert.Same(copy, f.Source.Parent));
+		}
+
 		[Fact]
 		public void MalformedModelFileGivesTheReadError()
 		{
