@@ -44,6 +44,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 				fNewObject=new BPD_Artifact(fTree as BPMNTree,"");
 				if (fid==null)fNewObject.ID=fNewObject.UniqueID();
 				else fNewObject.ID=fid;
+				if (fName!="") fNewObject.Name=fName;
 			}
 
             // Set on every run, outside the creation block, so each redo yields a data object
