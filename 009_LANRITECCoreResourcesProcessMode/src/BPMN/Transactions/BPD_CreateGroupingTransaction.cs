@@ -60,6 +60,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
         fNewObject.ArtifactType = BPD_Artifact.ArtifactKind.Group;
 
         fNewObject.Name = fNewObject.DefaultName();
+        if (fName != "")
+          fNewObject.Name = fName;
       }
 
       fNewObject.SetParentEx(fParent);
