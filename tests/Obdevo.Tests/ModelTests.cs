@@ -205,6 +205,31 @@ namespace Obdevo.Tests
 			Assert.Equal(flows, m.Tree.BPMN_Connections.Count);
 			stack.Redo(new Only(delete));
 			Assert.Null(m.Tree.FindOneByID(m.Ship.ID));
+
+			// A diagram made again by redo keeps its ID.
+			BPD_CreateDiagramTransaction diagram = new BPD_CreateDiagramTransaction("diagram", m.Tree, m.Tree.BPMNRoot, "Returns", "tester", "", true, m.Tree.BPMNRoot);
+			string id = m.Do(diagram).ID;
+			stack.Undo(new Only(diagram));
+			stack.Redo(new Only(diagram));
+			Assert.Same(diagram.TargetObject, m.Tree.FindOneByID(id));
+		}
+
+		/// <summary>
+		/// A deleted measure point hands its diagrams to its parent; undo takes them back.
+		/// </summary>
+		[Fact]
+		public void DeletedMeasurePointTakesBackItsDiagramsOnUndo()
+		{
+			Sample m = new Sample();
+			BPD_MeasurePoint outer = (BPD_MeasurePoint)m.Do(new BPD_CreateMeasurePointTransaction("mp", m.Tree, m.Tree.BPMNRoot, "Outer", m.Tree.BPMNRoot));
+			BPD_MeasurePoint inner = (BPD_MeasurePoint)m.Do(new BPD_CreateMeasurePointTransaction("mp", m.Tree, outer, "Inner", m.Tree.BPMNRoot));
+			BPObject returns = m.Do(new BPD_CreateDiagramTransaction("diagram", m.Tree, inner, "Returns", "tester", "", true, m.Tree.BPMNRoot));
+			BPD_DeleteMeasurePointTransaction delete = new BPD_DeleteMeasurePointTransaction("delete", m.Tree, inner, m.Tree.BPMNRoot);
+			Assert.True(delete.Do());
+			Assert.Same(outer, returns.Parent);
+			UndoStackUtility.Instance.Undo(new Only(delete));
+			Assert.Same(inner, returns.Parent);
+			Assert.Equal(new[] { "Inner" }, Sample.Names(outer));
 		}
 
 		/// <summary>
