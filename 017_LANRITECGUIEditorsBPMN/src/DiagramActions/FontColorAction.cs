@@ -19,7 +19,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 		
 		public override void Run ()
 		{
-			Run (Color.Black);
+			Run (SelectedColor);
 		}
 		
 		public void Run(Color fontColor)
