@@ -96,7 +96,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 						// Keeps the text around the first R element and leaves {0:d}..{3:d} for
 						// String.Format below. With no R element the text comes back unchanged and
 						// no bounds are written.
-						format = BoundsSetRegex.Replace(pers, BoundsSetReplaceFormat);
+						format = BoundsSetRegex.Replace(pers.Replace("{", "{{").Replace("}", "}}"), BoundsSetReplaceFormat);
 					}
 					catch {; }
 				}
@@ -166,7 +166,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				{
 					try
 					{
-						format = LabelVisibleSetRegex.Replace(pers, LabelVisibleSetReplaceFormat);
+						format = LabelVisibleSetRegex.Replace(pers.Replace("{", "{{").Replace("}", "}}"), LabelVisibleSetReplaceFormat);
 					}
 					catch {; }
 				}
