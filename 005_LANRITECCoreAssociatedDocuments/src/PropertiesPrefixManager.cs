@@ -110,6 +110,8 @@ namespace LANRITEC.Core.AssociatedDocuments
       List<KeyValuePair<string, string>> names = new List<KeyValuePair<string, string>>();
       foreach (IAssociatedDocumentsAdapter docAda in adapters)
       {
+        if (docAda == null)
+          continue;
         // Each adapter is reloaded from its stored property, so unsaved changes are replaced by
         // the saved list before names are read.
         docAda.Load();
