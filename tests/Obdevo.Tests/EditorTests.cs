@@ -73,6 +73,14 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void TheSchemeEditorDisposedLeavesTheSharedDefaultFontUsable()
+		{
+			GuiWorkbench.EnsureOpen();
+			new SchemeEditor(null).Dispose();
+			Assert.True(TextRenderer.MeasureText("Pool", Control.DefaultFont).Width > 0);
+		}
+
+		[Fact]
 		public void AnExpressionOpensAsTextAndIsSavedBack()
 		{
 			EditorCase.ExpressionText();

@@ -90,6 +90,26 @@ namespace Obdevo.Tests
 		}
 	
 		[Fact]
+		public void AFractionalLimitTheFiltersDialogAcceptsIsSavedWhole()
+		{
+			int limit = LogViewSettings.LogLimit;
+			using (LogFilters dialog = new LogFilters())
+			{
+				try
+				{
+					dialog.LoadFromLogSettings();
+					dialog.Controls["textBoxLimit"].Text = 5.5m.ToString();
+					dialog.SaveToLogSettings();
+					Assert.Equal(5, LogViewSettings.LogLimit);
+				}
+				finally
+				{
+					LogViewSettings.LogLimit = limit;
+				}
+			}
+		}
+
+		[Fact]
 		public void LogViewAddsTheLiveEntriesItsFiltersLetThrough()
 		{
 			bool errors = LogViewSettings.ShowErrors;
