@@ -117,6 +117,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ReplaceAllAfterTwoFindsReplacesEveryMatch()
+		{
+			NavigatorCase.ReplaceAllAfterFinds(root);
+		}
+
+		[Fact]
 		public void ExpiredEvaluationRefusesANewFileInAFullFolder()
 		{
 			NavigatorCase.TrialGate(root);
@@ -795,6 +801,31 @@ namespace Obdevo.Tests
 			Assert.Equal(new object[] { editor.GetDrawingAdapter(m.Ship) }, editor.SelectionAdapters);
 		}
 
+		/// <summary>
+		/// Replace on the diagram: "order" found twice, then Replace All with "item" renames both tasks.
+		/// </summary>
+		public static void ReplaceAllAfterFinds(string root)
+		{
+			Model m = NewModel(root, "Omicron");
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			LANRITEC.GUI.Actions.IAction replace = ((LANRITEC.GUI.Actions.ActionBars)Navigator.ViewSite.ActionBars).GetGlobalActionHandler("replace");
+			using (new ModalAnswer(delegate(Form form)
+			{
+				if (!(form is LANRITEC.GUI.Views.Navigator.BPMN.Actions.Search))
+					return false;
+				ControlNamed(form, "textSearch").Text = "order";
+				((Button)ControlNamed(form, "buttonFind")).PerformClick();
+				((Button)ControlNamed(form, "buttonFind")).PerformClick();
+				ControlNamed(form, "textBoxReplace").Text = "item";
+				((Button)ControlNamed(form, "buttonReplaceAll")).PerformClick();
+				form.Close();
+				return true;
+			}))
+				replace.Run();
+			Assert.Equal("Receive item", m.Receive.Name);
+			Assert.Equal("Ship item", m.Ship.Name);
+		}
+
 		public static void TrialGate(string root)
 		{
 			string state = LANRITEC.Core.Runtime.Impl.InternalPlatform.GetStateLocation(true).Append("ResourcesPlugin_COMMERCIAL.evaluation").ToOSString();
@@ -829,7 +860,7 @@ namespace Obdevo.Tests
 		public static void CallTree(string root)
 		{
 			Model m = NewModel(root, "Zeta");
-			LinkedSubProcess(m);
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = LinkedSubProcess(m);
 
 			LANRITEC.GUI.IWorkbenchLayout layout = GuiWorkbench.Layout;
 			layout.ShowView("LANRITEC.GUI.Views.CallTree.CallTreeView");
@@ -838,6 +869,16 @@ namespace Obdevo.Tests
 			TreeView calls = (TreeView)ControlNamed(layout.GetView("LANRITEC.GUI.Views.CallTree.CallTreeView").Control, "treeView1");
 			Assert.Equal(m.Diagram.Name, calls.Nodes[0].Text);
 			Assert.Equal("[Pack] Packing", calls.Nodes[0].Nodes[0].Text);
+
+			// A sub-process of "Packing" linked back to the first diagram: the tree ends at the call back.
+			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess back = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess>((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPObject)pack.DiagramRef.Pools[0], "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSubProcess");
+			Navigator.OnValidated(back, new LANRITEC.GUI.Viewers.TextEventArgs("Back"));
+			LinkTo(back, m.Diagram);
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(pack.DiagramRef);
+			Navigator.Viewer.Selection = new LANRITEC.GUI.Viewers.StructuredSelection(m.Diagram);
+			TreeNode callBack = (TreeNode)Assert.Single(calls.Nodes[0].Nodes[0].Nodes);
+			Assert.Equal("[Back] " + m.Diagram.Name, callBack.Text);
+			Assert.Empty(callBack.Nodes);
 		}
 
 		/// <summary>
@@ -900,8 +941,15 @@ namespace Obdevo.Tests
 			Navigator.OnValidated(called, new LANRITEC.GUI.Viewers.TextEventArgs("Packing"));
 			LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess pack = NewChild<LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess>(m.Pool, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.NewSubProcess");
 			Navigator.OnValidated(pack, new LANRITEC.GUI.Viewers.TextEventArgs("Pack"));
+			LinkTo(pack, called);
+			return pack;
+		}
 
-			// Link to diagram: the dialog lists the diagrams of the projects; the second one is chosen.
+		/// <summary>
+		/// Link to diagram: the dialog lists the diagrams of the projects; the given one is chosen.
+		/// </summary>
+		static void LinkTo(LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess sub, LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document.BPD_Diagram called)
+		{
 			using (new ModalAnswer(delegate(Form form)
 			{
 				if (!(form is LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToDiagram))
@@ -911,9 +959,8 @@ namespace Obdevo.Tests
 				((Button)form.AcceptButton).PerformClick();
 				return true;
 			}))
-				RunObjectAction(pack, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToExternalProcessAction");
-			Assert.Same(called, pack.DiagramRef);
-			return pack;
+				RunObjectAction(sub, "LANRITEC.GUI.Views.Navigator.BPMN.Actions.LinkToExternalProcessAction");
+			Assert.Same(called, sub.DiagramRef);
 		}
 	}
 }
