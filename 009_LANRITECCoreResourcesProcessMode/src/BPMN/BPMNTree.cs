@@ -1515,9 +1515,19 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 		/// </summary>
 		public static void ConcordantCollectBPDChildren(ArrayList list, BPD_Base parent, bool bRecurse)
 		{
-			if (parent == null)
+			ConcordantCollectBPDChildren(list, parent, bRecurse, new ArrayList());
+		}
+
+		/// <summary>
+		/// path holds the objects being collected on the way down, so a call back into one of them
+		/// (diagrams that link to each other) is not followed again.
+		/// </summary>
+		private static void ConcordantCollectBPDChildren(ArrayList list, BPD_Base parent, bool bRecurse, ArrayList path)
+		{
+			if (parent == null || path.Contains(parent))
 				return;
 
+			path.Add(parent);
 			ArrayList thisList = parent.VisualObjects;
 			// Each level's whole list is added before any recursion, so siblings come before their
 			// descendants.
@@ -1530,14 +1540,15 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN
 					if (sub != null)
 					{
 						if(sub.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
-							ConcordantCollectBPDChildren(list, sub.DiagramRef, bRecurse);
+							ConcordantCollectBPDChildren(list, sub.DiagramRef, bRecurse, path);
 						else
-							ConcordantCollectBPDChildren(list, sub, bRecurse);
+							ConcordantCollectBPDChildren(list, sub, bRecurse, path);
 					}
 					else
-						ConcordantCollectBPDChildren(list, thisList[i] as BPD_Base, bRecurse);
+						ConcordantCollectBPDChildren(list, thisList[i] as BPD_Base, bRecurse, path);
 				}
 			}
+			path.Remove(parent);
 		}
 
 		/// <summary>
