@@ -109,6 +109,11 @@ namespace LANRITEC.Export.MSProject
 		private Hashtable context;
 
 		/// <summary>
+		/// The called diagrams being exported, from the top diagram down.
+		/// </summary>
+		private ArrayList callPath = new ArrayList();
+
+		/// <summary>
 		/// Class constructor, records the source object
 		/// </summary>
 		/// <param name="source">
@@ -500,13 +505,24 @@ namespace LANRITEC.Export.MSProject
                 // diagram or no parent adapter.
                 if (process != null && process.SubProcessType == BPD_SubProcess.SubProcessTypes.Independent)
                 {
+                    // A call back into a diagram that is being exported on this path (the top
+                    // diagram or a caller) is not followed again, so linked diagrams that call each
+                    // other end.
                     BPD_Diagram diagram = process.DiagramRef;
-                    if (diagram == null) return;
+                    if (diagram == null || diagram == context[DiagramObject] || callPath.Contains(diagram)) return;
 
                     IParentDrawingAdapter p = diagram.GetAdapter(typeof(IDrawingAdapter)) as IParentDrawingAdapter;
                     if (p == null) return;
 
-                    Export(p, ProgressMonitor.SubMonitorFor(monitor, 100));
+                    callPath.Add(diagram);
+                    try
+                    {
+                        Export(p, ProgressMonitor.SubMonitorFor(monitor, 100));
+                    }
+                    finally
+                    {
+                        callPath.Remove(diagram);
+                    }
                     return;
                 }
 
