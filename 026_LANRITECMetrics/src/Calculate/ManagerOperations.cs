@@ -28,6 +28,18 @@ namespace LANRITEC.Metrics.Calculate
 	/// </summary>
 	public class ManagerOperations
 	{
+		/// <summary>
+		/// The diagrams that RefreshMetrics is working on, from the root diagram down.
+		/// </summary>
+		private ArrayList refreshPath = new ArrayList();
+
+		/// <summary>
+		/// The owners and operation types that Execute is running on this thread, from the first
+		/// call down.
+		/// </summary>
+		[ThreadStatic]
+		private static ArrayList executing;
+
 		#region Enums
 		
 		public enum Rates
@@ -205,6 +217,7 @@ namespace LANRITEC.Metrics.Calculate
 
 			if (enu == null) 
 				return;
+			refreshPath.Add(diagram);
 
 			while (enu.MoveNext()) {
 				MetricsManager manager = null;
@@ -245,18 +258,26 @@ namespace LANRITEC.Metrics.Calculate
 			types[0] = typeof (BPD_SubProcess);
 
 			// The recursion completes each subprocess's own diagram sums before this diagram's
-			// sums are taken.
+			// sums are taken. A diagram whose refresh is under way on this path (a call back into
+			// a caller) is not refreshed again, so diagrams that link to each other end.
 			enu = new MultiTypeFilterEnumerator (diagram, types);
 
 			if (enu != null) {
-				while (enu.MoveNext()) {
-					BPD_SubProcess subp = enu.Current as BPD_SubProcess;
+				// The sub-processes are listed before any is refreshed, since a refresh down such a
+				// call back saves values on this diagram's objects.
+				ArrayList subProcesses = new ArrayList();
+				while (enu.MoveNext())
+					subProcesses.Add(enu.Current);
+				foreach (object current in subProcesses) {
+					BPD_SubProcess subp = current as BPD_SubProcess;
 					if (subp != null) {
-						if (subp.SubProcessType == LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Independent)
+						if (subp.SubProcessType == LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess.SubProcessTypes.Independent
+							&& !refreshPath.Contains(subp.DiagramRef))
 							this.RefreshMetrics(subp.DiagramRef);
 					}
 				}
 			}
+			refreshPath.Remove(diagram);
 
 			types = new Type[2];
 			types [0] = typeof (BPD_Swimlane);
@@ -538,10 +559,18 @@ namespace LANRITEC.Metrics.Calculate
 
 		/// <summary>
 		/// Failures are logged rather than rethrown, so a failed step leaves its target values as
-		/// they were and the chain carries on.
+		/// they were and the chain carries on. An operation already running for the same owner
+		/// further up (diagrams that link to each other) is not run again, so the sums end and that
+		/// owner keeps its stored values.
 		/// </summary>
 		public void Execute(PropertyTable table, IOperations operation)
 		{
+			DictionaryEntry running = new DictionaryEntry(table == null ? null : table.Owner, operation == null ? null : operation.GetType());
+			if (executing == null)
+				executing = new ArrayList();
+			if (executing.Contains(running))
+				return;
+			executing.Add(running);
 			try
 			{
 				if (operation != null)
@@ -556,6 +585,10 @@ namespace LANRITEC.Metrics.Calculate
 			catch(Exception e)
 			{
 				MetricsPlugin.Log (new LANRITEC.Core.Runtime.Status (StatusSeverities.IStatus_ERROR, "LANRITEC.Metrics", 0, "Could not calculate data for this entity", e));
+			}
+			finally
+			{
+				executing.Remove(running);
 			}
 		}
 
