@@ -26,6 +26,11 @@ namespace LANRITEC.Analysis.Core.Reports
 		private JobCalculate m_job=null;
 
 		/// <summary>
+		/// The diagrams being reported, from the selected one down through the linked sub-processes.
+		/// </summary>
+		private ArrayList reportPath = new ArrayList();
+
+		/// <summary>
 		/// Fixed report columns
 		/// </summary>
 		public enum Cols
@@ -332,10 +337,14 @@ namespace LANRITEC.Analysis.Core.Reports
 			this.nameSubprocess = subProcess.Name;
 			if (diagram != null)
 			{
+				// A diagram that is being reported on this path (a call back into a caller) is not
+				// reported again, so diagrams that link to each other end.
 				ArrayList visuals = diagram.VisualObjects;
-				if (visuals.Count > 0)
+				if (visuals.Count > 0 && !reportPath.Contains(diagram))
 				{
+					reportPath.Add(diagram);
 					ReportOnPools(visuals);
+					reportPath.Remove(diagram);
 				}
 			}
 			else
@@ -363,7 +372,9 @@ namespace LANRITEC.Analysis.Core.Reports
 				ArrayList visuals = diagram.VisualObjects;
 				if (visuals.Count > 0)
 				{
+					reportPath.Add(diagram);
 					ReportOnPools(visuals);
+					reportPath.Remove(diagram);
 				}
 			}
 		}
@@ -427,7 +438,9 @@ namespace LANRITEC.Analysis.Core.Reports
 				ArrayList visuals = diagram.VisualObjects;
 				if (visuals.Count > 0)
 				{
+					reportPath.Add(diagram);
 					ReportOnPools(visuals);
+					reportPath.Remove(diagram);
 				}
 			}
 			else
