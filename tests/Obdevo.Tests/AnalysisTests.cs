@@ -166,6 +166,9 @@ namespace Obdevo.Tests
 				source.Write(Path.Combine(dir, "prio.categories"), null);
 				new ProjectDefaultFileManager(CategoriesManager.CategoriesFileExtension).SetDefault(project, ModelTests.Sample.AddFile(project, "prio.categories"));
 				ModelTests.Sample m = new ModelTests.Sample();
+				// a sub-process linked back to its own diagram: the report ends at the call back
+				var back = (LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_SubProcess)m.Do(new LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions.BPD_CreateSubProcessTransaction("sub", m.Tree, m.Lane2, "Back", m.Diagram));
+				Assert.True(new LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions.BPD_LinkToExternalProcessTransaction("link", m.Tree, back, m.Diagram, m.Diagram).Do());
 				m.Tree.URI = Path.Combine(dir, "orders.model");
 				Assert.True(m.Tree.Save());
 				IFile file = ModelTests.Sample.AddFile(project, "orders.model");
