@@ -280,8 +280,8 @@ namespace LANRITEC.Metrics.Calculate
 				System.TimeSpan tm = (System.TimeSpan)new FormatedTime()
 					.FromStoredData(table["LANRITEC.Metrics.Properties.Time.UnitTime"].ToString(), null);
 
-				// A zero rate stores the number 0, while other results are stored as strings.
-				if (cd.Costing == 0) table["LANRITEC.Metrics.Properties.Cost.UnitCost.TimeBased"] = 0;
+				// A zero rate or zero hours stores the number 0, while other results are stored as strings.
+				if (cd.Costing == 0 || cd.Hours == 0) table["LANRITEC.Metrics.Properties.Cost.UnitCost.TimeBased"] = 0;
 				else
 				{
 					double k = (tm.TotalSeconds * cd.Costing / (cd.Hours * 3600));
