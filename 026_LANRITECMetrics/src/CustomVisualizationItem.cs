@@ -270,7 +270,7 @@ namespace LANRITEC.Metrics
 							// The bag value is parsed and then written with the invariant culture,
 							// so values saved under one locale load the same under another.
 							wrap.Value						= wrap.FromStoredData(bag[p.Identifier].ToString(), null);															
-							xmlWriter.WriteAttributeString(p.Identifier, wrap.ToStoredData(System.Globalization.CultureInfo.InvariantCulture));
+							xmlWriter.WriteAttributeString(TrimAll(p.WrappedProperty.Identifier), wrap.ToStoredData(System.Globalization.CultureInfo.InvariantCulture));
 						}
 				}
 			}
