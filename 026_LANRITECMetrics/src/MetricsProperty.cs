@@ -78,8 +78,8 @@ namespace LANRITEC.Metrics {
 			if ( enabledAttr != null ) enabled = Convert.ToBoolean(enabledAttr);
 			string typeName = configElement.GetAttribute(attType);
 			// A missing or unresolvable type name leaves the type null; Type.GetType returns null
-			// for either.
-			type = Type.GetType(typeName);
+			// for an unresolvable one.
+			type = (typeName != null) ? Type.GetType(typeName) : null;
 			string group = configElement.GetAttribute(attGroup);
 			string gr   = null;
 			if ( group != null ) {
