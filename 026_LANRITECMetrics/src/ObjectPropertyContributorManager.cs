@@ -304,10 +304,9 @@ namespace LANRITEC.Metrics
 			{
 				// Get a list of class hierarchy interfaces to ensure uniqueness.
 				ArrayList classHierarchyInterfaces = new ArrayList();
-				// GetType on a Type object yields the runtime type of the Type, not the class
-				// itself, so this list holds that type's interfaces.
+				// This list holds the interfaces of the common class itself.
 				if (classSubset.Count != 0)
-					classHierarchyInterfaces = GetInterfaces(classSubset[0].GetType());
+					classHierarchyInterfaces = GetInterfaces((Type) classSubset[0]);
 				
 				// Add all the interfaces that intersect and are not part of a class hierarchy.
 				foreach (Type thisIfaceSubset in interList)
