@@ -76,9 +76,9 @@ namespace LANRITEC.Metrics.Properties.Volume
 				return operation;
 			}
 
-			// Assignments are ignored, so Value always returns the 0 set by the constructor.
 			set
 			{
+				operation = (int)value;
 			}
 		}
 		
@@ -103,9 +103,9 @@ namespace LANRITEC.Metrics.Properties.Volume
 		/// </summary>
 		public override string ToStoredData(CultureInfo cultureInfo)
 		{
-			// This writes the integer, e.g. "0", not the names "multiply" or "divide" that
+			// This writes the name, "multiply" or "divide", that
 			// FromStoredData recognises.
-			return operation.ToString();
+			return ((enumOperation)operation).ToString();
 		}
 	}
 }
