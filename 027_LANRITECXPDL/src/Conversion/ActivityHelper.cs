@@ -169,12 +169,14 @@ namespace LANRITEC.XPDL.Conversion
 		}
 
 		/// <summary>
-		/// Expects act.Performers to be non-null whenever the subprocess has performers.
+		/// Creates act.Performers when the subprocess has performers and it is not yet set.
 		/// </summary>
 		public static void WritePerformers(BPD_SubProcess a, xpdl.Activity act)
 		{
 			if (a.Performers.Count > 0)
 			{
+				if (act.Performers == null)
+					act.Performers = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Performers();
 				foreach(string performer in a.Performers)
 				{
 					xpdl.Performer p;
@@ -189,6 +191,8 @@ namespace LANRITEC.XPDL.Conversion
 		{
 			if (a.Performers.Count > 0)
 			{
+				if (act.Performers == null)
+					act.Performers = new LANRITEC.XPDL.WfMC.Liquid.xpdl.Performers();
 				foreach(string performer in a.Performers)
 				{
 					xpdl.Performer p;
@@ -425,12 +429,12 @@ namespace LANRITEC.XPDL.Conversion
 					IDHelper.Add(act.Id, sub);
 					ParsePerformers(sub, act);
 					// A BlockActivity names its set through BlockId. Otherwise the set is looked
-					// up under the activity's own Id, which is the same id MakeActivitySet writes
-					// for both the block and its set.
+					// up under the block's ActivitySetId, which MakeActivitySet writes with the
+					// same id for both the block and its set.
 					if (act.Activity_Choice.Activity_Choice_Choice.BlockActivity != null)
 						ActivitySetOf(sub, act.Activity_Choice.Activity_Choice_Choice.BlockActivity.BlockId, proc);
 					else
-						ActivitySetOf(sub, act.Id, proc);
+						ActivitySetOf(sub, act.Activity_Choice.Activity_Choice_Choice.BlockActivityA.ActivitySetId, proc);
 				}
 				return null;
 			}
@@ -737,13 +741,13 @@ namespace LANRITEC.XPDL.Conversion
 							act.Status = LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations.Activity_Status.Aborted;
 							break;
 					}
-					// Categories, metrics and IO rules are added only inside the looping branch.
-					if (Preferences.UseCategories)
-						CollectCategories(a, act);
-					if (Preferences.UseMetrics)
-						CollectMetrics(a, act);
-					ComposeIORules(a, act);
 				}
+				// Categories, metrics and IO rules are added for every task, looping or not.
+				if (Preferences.UseCategories)
+					CollectCategories(a, act);
+				if (Preferences.UseMetrics)
+					CollectMetrics(a, act);
+				ComposeIORules(a, act);
 			}
 			catch (Exception)
 			{}	
