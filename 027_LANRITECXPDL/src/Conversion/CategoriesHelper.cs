@@ -79,11 +79,12 @@ namespace LANRITEC.XPDL.Conversion
 				CategorySet[] sets = mngt.CategorySets;
 				if (sets.Length>0)
 				{
-					// Resets the hash of set names, but this loop only writes sets and never fills
-					// it, so AddCategories depends on InitializeCategories having run.
+					// Resets the hash of set names and refills it with each set written below,
+					// mapping every set name to its position.
 					if (categoryHash == null) categoryHash = new System.Collections.Hashtable();  else 	categoryHash.Clear();
 					for (int n=0;n<sets.Length;n++)
 					{
+						categoryHash[sets[n].Name] = n;
 						DumpSet(package, sets[n]);
 						categCount++;
 					}
@@ -144,6 +145,7 @@ namespace LANRITEC.XPDL.Conversion
 			if (categoryHash != null)
 			{
 				CategoriesManager mngt = LANRITEC.Core.Categories.CategoriesManager.GetManager(SelectedObject);
+				if (mngt == null) return;
 				Category[] categ = mngt.GetCategories(entity);
 				if (categ.Length>0)
 				{
