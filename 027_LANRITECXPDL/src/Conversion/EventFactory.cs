@@ -47,6 +47,7 @@ namespace LANRITEC.XPDL.Conversion {
             switch (t.Trigger) {
                 case BPD_EventTrigger.BPD_Triggers.Cancel: res = IntermediateEvent_Trigger.Cancel; break;
                 case BPD_EventTrigger.BPD_Triggers.Compensation: res = IntermediateEvent_Trigger.Compensation; break;
+                case BPD_EventTrigger.BPD_Triggers.Exception: res = IntermediateEvent_Trigger.Error; break;
                 case BPD_EventTrigger.BPD_Triggers.Link: res = IntermediateEvent_Trigger.Link; break;
                 case BPD_EventTrigger.BPD_Triggers.Message: res = IntermediateEvent_Trigger.Message; break;
                 case BPD_EventTrigger.BPD_Triggers.Multiple: res = IntermediateEvent_Trigger.Multiple; break;
