@@ -135,7 +135,7 @@ namespace LANRITEC.XPDL.Conversion
 
 		/// <summary>
 		/// Writes only the tool id and page for a connection. No points are written, and the page
-		/// here is the connection's own id, not its diagram's.
+		/// is the parent diagram's id.
 		/// </summary>
 		public static void  Graphics(XPDL.WfMC.Liquid.xpdl.Transition t, BPD_Connection theConnection)
 		{
@@ -146,7 +146,7 @@ namespace LANRITEC.XPDL.Conversion
 			t.ConnectorGraphicsInfos = new XPDL.WfMC.Liquid.xpdl.ConnectorGraphicsInfos();
 			XPDL.WfMC.Liquid.xpdl.ConnectorGraphicsInfo i = t.ConnectorGraphicsInfos.ConnectorGraphicsInfo.Add();
 			i.ToolId ="Obdevo";
-			i.Page = IDHelper.Id(theConnection);
+			i.Page = IDHelper.Id(theConnection.ParentDiagram);
 		}
 
 		/// <summary>
