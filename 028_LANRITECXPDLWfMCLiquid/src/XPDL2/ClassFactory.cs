@@ -148,9 +148,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.XPDL2
       if(LiquidTechnologies.LtXmlLib5.ClassFactoryBase.GetElementType(xmlParent) 
         == "")
       {
-        // The qualified Name is used here, not LocalName. A prefixed tag such as "x:Package" would
-        // compare as "x:Package" and match no branch below.
-        sElementName = xmlParent.Name;
+        // LocalName is used here, not the qualified Name. A prefixed tag such as "x:Package"
+        // therefore compares as "Package" below.
+        sElementName = xmlParent.LocalName;
         // The namespace URI, not the prefix, decides which schema version is meant. Documents may
         // therefore use any prefix, or a default namespace, for either schema.
         sNamespaceUri = xmlParent.NamespaceURI;
