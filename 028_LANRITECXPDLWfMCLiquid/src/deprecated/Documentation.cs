@@ -399,7 +399,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         EnumerationValue b = new EnumerationValue(_elementName);
         // Child parsing starts at the first element under the child's first node, which skips over
         // leading text or whitespace nodes.
-        XmlObjectBase.FromXml(b.GetBase(), xmlChild, XmlObjectBase.FindFirstSliblingElement((XmlElement)xmlChild.FirstChild), context);
+        XmlObjectBase.FromXml(b.GetBase(), xmlChild, XmlObjectBase.FindFirstSliblingElement(xmlChild.FirstChild), context);
         base.Add(b);
       }
     }
