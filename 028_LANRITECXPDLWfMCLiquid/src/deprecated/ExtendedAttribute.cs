@@ -235,7 +235,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
           break;
 
         ExtendedAttribute b = new ExtendedAttribute(_elementName);
-        XmlObjectBase.FromXml(b.GetBase(), xmlChild, XmlObjectBase.FindFirstSliblingElement((XmlElement)xmlChild.FirstChild), context);
+        XmlObjectBase.FromXml(b.GetBase(), xmlChild, XmlObjectBase.FindFirstSliblingElement(xmlChild.FirstChild), context);
         base.Add(b);
       }
     }
