@@ -54,7 +54,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		private	static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo;
 		static	AnyElementContainer() {  
 			// Null text property: character content of this element is not bound.
-			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.UnGrouped, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Unknown, "No", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, "No", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 			// Child elements bind through the AnyElement property and foreign attributes through
 			// AnyAttributes, both by name. These strings must match the property names.
 			LiquidTechnologies.LtXmlLib5.ElementInfo[] einfo = { new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(AnyElementContainer).GetProperty("AnyElement")) }; ms_elementInfo = einfo; LiquidTechnologies.LtXmlLib5.AttributeInfo[] ainfo = { new LiquidTechnologies.LtXmlLib5.AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(AnyElementContainer).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) }; ms_attributeInfo = ainfo; }
