@@ -323,7 +323,7 @@ protected bool m_Correlation;
       ,"DataField"//XML Element Name
       ,"http://www.wfmc.org/2004/XPDL2.0alpha"////Namespace           
       ,null////Property 
-      ,true //element has simple content (elementText)
+      ,false //element does not have simple content (elementText)
       ,false //arrayMode
     );  
   /// <summary>
