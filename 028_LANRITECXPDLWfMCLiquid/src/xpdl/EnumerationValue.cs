@@ -89,7 +89,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// here; only the collapse rule applies to Name on read.
 		/// </summary>
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] 
-		{ new AttributeInfoPrimitive("Name", "", typeof(EnumerationValue).GetProperty("Name"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "",	-1), null),			 new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EnumerationValue).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };
+		{ new AttributeInfoPrimitive("Name", "", typeof(EnumerationValue).GetProperty("Name"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "",	-1), null),			 new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EnumerationValue).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };
 		#endregion
 	}
 	/// <summary>
