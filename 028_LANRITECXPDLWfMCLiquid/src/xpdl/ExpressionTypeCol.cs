@@ -46,7 +46,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 			ExpressionTypeCol c = new ExpressionTypeCol(_elementName, _targetNamespace, _minOccurs, _maxOccurs);
 			foreach (ExpressionType o in _coll) {
 				// Add renames each clone to this collection's element name.
-				c.Add(o.Clone());
+				c.Add((ExpressionType)o.Clone());
 			}
 			
 			return c;
