@@ -139,7 +139,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		// -----------------------------------------------------------------
 		static MyRole()
 		{
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Nothing, XmlElementType.Nothing, "MyRole", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "MyRole", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 
 			
