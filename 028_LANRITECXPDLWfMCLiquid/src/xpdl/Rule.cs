@@ -186,7 +186,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       get { return ms_attributeInfo;}
     }
 
-    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.NONE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"Rule", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.SEQUENCE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"Rule", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
     /// <summary>
     /// Expression is the mandatory first child and the extension elements come after it.
