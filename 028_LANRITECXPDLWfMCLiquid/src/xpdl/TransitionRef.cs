@@ -151,8 +151,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		}
 
 		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-					LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Plain, 
-					LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal,  
+					LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, 
+					LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element,  
 					"TransitionRef", 
 					"http://www.wfmc.org/2004/XPDL2.0alpha", 
 					null, 
@@ -174,12 +174,12 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		private static AttributeInfo[] ms_attributeInfo = 
 		{
 			new AttributeInfoPrimitive(
-				"Id", "", typeof(TransitionRef).GetProperty("Id"),ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, 
+				"Id", "", typeof(TransitionRef).GetProperty("Id"),ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, 
 				new PrimitiveRestrictions("", -1,-1, "","","","",-1), null),				
 				new AttributeInfoPrimitive(
 				"Name", "", typeof(TransitionRef).GetProperty("Name"),
 				typeof(TransitionRef).GetProperty("IsValidName"),
-				ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, 
+				ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, 
 				new PrimitiveRestrictions("", -1,-1, "","","","",-1), null),
 			new AttributeInfoAny("Any","http://www.wfmc.org/2004/XPDL2.0alpha",
 			typeof(TransitionRef).GetProperty("AnyAttributes"),true,"##other","http://www.wfmc.org/2004/XPDL2.0alpha",null)
