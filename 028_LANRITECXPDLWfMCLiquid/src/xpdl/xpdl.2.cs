@@ -219,7 +219,7 @@ get {return (TransitionRestriction)(_coll[index]);}
 public override object Clone() {
 TransitionRestrictionCol newColl = new TransitionRestrictionCol(_elementName, _targetNamespace, _minOccurs, _maxOccurs); 
 // Items are deep copies, so the new collection shares no TransitionRestriction with this one.
-foreach(TransitionRestriction obj in _coll) newColl.Add(((XmlObjectBase)obj).Clone());
+foreach(TransitionRestriction obj in _coll) newColl.Add((TransitionRestriction)((XmlObjectBase)obj).Clone());
 return newColl;
 }
 protected override void ToXml(LiquidTechnologies.LtXmlLib5.XmlWriter xmlOut, bool bRegisterNamespaces, string namespaceUri, XmlSerializationContext context, bool isOptionalChoice) {
