@@ -11,6 +11,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.SupportingTypes;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Impl.Workspace.Transactions;
 using LANRITEC.Core.Resources.Workspace;
@@ -198,6 +199,10 @@ namespace Obdevo.Tests
 		{
 			Start();
 			ModelTests.Sample m = new ModelTests.Sample();
+			// An intermediate event with an exception trigger and a performer of a task are written too.
+			BPD_IntermediateEvent failed = (BPD_IntermediateEvent)m.Do(new BPD_CreateIntermediateEventTransaction("event", m.Tree, m.Lane2, "Failed", m.Diagram));
+			Assert.True(new BPD_CreateEventTriggerTransaction("trigger", m.Tree, failed, "Trigger ", BPD_EventTrigger.BPD_Triggers.Exception, "666", "0", m.Diagram).Do());
+			m.Check.Performers.Add("clerk");
 			// Exported as from the editor's action: with the diagram open, its shapes give the graphics.
 			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
 			try
@@ -214,6 +219,9 @@ namespace Obdevo.Tests
 				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
 
+			string written = File.ReadAllText(file);
+			Assert.Contains("<xpdl:IntermediateEvent Trigger=\"Error\"", written);
+			Assert.Contains("<xpdl:Performer>clerk</xpdl:Performer>", written);
 			BPD_Diagram back = Import(new BPMNTree(), file, false, "Converted from XPDL 2.0");
 			Assert.Equal("Orders", back.Name);
 			BPD_Pool pool = All<BPD_Pool>(back).Single();
@@ -226,6 +234,7 @@ namespace Obdevo.Tests
 			BPD_Swimlane store = All<BPD_Swimlane>(pool).Single(l => l.Name == "Store");
 			Assert.Equal(new[] { "Ship" }, Names<BPD_Task>(store));
 			Assert.Equal(new[] { "Done" }, Names<BPD_EndEvent>(store));
+			Assert.Equal(new[] { "Failed" }, Names<BPD_IntermediateEvent>(store));
 			Assert.Equal(Links<BPD_SequenceFlow>(m.Diagram), Links<BPD_SequenceFlow>(back));
 			Assert.Equal(5, Links<BPD_SequenceFlow>(back).Length);
 		}
