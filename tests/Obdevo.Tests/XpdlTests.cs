@@ -119,6 +119,10 @@ namespace Obdevo.Tests
 			Assert.Equal("manager", request.Activities.Activity[1].Performer);
 			Assert.Equal("r2", request.Transitions.Transition[0].To);
 			Assert.Null(package.WorkflowProcesses.WorkflowProcess[1].Transitions);
+			// An extended attribute whose content starts with white space is read with its element.
+			deprecated.ExtendedAttributes extended = new deprecated.ExtendedAttributes();
+			extended.FromXml("<ExtendedAttributes xmlns=\"http://www.wfmc.org/2002/XPDL1.0\"><ExtendedAttribute Name=\"Reviewer\">\n\t<Note xmlns=\"urn:example:ext\">kept</Note>\n</ExtendedAttribute></ExtendedAttributes>");
+			Assert.Equal("kept", extended.ExtendedAttribute[0].AnyElement[0].Text);
 
 			string file = Temp();
 			package.ToXmlFile(file);
