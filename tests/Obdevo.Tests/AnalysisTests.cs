@@ -24,7 +24,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The analysis reports (004): .xls workbooks written through the xlsgen stand-in and read
+	/// The analysis reports (LANRITEC.Analysis): .xls workbooks written through the xlsgen stand-in and read
 	/// back, and the in-app analysis editor.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

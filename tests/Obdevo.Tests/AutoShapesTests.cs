@@ -30,7 +30,7 @@ using Decoder = LANRITEC.Import.ExcelAutoShapes.Conversion.Decoder;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The Excel AutoShapes import (024) on the Excel stand-in: a workbook the test writes becomes a diagram under a
+	/// The Excel AutoShapes import (LANRITEC.Import.ExcelAutoShapes) on the Excel stand-in: a workbook the test writes becomes a diagram under a
 	/// measure point, as the import action runs it; the strategy editor's table decides the types.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

@@ -33,7 +33,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The categories GUI (016) on the started workbench: the Categories menu of a task in the
+	/// The categories GUI (LANRITEC.GUI.Categories) on the started workbench: the Categories menu of a task in the
 	/// diagram editor, the label decorator, the categories editor.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

@@ -26,8 +26,8 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The core data plug-ins on a project of the running platform: categories (006), associated
-	/// documents (005) and the organisation structure (008).
+	/// The core data plug-ins on a project of the running platform: categories (LANRITEC.Core.Categories), associated
+	/// documents (LANRITEC.Core.AssociatedDocuments) and the organisation structure (LANRITEC.Core.OrgStructure).
 	/// </summary>
 	[Collection(TestPlatform.Collection)]
 	public class CoreDataTests : IDisposable

@@ -35,7 +35,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// Version control (011, 021) with Debian's cvs client against a pserver the test serves on
+	/// Version control (LANRITEC.Core.VersionControl, LANRITEC.GUI.VersionControl) with Debian's cvs client against a pserver the test serves on
 	/// 127.0.0.1 (CvsServer): share, check out, commit, update with its conflicts, log, the model
 	/// merge, the repository view, the decorator and the trial; the parser on the client's lines.
 	/// </summary>

@@ -45,7 +45,7 @@ namespace Obdevo.Tests
 	}
 
 	/// <summary>
-	/// The BPMN diagram control (002) on its stand-in engine, driven as the editor drives it.
+	/// The BPMN diagram control (LANRITEC.GUI.Controls.BPMN) on its stand-in engine, driven as the editor drives it.
 	/// In the platform's collection: run beside the workbench tests, its forms on another thread
 	/// crashed the test host now and then (Mono's Windows Forms keeps one thread).
 	/// </summary>

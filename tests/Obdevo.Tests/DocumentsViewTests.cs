@@ -21,7 +21,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The Documents view (015) on the started workbench: the documents of the object selected in
+	/// The Documents view (LANRITEC.GUI.AssociatedDocuments) on the started workbench: the documents of the object selected in
 	/// the diagram editor, changed through the view's actions.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

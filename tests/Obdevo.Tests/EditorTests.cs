@@ -34,7 +34,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The BPMN diagram editor (017) on the started platform and workbench.
+	/// The BPMN diagram editor (LANRITEC.GUI.Editors.BPMN) on the started platform and workbench.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]
 	public class EditorTests : IDisposable

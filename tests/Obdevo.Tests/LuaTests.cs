@@ -28,7 +28,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// Lua scripting (025) on the started platform: scripts run through LuaScript on NLua, the Lua editor's run
+	/// Lua scripting (LANRITEC.Lua) on the started platform: scripts run through LuaScript on NLua, the Lua editor's run
 	/// and stop, the startup script of the preferences.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

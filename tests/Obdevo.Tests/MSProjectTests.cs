@@ -22,7 +22,7 @@ using Xunit;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The MS Project export (013) into the Microsoft Project stand-in.
+	/// The MS Project export (LANRITEC.Export.MSProject) into the Microsoft Project stand-in.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]
 	public class MSProjectTests

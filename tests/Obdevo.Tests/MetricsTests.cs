@@ -19,7 +19,7 @@ using Xunit;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The metrics plug-in (026): the calculations on a small diagram, the Metrics Inspector and
+	/// The metrics plug-in (LANRITEC.Metrics): the calculations on a small diagram, the Metrics Inspector and
 	/// the metrics dialog, with the metrics declared in its manifest.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

@@ -25,7 +25,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The process model plug-in (009) with the platform started on build/Plugins: .model files
+	/// The process model plug-in (LANRITEC.Core.Resources.ProcessModel) with the platform started on build/Plugins: .model files
 	/// through their structured file manager, transactions, copy and paste.
 	/// </summary>
 	[Collection(TestPlatform.Collection)]

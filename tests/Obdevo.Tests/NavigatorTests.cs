@@ -9,7 +9,7 @@ using Path = System.IO.Path;
 namespace Obdevo.Tests
 {
 	/// <summary>
-	/// The Resource Navigator (022) and the call tree (023) on the started platform and workbench:
+	/// The Resource Navigator (LANRITEC.GUI.Views) and the call tree (LANRITEC.GUI.Views.CallTree) on the started platform and workbench:
 	/// their actions are reached through the main menu, the navigator's context menu contributions
 	/// and its global handlers, as the program joins them.
 	/// </summary>
