@@ -81,25 +81,25 @@ namespace LANRITEC.Core.VersionControl
 				char[] separator = ":".ToCharArray();
 				string[] parts = connectionString.Split(separator);
 				
-				int partsLenth = parts.Length;
+				int partsLength = parts.Length;
 				
-				cvsConnectionString.Host = partsLenth > 0 ? parts[0] : string.Empty;
-				cvsConnectionString.RepositoryPath = partsLenth > 1 ? parts[1] : string.Empty;
-				cvsConnectionString.User = partsLenth > 2 ? parts[2] : string.Empty;
-				cvsConnectionString.Password = partsLenth > 3 ? PasswordScrambler.Descramble(parts[3]) : string.Empty;
-				cvsConnectionString.Protocol = partsLenth > 4 ? parts[4] : string.Empty;
+				cvsConnectionString.Host = partsLength > 0 ? parts[0] : string.Empty;
+				cvsConnectionString.RepositoryPath = partsLength > 1 ? parts[1] : string.Empty;
+				cvsConnectionString.User = partsLength > 2 ? parts[2] : string.Empty;
+				cvsConnectionString.Password = partsLength > 3 ? PasswordScrambler.Descramble(parts[3]) : string.Empty;
+				cvsConnectionString.Protocol = partsLength > 4 ? parts[4] : string.Empty;
 				
 				// If a field is not valid boolean text, the property stays unset, and
 				// UseDefaultPort then reads as true.
-				try		{ cvsConnectionString.UseDefaultPort = partsLenth > 5 ? Convert.ToBoolean(parts[5]) : true; }
+				try		{ cvsConnectionString.UseDefaultPort = partsLength > 5 ? Convert.ToBoolean(parts[5]) : true; }
 				catch	(FormatException) {}
 				
-				try		{ cvsConnectionString.Port = partsLenth > 6 ? Convert.ToInt32(parts[6]) : -1; }
+				try		{ cvsConnectionString.Port = partsLength > 6 ? Convert.ToInt32(parts[6]) : -1; }
 				catch	(FormatException) {}
 				
-				cvsConnectionString.ModuleName = partsLenth > 7 ? parts[7] : string.Empty;
-				cvsConnectionString.ModuleAlias = partsLenth > 8 ? parts[8] : string.Empty;
-				cvsConnectionString.ProjectPath = partsLenth > 9 ? parts[9] : string.Empty;
+				cvsConnectionString.ModuleName = partsLength > 7 ? parts[7] : string.Empty;
+				cvsConnectionString.ModuleAlias = partsLength > 8 ? parts[8] : string.Empty;
+				cvsConnectionString.ProjectPath = partsLength > 9 ? parts[9] : string.Empty;
 			}
 
 			return cvsConnectionString;

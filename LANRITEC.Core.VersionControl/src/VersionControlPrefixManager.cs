@@ -63,9 +63,9 @@ namespace LANRITEC.Core.VersionControl
 				}
 				else if (name.Equals(PropNameIsInCvs, StringComparison.InvariantCultureIgnoreCase))
 				{
-					object flag = ((ISessionPropertiesHolder)file).GetSessionProperty(PropNameIsInCvs);
+					object isInCvsValue = ((ISessionPropertiesHolder)file).GetSessionProperty(PropNameIsInCvs);
 					// A missing session flag counts as "False"; the result is always a string.
-					bool isInCvs = flag != null ? (bool)flag : false;
+					bool isInCvs = isInCvsValue != null ? (bool)isInCvsValue : false;
 					return isInCvs.ToString();
 				}
 				else if (name.Equals(PropNameChangeLog, StringComparison.CurrentCultureIgnoreCase))

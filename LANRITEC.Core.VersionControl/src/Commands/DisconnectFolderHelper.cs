@@ -54,7 +54,7 @@ namespace LANRITEC.Core.VersionControl.Commands
             List<string> fileList = new List<string>();
             AddFilesToRemove(tempFolder, fileList);
 
-            Cvs.RemoveDelegate cDel = new Cvs.RemoveDelegate(Cvs.Remove);
+            Cvs.RemoveDelegate removeDel = new Cvs.RemoveDelegate(Cvs.Remove);
             Cvs.CommitDelegate commitDel = new Cvs.CommitDelegate(Cvs.Commit);
 
             Cvs.Done += new DoneEventHandler(Cvs_Done);
@@ -63,12 +63,12 @@ namespace LANRITEC.Core.VersionControl.Commands
             IAsyncResult result;
             try
             {
-                result = cDel.BeginInvoke(tempFolder, fileList.ToArray(), true/*removeLocalFiles*/, null, null);
+                result = removeDel.BeginInvoke(tempFolder, fileList.ToArray(), true/*removeLocalFiles*/, null, null);
                 result.AsyncWaitHandle.WaitOne();
                 // Waits for both the async call to complete and the Done event, because Remove may
                 // signal completion through Done after the call returns.
                 resetEvent.WaitOne();
-                cDel.EndInvoke(result);
+                removeDel.EndInvoke(result);
             }
             catch { }
 

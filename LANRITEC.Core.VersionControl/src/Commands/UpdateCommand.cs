@@ -59,8 +59,8 @@ namespace LANRITEC.Core.VersionControl.Commands
 			IStatus status = Status.OK;
 			string cvsString;
 			List<string> mergeFiles;
-			CommitCommand commandd;
-			CheckForUpdateList cl;
+			CommitCommand commitCommand;
+			CheckForUpdateList needUpdateList;
 			using (new DisposableTask(monitor, CvsCorePlugin.Message.Format("Command.Update.Progress", progressLabel), 100)) {
 				// Preparation Steps
 				cvsString = this.ConnectionString.ToCvsString();
@@ -80,10 +80,10 @@ namespace LANRITEC.Core.VersionControl.Commands
 				// DeletedFiles stays empty in every other case.
 				if (TheWorkspaceNode is IProject && mergeFiles.Count > 0) {
 					try {
-						commandd = new CommitCommand(ConnectionString, Project, false, false);
-						cl = new CheckForUpdateList();
-						commandd.CheckForUpdate(new InfiniteSubProgressMonitor(monitor, 25), cl);
-						foreach (WorkspaceNodeStatus wns in cl) {
+						commitCommand = new CommitCommand(ConnectionString, Project, false, false);
+						needUpdateList = new CheckForUpdateList();
+						commitCommand.CheckForUpdate(new InfiniteSubProgressMonitor(monitor, 25), needUpdateList);
+						foreach (WorkspaceNodeStatus wns in needUpdateList) {
 							if (wns.CvsRevision == "deleted")
 								deleteList.Add(new DeleteBackup(wns.TheWorkspaceNode.URI));
 						}
@@ -98,13 +98,13 @@ namespace LANRITEC.Core.VersionControl.Commands
 					Init();
 					Cvs.CvsRoot = cvsString;
 					try {
-						Cvs.UpdateDelegate d = new Cvs.UpdateDelegate(Cvs.Update);
+						Cvs.UpdateDelegate update = new Cvs.UpdateDelegate(Cvs.Update);
 						if (mergeFiles.Count > 0) {
 							// First pass: non-recursive update of just the merge files. EndInvoke
 							// returns before all events have fired, so the code waits for Done.
-							IAsyncResult asyncResult = d.BeginInvoke(updatePath, false, true, true, null, null, false, mergeFiles.ToArray(), null, null);
+							IAsyncResult asyncResult = update.BeginInvoke(updatePath, false, true, true, null, null, false, mergeFiles.ToArray(), null, null);
 							asyncResult.AsyncWaitHandle.WaitOne();
-							d.EndInvoke(asyncResult);
+							update.EndInvoke(asyncResult);
 							resetEvent.WaitOne();
 							// Puts each local version back and keeps the merged result in the
 							// backup for the caller.
@@ -121,9 +121,9 @@ namespace LANRITEC.Core.VersionControl.Commands
 						// Skipped when the only file to update was the single merge file, since
 						// the first pass already handled it, and skipped after an error.
 						if ((updateFiles.Length != 1 || mergeFiles.Count != 1) && status.IsOK) {
-							IAsyncResult asyncResult = d.BeginInvoke(updatePath, recurse, true, cleanCopy, revision, date, useLastCheckInTime, updateFiles, null, null);
+							IAsyncResult asyncResult = update.BeginInvoke(updatePath, recurse, true, cleanCopy, revision, date, useLastCheckInTime, updateFiles, null, null);
 							asyncResult.AsyncWaitHandle.WaitOne();
-							d.EndInvoke(asyncResult);
+							update.EndInvoke(asyncResult);
 							resetEvent.WaitOne();
 						}
 						status = new Status(error ? StatusSeverities.Error : StatusSeverities.OK, "LANRITEC.Core.VersionControl", 0, errorString, null);

@@ -271,7 +271,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 
 		internal static void ParseList(StreamReader stdout, string module, ListEventHandler list, PipeDoneEventHandler done)
 		{
-			string tmpModule = string.Empty;
+			string currentModule = string.Empty;
 			string line;
 			string currentRemotePath = string.Empty;
 			while ((line = ReadNextOutputLine(stdout, false)) != null)
@@ -282,7 +282,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 
 				if (line.StartsWith("Listing modules on server"))
 				{
-					tmpModule = string.Empty;
+					currentModule = string.Empty;
 					continue;
 				}
 
@@ -290,7 +290,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				// stripped below.
 				if (line.StartsWith("Listing module: "))
 				{
-					tmpModule = line.Substring("Listing module: ".Length);
+					currentModule = line.Substring("Listing module: ".Length);
 					continue;
 				}
 
@@ -306,8 +306,8 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				if (line.StartsWith("Directory "))
 				{
 					currentRemotePath = line.Substring("Directory ".Length);
-					if (!string.IsNullOrEmpty(tmpModule))
-						currentRemotePath = line.Substring(tmpModule.Length + 1);
+					if (!string.IsNullOrEmpty(currentModule))
+						currentRemotePath = line.Substring(currentModule.Length + 1);
 					int lastPathSeperator = currentRemotePath.LastIndexOf("/");
 					string rname = lastPathSeperator < 0 ? currentRemotePath : currentRemotePath.Substring(lastPathSeperator + 1);
 					string rpath = lastPathSeperator < 0 ? string.Empty : currentRemotePath.Substring(0, lastPathSeperator);
@@ -740,16 +740,16 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				{
 					// Lines starting with any ignore prefix are dropped silently. All other lines
 					// are reported as errors.
-					bool found = true;
+					bool report = true;
 					foreach (string ignore in ignoreLines)
 					{
 						if (errorLine.StartsWith(ignore))
 						{
-							found = false;
+							report = false;
 							break;
 						}
 					}
-					if (!found)
+					if (!report)
 						continue;
 
 					error(rawLine);

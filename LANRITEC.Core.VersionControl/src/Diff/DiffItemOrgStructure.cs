@@ -37,17 +37,17 @@ namespace LANRITEC.Core.VersionControl.Diff
             var bpEquals = new BPEquals();
             // Starts true and is kept if the comparison throws, so a failed comparison reports the
             // items as equal.
-            var Equals = true;
+            var equal = true;
             try
             {
-                Equals = MergeOrgStructure.GranularityLevelOK(itemX.TheBPObject) ? bpEquals.Equals(itemX.TheBPObject, itemY.TheBPObject, 0) : bpEquals.Equals(itemX.TheBPObject, itemY.TheBPObject);
+                equal = MergeOrgStructure.GranularityLevelOK(itemX.TheBPObject) ? bpEquals.Equals(itemX.TheBPObject, itemY.TheBPObject, 0) : bpEquals.Equals(itemX.TheBPObject, itemY.TheBPObject);
             }
             catch (Exception e)
             {
                 Debug.WriteLine(e.ToString());
             }
 
-            return Equals;
+            return equal;
         }
     }
 }

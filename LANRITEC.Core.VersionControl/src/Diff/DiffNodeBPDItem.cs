@@ -37,13 +37,13 @@ namespace LANRITEC.Core.VersionControl.Diff
 		protected virtual string GetRelativePath(BPObject bpObject)
 		{
 			string rootId = ((BPMNTree)bpObject.Tree).ProcessModelRoot.ID;
-			string tmpPath = bpObject.ID == ((BPMNTree)bpObject.Tree).ProcessModelRoot.ID ? string.Empty : bpObject.ID;
-			BPObject tmpBPObject = bpObject;
-			while ((tmpBPObject = tmpBPObject.Parent) != null && tmpBPObject.ID != rootId)
+			string path = bpObject.ID == ((BPMNTree)bpObject.Tree).ProcessModelRoot.ID ? string.Empty : bpObject.ID;
+			BPObject ancestor = bpObject;
+			while ((ancestor = ancestor.Parent) != null && ancestor.ID != rootId)
 			{
-				tmpPath = string.Format("{0}{1}{2}", tmpBPObject.ID, System.IO.Path.DirectorySeparatorChar, tmpPath);
+				path = string.Format("{0}{1}{2}", ancestor.ID, System.IO.Path.DirectorySeparatorChar, path);
 			}
-			return tmpPath;
+			return path;
 		}
 
 		public BPObject TheBPObject
@@ -123,14 +123,14 @@ namespace LANRITEC.Core.VersionControl.Diff
 			DiffNodeBPDItem nx = (DiffNodeBPDItem)x;
 			DiffNodeBPDItem ny = (DiffNodeBPDItem)y;
 			BPEquals bpEq = new BPEquals();
-			bool b = true;
+			bool equal = true;
 			try
 			{
-				b = DiffNodeModelFile.GranularityLevelOK(nx.TheBPObject) ? bpEq.Equals(nx.TheBPObject, ny.TheBPObject, 0) : bpEq.Equals(nx.TheBPObject, ny.TheBPObject);
+				equal = DiffNodeModelFile.GranularityLevelOK(nx.TheBPObject) ? bpEq.Equals(nx.TheBPObject, ny.TheBPObject, 0) : bpEq.Equals(nx.TheBPObject, ny.TheBPObject);
 			}
 			catch (Exception e) { System.Diagnostics.Debug.WriteLine(e.ToString()); }
 
-			return b;
+			return equal;
 		}
 
 		/// <summary>

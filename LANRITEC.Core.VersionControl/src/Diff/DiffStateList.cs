@@ -29,14 +29,14 @@ namespace LANRITEC.Core.VersionControl.Diff {
       /// <returns></returns>
       public DiffState GetByIndex(int index) {
         // An index outside 0 to destCount-1 throws IndexOutOfRangeException.
-        DiffState obj = array[index];
+        DiffState state = array[index];
         // The object is created once and stored, so later calls for the same index return that
         // same instance.
-        if (obj == null) {
-          obj = new DiffState();
-          array[index] = obj;
+        if (state == null) {
+          state = new DiffState();
+          array[index] = state;
         }
-        return obj;
+        return state;
       }
 	}
 

@@ -23,7 +23,7 @@ namespace LANRITEC.Core.VersionControl.Model
 		private	List<ICvsRemoteEntry>	children				= null;
 		private CvsConnectionString		connectionString		= null;
 		private	bool					isRoot					= false;
-		private	bool					hasCashedChildren		= false;
+		private	bool					hasCachedChildren		= false;
 
 		private	Mutex					mutex					= null;
 		
@@ -118,15 +118,15 @@ namespace LANRITEC.Core.VersionControl.Model
 					
 					// Tracks the folder that receives the current entry. It is switched only when
 					// an entry's relative path differs from the previous one.
-					CvsRemoteFolder removeFolder = this;
+					CvsRemoteFolder currentFolder = this;
 					
-					removeFolder.children = new List<ICvsRemoteEntry>();	
-					removeFolder.hasCashedChildren = true;
+					currentFolder.children = new List<ICvsRemoteEntry>();	
+					currentFolder.hasCachedChildren = true;
 					
 					Dictionary<string, CvsRemoteFolder> remoteFolders	= new Dictionary<string, CvsRemoteFolder>();
 					// Maps a path relative to this folder onto its folder node. The empty key
 					// stands for this folder, so top-level entries land here.
-					remoteFolders[remoteDir] = removeFolder;
+					remoteFolders[remoteDir] = currentFolder;
 				
 					IProgressMonitor subTask = ProgressMonitor.SubMonitorFor(monitor, 50);
 					
@@ -149,10 +149,10 @@ namespace LANRITEC.Core.VersionControl.Model
 								remoteDir = newRemoteDir;
 								// Relies on every directory entry arriving before its contents. A
 								// path with no registered folder throws KeyNotFoundException.
-								removeFolder = remoteFolders[remoteDir];
+								currentFolder = remoteFolders[remoteDir];
 							}
 							
-							ICvsRemoteEntry remoteEntry = entry.IsDirectory ? new CvsRemoteFolder(removeFolder, entry) : (ICvsRemoteEntry) new CvsRemoteFile(removeFolder, entry);
+							ICvsRemoteEntry remoteEntry = entry.IsDirectory ? new CvsRemoteFolder(currentFolder, entry) : (ICvsRemoteEntry) new CvsRemoteFile(currentFolder, entry);
 						
 							if(remoteEntry.IsFolder)
 							{
@@ -166,10 +166,10 @@ namespace LANRITEC.Core.VersionControl.Model
 								// Listed folders are marked as cached even when empty.
 								// RemoveEmptyFolders later prunes the ones that stayed empty.
 								remoteFolder.children = new List<ICvsRemoteEntry>();
-								remoteFolder.hasCashedChildren = true;
+								remoteFolder.hasCachedChildren = true;
 							}
 							
-							removeFolder.children.Add(remoteEntry);
+							currentFolder.children.Add(remoteEntry);
 							
 							subTask.AddWorked(1);
 						}	
@@ -217,7 +217,7 @@ namespace LANRITEC.Core.VersionControl.Model
 		{
 			// The recurse level argument is not read by the overload it is passed to.
 			RetrieveChildren(monitor, 2);
-			hasCashedChildren = true;
+			hasCachedChildren = true;
 			return children.ToArray();
 		}
 		
@@ -409,7 +409,7 @@ namespace LANRITEC.Core.VersionControl.Model
 		public virtual void RemoveAllChildren()
 		{
 			this.children = null;
-			this.hasCashedChildren = false;
+			this.hasCachedChildren = false;
 		}
 		
 		public override bool IsFolder
@@ -497,7 +497,7 @@ namespace LANRITEC.Core.VersionControl.Model
 		{
 			get
 			{
-				return this.hasCashedChildren;
+				return this.hasCachedChildren;
 			}
 		}
 		
