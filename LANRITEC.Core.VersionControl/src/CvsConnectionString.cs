@@ -240,9 +240,7 @@ namespace LANRITEC.Core.VersionControl
 			get
 			{
 				object value = properties.GetSessionProperty(propUseDefaultPort);
-				bool useDefaultProt = value == null || (bool) value;
-				
-				return useDefaultProt;
+				return value == null || (bool) value;
 			}
 			set
 			{

@@ -589,8 +589,7 @@ namespace LANRITEC.Core.VersionControl
 			lock (ActionLockObject)
 			{
 				// Find the resource for the given URI.
-				IWorkspaceNode resource = ResourcesPlugin.Workspace.FindResource(resourceFullPath);
-				return resource;
+				return ResourcesPlugin.Workspace.FindResource(resourceFullPath);
 			}
 		}
 

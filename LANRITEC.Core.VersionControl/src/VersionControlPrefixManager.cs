@@ -63,7 +63,7 @@ namespace LANRITEC.Core.VersionControl
 				}
 				else if (name.Equals(PropNameIsInCvs, StringComparison.InvariantCultureIgnoreCase))
 				{
-					object isInCvsValue = ((ISessionPropertiesHolder)file).GetSessionProperty(PropNameIsInCvs);
+					object isInCvsValue = file.GetSessionProperty(PropNameIsInCvs);
 					// A missing session flag counts as "False"; the result is always a string.
 					bool isInCvs = isInCvsValue != null ? (bool)isInCvsValue : false;
 					return isInCvs.ToString();

@@ -35,7 +35,7 @@ namespace LANRITEC.Core.VersionControl.Commands
 		/// </summary>
 		public static void RemoveCVSInfo(IFolder folder, bool recursive)
 		{
-			RemoveCVSInfo(((IWorkspaceNode)folder).URI, recursive);
+			RemoveCVSInfo(folder.URI, recursive);
 		}
 
 		public static void RemoveCVSInfo(string folder, bool recursive)

@@ -44,7 +44,7 @@ namespace LANRITEC.Core.VersionControl.Commands
 			progressLabel = node.Name;
 			// Updates always run in the containing folder; a single file is passed by name, and an
 			// empty list means the whole folder.
-			updatePath = ((IWorkspaceNode)CurrentFolder).URI;
+			updatePath = CurrentFolder.URI;
 			if (node is IProject || node is IFolder)
 				updateFiles = new string[0];
 			else if (node is IFile)
@@ -84,7 +84,7 @@ namespace LANRITEC.Core.VersionControl.Commands
 						needUpdateList = new CheckForUpdateList();
 						commitCommand.CheckForUpdate(new InfiniteSubProgressMonitor(monitor, 25), needUpdateList);
 						foreach (WorkspaceNodeStatus wns in needUpdateList) {
-							if (wns.CvsRevision == "deleted")
+							if (wns.CvsRevision == WorkspaceNodeStatus.DeletedRevision)
 								deleteList.Add(new DeleteBackup(wns.TheWorkspaceNode.URI));
 						}
 					}

@@ -203,7 +203,7 @@ namespace LANRITEC.Core.VersionControl.Model
 				if(child is CvsRemoteFolder)
 				{
 					CvsRemoteFolder childFolder = (CvsRemoteFolder) child;
-					RemoveEmptyFolders(child as CvsRemoteFolder);
+					RemoveEmptyFolders(childFolder);
 					
 					// A null child list means the folder was never listed, not that it is empty,
 					// so such folders are kept.
@@ -240,9 +240,7 @@ namespace LANRITEC.Core.VersionControl.Model
 				}
 			}
 			
-			ICvsRemoteFolder folder = i < size ? children[i] as ICvsRemoteFolder : null;
-			
-			return folder;
+			return i < size ? children[i] as ICvsRemoteFolder : null;
 		}		
 		
 		public virtual ICvsRemoteFile GetFile(string name)
@@ -260,9 +258,7 @@ namespace LANRITEC.Core.VersionControl.Model
 				}
 			}
 			
-			ICvsRemoteFile file = i < size ? children[i] as ICvsRemoteFile : null;
-			
-			return file;
+			return i < size ? children[i] as ICvsRemoteFile : null;
 		}
 
 		/// <summary>
@@ -284,9 +280,7 @@ namespace LANRITEC.Core.VersionControl.Model
 				}
 			}
 			
-			ICvsRemoteEntry child = i < size ? children[i] : null;
-			
-			return child;
+			return i < size ? children[i] : null;
 		}
 		
 		public virtual CvsRemoteFolder CvsRoot
