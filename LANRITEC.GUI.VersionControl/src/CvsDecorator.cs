@@ -68,26 +68,26 @@ namespace LANRITEC.GUI.VersionControl
 			if ((state == CvsFileInfo.State.Unchanged) ||
 				(state == CvsFileInfo.State.Modified))
 			{
-				string directory = string.Empty;
+				string overlay = string.Empty;
 				
 				// This is the node's own state, which may differ from the state of its project.
 				switch (CvsManager.Instance.GetInfo(node).state)
 				{
 					case CvsFileInfo.State.Ignored:
-						directory = "ireg:CvsDecorators/NonCvs";
+						overlay = "ireg:CvsDecorators/NonCvs";
 						break;
 					case CvsFileInfo.State.Unchanged:
 						// An unchanged state is marked only on projects; unchanged children get no
 						// overlay.
-						directory = node is KRW.IProject ? "ireg:CvsDecorators/UpToDate" : string.Empty;
+						overlay = node is KRW.IProject ? "ireg:CvsDecorators/UpToDate" : string.Empty;
 						break;
 					case CvsFileInfo.State.Modified:
 					case CvsFileInfo.State.Added:
-						directory = "ireg:CvsDecorators/Modified";
+						overlay = "ireg:CvsDecorators/Modified";
 						break;
 				}
-				if (directory != string.Empty)
-					decoration.AddOverlay(ImageDescriptor.FromXmlAttribute("LANRITEC.GUI.VersionControl", directory), DecoratorLocation.TopLeft);
+				if (overlay != string.Empty)
+					decoration.AddOverlay(ImageDescriptor.FromXmlAttribute("LANRITEC.GUI.VersionControl", overlay), DecoratorLocation.TopLeft);
 			}
 				
 			string version = CvsManager.GetCvsVersion(node);

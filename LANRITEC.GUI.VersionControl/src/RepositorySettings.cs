@@ -46,7 +46,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// <summary>
 		/// Created on first access. Every member below reads and writes through this one instance.
 		/// </summary>
-		public static IPreferences LogPreferences {
+		public static IPreferences Preferences {
 			get {
 				if (preferences == null) {
 					preferences = new XMLPreferences(preferencePath);
@@ -90,12 +90,12 @@ namespace LANRITEC.GUI.VersionControl {
 		public static string LastHost {
 			get {
 				// Returns an empty string, not null, when no host has been stored.
-				return LogPreferences.GetValue(locationSection, lastHostEntry, String.Empty);
+				return Preferences.GetValue(locationSection, lastHostEntry, String.Empty);
 			}
 			set {
 				if (value == null || value == null)
 					return;
-				LogPreferences.SetValue(locationSection, lastHostEntry, value);
+				Preferences.SetValue(locationSection, lastHostEntry, value);
 			}
 		}
 
@@ -131,7 +131,7 @@ namespace LANRITEC.GUI.VersionControl {
 		public static string GetLastPath(string host) {
 			// Per-host values use the host name as the entry name, so each host keeps its own last
 			// path. Returns an empty string for an unknown host.
-			return LogPreferences.GetValue(lastPathSection, host, String.Empty);
+			return Preferences.GetValue(lastPathSection, host, String.Empty);
 		}
 
 		/// <summary>
@@ -143,7 +143,7 @@ namespace LANRITEC.GUI.VersionControl {
 				return;
 			if (host.Length == 0 || path.Length == 0)
 				return;
-			LogPreferences.SetValue(lastPathSection, host, path);
+			Preferences.SetValue(lastPathSection, host, path);
 		}
 
 		/// <summary>
@@ -154,7 +154,7 @@ namespace LANRITEC.GUI.VersionControl {
 				// User names are the entry names of the users section, and scrambled passwords are
 				// the values. A null result becomes an empty array, so callers can always
 				// enumerate.
-				string[] users = LogPreferences.GetEntryNames(usersSection);
+				string[] users = Preferences.GetEntryNames(usersSection);
 				return users == null ? new string[0] : users;
 			}
 		}
@@ -171,7 +171,7 @@ namespace LANRITEC.GUI.VersionControl {
 			// DecryptData to read it back.
 			string scrambledPassword = StringScrambler.EncryptData(password, userToAdd);
 			// Adding an existing user overwrites its stored password and still returns true.
-			LogPreferences.SetValue(usersSection, userToAdd, scrambledPassword);
+			Preferences.SetValue(usersSection, userToAdd, scrambledPassword);
 			return true;
 		}
 		/// <summary>
@@ -182,7 +182,7 @@ namespace LANRITEC.GUI.VersionControl {
 		public static bool RemoveUser(string userToRemove) {
 			if (userToRemove == null || userToRemove.Length == 0)
 				return false;
-			(LogPreferences as XMLPreferences).RemoveEntry(usersSection, userToRemove);
+			(Preferences as XMLPreferences).RemoveEntry(usersSection, userToRemove);
 			return true;
 		}
 
@@ -191,7 +191,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static string GetUserPassword(string user) {
 			// An unknown user is not rejected here. The empty default is handed to DecryptData.
-			string scrambledPassword = LogPreferences.GetValue(usersSection, user, String.Empty);
+			string scrambledPassword = Preferences.GetValue(usersSection, user, String.Empty);
 			return StringScrambler.DecryptData(scrambledPassword, user);
 		}
 
@@ -199,7 +199,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// Gets the last user
 		/// </summary>
 		public static string GetLastUser(string host) {
-			return LogPreferences.GetValue(lastUserSection, host, String.Empty);
+			return Preferences.GetValue(lastUserSection, host, String.Empty);
 		}
 		/// <summary>
 		/// Sets the last user name for a given host
@@ -210,7 +210,7 @@ namespace LANRITEC.GUI.VersionControl {
 			if (host.Length == 0 || user.Length == 0)
 				return;
 
-			LogPreferences.SetValue(lastUserSection, host, user);
+			Preferences.SetValue(lastUserSection, host, user);
 		}
 
 		/// <summary>
@@ -218,7 +218,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static int GetLastProtocol(string host) {
 			// Returns 0 for a host with no stored protocol.
-			return LogPreferences.GetValue(protocolSection, host, (int)0);
+			return Preferences.GetValue(protocolSection, host, (int)0);
 		}
 		/// <summary>
 		/// Sets the last protocol name for a given host
@@ -227,7 +227,7 @@ namespace LANRITEC.GUI.VersionControl {
 			if (host == null || host.Length == 0)
 				return;
 
-			LogPreferences.SetValue(protocolSection, host, protocol);
+			Preferences.SetValue(protocolSection, host, protocol);
 		}
 
 		/// <summary>
@@ -235,7 +235,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static bool GetUseDefaultPort(string host) {
 			// Returns true for a host with no stored flag.
-			return LogPreferences.GetValue(useDefaultPortSection, host, true);
+			return Preferences.GetValue(useDefaultPortSection, host, true);
 		}
 		/// <summary>
 		/// Sets the last port name for a given host
@@ -244,7 +244,7 @@ namespace LANRITEC.GUI.VersionControl {
 			if (host == null || host.Length == 0)
 				return;
 
-			LogPreferences.SetValue(useDefaultPortSection, host, useDefault);
+			Preferences.SetValue(useDefaultPortSection, host, useDefault);
 		}
 
 		/// <summary>
@@ -252,7 +252,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static int GetLastPort(string host) {
 			// Returns -1 when no port has been stored for this host.
-			return LogPreferences.GetValue(lastPortSection, host, -1);
+			return Preferences.GetValue(lastPortSection, host, -1);
 		}
 		/// <summary>
 		/// Sets the last port name for a given host
@@ -261,26 +261,26 @@ namespace LANRITEC.GUI.VersionControl {
 			if (host == null || host.Length == 0)
 				return;
 
-			LogPreferences.SetValue(lastPortSection, host, port);
+			Preferences.SetValue(lastPortSection, host, port);
 		}
 
 		public static bool ValidateConnections
 		{
 			// Returns true when this has never been set.
-			get { return LogPreferences.GetValue(generalSection, validateConnectionEntry, true); }
+			get { return Preferences.GetValue(generalSection, validateConnectionEntry, true); }
 			set
 			{
-				LogPreferences.SetValue(generalSection, validateConnectionEntry, value);
+				Preferences.SetValue(generalSection, validateConnectionEntry, value);
 			}
 		}
 
 		public static bool SavePasswords
 		{
 			// Returns false when this has never been set.
-			get { return LogPreferences.GetValue(generalSection, savePasswordsEntry, false); }
+			get { return Preferences.GetValue(generalSection, savePasswordsEntry, false); }
 			set
 			{
-				LogPreferences.SetValue(generalSection, savePasswordsEntry, value);
+				Preferences.SetValue(generalSection, savePasswordsEntry, value);
 			}
 		}
 		/// <summary>
@@ -288,7 +288,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static string[] KnownRepositories {
 			get {
-				string[] knownRepositories = LogPreferences.GetEntryNames(knownRepositoriesSection);
+				string[] knownRepositories = Preferences.GetEntryNames(knownRepositoriesSection);
 				return knownRepositories == null ? new string[0] : knownRepositories;
 			}
 		}
@@ -302,7 +302,7 @@ namespace LANRITEC.GUI.VersionControl {
 				return false;
 
 			// Only the entry name carries the repository string; the value is left empty.
-			LogPreferences.SetValue(knownRepositoriesSection, knownRepositoryToAdd, String.Empty);
+			Preferences.SetValue(knownRepositoriesSection, knownRepositoryToAdd, String.Empty);
 			return true;
 		}
 		/// <summary>
@@ -313,7 +313,7 @@ namespace LANRITEC.GUI.VersionControl {
 		public static bool RemoveKnownRepository(string knownRepositoryToRemove) {
 			if (knownRepositoryToRemove == null || knownRepositoryToRemove.Length == 0)
 				return false;
-			(LogPreferences as XMLPreferences).RemoveEntry(knownRepositoriesSection, knownRepositoryToRemove);
+			(Preferences as XMLPreferences).RemoveEntry(knownRepositoriesSection, knownRepositoryToRemove);
 			return true;
 		}
 		/// <summary>
@@ -324,17 +324,17 @@ namespace LANRITEC.GUI.VersionControl {
 			if (String.IsNullOrEmpty(repositoryToFind))
 				return false;
 			// cleanup the string
-			CvsConnectionString oibspConn = CvsConnectionString.Create(repositoryToFind);
-			if (oibspConn == null)
+			CvsConnectionString connection = CvsConnectionString.Create(repositoryToFind);
+			if (connection == null)
 				return false;
-			string localOibspString = oibspConn.ToCvsString();
+			string cvsString = connection.ToCvsString();
 			foreach (string repString in RepositorySettings.KnownRepositories) {
-				CvsConnectionString stringOibspConn = CvsConnectionString.Create(repString);
-				if (stringOibspConn == null) {
+				CvsConnectionString knownConnection = CvsConnectionString.Create(repString);
+				if (knownConnection == null) {
 					continue;
 				}
-				string stringOibspString = stringOibspConn.ToCvsString();
-				if (localOibspString == stringOibspString)
+				string knownCvsString = knownConnection.ToCvsString();
+				if (cvsString == knownCvsString)
 					return true;
 			}
 			return false;
@@ -347,19 +347,19 @@ namespace LANRITEC.GUI.VersionControl {
 		public static void RemoveConnectionString(string repString, bool removeAll) {
 			if (String.IsNullOrEmpty(repString))
 				return;
-			CvsConnectionString oibspConn = CvsConnectionString.Create(repString);
-			if (oibspConn == null)
+			CvsConnectionString connection = CvsConnectionString.Create(repString);
+			if (connection == null)
 				return;
-			string localOibspString = oibspConn.ToCvsString();
+			string cvsString = connection.ToCvsString();
 			// KnownRepositories returns an array snapshot, so removing entries inside the loop
 			// does not disturb the enumeration.
 			foreach (string testString in RepositorySettings.KnownRepositories) {
-				CvsConnectionString stringOibspConn = CvsConnectionString.Create(testString);
-				if (stringOibspConn == null) {
+				CvsConnectionString knownConnection = CvsConnectionString.Create(testString);
+				if (knownConnection == null) {
 					continue;
 				}
-				string stringOibspString = stringOibspConn.ToCvsString();
-				if (localOibspString == stringOibspString) {
+				string knownCvsString = knownConnection.ToCvsString();
+				if (cvsString == knownCvsString) {
 					RepositorySettings.RemoveKnownRepository(testString);
 					if (!removeAll)
 						return;
@@ -402,7 +402,7 @@ namespace LANRITEC.GUI.VersionControl {
 
 			string s = String.Join(RepositorySettings.delimiter, newValues);
 
-			LogPreferences.SetValue(section, entry, s);
+			Preferences.SetValue(section, entry, s);
 
 			return true;
 		}
@@ -438,7 +438,7 @@ namespace LANRITEC.GUI.VersionControl {
 
 			string s = String.Join(RepositorySettings.delimiter, newValues);
 
-			LogPreferences.SetValue(section, entry, s);
+			Preferences.SetValue(section, entry, s);
 			return true;
 		}
 		/// <summary>
@@ -448,7 +448,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// <param name="entry">The entry name.</param>
 		/// <returns>Return all the string in this section/entry.</returns>
 		private static string[] GetStrings(string section, string entry) {
-			string value = LogPreferences.GetValue(section, entry, string.Empty);
+			string value = Preferences.GetValue(section, entry, string.Empty);
 			value = value == null ? string.Empty : value.Trim();
 			// An empty or whitespace-only stored value yields an empty array rather than one empty
 			// item. Items themselves are not trimmed here.

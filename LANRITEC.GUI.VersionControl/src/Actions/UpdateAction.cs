@@ -658,7 +658,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 			List<IWorkspaceNode>	filesInTheWay	= new List<IWorkspaceNode>();
 			// Set when a file the workspace does not know was deleted straight from disk; the
 			// warning below shows only if no known file is in the way.
-			bool				failedToDeleteProject = false;
+			bool				deletedFilesInTheWay = false;
 			Path				filePath		= new Path(project.RootFolder.URI);
 
 			foreach(CvsUpdateResult result in results)
@@ -683,7 +683,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 							if( file == null)
 							{
 								System.IO.File.Delete(result.File);
-								failedToDeleteProject = true;
+								deletedFilesInTheWay = true;
 							}
 							else
 							{
@@ -708,7 +708,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 				FilesInTheWay		dialog		= new FilesInTheWay(filesInTheWay);
 				dialog.ShowDialog(DialogHelper.WorkbenchWindow);
 			}
-			else if (failedToDeleteProject)
+			else if (deletedFilesInTheWay)
 			{
 				string	message		= CvsGuiPlugin.Message.Format("Message.Actions.Update.FileInTheWayError",
 					project.Name);

@@ -334,10 +334,10 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 		{
 			// Checked means use the default location, so the manual location controls are
 			// disabled.
-			bool enabled = this.checkDefaultProjectLocation.Checked;
-			labelLocation.Enabled = !enabled;
-			textBoxProjectLocation.Enabled = !enabled;
-			buttonBrowse.Enabled = !enabled;
+			bool useDefaultLocation = this.checkDefaultProjectLocation.Checked;
+			labelLocation.Enabled = !useDefaultLocation;
+			textBoxProjectLocation.Enabled = !useDefaultLocation;
+			buttonBrowse.Enabled = !useDefaultLocation;
 		}
 
 		private void buttonBrowse_Click(object sender, System.EventArgs e)

@@ -136,7 +136,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 					// The first item is selected by default only once, after the list has been
 					// refreshed. Coming back to the page later keeps the user's choice.
 					if(!isInitialized)
-						Initizalize();
+						Initialize();
 					break;
 				case DialogMessage.NextPressed:
 					SaveContents();
@@ -145,7 +145,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 			}
 			return base.ProcessDialogMessage (message);
 		}
-		private void Initizalize()
+		private void Initialize()
 		{
 			isInitialized = true;
 			if(listControl.Items.Count > 0)

@@ -259,9 +259,9 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
                         viewer.Input = (CString != null) ? new LANRITEC.Core.VersionControl.Model.CvsRemoteFolder(null, CString.Copy()) : null;
                     else
                     {
-                        string aString0 = aFolder.ConnectionString.ToCvsString();
-                        string aString1 = CString.ToCvsString();
-                        if (aString0 != aString1)
+                        string aInputCvsString = aFolder.ConnectionString.ToCvsString();
+                        string aStateCvsString = CString.ToCvsString();
+                        if (aInputCvsString != aStateCvsString)
                             viewer.Input = (CString != null) ? new LANRITEC.Core.VersionControl.Model.CvsRemoteFolder(null, CString.Copy()) : null;
                     }
                 }

@@ -152,7 +152,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 					this.IsFinished = false;
 					// Only the first activation selects the first list item. Later activations
 					// keep whatever the user picked.
-					if (!isInitialized) Initizalize();
+					if (!isInitialized) Initialize();
 					break;
 
 				case DialogMessage.Finish:
@@ -163,7 +163,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs
 			return base.ProcessDialogMessage (message);
 		}
 
-		private void Initizalize() {
+		private void Initialize() {
 			isInitialized = true;
 			// With an empty list, nothing is selected and Next remains disabled until the user
 			// chooses to create a new location.

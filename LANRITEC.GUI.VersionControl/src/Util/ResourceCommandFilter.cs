@@ -49,13 +49,13 @@ namespace LANRITEC.GUI.VersionControl.Util
 			// cast into AbstractWorkspaceNodeTransaction
 			AbstractWorkspaceNodeTransaction transaction = cmd as AbstractWorkspaceNodeTransaction;
 			// cast into WorkspacePropertyCommand
-			WorkspacePropertyCommand transaction2 = cmd as WorkspacePropertyCommand;
+			WorkspacePropertyCommand propertyCommand = cmd as WorkspacePropertyCommand;
 			// if is a AbstractWorkspaceNodeTransaction
 			if( null != transaction && null != transaction.WorkspaceNode )
 				return transaction.WorkspaceNode.URI.StartsWith(uri, StringComparison.OrdinalIgnoreCase) ;
 			// if is a WorkspacePropertyCommand
-			if( null != transaction2 && transaction2.TargetObject is IWorkspaceNode )
-				return ( transaction2.TargetObject as IWorkspaceNode ).URI.StartsWith(uri, StringComparison.OrdinalIgnoreCase) ;
+			if( null != propertyCommand && propertyCommand.TargetObject is IWorkspaceNode )
+				return ( propertyCommand.TargetObject as IWorkspaceNode ).URI.StartsWith(uri, StringComparison.OrdinalIgnoreCase) ;
 
 			// Commands of any other type, or with no workspace node target, are never cleared.
 			return false;

@@ -35,7 +35,7 @@ namespace LANRITEC.GUI.VersionControl.Views {
                 var root = Root;
                 if (root != null)
                     foreach (var element in GetSortedChildren(root))
-                        AddExpanedChildren(element, memento);
+                        AddExpandedChildren(element, memento);
             } catch (Exception e) {
                 // Errors are logged and swallowed, so a failed save leaves the memento partly
                 // filled.
@@ -61,7 +61,7 @@ namespace LANRITEC.GUI.VersionControl.Views {
         /// Get a simple, unique identifier for the element. 
         /// </summary>
         private string GetNodeId(object element) {
-            // Entries that are not ICvsRemoteEntry get an empty id, which AddExpanedChildren
+            // Entries that are not ICvsRemoteEntry get an empty id, which AddExpandedChildren
             // treats as "do not record".
             if (element is ICvsRemoteEntry)
                 return ((ICvsRemoteEntry)element).RepositoryRelativePath;
@@ -71,7 +71,7 @@ namespace LANRITEC.GUI.VersionControl.Views {
         /// <summary>
         /// Add sibling to parent in the Xml DOM tree
         /// </summary>
-        private void AddExpanedChildren(object parent, XmlElement memento) {
+        private void AddExpandedChildren(object parent, XmlElement memento) {
             // A collapsed node stops the recursion, so expanded folders below it are not saved.
             if (parent == null || !GetExpandedElement(parent)) return;
             string id = GetNodeId(parent);
@@ -81,7 +81,7 @@ namespace LANRITEC.GUI.VersionControl.Views {
             memento.AppendChild(child);
             var elements = GetSortedChildren(parent);
             for (int i = 0, n = elements.Length; i < n; i++)
-                AddExpanedChildren(elements[i], child);
+                AddExpandedChildren(elements[i], child);
         }
         /// <summary>
         /// Expand parent in the viewer as specified by memento DOM tree

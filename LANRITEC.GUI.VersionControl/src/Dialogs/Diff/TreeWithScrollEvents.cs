@@ -79,11 +79,11 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 				// 0x00320005 gives position 50 and code 5 (SB_THUMBTRACK). The shift pair
 				// sign-extends the low 16 bits.
 				int nCurrentPosition = m.WParam.ToInt32() >> 16;
-				int nOriginalScrollPosition = m.WParam.ToInt32() << 16 >> 16;
+				int nScrollCode = m.WParam.ToInt32() << 16 >> 16;
 
 				// This direct cast works because ScrollEventType uses the same numbering as the
 				// SB_ codes, 0 to 8.
-				ScrollEventType eventType = (ScrollEventType) nOriginalScrollPosition;
+				ScrollEventType eventType = (ScrollEventType) nScrollCode;
 				// si.nPos is read before base.WndProc handles the message, so line and page events
 				// report the position from before the scroll.
 				int nNewScrollPosition = (eventType == ScrollEventType.ThumbPosition || eventType == ScrollEventType.ThumbTrack) ? nCurrentPosition : si.nPos;
