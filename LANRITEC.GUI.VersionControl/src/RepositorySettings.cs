@@ -218,7 +218,7 @@ namespace LANRITEC.GUI.VersionControl {
 		/// </summary>
 		public static int GetLastProtocol(string host) {
 			// Returns 0 for a host with no stored protocol.
-			return Preferences.GetValue(protocolSection, host, (int)0);
+			return Preferences.GetValue(protocolSection, host, 0);
 		}
 		/// <summary>
 		/// Sets the last protocol name for a given host

@@ -101,7 +101,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 						return;
 
 					// 首先移除 Solution Explorer 中的專案節點
-					new DeleteWorkspaceNodeTransaction("", (IWorkspaceNode)project).Do();
+					new DeleteWorkspaceNodeTransaction("", project).Do();
 
 					// 關閉專案
 					project.Close(new NullProgressMonitor(), false);
@@ -147,7 +147,7 @@ namespace LANRITEC.GUI.VersionControl.Actions
 
 				// 新增專案, 現在該專案已在工作區中
 				AddWorkspaceNodeTransaction transaction = new AddWorkspaceNodeTransaction("Add project from rep", amprojectFullPath,
-					typeof(IProject).FullName, (IWorkspaceNode)ResourcesPlugin.Workspace);
+					typeof(IProject).FullName, ResourcesPlugin.Workspace);
 				transaction.Do();
 
 				// The repository link and the end-of-action step only happen when the transaction

@@ -193,7 +193,7 @@ namespace LANRITEC.GUI.VersionControl.Views
             ViewSite.RegisterContextMenu(aMenuMgr, viewer);
             AddActionHandlers();
             IWorkbenchPartSite PartSite = ViewSite as IWorkbenchPartSite;
-            (PartSite.SelectionProvider as ISelectionProvider).SelectionChanged += new SelectionChangedEventHandler(SelectionProvider_SelectionChanged);
+            PartSite.SelectionProvider.SelectionChanged += new SelectionChangedEventHandler(SelectionProvider_SelectionChanged);
 
             base.InitializeUIComponents();
         }

@@ -172,7 +172,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Actions
             if ((file == null) || (file.Project == null) || (file.Project.RootFolder == null))
                 return string.Empty;
             LANRITEC.Core.Runtime.Path aRootFolderPath = new LANRITEC.Core.Runtime.Path(file.Project.RootFolder.URI);
-            return new LANRITEC.Core.Runtime.Path(((LANRITEC.Core.Resources.Workspace.IWorkspaceNode)file).Parent.URI).RelativeTo(aRootFolderPath).ToOSString();
+            return new LANRITEC.Core.Runtime.Path(file.Parent.URI).RelativeTo(aRootFolderPath).ToOSString();
         }
     }
 }

@@ -40,7 +40,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 			// of added or deleted elements.
 			imageList.Images.Add(new Bitmap(16, 16, PixelFormat.Format32bppArgb));
 
-			IWorkbenchAdapter adapter = ((IAdaptable) mergeOperation.TheWorkspaceNode).GetAdapter(typeof (IWorkbenchAdapter)) as IWorkbenchAdapter;
+			IWorkbenchAdapter adapter = mergeOperation.TheWorkspaceNode.GetAdapter(typeof (IWorkbenchAdapter)) as IWorkbenchAdapter;
 			// Image 1 is the workspace icon, used by the root node below.
 			imageList.Images.Add(adapter.GetImageDescriptor(mergeOperation.TheWorkspaceNode).CreateImage());
 
@@ -103,7 +103,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 			int iSourceImageIndex = -1;
 			int iDestImageIndex = -1;
 
-			IWorkbenchAdapter adapter = ((IAdaptable)srcItem).GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
+			IWorkbenchAdapter adapter = srcItem.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
 			if (adapter != null)
 			{
 				imageList.Images.Add(adapter.GetImageDescriptor(srcItem).CreateImage());
@@ -113,7 +113,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 			TreeNode sourceNode = new TreeNode(srcItem.Label, iSourceImageIndex, iSourceImageIndex);
 			sourceNode.BackColor = Color.Salmon;
 
-			adapter = ((IAdaptable)destItem).GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
+			adapter = destItem.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
 			if (adapter != null)
 			{
 				imageList.Images.Add(adapter.GetImageDescriptor(destItem).CreateImage());
@@ -149,7 +149,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 			// set the node's image index
 			// when the element has got an workbench adapter, the
 			// workbench adapter will provide an image index (ok!)
-			IWorkbenchAdapter adapter = ((IAdaptable) item).GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
+			IWorkbenchAdapter adapter = item.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
 			if (adapter != null)
 			{
 				imageList.Images.Add(adapter.GetImageDescriptor(item).CreateImage());
@@ -188,7 +188,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 			// when the element has got an workbench adapter, the
 			// workbench adapter will provide an image index (ok!)
 
-			IWorkbenchAdapter adapter = ((IAdaptable)srcItem).GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
+			IWorkbenchAdapter adapter = srcItem.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
 			if (adapter != null)
 			{
 				imageList.Images.Add(adapter.GetImageDescriptor(srcItem).CreateImage());
@@ -227,7 +227,7 @@ namespace LANRITEC.GUI.VersionControl.Dialogs.Diff
 
 			// when the element has got an workbench adapter, the
 			// workbench adapter will provide an image index (ok!)
-			IWorkbenchAdapter adapter = ((IAdaptable)item).GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
+			IWorkbenchAdapter adapter = item.GetAdapter(typeof(IWorkbenchAdapter)) as IWorkbenchAdapter;
 			if (adapter != null)
 			{
 				imageList.Images.Add(adapter.GetImageDescriptor(item).CreateImage());
