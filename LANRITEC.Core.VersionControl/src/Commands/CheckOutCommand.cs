@@ -57,12 +57,12 @@ namespace LANRITEC.Core.VersionControl.Commands
 					try
 					{
 						Cvs.CheckoutDelegate caller = new Cvs.CheckoutDelegate(Cvs.Checkout);
-						IAsyncResult r = caller.BeginInvoke(ConnectionString.ModuleName, ConnectionString.ModuleAlias,
+						IAsyncResult asyncResult = caller.BeginInvoke(ConnectionString.ModuleName, ConnectionString.ModuleAlias,
 							ParentFolder, String.Empty, true, null, null);
-						r.AsyncWaitHandle.WaitOne();
+						asyncResult.AsyncWaitHandle.WaitOne();
 						// EndInvoke rethrows any exception from Checkout, which the catch below
 						// turns into an error status.
-						caller.EndInvoke(r);
+						caller.EndInvoke(asyncResult);
 						// Blocks until Cvs raises Done. The event resets itself, so the next
 						// Execute waits again.
 						waitEvent.WaitOne();

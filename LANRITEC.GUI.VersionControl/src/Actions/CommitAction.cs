@@ -171,17 +171,17 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 			if (!edResult) return null;
 			
 			// Open Commit Options
-			CvsCommitOptionsDialog cd = new CvsCommitOptionsDialog (nodeToCommit);
+			CvsCommitOptionsDialog optionsDialog = new CvsCommitOptionsDialog (nodeToCommit);
 			// Cancelling the options dialog aborts before anything is forced into CVS or closed.
-			if (cd.ShowDialog(DialogHelper.WorkbenchWindow) != DialogResult.OK) return null;
+			if (optionsDialog.ShowDialog(DialogHelper.WorkbenchWindow) != DialogResult.OK) return null;
 
 			CvsManager.ForceIsInCvs (node);
 			
 			DialogHelper.CloseEditors (node);
 
-			CvsDefaults.FillLogMessage (cd.LogMessage);
-			bool recurse = !cd.DoNotRecurse;
-			bool force = cd.ForceCommit;
+			CvsDefaults.FillLogMessage (optionsDialog.LogMessage);
+			bool recurse = !optionsDialog.DoNotRecurse;
+			bool force = optionsDialog.ForceCommit;
 
 			// The force option skips the check, so an unchanged node can still be committed.
 			if (!force && !IsCommitNeeded(nodeToCommit, recurse)) {
@@ -207,11 +207,11 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 			
 			CommitAction.CommitHelper runnable = new CommitAction.CommitHelper (cstr, nodeToCommit, force, recurse);
 
-			CvsProgressDialog cp = new CvsProgressDialog();
-			cp.Text = CvsGuiPlugin.Message.Format("Message.Actions.Commit.ProgressTitle", node.Name);
+			CvsProgressDialog progressDialog = new CvsProgressDialog();
+			progressDialog.Text = CvsGuiPlugin.Message.Format("Message.Actions.Commit.ProgressTitle", node.Name);
 			// Blocks until the helper's Run finishes, so its results are read only after the
 			// command completes.
-			cp.Run(true, false, runnable);
+			progressDialog.Run(true, false, runnable);
 			
 			IStatus result = runnable.ResultStatus;
 			
@@ -240,8 +240,8 @@ namespace LANRITEC.GUI.VersionControl.Actions {
 			CheckForUpdateList listToUpdate = FilterDeletedFiles (runnable.NeedUpdateFiles);
 
 			if (listToUpdate.Count > 0) {
-				CvsCommitDialog cdlg = new CvsCommitDialog (listToUpdate);
-				cdlg.ShowDialog (DialogHelper.WorkbenchWindow);
+				CvsCommitDialog commitDialog = new CvsCommitDialog (listToUpdate);
+				commitDialog.ShowDialog (DialogHelper.WorkbenchWindow);
 			}
 			
 			// The commit results are applied to the node's owning project; this assumes a
