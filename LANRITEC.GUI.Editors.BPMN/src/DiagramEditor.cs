@@ -173,7 +173,7 @@ namespace LANRITEC.GUI.Editors.BPMN
 
 			control.CanvasSelectionChanged += new EventHandler(OnCanvasSelectionChanged);
 			control.CanvasIsDirtyChanged += new EventHandler(OnCanvasDirtyChanged);
-			control.RequestChangeLabel += new LabelChagedEventHandler(OnRequestChangeLabel);
+			control.RequestChangeLabel += new LabelChangedEventHandler(OnRequestChangeLabel);
 			control.OperationCanceled += new OperationCancelEventHandler(OnOperationCanceled);
 			control.ExpanderClicked += new SendShapeIDEventHandler(OnExpanderClicked);
 			HookTree(true);

@@ -174,7 +174,7 @@ namespace Obdevo.Tests
 				DiagramDriver.Drag(dc, new Point(200, 160), new Point(400, 190));
 
 				Assert.Equal(new Rectangle(100, 100, 150, 90), dc.GetShapeOnlyBounds(t));
-				Assert.Equal(ScaleControlPointEnum.SE, dc.GetShapeScallingArgs(commandId).ScaleControlPoint);
+				Assert.Equal(ScaleControlPointEnum.SE, dc.GetShapeScalingArgs(commandId).ScaleControlPoint);
 				Assert.Equal(new Point(110, 100), dc.GetNextGridPoint(new Point(104, 96), 1, 0));
 			}
 		}

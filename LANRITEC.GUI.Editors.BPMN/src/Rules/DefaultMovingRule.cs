@@ -547,7 +547,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
             // the offset-based move, so the docking transaction alone places the shape.
             bool apply = dockingAdapter == null || dockingMovedBy.IsEmpty;
             // All steps are gathered in one macro, so the whole move undoes as a single command.
-            CommandMacro moveCommandMacro = new MoveComamndMacro("MoveAndChangeParent");
+            CommandMacro moveCommandMacro = new MoveCommandMacro("MoveAndChangeParent");
 
             moveCommandMacro.AddCommand(new EditorControlGuiCommand(editor, GuiCommandType.RefreshEditorControl,
                                             DrawingRuleContext.GetCommandId(context)));

@@ -294,14 +294,14 @@ public class EnlargeMoveTransaction: EnlargeAndAdjustBase
             get
             {
                 // check if the target command is dirty
-                if (this.wrappedCommand as MoveComamndMacro == null ||
-                    (this.wrappedCommand as MoveComamndMacro).Count > 1)
+                if (this.wrappedCommand as MoveCommandMacro == null ||
+                    (this.wrappedCommand as MoveCommandMacro).Count > 1)
                     return true;
 
-                if ((this.wrappedCommand as MoveComamndMacro).Count == 1)
+                if ((this.wrappedCommand as MoveCommandMacro).Count == 1)
                 {
                     EditorControlGuiCommand command =
-                        (this.wrappedCommand as MoveComamndMacro).GetAt(0) as EditorControlGuiCommand;
+                        (this.wrappedCommand as MoveCommandMacro).GetAt(0) as EditorControlGuiCommand;
 
                     if (command == null || command.GuiCmdType != GuiCommandType.Move)
                         return true;

@@ -229,7 +229,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 						// vertically by 1/scaleY to find where the shape would sit at the original
 						// scale. A scale of 0 or 1 is skipped, since it would divide by zero or
 						// change nothing.
-						if (IsGUIScallingTransaction && scaleY != 1 && scaleY != 0)
+						if (IsGUIScalingTransaction && scaleY != 1 && scaleY != 0)
 						{
 							oldBounds = DefaultScalingRule.ApplyScale(oldBounds, 1, 1.0 / scaleY, controlPoint, false);
 
@@ -253,12 +253,12 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			}
 		}
     
-		private bool IsGUIScallingTransaction
+		private bool IsGUIScalingTransaction
 		{
 			get
 			{
-				var scalling = wrappedCommand as EditorControlGuiCommand;
-				return (scalling != null && scalling.GuiCmdType == GuiCommandType.GraphicScalling);
+				var guiCommand = wrappedCommand as EditorControlGuiCommand;
+				return (guiCommand != null && guiCommand.GuiCmdType == GuiCommandType.GraphicScalling);
 			}
 		}
 		/// <summary>
@@ -268,14 +268,14 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 		/// </summary>
 		private void UpdateScaleArguments()
 		{
-			if (!IsGUIScallingTransaction)
+			if (!IsGUIScalingTransaction)
 				return;
 
-			var scalling = wrappedCommand as EditorControlGuiCommand;
-			if (scalling == null)
+			var guiCommand = wrappedCommand as EditorControlGuiCommand;
+			if (guiCommand == null)
 				return;
 
-			var scalableShapes = editor.DiagramControl.GetShapeScallingArgs(scalling.CommandId);
+			var scalableShapes = editor.DiagramControl.GetShapeScalingArgs(guiCommand.CommandId);
 			if (scalableShapes == null)
 				return;
 

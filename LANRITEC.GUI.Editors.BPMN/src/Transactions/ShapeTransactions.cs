@@ -275,9 +275,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 	/// The macro of a drag move (engine move command, docking, parent changes); its commands can
 	/// be read back by index.
 	/// </summary>
-	public class MoveComamndMacro : CommandMacro
+	public class MoveCommandMacro : CommandMacro
 	{
-		public MoveComamndMacro(string name) : base(name)
+		public MoveCommandMacro(string name) : base(name)
 		{
 		}
 

@@ -1037,7 +1037,7 @@ namespace LANRITEC.GUI.Controls
 		/// <summary>
 		/// The scale factors and handle of a scaling command, or null.
 		/// </summary>
-		public ShapesScalingEventArgs GetShapeScallingArgs(int commandId)
+		public ShapesScalingEventArgs GetShapeScalingArgs(int commandId)
 		{
 			GuiCommand c = Model.GetCommand(commandId);
 			if (c == null || c.Type != (int)GuiCommandType.cmdScale)

@@ -188,7 +188,7 @@ namespace LANRITEC.GUI.Controls
 		}
 
 		// Handles event when a change of a shape label is requested.
-		public virtual event LabelChagedEventHandler RequestChangeLabel;
+		public virtual event LabelChangedEventHandler RequestChangeLabel;
 		protected virtual void raise_RequestChangeLabel(object sender, ChangeShapeLabelEventArgs e)
 		{
 			if (RequestChangeLabel != null)
@@ -212,7 +212,7 @@ namespace LANRITEC.GUI.Controls
 		}
 
 		// Handles event when shape label edit start after LDBCLICK
-		public virtual event LabelChagedEventHandler StartTextEdit;
+		public virtual event LabelChangedEventHandler StartTextEdit;
 		protected virtual void raise_StartTextEdit(object sender, ChangeShapeLabelEventArgs e)
 		{
 			if (StartTextEdit != null)

@@ -1,4 +1,0 @@
-namespace LANRITEC.GUI.Controls
-{
-    public delegate void LabelChagedEventHandler(object sender, ChangeShapeLabelEventArgs lce);
-}

@@ -1,0 +1,4 @@
+namespace LANRITEC.GUI.Controls
+{
+    public delegate void LabelChangedEventHandler(object sender, ChangeShapeLabelEventArgs lce);
+}
