@@ -44,8 +44,8 @@ namespace LANRITEC.GUI.Editors.BPMN {
 			if (document == null)
 				return null;
 			// If no editor is open for the diagram, one is opened so a snapshot can be rendered.
-			object temp = EditorHelper.GetEditor(document)??EditorHelper.OpenEditor((BPObject) document);
-			DiagramEditor editor = temp as DiagramEditor;
+			object openEditor = EditorHelper.GetEditor(document)??EditorHelper.OpenEditor((BPObject) document);
+			DiagramEditor editor = openEditor as DiagramEditor;
 			if (editor == null)
 				return null;
 			IDrawingAdapter adapter = ((BPObject) target).GetAdapter(typeof(IDrawingAdapter)) as IDrawingAdapter;

@@ -344,16 +344,16 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 					maxBottom = ret.Y;
 
 				// get the closest point on the grid
-				Point temp = new Point( maxRight, maxBottom );
-				ret = Control.CanvasPointToGridPoint( temp );
+				Point unsnapped = new Point( maxRight, maxBottom );
+				ret = Control.CanvasPointToGridPoint( unsnapped );
 
 				// Rounds up to the next grid point so the shape never starts inside the child it
 				// steps past.
-				int dx = temp.X <= ret.X ? 0 : 1;
-				int dy = temp.Y <= ret.Y ? 0 : 1;
+				int dx = unsnapped.X <= ret.X ? 0 : 1;
+				int dy = unsnapped.Y <= ret.Y ? 0 : 1;
 
 				if( dx != 0 || dy != 0 )
-					ret = Control.GetNextGridPoint( temp, dx, dy );
+					ret = Control.GetNextGridPoint( unsnapped, dx, dy );
 			}
 
 			return ret;
@@ -395,13 +395,13 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 				maxBottom = ret.Y > point.Y ? ret.Y : point.Y;
 
 			// get the closest point on the grid
-			Point temp = new Point( ret.X, maxBottom );
-			ret = Control.CanvasPointToGridPoint( temp );
+			Point unsnapped = new Point( ret.X, maxBottom );
+			ret = Control.CanvasPointToGridPoint( unsnapped );
 
-			int dy = temp.Y <= ret.Y ? 0 : 1;
+			int dy = unsnapped.Y <= ret.Y ? 0 : 1;
 
 			if( dy != 0 )
-				ret = Control.GetNextGridPoint( temp, 0, dy );
+				ret = Control.GetNextGridPoint( unsnapped, 0, dy );
 
 			return ret;
 		}

@@ -79,16 +79,16 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			r2.Width += nPadding;
 
 			int i;
-			int num2 = this.adapters.Length;
-			ModifyType[] array = new ModifyType[num2];
-			Array.Clear( array , 0 , num2 );
+			int adapterCount = this.adapters.Length;
+			ModifyType[] modifyTypes = new ModifyType[adapterCount];
+			Array.Clear( modifyTypes , 0 , adapterCount );
 
 			// Stays at MinValue when no shape needs to move; the clamp below then turns it into a
 			// shift of 0.
 			int nMaxDiffX = int.MinValue;
 			int nMaxDiffY = int.MinValue;
 
-			for ( i = 0 ; i < num2 ; ++i )
+			for ( i = 0 ; i < adapterCount ; ++i )
 			{
 				IDeDa da = this.adapters[i] as IDeDa;
 				if ( !DefaultMovingRule.IsValidMoveChild( da ) )
@@ -141,7 +141,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 					if ( bIntersect && ((modifyType & ModifyType.cyMove) > 0) )
 						nMaxDiffY = Math.Max( nMaxDiffY , r2.Bottom - adapterShapeBounds.Top );
 				}
-				array[i] = modifyType;
+				modifyTypes[i] = modifyType;
 			}
 
 			// Negative values mean enough room was already there, so nothing is shifted back
@@ -156,9 +156,9 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			// shape crosses.
 			Rectangle diaBounds = this.editor.DiagramAdapter.Bounds;
 
-			for( i = 0 ; i < num2 ; ++ i )
+			for( i = 0 ; i < adapterCount ; ++ i )
 			{
-				ModifyType modifyType = array[i];
+				ModifyType modifyType = modifyTypes[i];
 				if ( modifyType == ModifyType.None )
 					continue;
 
@@ -213,16 +213,16 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			r2.Width += nPadding;
 
 			int i;
-			int num2 = this.adapters.Length;
-			ModifyType[] array = new ModifyType[num2];
-			Array.Clear( array , 0 , num2 );
+			int adapterCount = this.adapters.Length;
+			ModifyType[] modifyTypes = new ModifyType[adapterCount];
+			Array.Clear( modifyTypes , 0 , adapterCount );
 
 			// Starts at MaxValue and is lowered by Min for enclosing shapes, which measures how
 			// much they could shrink.
 			int nMaxDiffX = int.MaxValue;
 			int nMaxDiffY = int.MaxValue;
 
-			for ( i = 0 ; i < num2 ; ++i )
+			for ( i = 0 ; i < adapterCount ; ++i )
 			{
 				IDeDa da = this.adapters[i] as IDeDa;
 				if ( !DefaultMovingRule.IsValidMoveChild( da ) )
@@ -272,7 +272,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 					if ( bIntersect && ((modifyType & ModifyType.cyMove) > 0) )
 						nMaxDiffY = Math.Max( nMaxDiffY , r2.Bottom - adapterShapeBounds.Top );
 				}
-				array[i] = modifyType;
+				modifyTypes[i] = modifyType;
 			}
 			nMaxDiffX = Math.Max( 0, nMaxDiffX );
 			nMaxDiffY = Math.Max( 0, nMaxDiffY );
@@ -302,8 +302,8 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
 			this.expandoShape.IsExpanded = !this.bExpand;
 
 			int i = 0;
-			int num = this.adapters.Length;
-			for ( i = 0 ; i < num ; ++i )
+			int adapterCount = this.adapters.Length;
+			for ( i = 0 ; i < adapterCount ; ++i )
 			{
 				IDrawingAdapter adapter = this.editor.GetDrawingAdapter( this.adapters[i].Target ) ?? this.adapters[i];
 				if ( !DefaultMovingRule.IsValidMoveChild(adapter as IDeDa) )
