@@ -98,8 +98,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
         if( ( bpObject != null ) && ( bpObject is BPD_Connection ) )
         {
           BPD_Object boundaryObject = ( bpObject as BPD_Connection ).Target;
-          BaseDeDa result = this.Parent.GetChild( boundaryObject ) as BaseDeDa;
-          return result;
+          return this.Parent.GetChild( boundaryObject ) as BaseDeDa;
         }
       }
       return null;

@@ -90,7 +90,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
                 // When there is no shape the label is empty, and setting it is silently ignored.
                 string result = string.Empty;
                 if (IsShapeInitialized )
-                    result = ((DiagramControlBase)Control).GetShapeLabel( ShapeHandle );
+                    result = Control.GetShapeLabel( ShapeHandle );
                 return result;
             
             }
@@ -148,7 +148,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
             
                 Rectangle result = EmptyBounds;
                 if (IsShapeInitialized )
-                    result = ((DiagramControlBase)Control).GetClientRect( ShapeHandle );
+                    result = Control.GetClientRect( ShapeHandle );
                 else
                     result = Bounds;
                 return result;
@@ -230,7 +230,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
                 if (visible != value)
                 {
                     visible = value;
-                    if (IsShapeInitialized) ((DiagramControlBase)Control).SetVisible(ShapeHandle, visible);
+                    if (IsShapeInitialized) Control.SetVisible(ShapeHandle, visible);
                     OnPropertyChanged( PropIsShapeVisible, !visible, visible );
                 }
             }
@@ -293,7 +293,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
             
                 // to avoid NULL CACHE handles
                 if( IsShapeInitialized  )
-                    result = ((DiagramControlBase)Control).GetShapeOnlyBounds( ShapeHandle );
+                    result = Control.GetShapeOnlyBounds( ShapeHandle );
                 else
                     result = base.Bounds;
             
@@ -311,7 +311,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
                 {
                     base.Bounds = value;
                     if (IsShapeInitialized)
-                        ((DiagramControlBase) Control).SetShapeOnlyBounds(ShapeHandle, value);
+                        Control.SetShapeOnlyBounds(ShapeHandle, value);
                 }
             }
         }

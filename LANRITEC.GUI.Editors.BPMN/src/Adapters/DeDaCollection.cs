@@ -35,7 +35,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 			{
 				IDeDa _deda = this.adapters[i] as IDeDa;
 				IDrawingAdapter _adapter = _deda as IDrawingAdapter ?? this.adapters[i] as IDrawingAdapter;
-				if ( _adapter != null && (key == _adapter.Parent || (_deda != null ? (object) _deda.Control == key : key == null)) )
+				if ( _adapter != null && (key == _adapter.Parent || (_deda != null ? _deda.Control == key : key == null)) )
 					return i;
 			}
 			return this.adapters.Count;

@@ -51,8 +51,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 		public static readonly Type[] AdapterList = new Type[] { typeof(IDrawingAdapter) };
 		public virtual Type[] GetAdapterList()
 		{
-			Type[] adapterTypes = AdapterList;
-			return adapterTypes;
+			return AdapterList;
 		}
 
 		public virtual Object GetAdapter(Object adaptableObject, Type adapterType)

@@ -75,8 +75,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
             get
             {
                 // Falls back to the plugin state folder when no preference is stored.
-                string value = ((IReadOnlyPreferences)GUIPlugin.Workbench.Preferences).GetValue(ColorSchemePreferencesSection, ColorSchemePreferencesName, DefaultColorSchemePath);
-                return value;
+                return ((IReadOnlyPreferences)GUIPlugin.Workbench.Preferences).GetValue(ColorSchemePreferencesSection, ColorSchemePreferencesName, DefaultColorSchemePath);
             }
             set
             {

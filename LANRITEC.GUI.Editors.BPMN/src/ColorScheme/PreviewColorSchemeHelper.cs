@@ -93,7 +93,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
             if (shape.ShapeType != BPMNAdapterKind.Association && shape.ShapeType != BPMNAdapterKind.Message && shape.ShapeType != BPMNAdapterKind.Sequence)
                 return result;
             int layer = 0;
-            result = (int)diagramControl.CreateLinkShapeFromPersistence(shape.Persistence, shape.ShapeType.ToString(), (int)shape.ShapeType, layer, sourceId, targetId);            
+            result = diagramControl.CreateLinkShapeFromPersistence(shape.Persistence, shape.ShapeType.ToString(), (int)shape.ShapeType, layer, sourceId, targetId);            
             return result;
         }
     }

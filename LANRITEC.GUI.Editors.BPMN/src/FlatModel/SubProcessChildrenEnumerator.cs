@@ -63,7 +63,7 @@ namespace LANRITEC.GUI.Editors.BPMN.FlatModel
 					bool isCollapsedChild = DiagramObject.IsCollapsedSubProcessChild((BPD_Object) current);
 					// For this sub-process, collapsed-view children are skipped; for any other
 					// sub-process, only its collapsed-view children are kept.
-					skip = ((object) parent == (object) this.parent ? isCollapsedChild : !isCollapsedChild);
+					skip = (parent == this.parent ? isCollapsedChild : !isCollapsedChild);
 				}
 			}
 

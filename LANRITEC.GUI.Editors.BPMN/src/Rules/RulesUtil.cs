@@ -393,27 +393,27 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
             Point topLeft = new Point(anchor.Left, anchor.Top);
             // The top-left snaps inward (forward) and the bottom-right snaps inward (backward), so
             // the result lies inside the padded interior.
-            Point nTopLeft = ((DiagramControlBase)adapter.Control).
+            Point nTopLeft = adapter.Control.
                 CanvasPointToGridPoint(topLeft);
 
             int stepX = (anchor.Left <= nTopLeft.X) ? 0 : 1;
             int stepY = (anchor.Top <= nTopLeft.Y) ? 0 : 1;
             if (stepX != 0 || stepY != 0)
-                nTopLeft = ((DiagramControlBase)adapter.Control).
+                nTopLeft = adapter.Control.
                     GetNextGridPoint(topLeft, stepX, stepY);
             // Round down to the grid.
-            Point buttomRight = new Point(anchor.Right, anchor.Bottom);
-            Point nButtomRight = ((DiagramControlBase)adapter.Control).
-                CanvasPointToGridPoint(buttomRight);
-            stepX = (anchor.Right >= nButtomRight.X) ? 0 : -1;
-            stepY = (anchor.Bottom >= nButtomRight.Y) ? 0 : -1;
+            Point bottomRight = new Point(anchor.Right, anchor.Bottom);
+            Point nBottomRight = adapter.Control.
+                CanvasPointToGridPoint(bottomRight);
+            stepX = (anchor.Right >= nBottomRight.X) ? 0 : -1;
+            stepY = (anchor.Bottom >= nBottomRight.Y) ? 0 : -1;
             if (stepX != 0 || stepY != 0)
-                nButtomRight = ((DiagramControlBase)adapter.Control).
-                    GetNextGridPoint(buttomRight, stepX, stepY);
+                nBottomRight = adapter.Control.
+                    GetNextGridPoint(bottomRight, stepX, stepY);
 
             return new Rectangle(nTopLeft,
-                new Size(nButtomRight.X - nTopLeft.X,
-                nButtomRight.Y - nTopLeft.Y));
+                new Size(nBottomRight.X - nTopLeft.X,
+                nBottomRight.Y - nTopLeft.Y));
         }
 
         /// <summary>

@@ -347,8 +347,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Transactions
             Point point1 = (anchorShape.Anchor & AnchorPosition.Left) == AnchorPosition.Left ? new Point(anchorTopLeft.X, newShapeBounds.Top) : newShapeBounds.Location;
             Point point2 = (anchorShape.Anchor & AnchorPosition.Right) == AnchorPosition.Right ? new Point(anchorBottomRight.X, newShapeBounds.Bottom) : new Point(newShapeBounds.Right, newShapeBounds.Bottom);
 
-            Rectangle rect = RulesUtil.GetRectangle(point1, point2);
-            return rect;
+            return RulesUtil.GetRectangle(point1, point2);
         }
 
         protected virtual void EnlageAnchoredChildren(IAnchorParent anchorParent)

@@ -284,9 +284,7 @@ public class EnlargeMoveTransaction: EnlargeAndAdjustBase
         {
             // When top adapters are being docked they are positioned here directly, so the base
             // offsetting pass must skip them.
-            bool consider = (!this.skipTopAdapters || Array.IndexOf<Adapters.IDeDa>(this.topMovingAdapters, deda) < 0) && base.ConsiderOffsetShape(deda);
-
-            return consider;
+            return (!this.skipTopAdapters || Array.IndexOf<Adapters.IDeDa>(this.topMovingAdapters, deda) < 0) && base.ConsiderOffsetShape(deda);
         }
 
         protected override bool IsDirty
