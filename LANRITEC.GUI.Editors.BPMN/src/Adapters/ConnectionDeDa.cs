@@ -243,11 +243,11 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
             // connection shape...
             sourceDeDa = Parent.GetChild((Target as BPD_Connection).SourceObject) as IDeDa;
             if (sourceDeDa != null)
-                if (sourceDeDa.ShapeHandle == -1)
+                if (sourceDeDa.ShapeHandle == HandleNotInitialized)
                     sourceDeDa.Load();
             targetDeDa = Parent.GetChild((Target as BPD_Connection).TargetObject) as IDeDa;
             if (targetDeDa != null)
-                if (targetDeDa.ShapeHandle == -1)
+                if (targetDeDa.ShapeHandle == HandleNotInitialized)
                     targetDeDa.Load();
 
             base.Load();
@@ -260,7 +260,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
                 // If converting from initialized (not -1) to not initialized
                 // need to force an update (issue where compensation connector
                 // changes style to "no return link")...
-                if (ShapeHandle != -1 && value == false)
+                if (ShapeHandle != HandleNotInitialized && value == false)
                 {
                     IDeDa targetDeDa = null;
 

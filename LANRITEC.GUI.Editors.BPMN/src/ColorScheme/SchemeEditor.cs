@@ -500,7 +500,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
 
 			// Kinds whose enum value is 2 or less are built as a link between two helper shapes
 			// rather than as a single shape.
-			if ((int)data.ShapeType <= 2) {
+			if ((int)data.ShapeType <= (int)BPMNAdapterKind.Association) {
 				//Link setup is a bit complicated
 				int sourceId = diagramControl.CreateShape(ShapeResourceId.TaskSmallDark, "", "", 0);
 				int targetId = diagramControl.CreateShape(ShapeResourceId.TaskSmallDark, "", "", 0);

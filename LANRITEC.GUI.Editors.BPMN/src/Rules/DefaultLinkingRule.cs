@@ -235,7 +235,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
             DrawingRuleContext.SetPreviousKeys(context, keys);
 
             // Don't let start track at MouseOver toolbar button
-            DrawingRuleContext.SetTrackControl(context, editor.InsertState != -1);
+            DrawingRuleContext.SetTrackControl(context, editor.InsertState != RubberbandType.None);
 
             // Initialize editor and control with the current shape type
             editor.InsertState = (int)shapeType;
@@ -265,7 +265,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
                 {
                     if ((keys & Keys.Control) == 0)
                     {
-                        editor.InsertState = -1;
+                        editor.InsertState = RubberbandType.None;
                         return base.AcceptDuring(context);
                     }
                 }
@@ -373,7 +373,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
                 ret = true;
             }
             else
-                editor.InsertState = -1;
+                editor.InsertState = RubberbandType.None;
 
 			if (ret && editor.AutoLayout && LayoutManagerConstants.AfterLink)
                 editor.ForceLayout();
