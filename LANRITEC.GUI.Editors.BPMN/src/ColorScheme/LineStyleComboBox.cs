@@ -99,17 +99,17 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
 
             // Only the normal, unselected state shows the user's LineColor. Selected and disabled
             // rows draw the line in the system color.
-            Color qlr = (clr == SystemColors.WindowText) ? LineColor : clr;
+            Color swatchColor = (clr == SystemColors.WindowText) ? LineColor : clr;
 
             if (e.Index > -1)
             {
                 // Items hold boxed Int32 values added by PopulateCombo. Adding an item of another
                 // type would throw here.
                 int lineStyle = (Int32)Items[e.Index];
-                string zz = (lineStyle == 0) ? string.Format("0:  {0}", NoOutlineText) : 
+                string styleLabel = (lineStyle == 0) ? string.Format("0:  {0}", NoOutlineText) : 
                         string.Format("{0}:", lineStyle);
                 
-                Size sz = e.Graphics.MeasureString(zz, theFont).ToSize();
+                Size sz = e.Graphics.MeasureString(styleLabel, theFont).ToSize();
                 
                 Rectangle tR = e.Bounds;
                 // The label width is its measured width plus one pixel. The swatch rectangle
@@ -118,7 +118,7 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
                 tR.Y = e.Bounds.Y + ((e.Bounds.Height - sz.Height) / 2) - 1;
                 
                 // Draw the label...
-                e.Graphics.DrawString(zz, theFont, br, tR);
+                e.Graphics.DrawString(styleLabel, theFont, br, tR);
 
                 // Style 0 draws only the "no outline" label, with no swatch.
                 if (lineStyle != 0)
@@ -135,14 +135,14 @@ namespace LANRITEC.GUI.Editors.BPMN.ColorScheme
                     // Select dash pattern or color solid color line
                     if (lineStyle > 1)
                     {
-                        dashPen.Color = qlr;
+                        dashPen.Color = swatchColor;
                         dashPen.DashPattern = linePatterns[lineStyle - 2];
                         e.Graphics.DrawLine(dashPen, r.Left + 4, r.Top +
                             (r.Height / 2), r.Right - 4, r.Top + (r.Height / 2));
                     }
                     else
                     {
-                        thePen.Color = qlr;
+                        thePen.Color = swatchColor;
                         thePen.Width = 3F;
                         e.Graphics.DrawLine(thePen, r.Left + 4, r.Top +
                             (r.Height / 2), r.Right - 4, r.Top + (r.Height / 2));

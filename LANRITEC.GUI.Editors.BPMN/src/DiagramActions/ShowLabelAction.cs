@@ -29,7 +29,7 @@ namespace LANRITEC.GUI.Editors.BPMN.DiagramActions
 		public override void Run()
 		{
 			IStructuredSelection _selection = DiagramEditor.Selection as IStructuredSelection;
-			ArrayList _orginalselection = _selection.ToArrayList();
+			ArrayList _originalselection = _selection.ToArrayList();
 			 
 			DiagramControlBPMN _diagram = this.DiagramEditor.DiagramControl;
 			 

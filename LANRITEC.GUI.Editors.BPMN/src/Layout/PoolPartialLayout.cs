@@ -107,10 +107,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Layout
 						// topological order still pushes the later object right.
 						if (parser.objectGraph[objectOrder[j], objectOrder[i]] ||
 							parser.objectGraph[objectOrder[i], objectOrder[j]]) {
-							int mdm = objectMinLefts[objectOrder[j]] +
+							int minLeft = objectMinLefts[objectOrder[j]] +
 								objectBounds[objectOrder[j]].Width + LayoutManagerConstants.ActivityHorizontalSpace;
-							if (mdm > objectMinLefts[objectOrder[i]])
-								objectMinLefts[objectOrder[i]] = mdm;
+							if (minLeft > objectMinLefts[objectOrder[i]])
+								objectMinLefts[objectOrder[i]] = minLeft;
 						}
 					}
 				}

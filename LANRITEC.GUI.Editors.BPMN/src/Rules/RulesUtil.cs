@@ -314,10 +314,10 @@ namespace LANRITEC.GUI.Editors.BPMN.Rules
         public static Rectangle GetInteriorBounds(IDrawingAdapter parentAdapter,
             Rectangle newBounds, bool applyPadding)
         {
-            Rectangle atmp = parentAdapter.Bounds;
+            Rectangle parentBounds = parentAdapter.Bounds;
             // Predicts the client area after the parent moves or resizes to newBounds, by shifting
             // the current client area by the same deltas.
-            Rectangle interior = GetInteriorBounds(GetInteriorBounds(parentAdapter), atmp, newBounds);
+            Rectangle interior = GetInteriorBounds(GetInteriorBounds(parentAdapter), parentBounds, newBounds);
 
             if (applyPadding)
             {
