@@ -36,7 +36,7 @@ namespace LANRITEC.GUI.Internal.Actions
 			if (workbench == null)
 				return;
 
-			ObdevoUpdateProgresssDialog dlg = new ObdevoUpdateProgresssDialog();
+			ObdevoUpdateProgressDialog dlg = new ObdevoUpdateProgressDialog();
 			CheckForUpdateWorker worker = new CheckForUpdateWorker();
 
 			// Blocks until the check finishes or is cancelled; cancelling shows nothing further.

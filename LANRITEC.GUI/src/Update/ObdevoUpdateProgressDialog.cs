@@ -10,11 +10,11 @@ namespace LANRITEC.GUI.Update
 	/// <summary>
 	/// Custom dialog for showing update progress.
 	/// </summary>
-	internal class ObdevoUpdateProgresssDialog : ProgressMonitorDialog
+	internal class ObdevoUpdateProgressDialog : ProgressMonitorDialog
 	{
 		ObdevoPictureWebLink webLink;
 
-		public ObdevoUpdateProgresssDialog()
+		public ObdevoUpdateProgressDialog()
 		{
 			this.Icon = GUIPlugin.Workbench.Icon;
 			this.ShowIcon = true;
