@@ -221,7 +221,7 @@ namespace LANRITEC.Core.Loader
 			StringCollection pathCollection = new StringCollection();
 			// At most every argument is removed, so args.Length bounds the number of stored
 			// indices.
-			int[] indiciesToRemove = new int[args.Length];
+			int[] indicesToRemove = new int[args.Length];
 			int nextIndexToRemove = 0;
 
 			for( int i = 0; i < args.Length; i++ )
@@ -232,8 +232,8 @@ namespace LANRITEC.Core.Loader
 					i + 1 < args.Length &&
 					!args[i + 1].StartsWith("-") )
 				{
-					indiciesToRemove[nextIndexToRemove++] = i;
-					indiciesToRemove[nextIndexToRemove++] = i + 1;
+					indicesToRemove[nextIndexToRemove++] = i;
+					indicesToRemove[nextIndexToRemove++] = i + 1;
 					string fullPath = Path.GetFullPath(args[i + 1]);
 					// Paths that do not exist are dropped, although their option and value are
 					// still removed from the arguments.
@@ -246,8 +246,8 @@ namespace LANRITEC.Core.Loader
 						i + 1 < args.Length &&
 						!args[i + 1].StartsWith("-") )
 				{
-					indiciesToRemove[nextIndexToRemove++] = i;
-					indiciesToRemove[nextIndexToRemove++] = i + 1;
+					indicesToRemove[nextIndexToRemove++] = i;
+					indicesToRemove[nextIndexToRemove++] = i + 1;
 
 					// Only the first -application value is kept.
 					if( applicationName == null )
@@ -274,7 +274,7 @@ namespace LANRITEC.Core.Loader
 					// the removals so far and the next one to match; oldArrayIndex - newArrayIndex
 					// is the packed slot. With args "a -application X b" the indices are 1,2, and
 					// "b" lands at 3 - 2 = 1.
-					if (!(newArrayIndex < nextIndexToRemove) || (oldArrayIndex != indiciesToRemove[newArrayIndex]))
+					if (!(newArrayIndex < nextIndexToRemove) || (oldArrayIndex != indicesToRemove[newArrayIndex]))
 						filteredArray[oldArrayIndex - newArrayIndex] = args[oldArrayIndex];
 					else 
 						newArrayIndex++;

@@ -14,7 +14,7 @@ namespace LANRITEC.GUI
 		#endregion
 
 		#region Properties
-		IPreferences Prefrences { get; }
+		IPreferences Preferences { get; }
 		#endregion
 	}
 }

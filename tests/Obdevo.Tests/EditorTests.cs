@@ -306,7 +306,7 @@ namespace Obdevo.Tests
 			public void UpdateButtons() { }
 			public void UpdateMessages() { }
 			public void UpdateTitle() { }
-			public IPreferences Prefrences { get { return DefaultWorkbench.Instance.Preferences; } }
+			public IPreferences Preferences { get { return DefaultWorkbench.Instance.Preferences; } }
 		}
 
 		public static void Arrange()

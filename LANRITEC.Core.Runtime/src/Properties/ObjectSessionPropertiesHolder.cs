@@ -37,20 +37,20 @@ namespace LANRITEC.Core.Runtime.Properties
 			
 			// Lookups are cached by name. Names with no public property are not cached and are
 			// looked up again on every call.
-			PropertyInfo properyInfo = null;
+			PropertyInfo propertyInfo = null;
 			//see if we have a hashtable containing the PropertyInfo objects
-			if (parentPropertyInfos != null && (properyInfo = (PropertyInfo)parentPropertyInfos[propertyName]) != null)
-				return properyInfo;
+			if (parentPropertyInfos != null && (propertyInfo = (PropertyInfo)parentPropertyInfos[propertyName]) != null)
+				return propertyInfo;
 			
 			//get the PropertyInfo for the desired property.  If it exists, we update the hashtable
-			properyInfo = parent.GetType().GetProperty(propertyName);
-			if (properyInfo != null)
+			propertyInfo = parent.GetType().GetProperty(propertyName);
+			if (propertyInfo != null)
 			{
 				if (parentPropertyInfos == null)
 					parentPropertyInfos = new Hashtable();
-				parentPropertyInfos[propertyName] = properyInfo;
+				parentPropertyInfos[propertyName] = propertyInfo;
 			}
-			return properyInfo;
+			return propertyInfo;
 		}
 		
 		/// <summary>
@@ -65,13 +65,13 @@ namespace LANRITEC.Core.Runtime.Properties
 			if (theObject == null)
 			{
 				//if we don't have a valid object, see if the parent  has it
-				PropertyInfo properyInfo = GetParentPropertyInfo(propertyName);
-				if (properyInfo != null && properyInfo.CanRead)
+				PropertyInfo propertyInfo = GetParentPropertyInfo(propertyName);
+				if (propertyInfo != null && propertyInfo.CanRead)
 				{
 					// Getter exceptions are swallowed and the result stays null.
 					try
 					{
-						theObject = properyInfo.GetValue(parent, null);
+						theObject = propertyInfo.GetValue(parent, null);
 					}
 					catch {}
 				}
@@ -93,16 +93,16 @@ namespace LANRITEC.Core.Runtime.Properties
 			}
 			else
 			{
-				PropertyInfo properyInfo = GetParentPropertyInfo(propertyName);
+				PropertyInfo propertyInfo = GetParentPropertyInfo(propertyName);
 				// Names the parent lacks become session values. For a read-only property, or a
 				// value of the wrong type (including null), nothing is stored.
-				if (properyInfo == null)
+				if (propertyInfo == null)
 					sessionPropertiesHolder.SetSessionProperty(propertyName, value);
-				else if (properyInfo.CanWrite && properyInfo.PropertyType.IsInstanceOfType(value))
+				else if (propertyInfo.CanWrite && propertyInfo.PropertyType.IsInstanceOfType(value))
 				{
 					try
 					{
-						properyInfo.SetValue(parent, value, null);
+						propertyInfo.SetValue(parent, value, null);
 					}
 					catch {}
 				}

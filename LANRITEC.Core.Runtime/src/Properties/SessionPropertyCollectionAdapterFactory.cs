@@ -36,7 +36,7 @@ namespace LANRITEC.Core.Runtime.Properties
         /// Default supplies a null key; subclasses override to pick a key from the adaptable
         /// object.
         /// </summary>
-        protected virtual object SugestKey(object adaptableObject, Type adapterType)
+        protected virtual object SuggestKey(object adaptableObject, Type adapterType)
         {
             return null;
         }
@@ -189,8 +189,8 @@ namespace LANRITEC.Core.Runtime.Properties
         {
             if (Array.IndexOf(adapterList, adapterType) < 0)
                 return null;
-            // Rejected before asking for a key so SugestKey is only called for supported types.
-            object key = SugestKey(adaptableObject, adapterType);
+            // Rejected before asking for a key so SuggestKey is only called for supported types.
+            object key = SuggestKey(adaptableObject, adapterType);
             return GetAdapter(adaptableObject, adapterType, key);
         }
     }

@@ -215,7 +215,7 @@ namespace LANRITEC.GUI.Editors.BPMN.Adapters
 		/// Works out the parent adapter for an object. It starts from the diagram's adapter and
 		/// descends through the enclosing subprocesses and diagrams, from outermost to innermost.
 		/// </summary>
-		protected override object SugestKey(object adaptableObject, Type adapterType)
+		protected override object SuggestKey(object adaptableObject, Type adapterType)
 		{
 			BPD_Object target = adaptableObject as BPD_Object;
 			if (target == null || target is BPD_Diagram)

@@ -14,7 +14,7 @@ namespace LANRITEC.GUI.Actions {
 		private ActionExpression enablementExpression;
 		private ArrayList classes= new ArrayList();
 		private SelectionMode mode=SelectionMode.unknown;
-		private bool forVisiblility = false;
+		private bool forVisibility = false;
 
 		/* Key for selection-based enablement: name of the element class */
 		private const string attName="name";
@@ -27,10 +27,10 @@ namespace LANRITEC.GUI.Actions {
 			ParseClasses(configElement);
 		}
 
-		public SelectionEnabler(IConfigurationElement configElement,bool forVisiblility) {			
+		public SelectionEnabler(IConfigurationElement configElement,bool forVisibility) {			
 			// Must be set before ParseClasses, which reads the visibility attribute and child
 			// names when this is true.
-			this.forVisiblility = forVisiblility;
+			this.forVisibility = forVisibility;
 			if (configElement == null) {
 				throw new ArgumentNullException("configElement");
 			}
@@ -126,7 +126,7 @@ namespace LANRITEC.GUI.Actions {
 		}
         
 		private void ParseClasses(IConfigurationElement config) {
-			string attValue= config.GetAttribute( ! forVisiblility ? "enablesFor" : "visibleFor" );
+			string attValue= config.GetAttribute( ! forVisibility ? "enablesFor" : "visibleFor" );
 			
 			if (attValue == null)
 				attValue="*";
@@ -148,7 +148,7 @@ namespace LANRITEC.GUI.Actions {
 			}
 
 			// Only the first matching child is used.
-			IConfigurationElement[] children = config.GetChildren( !forVisiblility ? "enablement" : "visibility");
+			IConfigurationElement[] children = config.GetChildren( !forVisibility ? "enablement" : "visibility");
 			if(children.Length > 0) {
 				enablementExpression = new ActionExpression(children[0]);
 			} else {

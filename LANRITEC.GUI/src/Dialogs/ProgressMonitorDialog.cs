@@ -426,8 +426,8 @@ namespace LANRITEC.GUI.Dialogs
 			{
 				// If the caller is not on the UI thread, then we
 				// marshal the call to the UI thread
-				MessageDelegate callthTread = new MessageDelegate(InternalSetMessage);
-				Invoke(callthTread, new object[]{message});
+				MessageDelegate callOnUIThread = new MessageDelegate(InternalSetMessage);
+				Invoke(callOnUIThread, new object[]{message});
 			}
 			else
 				labelTask.Text = message;
@@ -458,8 +458,8 @@ namespace LANRITEC.GUI.Dialogs
 			{
 				// If the caller is not on the UI thread, then we
 				// marshal the call to the UI thread
-				MessageDelegate callthTread = new MessageDelegate(InternalSetSubMessage);
-				Invoke(callthTread, new object[]{message});
+				MessageDelegate callOnUIThread = new MessageDelegate(InternalSetSubMessage);
+				Invoke(callOnUIThread, new object[]{message});
 			}
 			else
 				labelSubTask.Text = message;

@@ -164,7 +164,7 @@ namespace LANRITEC.GUI.Dialogs
             this.ResumeLayout(false);
         }
 
-        public IPreferences Prefrences
+        public IPreferences Preferences
         {
             get
             {

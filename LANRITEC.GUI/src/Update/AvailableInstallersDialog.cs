@@ -34,14 +34,14 @@ namespace LANRITEC.GUI.Update
 
 			// Row heights fall back to the model's default if measuring fails. Example: a text
 			// height of 15 gives a first line of 22 and a second of 15.
-			int heigthFirstLine = tableModel.RowHeight;
-			int heigthSecondLine = heigthFirstLine;
+			int heightFirstLine = tableModel.RowHeight;
+			int heightSecondLine = heightFirstLine;
 			try
 			{
 				using(Graphics g = tableUpdates.CreateGraphics())
 				{
-					heigthFirstLine = (int)(Math.Ceiling(g.MeasureString("SOXCOSO",textFont).Height) * 1.5);
-					heigthSecondLine = (int)Math.Ceiling(g.MeasureString("My String",textFont).Height);
+					heightFirstLine = (int)(Math.Ceiling(g.MeasureString("SOXCOSO",textFont).Height) * 1.5);
+					heightSecondLine = (int)Math.Ceiling(g.MeasureString("My String",textFont).Height);
 					
 				}
 			}
@@ -84,7 +84,7 @@ namespace LANRITEC.GUI.Update
 				
 				Row mainRow = new Row(new Cell[] { iconCell, titleCell, versioncell,descriptionCell});
 				mainRow.Tag = installerList;
-				mainRow.Height = heigthFirstLine;
+				mainRow.Height = heightFirstLine;
 				tableModel.Rows.Add(mainRow);
 
 				Cell descriptionCell2 = new Cell(installerList.Description);
@@ -95,7 +95,7 @@ namespace LANRITEC.GUI.Update
 				descriptionCell2.ForeColor = SystemColors.GrayText;
 				descriptionCell2.ToolTipText = tooltip;
 				Row childRow = new Row(new Cell[] { new Cell(), descriptionCell2 });
-				childRow.Height = heigthSecondLine;
+				childRow.Height = heightSecondLine;
 
 				mainRow.SubRows.Add(childRow);
 			}

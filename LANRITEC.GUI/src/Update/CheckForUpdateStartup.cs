@@ -12,7 +12,7 @@ namespace LANRITEC.GUI.Update
         private const string Check4UpdatesSection = "Check4Updates";
         private const string NextCheck4UpdatesEntry = "NextCheck";
         /// How often to check for updates.
-        private const Double FrewquecyCheck4Updates = 15;//days.
+        private const Double FrequencyCheck4Updates = 15;//days.
         #region IStartup members
         /// <summary>
         /// RunAtStartup implementation.
@@ -31,7 +31,7 @@ namespace LANRITEC.GUI.Update
             //set the next check time.
             GUIPlugin.Workbench.Preferences.SetValue(
                 Check4UpdatesSection, NextCheck4UpdatesEntry,
-                DateTime.Now.AddDays(FrewquecyCheck4Updates).ToBinary());
+                DateTime.Now.AddDays(FrequencyCheck4Updates).ToBinary());
             CheckForUpdateWorker worker = new CheckForUpdateWorker();
             try
             {

@@ -63,7 +63,7 @@ namespace LANRITEC.GUI.Update
                 installer.Serialize(System.IO.Path.Combine(path, installer.Identifier+".xml"));
 
                 //save preferences
-                SavePrefernces(installer);
+                SavePreferences(installer);
 
            }
         }
@@ -71,22 +71,22 @@ namespace LANRITEC.GUI.Update
         private List<InstallerPublisher> GetCheckedList()
         {
 
-            List<InstallerPublisher> checkedInstallerss = new List<InstallerPublisher>();
+            List<InstallerPublisher> checkedInstallers = new List<InstallerPublisher>();
             foreach (ListViewItem item in listViewInstallers.CheckedItems)
             {
                 // Items whose tag is not a publisher are skipped.
                 if (item.Tag is InstallerPublisher)
 
-                    checkedInstallerss.Add(item.Tag as InstallerPublisher);
+                    checkedInstallers.Add(item.Tag as InstallerPublisher);
             }
-            return checkedInstallerss;
+            return checkedInstallers;
         }
 
         /// <summary>
         /// Saves the prefernces Description, Download Location and Download mirrores.
         /// </summary>
         /// <param name="installer"></param>
-        private void SavePrefernces(InstallerList installer)
+        private void SavePreferences(InstallerList installer)
         {
             // Preferences are stored in a section per installer, "Installers." plus its
             // identifier, which FillTheInstallers reads back.

@@ -35,7 +35,7 @@ namespace LANRITEC.GUI.Workbench
 		/// Action sets flagged as initially visible are collected here, but nothing is activated
 		/// until Init calls UpdateActionSets, so the menu and tool managers must exist first.
 		/// </summary>
-		public DefaultWorkbenchLayout(IWorkbench wokbench) : base(wokbench)
+		public DefaultWorkbenchLayout(IWorkbench workbench) : base(workbench)
 		{
 			this.actionBarConfigurer = new LayoutActionBarConfigurer(this);
 			this.menuBar = new LayoutMenuManager();

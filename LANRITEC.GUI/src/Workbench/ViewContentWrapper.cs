@@ -67,7 +67,7 @@ namespace LANRITEC.GUI.Workbench
             menuManager = new MenuManager(view.Site.Identifier, "");
 
             ViewActionBuilder vab = new ViewActionBuilder();
-            vab.ReadActionExtesion(view);
+            vab.ReadActionExtension(view);
             vab.Contribute(menuManager, toolbarManager, true);
 
             isInitialized = true;

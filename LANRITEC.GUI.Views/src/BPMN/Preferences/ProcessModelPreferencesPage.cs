@@ -48,7 +48,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
             if (preferenceContainer == null)
 				return;
 			
-			IPreferences pref = preferenceContainer.Prefrences;
+			IPreferences pref = preferenceContainer.Preferences;
 			if (pref == null)
 				return;
 
@@ -66,7 +66,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
             if (preferenceContainer == null)
 				return;
 			
-			IPreferences pref = preferenceContainer.Prefrences;
+			IPreferences pref = preferenceContainer.Preferences;
 			if (pref == null)
 				return;
 

@@ -76,8 +76,8 @@ namespace LANRITEC.GUI.Internal.Progress
 			{
 				// If the caller is not on the UI thread, then we
 				// marshal the call to the UI thread
-				MessageDelegate callthTread = new MessageDelegate(InternalSetSubMessage);
-				Invoke(callthTread, new object[]{message});
+				MessageDelegate callOnUIThread = new MessageDelegate(InternalSetSubMessage);
+				Invoke(callOnUIThread, new object[]{message});
 			}
 			else
 				txtBox.AppendText(message + Environment.NewLine);

@@ -61,18 +61,18 @@ namespace LANRITEC.GUI.Internal.Registry
 				return null;
 			}
 
-			IObjectFactory objFactoty = null;
+			IObjectFactory objFactory = null;
 			try
 			{
-				objFactoty = GUIPlugin.CreateObject(elem, attClass) as IObjectFactory;
+				objFactory = GUIPlugin.CreateObject(elem, attClass) as IObjectFactory;
 			}
 			catch (CoreException e)
 			{
 				GUIPlugin.Log("Unable to create object factory.", e.Status);
-				objFactoty = null;
+				objFactory = null;
 			}
 
-			return objFactoty;
+			return objFactory;
 		}
 		#endregion
    }

@@ -78,7 +78,7 @@ namespace LANRITEC.GUI.Internal.Registry
 			}
 		}
 
-		public void ReadActionExtesion(IView view) 
+		public void ReadActionExtension(IView view) 
 		{
 			// Must be set before reading, because CreateAction binds each action to this view.
 			targetView = view;

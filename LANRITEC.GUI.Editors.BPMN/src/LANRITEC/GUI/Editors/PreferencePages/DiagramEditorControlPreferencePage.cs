@@ -57,7 +57,7 @@ namespace LANRITEC.GUI.Editors.PreferencePages
 		protected override void LoadFromPreferences()
 		{
 			if (this.preferenceContainer == null) return;
-			IPreferences preferences = this.preferenceContainer.Prefrences;
+			IPreferences preferences = this.preferenceContainer.Preferences;
 			if (preferences == null) return;
 			IEnumerator dit = this.DiagramEditorControlPreferences.GetEnumerator();
 			while(dit.MoveNext()){
@@ -95,7 +95,7 @@ namespace LANRITEC.GUI.Editors.PreferencePages
 		protected override void SaveToPreferences()
 		{
 			if (this.preferenceContainer == null) return;
-			IPreferences preferences = this.preferenceContainer.Prefrences;
+			IPreferences preferences = this.preferenceContainer.Preferences;
 			if (preferences == null) return;
 			// Control values are pulled into the descriptors before they are written out.
 			control.UpdateFromUI(this.DiagramEditorControlPreferences);
