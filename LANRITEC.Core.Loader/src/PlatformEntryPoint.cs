@@ -165,17 +165,17 @@ namespace LANRITEC.Core.Loader
 				{
 					Process current = System.Diagnostics.Process.GetCurrentProcess();
 
-					int hndl = 0;
+					int otherIndex = 0;
 
 					// The running instance is whichever of the first two matches is not this
 					// process; this looks only at the first two entries, so it assumes just two
 					// copies share the name.
 					if( processes[0].Id == current.Id )
 					{
-						hndl = 1;
+						otherIndex = 1;
 					}
 
-					IntPtr hWnd = processes[hndl].MainWindowHandle;
+					IntPtr hWnd = processes[otherIndex].MainWindowHandle;
 
 					//Check if window is minimized and restore if minimized
 					if ( IsIconic(hWnd) )

@@ -225,7 +225,7 @@ namespace LANRITEC.Core.Runtime
 
 					// DO NOTE THE SEMANTICS: ORDER OF THE LIST IS IMPORTANT.
 					int checksPresent = 0;
-					ShortNameType evil = null;
+					ShortNameType parent = null;
 					ShortNameType[] ancestors = type.Ancestors;
 
 					foreach (ShortNameType ancestor in ancestors) {
@@ -234,24 +234,24 @@ namespace LANRITEC.Core.Runtime
 							continue;
 
 						// Else
-						evil = ancestor;
+						parent = ancestor;
 						checksPresent++;
 					}
 
-					// Fix evil to be the deepest ancestor.
+					// Fix parent to be the deepest ancestor.
 					Boolean go = false;
 					// A type is placed once at most one of its ancestors is still missing; that
 					// missing ancestor, or else the latest placed one, becomes its parent.
 					if (ancestors.Length == 0 || checksPresent <= 1) {
 						// Indicate that it has all the dependencies met.
 						go = true;
-						if (ancestors.Length > 0 && evil == null) {
-							int mydeepest = -1;
+						if (ancestors.Length > 0 && parent == null) {
+							int deepestIndex = -1;
 							foreach (ShortNameType ancestor in ancestors) {
 								int an = inserted.IndexOf(ancestor);
-								if (an > mydeepest) {
-									mydeepest = an;
-									evil = ancestor;
+								if (an > deepestIndex) {
+									deepestIndex = an;
+									parent = ancestor;
 								}
 							}
 						}
@@ -260,8 +260,8 @@ namespace LANRITEC.Core.Runtime
 					if (go) {
 
 						inserted.Add(type);
-						if (evil != null)
-							evil.AddChild(type);
+						if (parent != null)
+							parent.AddChild(type);
 
 						// Clean up here.
 						other.RemoveAt(a);

@@ -35,7 +35,7 @@ namespace LANRITEC.Core.Runtime.Impl
         private const string CommandLineCulture = "-culture";
         private const string CommandLineUICulture = "-uiCulture";
 
-        private static LoggingEventHandler aq;
+        private static LoggingEventHandler logging;
 
         [DllImport("kernel32", EntryPoint = "LoadLibrary")]
         public static extern int LoadLibrary(string libraryFile);
@@ -393,11 +393,11 @@ namespace LANRITEC.Core.Runtime.Impl
                 platformLog = new PlatformLogWriter(GetStateLocation(true).Append(FN_PLATFORM_LOG).ToOSString());
                 // The file writer is always attached. A console writer is added only for
                 // -consoleLog, and it writes to standard error.
-                aq += new LoggingEventHandler(platformLog.Platform_Logging);
+                logging += new LoggingEventHandler(platformLog.Platform_Logging);
                 if (consoleLogEnabled)
                 {
                     PlatformLogWriter writer = new PlatformLogWriter(Console.Error);
-                    aq += new LoggingEventHandler(writer.Platform_Logging);
+                    logging += new LoggingEventHandler(writer.Platform_Logging);
                 }
 
                 IStatus registryStatus = LoadRegistry(pluginPath);
@@ -521,7 +521,7 @@ namespace LANRITEC.Core.Runtime.Impl
                 commandLineAllArgs = null;
                 registry = null;
                 applicationId = null;
-                aq = null;
+                logging = null;
                 adapterManager = null;
             }
             catch (Exception ex)
@@ -544,12 +544,12 @@ namespace LANRITEC.Core.Runtime.Impl
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                aq += value;
+                logging += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                aq -= value;
+                logging -= value;
             }
         }
 
@@ -557,8 +557,8 @@ namespace LANRITEC.Core.Runtime.Impl
         {
             // Before Startup attaches any handler, and after Shutdown, statuses are dropped
             // silently.
-            if (aq != null)
-                aq(null, new LoggingEventArgs(status));
+            if (logging != null)
+                logging(null, new LoggingEventArgs(status));
         }
 
         internal static Plugin StartPlugin(string pluginId, Version pluginVersion)

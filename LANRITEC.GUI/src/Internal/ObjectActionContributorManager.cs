@@ -79,9 +79,9 @@ namespace LANRITEC.GUI.Internal
 				contributors = new ArrayList();
 				foreach(Type currentClass in commonClasses)
 				{
-					ArrayList temp = AddContributorsFor(currentClass);
-					if(temp != null)
-						contributors.AddRange(temp);
+					ArrayList classContributors = AddContributorsFor(currentClass);
+					if(classContributors != null)
+						contributors.AddRange(classContributors);
 				}
 			}
 
@@ -258,12 +258,12 @@ namespace LANRITEC.GUI.Internal
 			}
 			if(!noInterfaces) 
 			{
-				ArrayList temp = new ArrayList();
+				ArrayList firstClassInterfaces = new ArrayList();
 				if(classResult.Count != 0)
-					temp = GetInterfaces((Type)classResult[0]);
+					firstClassInterfaces = GetInterfaces((Type)classResult[0]);
 				foreach(Type interfaceObject in interfaceArray)
 				{
-					if(interfaceObject != null && !temp.Contains(interfaceObject)) 
+					if(interfaceObject != null && !firstClassInterfaces.Contains(interfaceObject)) 
 					{
 						commonOrder.Add(interfaceObject);
 					}

@@ -102,9 +102,9 @@ namespace LANRITEC.GUI.Internal
 				{
 					list.AddRange(toolItem.ToolBarManager.Items);
 				}
-				IContributionItem[] testArray1=new IContributionItem[list.Count];
-				list.CopyTo(testArray1);
-				return testArray1;
+				IContributionItem[] result=new IContributionItem[list.Count];
+				list.CopyTo(result);
+				return result;
 			}
 			
 		}

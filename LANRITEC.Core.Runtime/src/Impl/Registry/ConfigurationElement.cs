@@ -224,21 +224,21 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 		/// <summary> 返回给定名称的属性字符串。在属性不存在时返回<code>null</code>，且方法执行时不出现错误，在属性值存在时，返回此值；如果此值有资源键值，则返回此资源键值的字符串。</summary>
 		public string GetAttribute(string name)
 		{
-			string value_Renamed = GetAttributeAsIs(name);
-			if (value_Renamed != null)
+			string value = GetAttributeAsIs(name);
+			if (value != null)
 			{
 				// The check uses the trimmed value, but the untrimmed value is sent for lookup. If
 				// the lookup gives null, the raw string is returned unchanged.
-				if (PluginDescriptor.IsResourceName(value_Renamed.Trim()))
+				if (PluginDescriptor.IsResourceName(value.Trim()))
 				{
 					 // This needs an owning extension. Resolving a resource-style value on a
 					 // detached element dereferences a null Extension.
-					 string resValue = this.Extension.PluginDescriptor.GetResourceString(value_Renamed);
+					 string resValue = this.Extension.PluginDescriptor.GetResourceString(value);
 					 if (resValue != null)
-						value_Renamed = resValue;
+						value = resValue;
 				}
 			}
-			return value_Renamed;
+			return value;
 		}
 
 
@@ -307,19 +307,19 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 		{
 			get
 			{
-				string value_Renamed = ValueAsIs;
-				if (value_Renamed != null)
+				string value = ValueAsIs;
+				if (value != null)
 				{
 					// This is the same resolution rule as GetAttribute, applied to the element
 					// text.
-					if (PluginDescriptor.IsResourceName(value_Renamed.Trim()))
+					if (PluginDescriptor.IsResourceName(value.Trim()))
 					{
-						string resValue = this.Extension.PluginDescriptor.GetResourceString(value_Renamed);
+						string resValue = this.Extension.PluginDescriptor.GetResourceString(value);
 						if (resValue != null)
-							value_Renamed = resValue;
+							value = resValue;
 					}
 				}
-				return value_Renamed;
+				return value;
 			}
 		}
 

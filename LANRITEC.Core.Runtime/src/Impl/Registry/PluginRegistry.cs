@@ -239,10 +239,10 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 
 			try {
 				PluginFileReader reader = new PluginFileReader(new PluginDescriptor());
-				IStatus llok = reader.Read(filePath.ToOSString(), null);
+				IStatus readStatus = reader.Read(filePath.ToOSString(), null);
 
 				// ignore a warning already registered exists (code 4)
-				if (!llok.Matches(4)) {
+				if (!readStatus.Matches(4)) {
 					loadData.plugins.Add(reader.descriptor);
 					if (reader.extensionToPoint != null) {
 						System.Collections.IDictionaryEnumerator ide = reader.extensionToPoint.GetEnumerator();
@@ -256,8 +256,8 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 				}
 				// Non-OK statuses are recorded, yet the method still returns true, so a file that
 				// parsed with warnings counts as loaded.
-				if (!llok.IsOK)
-					GetStatus().Add(llok);
+				if (!readStatus.IsOK)
+					GetStatus().Add(readStatus);
 
 			} catch (CoreException ex) {
 				GetStatus().Add(ex.Status);

@@ -61,8 +61,7 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
       // Walking in dependency order makes each point's extension list follow prerequisite order.
       foreach (IPluginDescriptor pluginDescriptor in pluginOrder)
       {
-        IPluginDescriptor pd = pluginDescriptor;
-        foreach (IExtension extension in pd.Extensions)
+        foreach (IExtension extension in pluginDescriptor.Extensions)
         {
           string localId = (string)extToPoint[extension];
 
@@ -99,9 +98,9 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
       CheckExtensions();
       CheckExtensionPoints();
       CheckPlugins();
-      PluginDescriptor[] pd2 = new PluginDescriptor[pluginIds.Count];
-      pluginIds.Values.CopyTo(pd2, 0);
-      return pd2;
+      PluginDescriptor[] resolved = new PluginDescriptor[pluginIds.Count];
+      pluginIds.Values.CopyTo(resolved, 0);
+      return resolved;
     }
 
     /// <summary>
@@ -208,22 +207,22 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
       // but are still picked by smallest.
       for (int j = 0; j < count; j++)
       {
-        int small2 = 0;
+        int smallest = 0;
         for (int k = 1; k < count; k++)
         {
-          if (weights[k] < weights[small2])
-            small2 = k;
+          if (weights[k] < weights[smallest])
+            smallest = k;
         }
 
-        descs[j] = (IPluginDescriptor)pluginIds[pids[small2]];
+        descs[j] = (IPluginDescriptor)pluginIds[pids[smallest]];
         for (int k = 0; k < count; k++)
         {
-          if (matrix[k, small2])
+          if (matrix[k, smallest])
             weights[k]--;
         }
 
         // Marks the chosen entry so it is never picked again.
-        weights[small2] = int.MaxValue;
+        weights[smallest] = int.MaxValue;
       }
 
       return descs;
@@ -282,9 +281,9 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 
         if (eps.Count < desc.ExtensionPoints.Length && desc is PluginDescriptor)
         {
-          IExtensionPoint[] extArray2 = new IExtensionPoint[eps.Count];
-          eps.CopyTo(extArray2);
-          ((PluginDescriptor)desc).ExtensionPoints = extArray2;
+          IExtensionPoint[] pointArray = new IExtensionPoint[eps.Count];
+          eps.CopyTo(pointArray);
+          ((PluginDescriptor)desc).ExtensionPoints = pointArray;
         }
       }
     }

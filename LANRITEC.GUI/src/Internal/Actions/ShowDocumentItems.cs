@@ -103,10 +103,10 @@ namespace LANRITEC.GUI.Internal.Actions
 			MenuManager manager = new MenuManager("dummy", "dummy");
 
 			FillInnerMenu(manager);
-			IContributionItem[] items1 = manager.Items;
+			IContributionItem[] innerItems = manager.Items;
 
 			// Items are inserted at consecutive positions starting at index.
-			foreach (IContributionItem item in items1) item.FillMenu(items, index++);
+			foreach (IContributionItem item in innerItems) item.FillMenu(items, index++);
 				
 			// The list now matches the open editors until the next open or close event.
 			dirty = false;

@@ -35,9 +35,9 @@ namespace LANRITEC.GUI.Internal.Registry {
             this.SortNodes();
         }
         public WorkbenchPreferenceNode[] GetTreeNodes() {
-            WorkbenchPreferenceNode[] a = new WorkbenchPreferenceNode[this.nodes.Count];
-            this.nodes.CopyTo(a);
-            return a;
+            WorkbenchPreferenceNode[] result = new WorkbenchPreferenceNode[this.nodes.Count];
+            this.nodes.CopyTo(result);
+            return result;
         }
         protected void LoadNodesFromRegistry(IPluginRegistry registry) {
             this.nodes = new ArrayList();
@@ -50,78 +50,78 @@ namespace LANRITEC.GUI.Internal.Registry {
             //
             // List to hold the sorted elements.
             //
-            ArrayList b = new ArrayList();
-            Hashtable h = new Hashtable();
-            ArrayList a = new ArrayList();
+            ArrayList sortedNodes = new ArrayList();
+            Hashtable groups = new Hashtable();
+            ArrayList placedNodes = new ArrayList();
             String resStr = GUIPlugin.Plugin.GetResourceString("LANRITEC.GUI.Internal.Registry.WorkbenchPreferenceNode.General");
-            bool flag;
+            bool repeat;
             do {
-                flag = false;
-                a.Clear();
-                IEnumerator c = this.nodes.GetEnumerator();
-                while (c.MoveNext()) {
-                    WorkbenchPreferenceNode node = c.Current as WorkbenchPreferenceNode;
+                repeat = false;
+                placedNodes.Clear();
+                IEnumerator enumerator = this.nodes.GetEnumerator();
+                while (enumerator.MoveNext()) {
+                    WorkbenchPreferenceNode node = enumerator.Current as WorkbenchPreferenceNode;
                     String category = node.Category;
-                    WorkbenchPreferenceNode node2 = h[category] as WorkbenchPreferenceNode;
+                    WorkbenchPreferenceNode group = groups[category] as WorkbenchPreferenceNode;
                     // A top-level node becomes a group holding its own title, and the page itself
                     // is retitled with the shared "General" resource text. The group is keyed by
                     // the page's id, so children whose category is that id attach to it.
-                    if ((node2 == null) && (category == String.Empty)) {
-                        node2 = new WorkbenchPreferenceNode(node.ID, "", node.Text);
+                    if ((group == null) && (category == String.Empty)) {
+                        group = new WorkbenchPreferenceNode(node.ID, "", node.Text);
                         node.Text = resStr;
-                        h[node.ID] = node2;
-                        b.Add(node2);
+                        groups[node.ID] = group;
+                        sortedNodes.Add(group);
                     }
-                    if (node2 == null) {
-                        String str2 = "";
-                        // Splits the category at its last backslash. For "a\b\c", str2 is "a\b"
-                        // and str3 is "c"; with no backslash, index is -1 and str3 is the whole
-                        // category while str2 stays empty.
+                    if (group == null) {
+                        String parentCategory = "";
+                        // Splits the category at its last backslash. For "a\b\c", parentCategory
+                        // is "a\b" and lastSegment is "c"; with no backslash, index is -1 and
+                        // lastSegment is the whole category while parentCategory stays empty.
                         Int32 index = category.LastIndexOf(@"\");
                         if (index > 0) {
-                            str2 = category.Substring(0, index);
+                            parentCategory = category.Substring(0, index);
                         }
-                        String str3 = category.Substring(index + 1);
-                        WorkbenchPreferenceNode parent = h[str2] as WorkbenchPreferenceNode;
-                        WorkbenchPreferenceNode node3 = null;
+                        String lastSegment = category.Substring(index + 1);
+                        WorkbenchPreferenceNode parent = groups[parentCategory] as WorkbenchPreferenceNode;
+                        WorkbenchPreferenceNode siblingPage = null;
                         if (parent != null) {
-                            node3 = this.FindNode(parent, str3);
+                            siblingPage = this.FindNode(parent, lastSegment);
                         }
                         // When a sibling page is the parent of this category, it is turned into a
                         // group the same way: the page moves under a new group node carrying its
                         // title, and the page is renamed to "General".
-                        if (node3 != null) {
-                            parent.Nodes.Remove(node3);
-                            node2 = new WorkbenchPreferenceNode(category, "", node3.Text);
-                            parent.Nodes.Add(node2);
-                            node2.Nodes.Add(node3);
-                            node3.Text = resStr;
-                            h[category] = node2;
+                        if (siblingPage != null) {
+                            parent.Nodes.Remove(siblingPage);
+                            group = new WorkbenchPreferenceNode(category, "", siblingPage.Text);
+                            parent.Nodes.Add(group);
+                            group.Nodes.Add(siblingPage);
+                            siblingPage.Text = resStr;
+                            groups[category] = group;
                         }
                     }
-                    if (node2 != null) {
-                        node2.Nodes.Add(node);
-                        a.Add(node);
+                    if (group != null) {
+                        group.Nodes.Add(node);
+                        placedNodes.Add(node);
                     }
                 }
-                c = a.GetEnumerator();
-                while (c.MoveNext()) {
+                enumerator = placedNodes.GetEnumerator();
+                while (enumerator.MoveNext()) {
                     // Placed nodes are removed after the scan, since removing while enumerating
                     // this.nodes would break the enumerator.
-                    this.nodes.Remove(c.Current);
+                    this.nodes.Remove(enumerator.Current);
                 }
-                flag = (a.Count > 0) && (this.nodes.Count > 0);
+                repeat = (placedNodes.Count > 0) && (this.nodes.Count > 0);
             }
-            while (flag);
+            while (repeat);
             //
             // Make sorted list the nodes collection and dump the rest
             //
-            this.nodes = b;
+            this.nodes = sortedNodes;
         }
         private WorkbenchPreferenceNode FindNode(WorkbenchPreferenceNode parent, String id) {
-            IEnumerator a = parent.Nodes.GetEnumerator();
-            while (a.MoveNext()) {
-                WorkbenchPreferenceNode node = a.Current as WorkbenchPreferenceNode;
+            IEnumerator enumerator = parent.Nodes.GetEnumerator();
+            while (enumerator.MoveNext()) {
+                WorkbenchPreferenceNode node = enumerator.Current as WorkbenchPreferenceNode;
                 if ((node != null) && (node.ID == id)) {
                     return node;
                 }

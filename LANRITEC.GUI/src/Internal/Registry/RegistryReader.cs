@@ -41,11 +41,11 @@ namespace LANRITEC.GUI.Internal.Registry
 		 * A utility class to compare plugin names
 		 * (used to sort extensions before parsing).
 		 */		
-		private class AnonymousClassComparator : IComparer 
+		private class PluginIdComparator : IComparer 
 		{			
 			private RegistryReader enclosingInstance;
 			
-			public AnonymousClassComparator(RegistryReader enclosingInstance) 
+			public PluginIdComparator(RegistryReader enclosingInstance) 
 			{
 				InitBlock(enclosingInstance);
 			}
@@ -161,7 +161,7 @@ namespace LANRITEC.GUI.Internal.Registry
 		    // The sort works on a copy, so the registry's own extension array keeps its order.
 		    IExtension[] sortedExtensions = new IExtension[extensions.Length];
 			Array.Copy(extensions, 0, sortedExtensions, 0, extensions.Length);
-			IComparer sorter = new AnonymousClassComparator(this);
+			IComparer sorter = new PluginIdComparator(this);
 			Array.Sort(sortedExtensions, sorter);			
 			return sortedExtensions;
 		}

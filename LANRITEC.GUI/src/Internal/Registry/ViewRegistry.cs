@@ -20,9 +20,9 @@ namespace LANRITEC.GUI.Internal.Registry {
         //
         public virtual Category[] Categories {
             get {
-                Category[] a = new Category[this.categories.Count];
-                this.categories.CopyTo(a);
-                return a;
+                Category[] result = new Category[this.categories.Count];
+                this.categories.CopyTo(result);
+                return result;
             }
         }
         public virtual int CategoryCount {
@@ -42,9 +42,9 @@ namespace LANRITEC.GUI.Internal.Registry {
         }
         public virtual IViewDescriptor[] Views {
             get {
-                IViewDescriptor[] a = new IViewDescriptor[this.views.Count];
-                this.views.CopyTo(a);
-                return a;
+                IViewDescriptor[] result = new IViewDescriptor[this.views.Count];
+                this.views.CopyTo(result);
+                return result;
             }
         }
         //
@@ -66,35 +66,35 @@ namespace LANRITEC.GUI.Internal.Registry {
             this.views.Add(desc);
         }
         public virtual IViewDescriptor Find(String id) {
-            IEnumerator a = this.views.GetEnumerator();
-            while (a.MoveNext()) {
-                IViewDescriptor b = (IViewDescriptor)a.Current;
+            IEnumerator enumerator = this.views.GetEnumerator();
+            while (enumerator.MoveNext()) {
+                IViewDescriptor view = (IViewDescriptor)enumerator.Current;
                 // The id is the receiver, so a null id throws rather than returning null.
-                if (id.Equals(b.Identifier)) {
-                    return b;
+                if (id.Equals(view.Identifier)) {
+                    return view;
                 }
             }
             return null;
         }
         public virtual IViewDescriptor Find(Type type) {
-            String a = type.FullName;
-            IEnumerator b = this.views.GetEnumerator();
-            while (b.MoveNext()) {
-                IViewDescriptor c = (IViewDescriptor)b.Current;
+            String typeName = type.FullName;
+            IEnumerator enumerator = this.views.GetEnumerator();
+            while (enumerator.MoveNext()) {
+                IViewDescriptor view = (IViewDescriptor)enumerator.Current;
                 // Views are matched by the type's full name against RunClass, so a type from
                 // another assembly with the same full name also matches.
-                if (a.Equals(c.RunClass)) {
-                    return c;
+                if (typeName.Equals(view.RunClass)) {
+                    return view;
                 }
             }
             return null;
         }
         public virtual Category FindCategory(String id) {
-            IEnumerator a = this.categories.GetEnumerator();
-            while (a.MoveNext()) {
-                Category b = (Category)a.Current;
-                if (id.Equals(b.RootPath)) {
-                    return b;
+            IEnumerator enumerator = this.categories.GetEnumerator();
+            while (enumerator.MoveNext()) {
+                Category category = (Category)enumerator.Current;
+                if (id.Equals(category.RootPath)) {
+                    return category;
                 }
             }
             return null;
@@ -110,17 +110,17 @@ namespace LANRITEC.GUI.Internal.Registry {
             IEnumerator views = this.views.GetEnumerator();
             while (views.MoveNext()) {
                 IViewDescriptor view = (IViewDescriptor)views.Current;
-                Category c = null;
+                Category category = null;
                 String[] path = view.CategoryPath;
                 if (path != null) {
                     //
                     // Category path starts at index 0
                     //
                     String id = path[0];
-                    c = this.FindCategory(id);
+                    category = this.FindCategory(id);
                 }
-                if (c != null) {
-                    c.AddElement(view);
+                if (category != null) {
+                    category.AddElement(view);
                     continue;
                 }
                 if (this.miscCategory == null) {
