@@ -34,7 +34,7 @@ namespace LANRITEC.Core.Runtime
     public static Plugin Instance {
       get {
         if (instance == null)
-          instance = (Plugin)Platform.PluginRegistry.GetPluginDescriptor(Identifier).Plugin;
+          instance = Platform.PluginRegistry.GetPluginDescriptor(Identifier).Plugin;
 
         return instance;
       }

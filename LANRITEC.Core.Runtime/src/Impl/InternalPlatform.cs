@@ -241,7 +241,7 @@ namespace LANRITEC.Core.Runtime.Impl
             catch { }
             try
             {
-                dsprojectsStr = ((IReadOnlyPreferences)RuntimePlugin.Instance.Preferences).GetValue("General", "DocumentsLocation", dsprojectsStr);
+                dsprojectsStr = RuntimePlugin.Instance.Preferences.GetValue("General", "DocumentsLocation", dsprojectsStr);
             }
             catch { }
             IPath path = new Path(dsprojectsStr);
@@ -740,7 +740,7 @@ namespace LANRITEC.Core.Runtime.Impl
                         // current.
                         int libHandle = LoadLibrary(resolved != null ? resolved.ToOSString() : runtimeLibraries[i].FileName);
                         if (libHandle != 0)
-                            lib = (int)libHandle;
+                            lib = libHandle;
                         else
                             problems.Add(new Status(StatusSeverities.Error, "LANRITEC.Core.Runtime", 0, RuntimePlugin.Message.Format("Plugin.NativeLibraryError", pid, pver, runtimeLibraries[i].FileName, GetLastError()), null));
                     }
@@ -911,7 +911,7 @@ namespace LANRITEC.Core.Runtime.Impl
                 }
             }
 
-            return problems.IsOK ? Status.OK : (IStatus)problems;
+            return problems.IsOK ? Status.OK : problems;
         }
 
         private static IStatus LoadRegistry(string[] pluginPaths)

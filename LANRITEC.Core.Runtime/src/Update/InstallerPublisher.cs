@@ -138,9 +138,7 @@ namespace LANRITEC.Core.Runtime.Update
                                        Publisher,
                                        Identifier);
 
-            InstallerList manifest = InstallerList.FromHttp(uri);
-
-            return manifest;
+            return InstallerList.FromHttp(uri);
         }
 
         #endregion Instance methods

@@ -60,7 +60,7 @@ namespace LANRITEC.GUI.Actions {
 		}
 
 		public override void Update(bool force) {
-			((IContributionManager)ParentMenuManager).Update(force);
+			ParentMenuManager.Update(force);
 		}
 
 		public override void Clear() {
@@ -167,7 +167,7 @@ namespace LANRITEC.GUI.Actions {
 		}
 
 		public virtual void Update() {
-			((IContributionItem)ParentMenuManager).Update();
+			ParentMenuManager.Update();
 		}
 		#endregion
 		public void Dispose() {

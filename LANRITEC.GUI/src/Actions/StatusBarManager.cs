@@ -56,7 +56,7 @@ namespace LANRITEC.GUI.Actions
 				
 				// Without a status bar a monitor for null is returned, so callers never receive
 				// null.
-				return LANRITEC.Core.Runtime.ProgressMonitor.MonitorFor ((IProgressMonitor)null);
+				return LANRITEC.Core.Runtime.ProgressMonitor.MonitorFor (null);
 			}
 		}
 
@@ -102,9 +102,8 @@ namespace LANRITEC.GUI.Actions
 					Hashtable needed = new Hashtable();
 					
 					// Compute what items are needed
-					foreach (IContributionItem item1 in items) 
+					foreach (IContributionItem item in items) 
 					{
-						IContributionItem item = (IContributionItem)item1;
 						if (item.Visible)
 							needed[item] = item;
 					}

@@ -101,7 +101,7 @@ namespace LANRITEC.GUI.Dialogs {
 			}
 			// The workbench owns the dialog, so it stays above the workbench and blocks it until
 			// closed.
-			if(ib.ShowDialog((IWin32Window)Workbench.DefaultWorkbench.Instance) == DialogResult.OK)
+			if(ib.ShowDialog(Workbench.DefaultWorkbench.Instance) == DialogResult.OK)
 				return ib.Input;
 			else
 				return null;

@@ -24,7 +24,7 @@ namespace LANRITEC.GUI.Dialogs
 	{
 		#region " Constants "
 		
-		private static readonly string DefaultTaskName = ((ResourceManager)GUIPlugin.Message).GetString("ProgressDialog.DefaultTaskName");
+		private static readonly string DefaultTaskName = GUIPlugin.Message.GetString("ProgressDialog.DefaultTaskName");
 
 		#endregion " Constants "
 

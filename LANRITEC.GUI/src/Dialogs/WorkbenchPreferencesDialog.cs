@@ -399,8 +399,7 @@ namespace LANRITEC.GUI.Dialogs
             WorkbenchPreferenceNode preferenceNode = node as WorkbenchPreferenceNode;
             if (preferenceNode == null)
                 return null;
-            IPreferencePage page = preferenceNode.GetPreferencePage(bCreate, this);
-            return page;
+            return preferenceNode.GetPreferencePage(bCreate, this);
         }
 
         private void PerformHelp(TreeNode node)

@@ -99,7 +99,7 @@ namespace LANRITEC.GUI.Internal
 
 			{
 				IObjectActionContributor contributor = (IObjectActionContributor)obj;
-				if(!this.IsApplicableTo((ArrayList)selectedObjects, contributor))
+				if(!this.IsApplicableTo(selectedObjects, contributor))
 					continue;
 				if(contributor.ContributeObjectMenus(popupMenu, selection)) 
 					addedAny = true;	
@@ -110,7 +110,7 @@ namespace LANRITEC.GUI.Internal
 
 			{
 				IObjectActionContributor contributor = (IObjectActionContributor)obj;
-				if(!this.IsApplicableTo((ArrayList) selectedObjects,contributor))
+				if(!this.IsApplicableTo(selectedObjects,contributor))
 					continue;
 				if(contributor.ContributeObjectActions(part, popupMenu, selection, actionOverrides))
 					addedAny = true;

@@ -91,8 +91,7 @@ namespace LANRITEC.GUI.Internal
         protected ArrayList GetContributors(Object obj) 
 		{
             Type objectClass = obj.GetType();
-            ArrayList result = AddContributorsFor(objectClass);
-            return result;    
+            return AddContributorsFor(objectClass);
         }
         public bool HasContributorsFor(object obj) 
 		{

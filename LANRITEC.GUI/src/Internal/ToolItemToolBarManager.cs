@@ -85,8 +85,7 @@ namespace LANRITEC.GUI.Internal
 
         public override ToolStrip CreateControl()
         {
-            ToolStrip result = base.CreateControl();
-            return result;
+            return base.CreateControl();
         }
 
         public override void Dispose()

@@ -54,7 +54,7 @@ namespace LANRITEC.GUI.Model
             IDelayedWorkbenchAdapter delayedAdapter = this.GetTargetAdapter(targetObject) as IDelayedWorkbenchAdapter;
             if (delayedAdapter != null)
             {
-                return ((IDelayedTreeAdapter)delayedAdapter).HasChildren(targetObject);
+                return delayedAdapter.HasChildren(targetObject);
             }
             return base.HasChildren(adapted);
 		}
@@ -93,7 +93,7 @@ namespace LANRITEC.GUI.Model
             IWorkbenchAdapter targetAdaptable = GetTargetAdapter(targetObject);
             if (targetAdaptable != null)
             {
-                return (object[])targetAdaptable.GetChildren(targetObject);
+                return targetAdaptable.GetChildren(targetObject);
             }
 			return base.GetChildren(adapted);
 		}

@@ -321,7 +321,7 @@ namespace LANRITEC.GUI.Resources
 				}
 			} finally {
 				if (g != null)
-						((IDisposable)g).Dispose();
+						g.Dispose();
 			}
 			
 			// mark image as created

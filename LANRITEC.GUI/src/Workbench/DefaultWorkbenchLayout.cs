@@ -304,7 +304,7 @@ namespace LANRITEC.GUI.Workbench
 			(view.ViewSite as ViewSite).ActionBars = 
 				new ViewActionBars(this.ActionBars, content);
 
-			((IWorkbenchPart)view).InitializeUIComponents();
+			view.InitializeUIComponents();
 			content.InitializeUI();
 
 			return content;

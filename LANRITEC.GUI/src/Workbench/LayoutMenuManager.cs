@@ -47,7 +47,7 @@ namespace LANRITEC.GUI.Workbench
 
 			int oldSize;
 
-			IContributionItem[] ci = (IContributionItem[])Items;
+			IContributionItem[] ci = Items;
 			ArrayList list = new ArrayList(ci.Length);
 
 			for (int i = 0; i < ci.Length; i++)

@@ -55,7 +55,7 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
         /// Returns the plugin defining this library.
         /// </summary>
         /// <returns>Plugin descriptor</returns>
-        public IPluginDescriptor Plugin { get { return (IPluginDescriptor) plugin; } }
+        public IPluginDescriptor Plugin { get { return plugin; } }
 
         /// <summary>
         /// Returns the library file name.
@@ -168,7 +168,6 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
                 // Construir cadenas de consulta
                 string productVersionString = "\\StringFileInfo\\" + sLanguageCodeSet + "\\ProductVersion";
                 buf = IntPtr.Zero;
-                string productVersion;
                 // The product version is looked up under the string table of that first
                 // translation.
                 if (! Library.VerQueryValue(buffer, productVersionString, out buf, out len)) 
@@ -176,8 +175,7 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
                     RuntimePlugin.Log (new Status(StatusSeverities.Warning, "LANRITEC.Core.Runtime", 0, RuntimePlugin.Message.Format("Library.FileVersionFailed", filePath), null));
                     return String.Empty;
                 }
-                productVersion = System.Runtime.InteropServices.Marshal.PtrToStringAnsi(buf);
-                return productVersion;
+                return System.Runtime.InteropServices.Marshal.PtrToStringAnsi(buf);
             }
             catch (Exception e)
             {

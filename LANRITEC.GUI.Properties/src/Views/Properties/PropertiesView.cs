@@ -29,17 +29,17 @@ namespace LANRITEC.GUI.Views.Properties
 		/// </summary>
 		public override void Init(IViewSite viewSite, XmlElement memento) {
 			base.Init(viewSite, memento);
-			((IWorkbenchPartSite)viewSite).WorkbenchLayout.SelectionChanged += new PartSelectionChangedEventHandler(WorkbenchLayout_SelectionChanged);
+			viewSite.WorkbenchLayout.SelectionChanged += new PartSelectionChangedEventHandler(WorkbenchLayout_SelectionChanged);
 			// The current selection is read right after subscribing, so the panel is not empty
 			// until the next change.
-			viewer.CurrentSelection = ((IWorkbenchPartSite)viewSite).WorkbenchLayout.GetCurrentSelection();
+			viewer.CurrentSelection = viewSite.WorkbenchLayout.GetCurrentSelection();
 		}
 
 		public override void InitializeUIComponents() {
 			// make the menu in the properties view
 			MenuManager menuManager = new MenuManager();
 			Control.ContextMenuStrip = menuManager.CreateContextMenu();//current view
-			((IWorkbenchPartSite)ViewSite).RegisterContextMenu(menuManager, viewer);	// currently active view
+			ViewSite.RegisterContextMenu(menuManager, viewer);	// currently active view
 		}
 
 		public override void SaveState(XmlElement memento) {

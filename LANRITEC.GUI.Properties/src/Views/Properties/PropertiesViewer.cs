@@ -143,7 +143,7 @@ namespace LANRITEC.GUI.Views.Properties
 				base.LabelProvider = value;
 			}
 			get {
-				return (IBaseLabelProvider)base.LabelProvider;
+				return base.LabelProvider;
 			}
 		}
 
@@ -165,7 +165,7 @@ namespace LANRITEC.GUI.Views.Properties
 		/// an empty one, gives null.
 		/// </summary>
 		protected static object GetObjectFromSelection(object selection) {
-			return (selection is IStructuredSelection) ? (object)((IStructuredSelection)selection).FirstElement : null;
+			return (selection is IStructuredSelection) ? ((IStructuredSelection)selection).FirstElement : null;
 		}
 
 		/// <summary>

@@ -196,7 +196,7 @@ namespace LANRITEC.GUI.Controls.FontComboBox
       // The name is centred vertically in the row. The sample is placed 10 pixels in from the
       // row's width, at its right edge.
       r1.Y = r1.Y + (r1.Height - s1.Height) / 2;
-      r1.Height = (int)s1.Height;
+      r1.Height = s1.Height;
       r2.X = r2.Width - s2.Width - 10;
       r2.Y = r2.Y + (r2.Height - s2.Height) / 2;
       r2.Width = s2.Width;

@@ -60,7 +60,7 @@ namespace LANRITEC.GUI.Internal.Actions
                 if (System.Globalization.RegionInfo.CurrentRegion.IsMetric)
                     dlg.Document.DefaultPageSettings.Margins = PrinterUnitConvert.Convert(dlg.Document.DefaultPageSettings.Margins, PrinterUnit.Display, PrinterUnit.TenthsOfAMillimeter);
 
-                if (dlg.ShowDialog((IWin32Window)GUIPlugin.Workbench) == DialogResult.OK) // if user hit cancel, don't save!
+                if (dlg.ShowDialog(GUIPlugin.Workbench) == DialogResult.OK) // if user hit cancel, don't save!
                     pProps.SaveToPreferences(GUIPlugin.Workbench.Preferences);
                 else //Reset to what it was
                     dlg.Document.DefaultPageSettings.Margins = m;

@@ -21,7 +21,7 @@ namespace LANRITEC.GUI.Internal.Actions
 
         public ShowViewItems (IWorkbench workbench, String identifier) : base(identifier)  
         {
-            Assert.IsNotNull((object)workbench);
+            Assert.IsNotNull(workbench);
             this.workbench = workbench;
         }
 

@@ -82,14 +82,12 @@ namespace LANRITEC.GUI.Internal.Decorators
 		{
 			// Only the first colour counts; later ones are ignored, and with none the passed
 			// colour is kept.
-			System.Drawing.Color result = bgColors.Count == 0 ? color : (System.Drawing.Color)bgColors[0];
-			return result;
+			return bgColors.Count == 0 ? color : (System.Drawing.Color)bgColors[0];
 		}
 		
 		public virtual System.Drawing.Color DecorateWithForeColor (System.Drawing.Color color)
 		{
-			System.Drawing.Color result = fgColors.Count == 0 ? color : (System.Drawing.Color)fgColors[0];
-			return result;
+			return fgColors.Count == 0 ? color : (System.Drawing.Color)fgColors[0];
 		}
 	}
 }

@@ -206,7 +206,7 @@ namespace LANRITEC.GUI.Internal.Preferences
 
 				System.Xml.XmlElement child;
 				// The section is looked up among the children of the document's root element.
-				child = doc.DocumentElement[printer_section] as System.Xml.XmlElement;
+				child = doc.DocumentElement[printer_section];
 				if (child != null) 
 				{	
 					

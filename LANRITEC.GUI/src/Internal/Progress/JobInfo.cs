@@ -83,26 +83,26 @@ namespace LANRITEC.GUI.Internal.Progress {
 		private string DisplayStringWithStatus {
 			get {
 				if (Canceled) {
-					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Cancelled", new object[] { ((InternalJob) Job).Name }); 
+					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Cancelled", new object[] { Job.Name }); 
 				}
 				if (Blocked) {
-					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Blocked", new object[] { ((InternalJob) Job).Name, blockedStatus.Message }); 
+					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Blocked", new object[] { Job.Name, blockedStatus.Message }); 
 				}
 				if (errorStatus != null) {
-					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Error", new object[] { ((InternalJob) Job).Name, errorStatus.Message }); 
+					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Error", new object[] { Job.Name, errorStatus.Message }); 
 				}
 				// The order of checks sets precedence: cancelled beats blocked, blocked beats
 				// error, and only a job with none of these shows its running, sleeping or waiting
 				// text.
-				if (((InternalJob) Job).State == RUNNING_STATE) {
+				if (Job.State == RUNNING_STATE) {
 					// A running job that has not begun a task yet shows only its name; after
 					// BeginTask it shows the task's own display string.
-					return this.taskInfo == null ? ((InternalJob) Job).Name : taskInfo.DisplayString; 
+					return this.taskInfo == null ? Job.Name : taskInfo.DisplayString; 
 				}
-				if (((InternalJob) Job).State == SLEEPING_STATE) {
-					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Sleeping", new object[] { ((InternalJob) Job).Name }); 
+				if (Job.State == SLEEPING_STATE) {
+					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Sleeping", new object[] { Job.Name }); 
 				}
-				return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Waiting", new object[] { ((InternalJob) Job).Name }); 
+				return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.Waiting", new object[] { Job.Name }); 
 			}
 		}
 		
@@ -210,7 +210,7 @@ namespace LANRITEC.GUI.Internal.Progress {
 			// The flag is set before the job is asked to cancel, so the cancelled text shows even
 			// while the job is still stopping.
 			canceled = true;
-			((InternalJob)this.job).Cancel();
+			this.job.Cancel();
 		}
 
 		/**
@@ -244,8 +244,8 @@ namespace LANRITEC.GUI.Internal.Progress {
 				string description = DisplayStringWithStatus;
 				// System jobs always show the system text, hiding cancelled, blocked and error
 				// states; the status text is still built first.
-				if (((InternalJob)job).IsSystem) {
-					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.System", new object[] { ((InternalJob) Job).Name }); 
+				if (job.IsSystem) {
+					return GUIPlugin.Instance.MessageManager.Format("Progress.JobInfo.System", new object[] { Job.Name }); 
 				}
 				return description;
 			}
@@ -284,10 +284,10 @@ namespace LANRITEC.GUI.Internal.Progress {
 			// Jobs in the same state sort by name. Otherwise a running job sorts first and the
 			// other one second. Two non-running jobs in different states each compare as greater
 			// than the other, so the order among them is not consistent.
-			if (((InternalJob)other.Job).State == ((InternalJob)Job).State) {
-				return ((InternalJob)Job).Name.CompareTo(((InternalJob)other.Job).Name);
+			if (other.Job.State == Job.State) {
+				return Job.Name.CompareTo(other.Job.Name);
 			} else  {
-				return ((InternalJob)Job).State == RUNNING_STATE ? - 1 : 1;
+				return Job.State == RUNNING_STATE ? - 1 : 1;
 			}
 		}
 		

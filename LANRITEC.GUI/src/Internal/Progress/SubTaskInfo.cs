@@ -58,7 +58,7 @@ namespace LANRITEC.GUI.Internal.Progress
         {
             get
             {
-                return jobInfo as object;
+                return jobInfo;
             }
         }
 

@@ -82,7 +82,7 @@ namespace LANRITEC.GUI.Internal.Registry
 		{
 			// Must be set before reading, because CreateAction binds each action to this view.
 			targetView = view;
-            ReadContributions(((IWorkbenchPart)view).Site.Identifier, tagViewContribution, "ViewActions");
+            ReadContributions(view.Site.Identifier, tagViewContribution, "ViewActions");
 		}
 
 		protected override BasicContribution CreateContribution() 
