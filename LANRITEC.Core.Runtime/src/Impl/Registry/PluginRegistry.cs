@@ -241,8 +241,8 @@ namespace LANRITEC.Core.Runtime.Impl.Registry
 				PluginFileReader reader = new PluginFileReader(new PluginDescriptor());
 				IStatus readStatus = reader.Read(filePath.ToOSString(), null);
 
-				// ignore a warning already registered exists (code 4)
-				if (!readStatus.Matches(4)) {
+				// a file read with an error is not added
+				if (!readStatus.Matches((int)StatusSeverities.Error)) {
 					loadData.plugins.Add(reader.descriptor);
 					if (reader.extensionToPoint != null) {
 						System.Collections.IDictionaryEnumerator ide = reader.extensionToPoint.GetEnumerator();

@@ -292,10 +292,10 @@ namespace LANRITEC.GUI.Internal.Progress {
 		}
 		
 		//Job state value of a running job
-		private const int RUNNING_STATE = 4;
+		private const int RUNNING_STATE = InternalJob.Running;
 		
 		//Job state value of a sleeping job
-		private const int SLEEPING_STATE = 1;
+		private const int SLEEPING_STATE = InternalJob.Sleeping;
 		
 		//True if this JobInfo has been canceled
 		private bool canceled = false;

@@ -37,8 +37,8 @@ namespace LANRITEC.GUI.Internal.Progress
         public void Run(IProgressMonitor monitor)
         {
 
-            // A total of -1 is passed because the amount of work is not stated up front.
-            monitor.BeginTask("Increment a:", -1);
+            // UnknownWork is passed as the total because the amount of work is not stated up front.
+            monitor.BeginTask("Increment a:", ProgressMonitor.UnknownWork);
             Int32 value = 0;
             Int32 lastValue = -1;
             while (value < 9999 && !monitor.IsCancelled)
