@@ -95,10 +95,10 @@ namespace LANRITEC.Core.Runtime
 				}
 			}
 
-			// Ancestors are first expanded to the full transitive set, because PopulateChildren1
+			// Ancestors are first expanded to the full transitive set, because PopulateChildrenByDepth
 			// relies on the count of ancestors as the depth.
 			this.PopulateAncestors();
-			this.PopulateChildren1();
+			this.PopulateChildrenByDepth();
 		}
 		/// <summary>
 		/// Without populating ancestor list, sometimes get the wrong result.
@@ -146,21 +146,21 @@ namespace LANRITEC.Core.Runtime
 		/// node.
 		/// Can possibly search three or more times for the same node.,
 		/// </summary>
-		private void PopulateChildren1()
+		private void PopulateChildrenByDepth()
 		{
 			foreach (ShortNameType item in this.shortNames.Values) {
 				if (item.Ancestors.Length != 0)
 					continue;
 
 				// Only root types, those with no ancestors, start the recursion.
-				this.PopulateChildren1(item);
+				this.PopulateChildrenByDepth(item);
 			}
 		}
 
 		/// <summary>
-		/// Recursive helper method for PopulateChildren1.
+		/// Recursive helper method for PopulateChildrenByDepth.
 		/// </summary>
-		private void PopulateChildren1(ShortNameType type)
+		private void PopulateChildrenByDepth(ShortNameType type)
 		{
 			// A direct child has exactly one more ancestor than its parent: a root at depth 0
 			// takes children with 1 ancestor.
@@ -180,7 +180,7 @@ namespace LANRITEC.Core.Runtime
 				list.Add(item);
 				// Recursion descends before the child list is assigned; children are only set when
 				// at least one is found, otherwise the existing list is left as is.
-				this.PopulateChildren1(item);
+				this.PopulateChildrenByDepth(item);
 			}
 
 			if (list.Count > 0)
@@ -191,7 +191,7 @@ namespace LANRITEC.Core.Runtime
 		/// Assumes ancestor list is fully populated.
 		/// Miraculous it worked correctly most of the time!
 		/// </summary>
-		private void PopulateChildren0()
+		private void PopulateChildrenInAncestorOrder()
 		{
 			// Generic List allows AddRange(shortNames)
 			List<ShortNameType> other = new List<ShortNameType>(this.shortNames.Count);

@@ -16,11 +16,11 @@ namespace LANRITEC.GUI.Internal.Progress
 		{
             
 			LANRITEC.GUI.Dialogs.ProgressMonitorDialog dlg = new InheritedProgressDialog();
-			dlg.Run(true, false, new RunnableWithProgressAdapter(new RunnableWithProgressDelegate(DoSomething)));
+			dlg.Run(true, false, new RunnableWithProgressAdapter(new RunnableWithProgressDelegate(RunWorker)));
                
 		}
 
-		public void DoSomething(IProgressMonitor monitor)
+		public void RunWorker(IProgressMonitor monitor)
 		{
 			Worker worker = new Worker();
 			worker.Run(monitor);
