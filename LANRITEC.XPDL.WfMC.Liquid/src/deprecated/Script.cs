@@ -1,5 +1,5 @@
 /* Script.cs: the XPDL 1.0 element Script.
-   Added for this build (no generated file held it), in the style of the generated classes around it;
+   Written by hand in the style of the generated classes around it (no generated file holds it);
    XML namespace http://www.wfmc.org/2002/XPDL1.0. */
 using System;
 using LiquidTechnologies.LtXmlLib5;

@@ -1,5 +1,5 @@
 /* No.cs: the element No (an activity with no implementation).
-   Added for this build (no generated file held it), in the style of the generated classes around it;
+   Written by hand in the style of the generated classes around it (no generated file holds it);
    XML namespace http://www.wfmc.org/2004/XPDL2.0alpha. */
 using System;
 using LiquidTechnologies.LtXmlLib5;

@@ -1,5 +1,5 @@
 /* Package.cs: the root element Package of an XPDL 2.0 document.
-   Added for this build (no generated file held it), in the style of the generated classes around it;
+   Written by hand in the style of the generated classes around it (no generated file holds it);
    XML namespace http://www.wfmc.org/2004/XPDL2.0alpha. */
 using System;
 using LiquidTechnologies.LtXmlLib5;
