@@ -211,17 +211,17 @@ namespace LANRITEC.XPDL.Conversion
                     (((BPD_Association)entry.Value).ParentDiagram == Diagram))
                 {
                     DoneThis.Add(entry.Value);
-                    BPD_Association   Association = entry.Value as BPD_Association;
+                    BPD_Association   bpmnAssociation = entry.Value as BPD_Association;
                     xpdl.Association  association = new xpdl.Association();
                     xpdl.Associations_Group aAssoc= Package.Associations.Associations_Group.Add();
 
-                    association.Name                = Association.Name;
-                    association.Id                  = IDHelper.Id(Association as BPObject);
-                    if(Association.SourceObject != null)
-                        association.Source          = IDHelper.Id(Association.SourceObject as BPObject);
-                    if(Association.TargetObject != null)
-                        association.Target          = IDHelper.Id(Association.TargetObject as BPObject);
-                    switch(Association.Direction)
+                    association.Name                = bpmnAssociation.Name;
+                    association.Id                  = IDHelper.Id(bpmnAssociation as BPObject);
+                    if(bpmnAssociation.SourceObject != null)
+                        association.Source          = IDHelper.Id(bpmnAssociation.SourceObject as BPObject);
+                    if(bpmnAssociation.TargetObject != null)
+                        association.Target          = IDHelper.Id(bpmnAssociation.TargetObject as BPObject);
+                    switch(bpmnAssociation.Direction)
                     {
                         case BPD_Association.AssociationDirection.None:
                         association.AssociationDirection = XPDL2.Enumerations.Association_AssociationDirection.None;

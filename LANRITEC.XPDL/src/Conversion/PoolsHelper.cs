@@ -111,8 +111,8 @@ namespace LANRITEC.XPDL.Conversion
     /// <returns></returns>
     public static BPD_Pool ToPool(BPD_Diagram diagram, Pool pool, BPD_Pool useThisPool)
     {
-      BPD_Swimlane BPD_Swimlane = null;
-      BPD_Pool BPD_Pool = null;
+      BPD_Swimlane swimlane = null;
+      BPD_Pool bpmnPool = null;
       // A pool is created only when the caller did not supply one; a supplied pool keeps its
       // current name when the XPDL pool has no valid name.
       if (useThisPool == null)
@@ -133,8 +133,8 @@ namespace LANRITEC.XPDL.Conversion
             tPool.TargetObject.Name = pool.Name;
           else
             tPool.TargetObject.Name = pool.Id;
-          BPD_Pool = tPool.TargetObject as BPD_Pool;
-          IDHelper.Add(pool.Id, BPD_Pool);
+          bpmnPool = tPool.TargetObject as BPD_Pool;
+          IDHelper.Add(pool.Id, bpmnPool);
         }
       }
       else
@@ -142,11 +142,11 @@ namespace LANRITEC.XPDL.Conversion
         if (pool.IsValidName)
           useThisPool.Name = pool.Name;
         IDHelper.Add(pool.Id, useThisPool);
-        BPD_Pool = useThisPool;
+        bpmnPool = useThisPool;
       }
-      // If the create transaction gave no target object, BPD_Pool is still null here and this line
+      // If the create transaction gave no target object, bpmnPool is still null here and this line
       // throws a NullReferenceException.
-      BPD_Pool.BoundaryVisible = pool.BoundaryVisible;
+      bpmnPool.BoundaryVisible = pool.BoundaryVisible;
 
       if (pool.Lanes != null)
       {
@@ -154,7 +154,7 @@ namespace LANRITEC.XPDL.Conversion
         {
           // Lanes default to the pool as parent; a ParentLane reference takes precedence over a
           // ParentPool reference.
-          BPD_Base parent = BPD_Pool;
+          BPD_Base parent = bpmnPool;
           // The parent lookup only succeeds when the referenced lane or pool has already been
           // registered with IDHelper, so a parent lane must come before its children in the XPDL
           // lane list.
@@ -162,26 +162,26 @@ namespace LANRITEC.XPDL.Conversion
             parent = IDHelper.ReverseCanon(lane.ParentLane) as BPD_Base;
           else if (lane.IsValidParentPool)
             parent = IDHelper.ReverseCanon(lane.ParentPool) as BPD_Base;
-          BPD_CreateLaneTransaction T_frameObject = null;
+          BPD_CreateLaneTransaction createLane = null;
           if (Preferences.ImportExternalIDs)
-            T_frameObject = new BPD_CreateLaneTransaction("create lane", 
+            createLane = new BPD_CreateLaneTransaction("create lane", 
               diagram.Tree as BPMNTree, parent, "", diagram, lane.Id);
           else
-            T_frameObject = new BPD_CreateLaneTransaction("create lane",
+            createLane = new BPD_CreateLaneTransaction("create lane",
               diagram.Tree as BPMNTree, parent, "", diagram);
-          T_frameObject.Do();
-          BPD_Swimlane = T_frameObject.TargetObject as BPD_Swimlane;
-          if (BPD_Swimlane != null)
+          createLane.Do();
+          swimlane = createLane.TargetObject as BPD_Swimlane;
+          if (swimlane != null)
           {
             if (lane.IsValidName)
-              BPD_Swimlane.Name = lane.Name;
+              swimlane.Name = lane.Name;
             // Each lane is registered so that following lanes can name it as their ParentLane.
-            IDHelper.Add(lane.Id, BPD_Swimlane);
+            IDHelper.Add(lane.Id, swimlane);
           }
         }
       }
 
-      return (BPD_Pool); 
+      return (bpmnPool); 
     }
 
   }

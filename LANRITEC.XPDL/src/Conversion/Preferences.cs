@@ -32,7 +32,7 @@ namespace LANRITEC.XPDL.Conversion
 
 		static bool ignoreunknownattributes = false;
 		static bool ignoreunknownelements = false;
-		static bool ignnoremissingmandatoryelements = false;
+		static bool ignoremissingmandatoryelements = false;
 		static bool ignoremissingchoice = false;
 		static bool ignoreinvalidcollectioncounts = false;
 		static bool ignorenamespaces = false;
@@ -79,8 +79,8 @@ namespace LANRITEC.XPDL.Conversion
 
 		public static bool IgnoreMissingMandatoryElements
 		{
-			get{ return ignnoremissingmandatoryelements;} 
-			set{ ignnoremissingmandatoryelements = value;}
+			get{ return ignoremissingmandatoryelements;} 
+			set{ ignoremissingmandatoryelements = value;}
 		}
 
 		public static bool IgnoreMissingChoice

@@ -57,16 +57,16 @@ namespace LANRITEC.XPDL.Conversion
             {
                 if (i > 0)
                 {
-                    Transactions.BPD_CreatePoolTransaction t3 = new Transactions.BPD_CreatePoolTransaction("Create Pool", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, Diagram, "", Diagram);
+                    Transactions.BPD_CreatePoolTransaction createPool = new Transactions.BPD_CreatePoolTransaction("Create Pool", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, Diagram, "", Diagram);
 
-                    t3.Do();
-                    if (t3.TargetObject != null)
+                    createPool.Do();
+                    if (createPool.TargetObject != null)
                     {
                         if (wp.IsValidName)
-                            t3.TargetObject.Name = wp.Name;
+                            createPool.TargetObject.Name = wp.Name;
                         else
-                            t3.TargetObject.Name = wp.Id;
-                        pool = t3.TargetObject as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Pool;
+                            createPool.TargetObject.Name = wp.Id;
+                        pool = createPool.TargetObject as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping.BPD_Pool;
                         // Pools are keyed by process ID plus type name, so a pool and an activity
                         // that share an XPDL ID do not collide in the ID map.
                         IDHelper.Add(wp.Id + "_" + wp.GetType().ToString(), pool);
@@ -108,17 +108,17 @@ namespace LANRITEC.XPDL.Conversion
                 {
                     LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base from = IDHelper.ReverseCanon(t.From) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
                     LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base to = IDHelper.ReverseCanon(t.To) as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
-                    Transactions.BPD_CreateSequenceFlowTransaction t2 = null;
-                    if (Preferences.ImportExternalIDs) t2 = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram, t.Id);
-                    else t2 = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram);
-                    t2.Do();
-                    if (t2.TargetObject != null)
+                    Transactions.BPD_CreateSequenceFlowTransaction createFlow = null;
+                    if (Preferences.ImportExternalIDs) createFlow = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram, t.Id);
+                    else createFlow = new Transactions.BPD_CreateSequenceFlowTransaction("XPDL join", Diagram.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, from, "", from, to, Diagram);
+                    createFlow.Do();
+                    if (createFlow.TargetObject != null)
                     {
                         if (t.IsValidName)
-                            t2.TargetObject.Name = t.Name;
+                            createFlow.TargetObject.Name = t.Name;
                         else
-                            t2.TargetObject.Name = t.Id;
-                        IDHelper.Add(t.Id, t2.TargetObject);
+                            createFlow.TargetObject.Name = t.Id;
+                        IDHelper.Add(t.Id, createFlow.TargetObject);
                     }
                 }
             }
@@ -249,23 +249,23 @@ namespace LANRITEC.XPDL.Conversion
                     pool = Diagram.MainPool;
                     if ((pool.Process == null) && (xpdl2package.WorkflowProcesses.WorkflowProcess.Count == 1))
                     {
-                        Transactions.BPD_CreateProcessTransaction t1 = null;
+                        Transactions.BPD_CreateProcessTransaction createProcess = null;
 
-                        if (Preferences.ImportExternalIDs) t1 = new Transactions.BPD_CreateProcessTransaction ("XPDL create default BPD_Process", pool.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, "", pool, "", true, "", pool.ParentDiagram, wp.Id);
-                        else t1 = new Transactions.BPD_CreateProcessTransaction("XPDL create default BPD_Process", pool.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, "", pool, "", true, "", pool.ParentDiagram);
+                        if (Preferences.ImportExternalIDs) createProcess = new Transactions.BPD_CreateProcessTransaction ("XPDL create default BPD_Process", pool.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, "", pool, "", true, "", pool.ParentDiagram, wp.Id);
+                        else createProcess = new Transactions.BPD_CreateProcessTransaction("XPDL create default BPD_Process", pool.Tree as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPMNTree, "", pool, "", true, "", pool.ParentDiagram);
 
 
-                        t1.Do();
-                        LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Process process1 = t1.TargetObject as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Process;
-                        if (process1 != null)
+                        createProcess.Do();
+                        LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Process defaultProcess = createProcess.TargetObject as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process.BPD_Process;
+                        if (defaultProcess != null)
                         {
-                            IDHelper.Add(wp.Id, process1);
+                            IDHelper.Add(wp.Id, defaultProcess);
                             if (wp.IsValidName)
-                                process1.Name = wp.Name;
+                                defaultProcess.Name = wp.Name;
                             // A header with no description element has not been guarded against
                             // here.
                             if (wp.ProcessHeader != null)
-                                process1.Description = wp.ProcessHeader.Description.Text;
+                                defaultProcess.Description = wp.ProcessHeader.Description.Text;
                         }
                     }
 
@@ -274,12 +274,12 @@ namespace LANRITEC.XPDL.Conversion
                 // All activities of a process are created before any of its transitions, because
                 // each transition looks up its endpoints by ID. A transition that points into a
                 // process converted later therefore finds no endpoint at this point.
-                foreach (Activity l in wp.Activities.Activity)
-                    ActivityHelper.ToBPObject(pool, l, wp);
+                foreach (Activity activity in wp.Activities.Activity)
+                    ActivityHelper.ToBPObject(pool, activity, wp);
 
                 if (wp.Transitions != null)
-                    foreach (Transition m in wp.Transitions.Transition)
-                        TransitionsHelper.ToBPMN(m);
+                    foreach (Transition transition in wp.Transitions.Transition)
+                        TransitionsHelper.ToBPMN(transition);
             }
 
 
