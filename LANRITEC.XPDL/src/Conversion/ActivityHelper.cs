@@ -38,7 +38,7 @@ namespace LANRITEC.XPDL.Conversion
 			foreach(System.Collections.DictionaryEntry d in container.Children)
 			{
 				if (d.Value is BPD_Activity)
-					if (((d.Value as BPD_Activity) as BPD_Object).SupplierCount == 0)
+					if ((d.Value as BPD_Activity).SupplierCount == 0)
 						return (d.Value as BPD_Activity);
 			}
 			return null;
@@ -356,13 +356,11 @@ namespace LANRITEC.XPDL.Conversion
 						DoLater.Add(act);
 						return null;
 					}
-				BPD_Event e = EventFactory.ToEvent(parent, act, proc);
-				return e;
+				return EventFactory.ToEvent(parent, act, proc);
 			}
 			if ((act.Activity_Choice != null) && (act.Activity_Choice.Route != null))
 			{
-				BPD_Gateway g = ToGateway(parent, act, proc);
-				return g;
+				return ToGateway(parent, act, proc);
 			}
 			if (((act.Activity_Choice != null) && (act.Activity_Choice.Implementation != null)) && 
 				(act.Activity_Choice.Implementation.SubFlow != null))

@@ -119,9 +119,7 @@ namespace LANRITEC.XPDL.Conversion
             EnumerateAssociations();
             EnumerateArtifacts();
 
-            IStatus status;
-            status = new Status(StatusSeverities.Info, "LANRITEC.XPDL", 0, "Converted", null);
-            return status;
+            return new Status(StatusSeverities.Info, "LANRITEC.XPDL", 0, "Converted", null);
         }
 
         private void DoCategories()
@@ -165,7 +163,7 @@ namespace LANRITEC.XPDL.Conversion
                     BPD_Participant participant = entry.Value as BPD_Participant;
                     xpdl.Participant xpdlpart    = new xpdl.Participant();
                     xpdlpart.Name                = participant.Name;
-                    xpdlpart.Id                  = IDHelper.Id(participant as BPObject);
+                    xpdlpart.Id                  = IDHelper.Id(participant);
                     xpdlpart.Description         = new xpdl.Description();
                     xpdlpart.Description.Text    = participant.Description;
 
@@ -216,11 +214,11 @@ namespace LANRITEC.XPDL.Conversion
                     xpdl.Associations_Group aAssoc= Package.Associations.Associations_Group.Add();
 
                     association.Name                = bpmnAssociation.Name;
-                    association.Id                  = IDHelper.Id(bpmnAssociation as BPObject);
+                    association.Id                  = IDHelper.Id(bpmnAssociation);
                     if(bpmnAssociation.SourceObject != null)
-                        association.Source          = IDHelper.Id(bpmnAssociation.SourceObject as BPObject);
+                        association.Source          = IDHelper.Id(bpmnAssociation.SourceObject);
                     if(bpmnAssociation.TargetObject != null)
-                        association.Target          = IDHelper.Id(bpmnAssociation.TargetObject as BPObject);
+                        association.Target          = IDHelper.Id(bpmnAssociation.TargetObject);
                     switch(bpmnAssociation.Direction)
                     {
                         case BPD_Association.AssociationDirection.None:
@@ -295,10 +293,10 @@ namespace LANRITEC.XPDL.Conversion
                     xpdl.MessageFlows_Group   flows= Package.MessageFlows.MessageFlows_Group.Add();
 
                     xpdlFlow.Name                = flow.Name;
-                    xpdlFlow.Id                  = IDHelper.Id(flow as BPObject);
+                    xpdlFlow.Id                  = IDHelper.Id(flow);
                     // Source and target are read without a null check here, unlike associations.
-                    xpdlFlow.Source              = IDHelper.Id(flow.SourceObject as BPObject);
-                    xpdlFlow.Target              = IDHelper.Id(flow.TargetObject as BPObject);
+                    xpdlFlow.Source              = IDHelper.Id(flow.SourceObject);
+                    xpdlFlow.Target              = IDHelper.Id(flow.TargetObject);
                     flows.MessageFlow            = xpdlFlow;
                 }
             }
@@ -441,12 +439,12 @@ namespace LANRITEC.XPDL.Conversion
                     BPD_Swimlane lane = grouping as BPD_Swimlane;
                     xpdl.Lane xlane   = xpdlpool.Lanes.Lane.Add();
                     xlane.Name        = lane.Name;
-                    xlane.Id          = IDHelper.Id(lane as BPObject);
-                    xlane.ParentPool  = IDHelper.Id(bpmnpool as BPObject);
+                    xlane.Id          = IDHelper.Id(lane);
+                    xlane.ParentPool  = IDHelper.Id(bpmnpool);
                     // ParentLane is set only for nested lanes; top-level lanes refer to their pool
                     // alone.
                     if(lane.ParentLane != null)
-                        xlane.ParentLane  = IDHelper.Id(lane.ParentLane as BPObject);
+                        xlane.ParentLane  = IDHelper.Id(lane.ParentLane);
                 }
             }
         }

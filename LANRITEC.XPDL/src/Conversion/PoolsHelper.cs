@@ -29,8 +29,7 @@ namespace LANRITEC.XPDL.Conversion
       string poolShortID = id.Substring(0,last);
       // The 'as' cast yields null when the reverse lookup finds nothing or finds an object that is
       // not a BPD_Pool, so callers must check the result.
-      BPD_Pool pool = IDHelper.ReverseCanon(poolShortID) as BPD_Pool;
-      return pool;
+      return IDHelper.ReverseCanon(poolShortID) as BPD_Pool;
     }
 
     /// <summary>
