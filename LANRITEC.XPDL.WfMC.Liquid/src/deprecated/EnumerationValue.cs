@@ -80,7 +80,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
             // immutable, so sharing m_Name gives the same result as a deep copy.
             EnumerationValue c = new EnumerationValue(_elementName);
             if (m_Name != null)
-                c.m_Name = (string)m_Name;
+                c.m_Name = m_Name;
             else
                 c.m_Name = null;
 

@@ -522,7 +522,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 			get	{ return m_Id; }
 			// Id has no validity flag, so it is always treated as present. Its whitespace is
 			// collapsed on assignment, while Name and Description keep theirs.
-			set	{ 	m_Id = (string) WhitespaceUtils.Collapse(value); }
+			set	{ 	m_Id = WhitespaceUtils.Collapse(value); }
 		}
 
 	    // Attribute: @Name [string]
@@ -531,7 +531,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 			// Reading Name before it has been set, or after IsValidName was turned off, throws
 			// instead of returning the stored empty string. Check IsValidName first.
 			get { if (!m_IsValidName) throw new LtInvalidStateException("The Property Name is not valid. Set NameValid = true"); return m_Name; }
-			set { value = (string) WhitespaceUtils.Preserve(value); m_IsValidName = true; m_Name = value; }
+			set { value = WhitespaceUtils.Preserve(value); m_IsValidName = true; m_Name = value; }
 		}
 
 		public bool IsValidName
@@ -558,7 +558,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 			// Reading Description throws unless it was set or IsValidDescription is true. The
 			// element is optional, and this flag decides whether it exists.
 			get { if (!m_IsValidDescription) throw new LtInvalidStateException("The Property Description is not valid. Set DescriptionValid = true"); return m_Description; }
-			set { value = (string) WhitespaceUtils.Preserve(value); m_IsValidDescription = true; m_Description = value; }
+			set { value = WhitespaceUtils.Preserve(value); m_IsValidDescription = true; m_Description = value; }
 		}
 
 		public bool IsValidDescription

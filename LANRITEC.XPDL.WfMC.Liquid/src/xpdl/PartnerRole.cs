@@ -178,7 +178,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			set
 			{
 				// EndPoint is mandatory, so null is rejected here.
-				Throw_IfPropertyIsNull((object)value, "EndPoint");
+				Throw_IfPropertyIsNull(value, "EndPoint");
 
 				m_EndPoint = value;
 			}

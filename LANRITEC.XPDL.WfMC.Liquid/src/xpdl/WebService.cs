@@ -127,7 +127,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 			set {
 				// This member is required, so null is rejected. Init always creates an instance,
 				// so it is never null on a fresh object.
-				Throw_IfPropertyIsNull((object) value, "WebServiceOperation");
+				Throw_IfPropertyIsNull(value, "WebServiceOperation");
 				m_WebServiceOperation = value;
 			}
 		}
@@ -328,7 +328,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 			}
 			set {
 				// This member is required, so null is rejected here, unlike the optional Message.
-				Throw_IfPropertyIsNull((object) value, "WebServiceFaultCatch_Choice");
+				Throw_IfPropertyIsNull(value, "WebServiceFaultCatch_Choice");
 				m_WebServiceFaultCatch_Choice = value;
 			}
 		}
@@ -722,7 +722,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 				return m_WebServiceOperation_Choice;
 			}
 			set {
-				Throw_IfPropertyIsNull((object) value, "WebServiceOperation_Choice");
+				Throw_IfPropertyIsNull(value, "WebServiceOperation_Choice");
 				m_WebServiceOperation_Choice = value;
 			}
 		}
