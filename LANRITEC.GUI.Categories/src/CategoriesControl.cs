@@ -1055,7 +1055,7 @@ namespace LANRITEC.GUI.Categories {
             CategorySetDefinition definition = this.CurrentCategorySetDefinition;
             if (rows.Length == 0 || definition == null) return;
 
-            string id = rows[0].Cells[1].Text;
+            string id = rows[0].Cells[AttributeIdColumnIndex].Text;
             if (Array.IndexOf(NonRemovableCategoryAttributeIds, id) < 0) {
                 int rowIndex = rows[0].Index;
                 definition.RemoveAttributeAt(rowIndex);
@@ -1127,13 +1127,13 @@ namespace LANRITEC.GUI.Categories {
             Row row = cell.Row;
             int columnIndex = cell.Index;
             string id = cell.Text;
-            if (columnIndex != 1) id = row.Cells[1].Text;
+            if (columnIndex != AttributeIdColumnIndex) id = row.Cells[AttributeIdColumnIndex].Text;
 
             int nonEditableIndex = Array.IndexOf(NonEditableCategoryAttributeIds, id);
             if (nonEditableIndex >= 0) {
                 string msg = null;
-                if (columnIndex == 1) msg = CategoriesEditorPlugin.Message.Format("CategCtrl.Msg.NotEditableId", id);
-                if (columnIndex == 3) msg = CategoriesEditorPlugin.Message.Format("CategCtrl.Msg.NotEditableType", id);
+                if (columnIndex == AttributeIdColumnIndex) msg = CategoriesEditorPlugin.Message.Format("CategCtrl.Msg.NotEditableId", id);
+                if (columnIndex == AttributeTypeColumnIndex) msg = CategoriesEditorPlugin.Message.Format("CategCtrl.Msg.NotEditableType", id);
                 if (msg != null) {
                     MessageBox.Show(msg, null, MessageBoxButtons.OK, MessageBoxIcon.Information);
                     e.Cancel = true;
@@ -1155,7 +1155,7 @@ namespace LANRITEC.GUI.Categories {
             string value = this.GetEditorValue(e.Editor) as string;
             if (value == null) return;
 
-            if (cell.Index == 1) {
+            if (cell.Index == AttributeIdColumnIndex) {
                 string[] ids = this.GetDefinitionAttributeIds(definition);
                 int rowIndex = row.Index;
                 int duplicateIndex = ArrayIndexOfExcluding(ids, value, rowIndex);
@@ -1171,9 +1171,9 @@ namespace LANRITEC.GUI.Categories {
 
             CategoryAttribute attribute = definition.Attributes[row.Index];
             switch (cell.Index) {
-                case 1: attribute.Id = value; break;
-                case 2: attribute.Name = value; break;
-                case 3:
+                case AttributeIdColumnIndex: attribute.Id = value; break;
+                case AttributeLabelColumnIndex: attribute.Name = value; break;
+                case AttributeTypeColumnIndex:
                     // Unlisted names are ignored. The editor is a drop-down list of the same
                     // names, so a listed name is the normal case.
                     int index = System.Array.IndexOf(CategoryAttributeTypeNames, value);
@@ -1194,7 +1194,7 @@ namespace LANRITEC.GUI.Categories {
             if (cells == null || cells.Length == 0) return;
 
             Cell cell = cells[0];
-            if (cell.Index == 1) {
+            if (cell.Index == AttributeIdColumnIndex) {
                 CategorySetDefinition definition = this.CurrentCategorySetDefinition;
                 if (null == definition) return;
 
@@ -1224,9 +1224,9 @@ namespace LANRITEC.GUI.Categories {
             CategorySetDefinition definition = this.CurrentCategorySetDefinition;
             CategoryAttribute attribute = definition.Attributes[row.Index];
             switch (cell.Index) {
-                case 1: attribute.Id = cell.Text; break;
-                case 2: attribute.Name = cell.Text; break;
-                case 3:
+                case AttributeIdColumnIndex: attribute.Id = cell.Text; break;
+                case AttributeLabelColumnIndex: attribute.Name = cell.Text; break;
+                case AttributeTypeColumnIndex:
                     int index = Array.IndexOf(CategoryAttributeTypeNames, cell.Text);
                     attribute.Type = (CategoryAttributeType)index;
                     break;
@@ -1246,10 +1246,10 @@ namespace LANRITEC.GUI.Categories {
             categoryDefinitionTable.BeginUpdate();
             try {
                 CellCollection attributeCells = row.Cells;
-                if (attributeCells[1].Text != attribute.Id) attributeCells[1].Text = attribute.Id;
-                if (attributeCells[2].Text != attribute.Name) attributeCells[2].Text = attribute.Name;
+                if (attributeCells[AttributeIdColumnIndex].Text != attribute.Id) attributeCells[AttributeIdColumnIndex].Text = attribute.Id;
+                if (attributeCells[AttributeLabelColumnIndex].Text != attribute.Name) attributeCells[AttributeLabelColumnIndex].Text = attribute.Name;
                 string typeName = CategoryAttributeTypeNames[(int)attribute.Type];
-                if (attributeCells[3].Text != typeName) attributeCells[3].Text = typeName;
+                if (attributeCells[AttributeTypeColumnIndex].Text != typeName) attributeCells[AttributeTypeColumnIndex].Text = typeName;
             } finally {
                 categoryDefinitionTable.EndUpdate();
             }

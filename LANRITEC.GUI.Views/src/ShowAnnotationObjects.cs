@@ -55,7 +55,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (tree != null)
             {
                 // Bit 2048 of VisibilityMask is the flag this action reflects and toggles.
-                action.Checked = (tree.VisibilityMask & 2048) != 0;
+                action.Checked = (tree.VisibilityMask & BPMNTree.SHOW_ANNOTATIONS) != 0;
             }
         }
 
@@ -71,11 +71,11 @@ namespace LANRITEC.GUI.Views.Navigator
                 {
                     // Only bit 2048 is set or cleared; the other visibility flags stay as they
                     // are.
-                    tree.VisibilityMask |= 2048;
+                    tree.VisibilityMask |= BPMNTree.SHOW_ANNOTATIONS;
                 }
                 else
                 {
-                    tree.VisibilityMask &= ~2048;
+                    tree.VisibilityMask &= ~BPMNTree.SHOW_ANNOTATIONS;
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.

@@ -55,7 +55,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (tree != null)
             {
                 // Bit 1024 of VisibilityMask is the flag this action reflects and toggles.
-                action.Checked = (tree.VisibilityMask & 1024) != 0;
+                action.Checked = (tree.VisibilityMask & BPMNTree.SHOW_DATAOBJECTS) != 0;
             }
         }
 
@@ -71,11 +71,11 @@ namespace LANRITEC.GUI.Views.Navigator
                 {
                     // Only bit 1024 is set or cleared; the other visibility flags stay as they
                     // are.
-                    tree.VisibilityMask |= 1024;
+                    tree.VisibilityMask |= BPMNTree.SHOW_DATAOBJECTS;
                 }
                 else
                 {
-                    tree.VisibilityMask &= ~1024;
+                    tree.VisibilityMask &= ~BPMNTree.SHOW_DATAOBJECTS;
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.

@@ -55,7 +55,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (tree != null)
             {
                 // Bit 512 of VisibilityMask is the flag this action reflects and toggles.
-                action.Checked = (tree.VisibilityMask & 512) != 0;
+                action.Checked = (tree.VisibilityMask & BPMNTree.SHOW_CONNECTORS) != 0;
             }
         }
 
@@ -70,11 +70,11 @@ namespace LANRITEC.GUI.Views.Navigator
                 if (action.Checked)
                 {
                     // Only bit 512 is set or cleared; the other visibility flags stay as they are.
-                    tree.VisibilityMask |= 512;
+                    tree.VisibilityMask |= BPMNTree.SHOW_CONNECTORS;
                 }
                 else
                 {
-                    tree.VisibilityMask &= ~512;
+                    tree.VisibilityMask &= ~BPMNTree.SHOW_CONNECTORS;
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.

@@ -53,7 +53,7 @@ namespace LANRITEC.GUI.Views.Navigator
 			if (tree != null)
 			{
 				// Bit 4096 of VisibilityMask is the flag this action reflects and toggles.
-				action.Checked = (tree.VisibilityMask & 4096) != 0;
+				action.Checked = (tree.VisibilityMask & BPMNTree.SHOW_GROUPINGS) != 0;
 			}
 		}
 
@@ -68,11 +68,11 @@ namespace LANRITEC.GUI.Views.Navigator
 				if (action.Checked) 
 				{
 					// The mask follows the action's checked state, and only bit 4096 changes.
-					tree.VisibilityMask|= 4096;
+					tree.VisibilityMask|= BPMNTree.SHOW_GROUPINGS;
 				}
 				else
 				{
-					tree.VisibilityMask&= ~4096;
+					tree.VisibilityMask&= ~BPMNTree.SHOW_GROUPINGS;
 				}
 
 				// Direct cast, so this throws if the navigator instance is not a

@@ -56,7 +56,7 @@ namespace LANRITEC.GUI.Views.Navigator
             {
                 // Mask 3 covers two bits (1 and 2). The action shows as checked if either of them
                 // is set.
-                action.Checked = (tree.VisibilityMask & 3) != 0;
+                action.Checked = (tree.VisibilityMask & BPTree.SHOW_ORGANIZATION_TREE) != 0;
             }
         }
 
@@ -72,11 +72,11 @@ namespace LANRITEC.GUI.Views.Navigator
                 {
                     // Both bits are set or cleared together, so a mask holding only one of them
                     // becomes both or neither.
-                    tree.VisibilityMask |= 3;
+                    tree.VisibilityMask |= BPTree.SHOW_ORGANIZATION_TREE;
                 }
                 else
                 {
-                    tree.VisibilityMask &= ~3;
+                    tree.VisibilityMask &= ~BPTree.SHOW_ORGANIZATION_TREE;
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.

@@ -55,7 +55,7 @@ namespace LANRITEC.GUI.Views.Navigator
             if (tree != null)
             {
                 // Bit 128 of VisibilityMask is the flag this action reflects and toggles.
-                action.Checked = (tree.VisibilityMask & 128) != 0;
+                action.Checked = (tree.VisibilityMask & BPMNTree.SHOW_PROPERTIES) != 0;
             }
         }
 
@@ -70,11 +70,11 @@ namespace LANRITEC.GUI.Views.Navigator
                 if (action.Checked)
                 {
                     // Only bit 128 is set or cleared; the other visibility flags stay as they are.
-                    tree.VisibilityMask |= 128;
+                    tree.VisibilityMask |= BPMNTree.SHOW_PROPERTIES;
                 }
                 else
                 {
-                    tree.VisibilityMask &= ~128;
+                    tree.VisibilityMask &= ~BPMNTree.SHOW_PROPERTIES;
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.

@@ -109,7 +109,7 @@ namespace IXTADOR.AF.Utils.Organization
 				// without an existing active parent.
 				if (dept.ID != "0")
 				{
-					if (GetDepartmentByID(dept.ParentID,0) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),dept.ID,dept.Name));
+					if (GetDepartmentByID(dept.ParentID,OrganizationConstants.NonGhostDepartment) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),dept.ID,dept.Name));
 				}
 				// Because GetDepartmentByCode returns null for a blank code, any number of
 				// departments may share an empty code. Only non-blank codes must be unique among
@@ -160,7 +160,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Department oldDept = null;
 				if ((dept.ID != null) && (dept.ID.Trim() != String.Empty))
 				{
-					if ((oldDept = GetDepartmentByID(dept.ID,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if ((oldDept = GetDepartmentByID(dept.ID,OrganizationConstants.GhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 					// In the ID path, the new code must not belong to an active department. In the
 					// code path, the code is the lookup key, and it must not belong to an active
 					// department either.
@@ -168,7 +168,7 @@ namespace IXTADOR.AF.Utils.Organization
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
-					if ((oldDept = GetDepartmentByCode(dept.Code,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if ((oldDept = GetDepartmentByCode(dept.Code,OrganizationConstants.GhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 					if (GetDepartmentByCode(dept.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentCodeAlreadyUsed"),dept.ID,dept.Name));
 				}
 				else throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidParameters,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidParameters"),dept.ID,dept.Name));
@@ -212,7 +212,7 @@ namespace IXTADOR.AF.Utils.Organization
 				// rows (Ghost=0) can be deleted, so deleting twice reports DepartmentNotFound.
 				if ((dept.ID != null) && (dept.ID.Trim() != String.Empty))
 				{
-					if (GetDepartmentByID(dept.ID,0) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if (GetDepartmentByID(dept.ID,OrganizationConstants.NonGhostDepartment) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
@@ -254,7 +254,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((dept = GetDepartmentByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
+				if ((dept = GetDepartmentByID(ID,OrganizationConstants.NonGhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
 				DeleteExistingDepartment(dept);
 				if (isTransactionStarted)
 				{
@@ -320,7 +320,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Department oldDept = null;
 				if ((dept.ID != null) && (dept.ID.Trim() != String.Empty))
 				{
-					if ((oldDept = GetDepartmentByID(dept.ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if ((oldDept = GetDepartmentByID(dept.ID,OrganizationConstants.NonGhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
@@ -363,7 +363,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((dept = GetDepartmentByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
+				if ((dept = GetDepartmentByID(ID,OrganizationConstants.NonGhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
 				if (IsNameInvalid(newName)) throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidDepartmentName,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidDepartmentName"),dept.ID,dept.Name));
 				if (IsDepartmentNameUsedInParent(dept, newName)) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNameAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNameAlreadyUsed"),dept.ID,dept.Name));
 				RenameExistingDepartment(dept, newName);
@@ -433,7 +433,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Department oldDept = null;
 				if ((dept.ID != null) && (dept.ID.Trim() != String.Empty))
 				{
-					if ((oldDept = GetDepartmentByID(dept.ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if ((oldDept = GetDepartmentByID(dept.ID,OrganizationConstants.NonGhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
@@ -476,7 +476,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((dept = GetDepartmentByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
+				if ((dept = GetDepartmentByID(ID,OrganizationConstants.NonGhostDepartment)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),ID,null));
 				if (IsCodeInvalid(newCode,true)) throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidDepartmentCode,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidDepartmentCode"),dept.ID,dept.Name));
 				if (GetDepartmentByCode(newCode) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentCodeAlreadyUsed"),dept.ID,dept.Name));
 				ChangeExistingDepartmentCode(dept, newCode);
@@ -551,7 +551,7 @@ namespace IXTADOR.AF.Utils.Organization
 				}
 				if ((dept.ID != null) && (dept.ID.Trim() != String.Empty))
 				{
-					if (GetDepartmentByID(dept.ID,0) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
+					if (GetDepartmentByID(dept.ID,OrganizationConstants.NonGhostDepartment) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.DepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.DepartmentNotFound"),dept.ID,dept.Name));
 				}
 				else if ((dept.Code != null) && (dept.Code.Trim() != String.Empty))
 				{
@@ -562,7 +562,7 @@ namespace IXTADOR.AF.Utils.Organization
 				else throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidParameters,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidParameters"),dept.ID,dept.Name));
 				if ((newParent.ID != null) && (newParent.ID.Trim() != String.Empty))
 				{
-					if (GetDepartmentByID(newParent.ID,0) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),newParent.ID,newParent.Name));
+					if (GetDepartmentByID(newParent.ID,OrganizationConstants.NonGhostDepartment) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),newParent.ID,newParent.Name));
 				}
 				else if ((newParent.Code != null) && (newParent.Code.Trim() != String.Empty))
 				{
@@ -698,7 +698,7 @@ namespace IXTADOR.AF.Utils.Organization
 					string[] paramNames = {"COD","Ghost"};
 					cmd.CommandText = wrapper.FormatCommandText(query,paramNames);
 					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[0],code,DbType.String));
-					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],0,DbType.Int32));
+					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],OrganizationConstants.NonGhostDepartment,DbType.Int32));
 					reader = cmd.ExecuteReader();
 		    	    try
 		    	    {
@@ -793,7 +793,7 @@ namespace IXTADOR.AF.Utils.Organization
 					if (GetRoleByID(role.ID) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleIDAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleIDAlreadyUsed"),role.ID,role.Name));
 				}
 				else role.ID = role.UniqueID();
-				if (GetDepartmentByID(role.ParentID,0) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),role.ID,role.Name));
+				if (GetDepartmentByID(role.ParentID,OrganizationConstants.NonGhostDepartment) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.ParentDepartmentNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.ParentDepartmentNotFound"),role.ID,role.Name));
 				if (GetRoleByCode(role.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleCodeAlreadyUsed"),role.ID,role.Name));
 				if (IsRoleNameUsedInParent(role)) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNameAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNameAlreadyUsed"),role.ID,role.Name));
 				InsertRole(role);
@@ -833,12 +833,12 @@ namespace IXTADOR.AF.Utils.Organization
 				{
 					// In the ID path, only ghost roles are found. The new code must then be free
 					// among active roles.
-					if ((oldRole = GetRoleByID(role.ID,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if ((oldRole = GetRoleByID(role.ID,OrganizationConstants.GhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
 					if (GetRoleByCode(role.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleCodeAlreadyUsed"),role.ID,role.Name));
 				}
 				else if ((role.Code != null) && (role.Code.Trim() != String.Empty))
 				{
-					if ((oldRole = GetRoleByCode(role.Code,1)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if ((oldRole = GetRoleByCode(role.Code,OrganizationConstants.GhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
 					if (GetRoleByCode(role.Code) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleCodeAlreadyUsed"),role.ID,role.Name));
 				}
 				else throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidParameters,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidParameters"),role.ID,role.Name));
@@ -884,7 +884,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Role oldRole = null;
 				if ((role.ID != null) && (role.ID.Trim() != String.Empty))
 				{
-					if ((oldRole = GetRoleByID(role.ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if ((oldRole = GetRoleByID(role.ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
 				}
 				else if ((role.Code != null) && (role.Code.Trim() != String.Empty))
 				{
@@ -924,7 +924,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((role = GetRoleByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
+				if ((role = GetRoleByID(ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
 				DeleteExistingRole(role);
 				if (isTransactionStarted)
 				{
@@ -1072,7 +1072,7 @@ namespace IXTADOR.AF.Utils.Organization
 					string[] paramNames = {"COD","Ghost"};
 					cmd.CommandText = wrapper.FormatCommandText(query,paramNames);
 					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[0],code,DbType.String));
-					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],0,DbType.Int32));
+					cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],OrganizationConstants.NonGhostRole,DbType.Int32));
 					reader = cmd.ExecuteReader();
 		    	    try
 		    	    {
@@ -1083,7 +1083,7 @@ namespace IXTADOR.AF.Utils.Organization
 		            	    role.ParentID = reader.GetString(1);
 		            	    role.Name = reader.GetString(2);
 		            	    role.Code = code;
-		            	    role.Ghost = 0;
+		            	    role.Ghost = OrganizationConstants.NonGhostRole;
 		           	    }
 			        }
 			        finally
@@ -1158,7 +1158,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Role oldRole = null;
 				if ((role.ID != null) && (role.ID.Trim() != String.Empty))
 				{
-					if ((oldRole = GetRoleByID(role.ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if ((oldRole = GetRoleByID(role.ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
 				}
 				else if ((role.Code != null) && (role.Code.Trim() != String.Empty))
 				{
@@ -1198,7 +1198,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((role = GetRoleByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
+				if ((role = GetRoleByID(ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
 				if (IsNameInvalid(newName)) throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidRoleName,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidRoleName"),role.ID,role.Name));
 				if (IsRoleNameUsedInParent(role, newName)) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNameAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNameAlreadyUsed"),role.ID,role.Name));
 				RenameExistingRole(role, newName);
@@ -1269,7 +1269,7 @@ namespace IXTADOR.AF.Utils.Organization
 				Role oldRole = null;
 				if ((role.ID != null) && (role.ID.Trim() != String.Empty))
 				{
-					if ((oldRole = GetRoleByID(role.ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
+					if ((oldRole = GetRoleByID(role.ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),role.ID,role.Name));
 				}
 				else if ((role.Code != null) && (role.Code.Trim() != String.Empty))
 				{
@@ -1309,7 +1309,7 @@ namespace IXTADOR.AF.Utils.Organization
 					trans = conn.BeginTransaction();
 					isTransactionStarted = true;
 				}
-				if ((role = GetRoleByID(ID,0)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
+				if ((role = GetRoleByID(ID,OrganizationConstants.NonGhostRole)) == null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleNotFound,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleNotFound"),ID,null));
 				if (IsCodeInvalid(newCode,true)) throw new OrganizationException(OrganizationException.ExceptionCodes.InvalidRoleCode,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.InvalidRoleCode"),role.ID,role.Name));
 				if (GetRoleByCode(newCode) != null) throw new OrganizationException(OrganizationException.ExceptionCodes.RoleCodeAlreadyUsed,FormatError(((ResourceManager)UtilsPlugin.Message).GetString("Organization.RoleCodeAlreadyUsed"),role.ID,role.Name));
 				ChangeExistingRoleCode(role, newCode);
@@ -1588,9 +1588,9 @@ namespace IXTADOR.AF.Utils.Organization
 				string[] paramNames={"DeptID","Ghost","ParentDeptID","Ghost1"};
 				cmd.CommandText = wrapper.FormatCommandText(query,paramNames);
 				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[0],dept.ID,DbType.AnsiString));
-				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],0,DbType.Int32));
+				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],OrganizationConstants.NonGhostRole,DbType.Int32));
 				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[2],dept.ID,DbType.AnsiString));
-				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[3],0,DbType.Int32));
+				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[3],OrganizationConstants.NonGhostDepartment,DbType.Int32));
 				reader = cmd.ExecuteReader();
 				try
 				{
@@ -1626,7 +1626,7 @@ namespace IXTADOR.AF.Utils.Organization
 				string[] paramNames={"RoleID","Ghost"};
 				cmd.CommandText = wrapper.FormatCommandText(query,paramNames);
 				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[0],role.ID,DbType.AnsiString));
-				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],0,DbType.Int32));
+				cmd.Parameters.Add(wrapper.CreateDataParameter(paramNames[1],OrganizationConstants.NonGhostUserPosition,DbType.Int32));
 				reader = cmd.ExecuteReader();
 				try
 				{

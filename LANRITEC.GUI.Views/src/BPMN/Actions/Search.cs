@@ -90,13 +90,13 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         protected void XInit()
         {
             //Check what is currently checked in Finder
-			checkBoxDiagrams.Checked    = ((Finder.LastFindMask & 1) != 0);
-            checkBoxArtifacts.Checked   = ((Finder.LastFindMask & 4) != 0);
-            checkBoxGrouping.Checked    = ((Finder.LastFindMask & 2) != 0);
-            checkBoxSubProcs.Checked    = ((Finder.LastFindMask & 16) != 0);
-            checkBoxTasks.Checked       = ((Finder.LastFindMask & 8) != 0);
-            checkBoxEvents.Checked      = ((Finder.LastFindMask & 32) != 0);
-            checkBoxGateways.Checked    = ((Finder.LastFindMask & 64) != 0);            
+			checkBoxDiagrams.Checked    = ((Finder.LastFindMask & FinderReplacer.Diagrams) != 0);
+            checkBoxArtifacts.Checked   = ((Finder.LastFindMask & FinderReplacer.Artifacts) != 0);
+            checkBoxGrouping.Checked    = ((Finder.LastFindMask & FinderReplacer.Groupings) != 0);
+            checkBoxSubProcs.Checked    = ((Finder.LastFindMask & FinderReplacer.SubProcesses) != 0);
+            checkBoxTasks.Checked       = ((Finder.LastFindMask & FinderReplacer.Tasks) != 0);
+            checkBoxEvents.Checked      = ((Finder.LastFindMask & FinderReplacer.Events) != 0);
+            checkBoxGateways.Checked    = ((Finder.LastFindMask & FinderReplacer.Gateways) != 0);            
             checkBoxMatchCase.Checked   = Finder.MatchCase;
 
 
@@ -663,49 +663,49 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         private void checkBoxDiagrams_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxDiagrams.Checked)
-                Finder.LastFindMask |= 1;
+                Finder.LastFindMask |= FinderReplacer.Diagrams;
             else
-                Finder.LastFindMask &= ~1;
+                Finder.LastFindMask &= ~FinderReplacer.Diagrams;
         }
 
         private void checkBoxTasks_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxTasks.Checked)
-                Finder.LastFindMask |= 8;
+                Finder.LastFindMask |= FinderReplacer.Tasks;
             else
-                Finder.LastFindMask &= ~8;
+                Finder.LastFindMask &= ~FinderReplacer.Tasks;
         }
 
         private void checkBoxGrouping_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxGrouping.Checked)
-                Finder.LastFindMask |= 2;
+                Finder.LastFindMask |= FinderReplacer.Groupings;
             else
-                Finder.LastFindMask &= ~2;
+                Finder.LastFindMask &= ~FinderReplacer.Groupings;
         }
 
         private void checkBoxArtifacts_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxArtifacts.Checked)
-                Finder.LastFindMask |= 4;
+                Finder.LastFindMask |= FinderReplacer.Artifacts;
             else
-                Finder.LastFindMask &= ~4;
+                Finder.LastFindMask &= ~FinderReplacer.Artifacts;
         }
 
         private void checkBoxEvents_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxEvents.Checked)
-                Finder.LastFindMask |= 32;
+                Finder.LastFindMask |= FinderReplacer.Events;
             else
-                Finder.LastFindMask &= ~32;
+                Finder.LastFindMask &= ~FinderReplacer.Events;
         }
 
         private void checkBoxSubProcs_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxSubProcs.Checked)
-                Finder.LastFindMask |= 16;
+                Finder.LastFindMask |= FinderReplacer.SubProcesses;
             else
-                Finder.LastFindMask &= ~16;
+                Finder.LastFindMask &= ~FinderReplacer.SubProcesses;
         }
 
         private void checkBoxMatchCase_CheckedChanged(object sender, System.EventArgs e)
@@ -716,9 +716,9 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
         private void checkBoxGateways_CheckedChanged(object sender, System.EventArgs e)
         {
             if (checkBoxGateways.Checked)
-                Finder.LastFindMask |= 64;
+                Finder.LastFindMask |= FinderReplacer.Gateways;
             else
-                Finder.LastFindMask &= ~64;
+                Finder.LastFindMask &= ~FinderReplacer.Gateways;
         }
 
         private void textSearch_TextChanged(object sender, System.EventArgs e)
