@@ -408,7 +408,7 @@ namespace LANRITEC.Core.Categories
                 reader.ReadStartElement();
 
                 // prepare the attribute types
-                string[] attrTypeValues = (string[])AttributeTypeValues[1];
+                string[] attrTypeValues = AttributeTypeValues[1];
                 if (!string.IsNullOrEmpty(prefix))
                 {
                     // fill array with defaults

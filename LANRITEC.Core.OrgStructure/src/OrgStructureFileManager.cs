@@ -198,8 +198,7 @@ namespace LANRITEC.Core.OrgStructure
         public override object GetAliasRoot(IFile file)
         {
             BPMNTree tree = GetTree(file);
-            BP_Department orgTree = (tree != null ? tree.OrganizationRoot : null);
-            return orgTree;
+            return (tree != null ? tree.OrganizationRoot : null);
         }
 
         /// <summary>

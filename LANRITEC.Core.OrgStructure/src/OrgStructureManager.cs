@@ -277,7 +277,7 @@ namespace LANRITEC.Core.OrgStructure
 				return new object[] { };
 
 			ArrayList list = new ArrayList();
-			string ids = (string)target.DepartmentID;
+			string ids = target.DepartmentID;
 			if (ids == null || ids.Length == 0)
 				return new object[] { };
 
@@ -305,8 +305,8 @@ namespace LANRITEC.Core.OrgStructure
 		{
 			if (target != null)
 			{
-				string oldValue = ((object)target.DepartmentID == null) ? string.Empty : target.DepartmentID;
-				string newValue = ((object)strOrgUnits == null) ? string.Empty : strOrgUnits;
+				string oldValue = (target.DepartmentID == null) ? string.Empty : target.DepartmentID;
+				string newValue = (strOrgUnits == null) ? string.Empty : strOrgUnits;
 
 				// The stored value is written and a change is posted only when it differs,
 				// treating null the same as empty.
@@ -319,8 +319,7 @@ namespace LANRITEC.Core.OrgStructure
 		}
 		internal string GetOrgannizationUnitIds(BPD_Grouping target)
 		{
-			string ids = (target != null && target.DepartmentID != null) ? target.DepartmentID : string.Empty;
-			return ids;
+			return (target != null && target.DepartmentID != null) ? target.DepartmentID : string.Empty;
 		}
 
 		public void SetOrganizationUnits(BPD_Grouping target, Object[] orgUnits)

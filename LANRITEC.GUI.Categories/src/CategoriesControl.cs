@@ -1823,10 +1823,10 @@ namespace LANRITEC.GUI.Categories {
             if (attribute == null) return;
             switch (attribute.Type) {
                 case CategoryAttributeType.String:
-                    category.SetAttributeValue(attribute.Id, (string)cell.Text);
+                    category.SetAttributeValue(attribute.Id, cell.Text);
                     break;
                 case CategoryAttributeType.Boolean:
-                    category.SetAttributeValue(attribute.Id, (bool)cell.Checked);
+                    category.SetAttributeValue(attribute.Id, cell.Checked);
                     break;
                 case CategoryAttributeType.Decimal:
                     try {
@@ -1887,7 +1887,7 @@ namespace LANRITEC.GUI.Categories {
                             if (cell.Text != stringValue) cell.Text = stringValue;
                             break;
                         case CategoryAttributeType.Boolean:
-                            booleanValue = (bool)category.GetAttributeValue(attribute.Id, false);
+                            booleanValue = category.GetAttributeValue(attribute.Id, false);
                             if (cell.Checked != booleanValue) cell.Checked = booleanValue;
                             break;
                         case CategoryAttributeType.Decimal:

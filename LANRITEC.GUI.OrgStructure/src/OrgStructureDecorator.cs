@@ -52,7 +52,7 @@ namespace LANRITEC.GUI.OrgStructure
 
 			BPD_Grouping grouping = element as BPD_Grouping;
 			// Only groupings are decorated; a null or empty result leaves the text unchanged.
-			object[] organizationUnits = grouping == null ? null : (object[])manager.GetOrganizationUnits(grouping);
+			object[] organizationUnits = grouping == null ? null : manager.GetOrganizationUnits(grouping);
 			if (organizationUnits == null || organizationUnits.Length == 0)
 				return text;
 

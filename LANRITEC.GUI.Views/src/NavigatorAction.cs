@@ -23,9 +23,7 @@ namespace LANRITEC.GUI.Views.Navigator
 				if ( ( navigator == null ) || ( navigator.ViewSite == null ) || ( navigator.ViewSite.SelectionProvider == null ) )   return new StructuredSelection();
 
 				// A selection that is not a StructuredSelection comes back as null, not empty.
-				IStructuredSelection retValue = navigator.ViewSite.SelectionProvider.Selection as StructuredSelection;
-
-				return retValue;
+				return navigator.ViewSite.SelectionProvider.Selection as StructuredSelection;
 			}
 		}
 

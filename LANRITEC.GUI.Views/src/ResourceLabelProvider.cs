@@ -23,8 +23,7 @@ namespace LANRITEC.GUI.Views.Navigator
         }
 
         public override string GetText(object element) {
-            string text = base.GetText(element);
-            return text;
+            return base.GetText(element);
         }
 
         public static readonly Color FileLoadedColor = Color.PaleGreen;

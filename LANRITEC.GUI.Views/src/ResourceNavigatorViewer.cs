@@ -612,10 +612,10 @@ namespace LANRITEC.GUI.Views.Navigator
 				IDeDa old_gateway_da = null;
 				IDeDa new_gateway_da = null;
 
-				IEditor editor = EditorHelper.GetEditor(old_gateway as BPObject);
+				IEditor editor = EditorHelper.GetEditor(old_gateway);
 				if (editor != null)
 				{
-					((CommandBase)new DiagramEditorCommandWrapper(editor, add_new)).Do();
+					new DiagramEditorCommandWrapper(editor, add_new).Do();
 
 					DiagramEditor ed = editor as DiagramEditor;
 
@@ -687,10 +687,10 @@ namespace LANRITEC.GUI.Views.Navigator
 
 
 				
-				IEditor ed = EditorHelper.GetEditor(old_gateway as BPObject);
+				IEditor ed = EditorHelper.GetEditor(old_gateway);
 				if (ed != null)
 				{
-					((CommandBase)new DiagramEditorCommandWrapper(ed, macro)).Do();
+					new DiagramEditorCommandWrapper(ed, macro).Do();
 				}
 				else
 				{

@@ -77,7 +77,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
 				// Direct cast, so this throws if the navigator instance is not a
 				// ResourceNavigator.
-				ResourceNavigator nav = (ResourceNavigator)ResourceNavigator.Instance;
+				ResourceNavigator nav = ResourceNavigator.Instance;
 			
 				// refresh all
 				nav.Refresh();

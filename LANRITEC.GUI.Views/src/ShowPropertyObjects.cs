@@ -78,7 +78,7 @@ namespace LANRITEC.GUI.Views.Navigator
                 }
 
                 // The whole navigator is refreshed so the tree shows the new mask.
-                ResourceNavigator nav = (ResourceNavigator)ResourceNavigator.Instance;
+                ResourceNavigator nav = ResourceNavigator.Instance;
 
                 // refresh all
                 nav.Refresh();

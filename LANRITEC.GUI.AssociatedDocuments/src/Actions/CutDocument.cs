@@ -59,7 +59,7 @@ namespace LANRITEC.GUI.AssociatedDocuments.Actions
 			// Remove the documents
 			for(int i = 0, n = wrappers.Count; i < n; i++)
 			{
-				DocumentEntry wrapper = wrappers[(int)i] as DocumentEntry;
+				DocumentEntry wrapper = wrappers[i] as DocumentEntry;
 				if(wrapper == null)
 					continue;
 

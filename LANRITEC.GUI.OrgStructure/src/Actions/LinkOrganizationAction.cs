@@ -43,7 +43,7 @@ namespace LANRITEC.GUI.OrgStructure.Actions
                     // Unchecking everything yields an empty array, so the command then clears all
                     // links instead of being skipped.
                     object[] newos = sel != null && !sel.IsEmpty 
-                        ? (object[])sel.ToArray() : EmptyObjects;
+                        ? sel.ToArray() : EmptyObjects;
                     
                     ChangeOrganizationTranzaction command
                         = new ChangeOrganizationTranzaction(source, newos);
