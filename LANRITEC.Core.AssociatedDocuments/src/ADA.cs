@@ -31,7 +31,7 @@ namespace LANRITEC.Core.AssociatedDocuments
     /// Key of the saved property that holds the XML list; changing it makes lists saved under the
     /// old key unreadable.
     /// </summary>
-    public const string AssociatedDocumetsName = "Associated Documents";
+    public const string AssociatedDocumentsName = "Associated Documents";
 
     #region Private fields
 
@@ -341,7 +341,7 @@ namespace LANRITEC.Core.AssociatedDocuments
       IsDirty = false;
       IsInitialized = true;
       documents = null;
-      string docStr = node.GetPersistentProperty(BaseADA.AssociatedDocumetsName, string.Empty);
+      string docStr = node.GetPersistentProperty(BaseADA.AssociatedDocumentsName, string.Empty);
       // An empty or unreadable stored value yields an empty, not null, list.
       documents = LoadFromXml(docStr) ?? new ArrayList();
     }
@@ -357,7 +357,7 @@ namespace LANRITEC.Core.AssociatedDocuments
       // serilaize document into string and save in DB
       string s = SaveToXml(documents);
 
-      node.SetPersistentProperty(AssociatedDocumetsName, s);
+      node.SetPersistentProperty(AssociatedDocumentsName, s);
     }
 
     public override void Dispose()
@@ -407,7 +407,7 @@ namespace LANRITEC.Core.AssociatedDocuments
 
       // Looked up by key first, so an element that has never saved a list gets no stored property
       // read.
-      Property.BPD_Property prop = baseObject.Property.ContainsKey(BaseADA.AssociatedDocumetsName) ? baseObject.Property[BaseADA.AssociatedDocumetsName] : null;
+      Property.BPD_Property prop = baseObject.Property.ContainsKey(BaseADA.AssociatedDocumentsName) ? baseObject.Property[BaseADA.AssociatedDocumentsName] : null;
 
       if (prop != null)
         documents = LoadFromXml(prop.Value as string);
@@ -423,7 +423,7 @@ namespace LANRITEC.Core.AssociatedDocuments
 
       IsDirty = false;
 
-      Property.BPD_Property prop = baseObject.Property.ContainsKey(BaseADA.AssociatedDocumetsName) ? baseObject.Property[BaseADA.AssociatedDocumetsName] : null;
+      Property.BPD_Property prop = baseObject.Property.ContainsKey(BaseADA.AssociatedDocumentsName) ? baseObject.Property[BaseADA.AssociatedDocumentsName] : null;
 
       // The first save creates a hidden property under this element and queues its addition; later
       // saves only queue a modification of the existing one.
@@ -433,7 +433,7 @@ namespace LANRITEC.Core.AssociatedDocuments
         prop.ID = prop.UniqueID();
         prop.Tree = baseObject.Tree;
         prop.SetParentEx (baseObject);
-        prop.Name = BaseADA.AssociatedDocumetsName;
+        prop.Name = BaseADA.AssociatedDocumentsName;
 
         baseObject.Tree.EnqueueAddition(prop);
 

@@ -29,7 +29,7 @@ namespace LANRITEC.Core.AssociatedDocuments
 		{
 			IsDirty = false;
 			IsInitialized = true;
-			documents = LoadFromXml(holder.GetPersistentProperty(BaseADA.AssociatedDocumetsName, string.Empty)) ?? new ArrayList();
+			documents = LoadFromXml(holder.GetPersistentProperty(BaseADA.AssociatedDocumentsName, string.Empty)) ?? new ArrayList();
 		}
 
 		public override void Save()
@@ -37,7 +37,7 @@ namespace LANRITEC.Core.AssociatedDocuments
 			if (!IsInitialized || !IsDirty)
 				return;
 			IsDirty = false;
-			holder.SetPersistentProperty(AssociatedDocumetsName, SaveToXml(documents));
+			holder.SetPersistentProperty(AssociatedDocumentsName, SaveToXml(documents));
 		}
 
 		public override void Dispose()

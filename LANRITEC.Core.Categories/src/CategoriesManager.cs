@@ -78,7 +78,7 @@ namespace LANRITEC.Core.Categories
 									manager = new CategoriesManager(null, true);
 									// Init runs on a thread-pool thread, so the returned manager
 									// can still have no category sets when callers first use it.
-									manager.AssyncInit(file);
+									manager.AsyncInit(file);
 								}
 							}
 							catch {}
@@ -192,7 +192,7 @@ namespace LANRITEC.Core.Categories
 				Read(definitionFile.URI, null);
 		}
 		
-		protected void AssyncInit(IFile file)
+		protected void AsyncInit(IFile file)
 		{
 			new InitDelegate(Init).BeginInvoke(file, null, null);
 		}

@@ -13,11 +13,11 @@ namespace LANRITEC.Core.OrgStructure
     {
         #region Constants
         /// <summary>
-        /// Session key stored on the tree's ProcessModelRoot; it holds the owning IFile.
+        /// Session key stored on the file; it holds the file's BPMNTree.
         /// </summary>
         public const string FileSessionProperty = "OrgStructureFileManager.Tree";
         /// <summary>
-        /// Session key stored on the file; it holds the file's BPMNTree.
+        /// Session key stored on the tree's ProcessModelRoot; it holds the owning IFile.
         /// </summary>
         public const string TreeSessionProperty = "OrgStructureFileManager.File";
         /// <summary>

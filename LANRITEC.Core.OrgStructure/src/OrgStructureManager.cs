@@ -317,7 +317,7 @@ namespace LANRITEC.Core.OrgStructure
 				}
 			}
 		}
-		internal string GetOrgannizationUnitIds(BPD_Grouping target)
+		internal string GetOrganizationUnitIds(BPD_Grouping target)
 		{
 			return (target != null && target.DepartmentID != null) ? target.DepartmentID : string.Empty;
 		}

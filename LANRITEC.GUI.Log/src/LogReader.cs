@@ -98,7 +98,7 @@ namespace LANRITEC.GUI.Log
 				bool readValid = true;
 				// False after ReadString, which already leaves the reader on the next node;
 				// skipping Read on that pass keeps that node from being passed over.
-				bool showError = true;
+				bool readNext = true;
 
 				// used to suppress multiple reading of the same bad position
 				int lastPosition = -1;
@@ -107,7 +107,7 @@ namespace LANRITEC.GUI.Log
 				while (readValid && !logReader.EOF)
 				{
 					// a string read already advances the reader to the next node
-					if (showError)
+					if (readNext)
 					{
 						try
 						{
@@ -129,7 +129,7 @@ namespace LANRITEC.GUI.Log
 					}
 
 					// read the next node on the next pass
-					showError = true;
+					readNext = true;
 
 					// only process if it is an element
 					if (logReader.NodeType != XmlNodeType.Element)
@@ -243,7 +243,7 @@ namespace LANRITEC.GUI.Log
 							// If the text is malformed, the message stays empty and the reader
 							// moves on normally on the next pass.
 							message = logReader.ReadString();
-							showError = false;
+							readNext = false;
 						}
 						catch (XmlException)
 						{ }
@@ -258,7 +258,7 @@ namespace LANRITEC.GUI.Log
 						try
 						{
 							errorStackTrace = logReader.ReadString();
-							showError = false;
+							readNext = false;
 						}
 						catch (XmlException)
 						{ }

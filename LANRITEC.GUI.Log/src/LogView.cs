@@ -143,19 +143,19 @@ namespace LANRITEC.GUI.Log
 					return;
 				}
 				XmlNodeList columnNodes = tableNode.GetElementsByTagName("column");
-				XmlElement columnMemempto;
+				XmlElement columnMemento;
 				foreach (XmlNode node in columnNodes)
 				{
-					columnMemempto = (XmlElement)node;
+					columnMemento = (XmlElement)node;
 					try
 					{
 						// Each column is restored on its own, so one bad attribute or out-of-range
 						// index skips only that column.
-						int columnIndex = int.Parse(columnMemempto.GetAttribute("index"));
-						int columnWidth = int.Parse(columnMemempto.GetAttribute("width"));
+						int columnIndex = int.Parse(columnMemento.GetAttribute("index"));
+						int columnWidth = int.Parse(columnMemento.GetAttribute("width"));
 						logViewer.Table.ColumnModel.Columns[columnIndex].Width = columnWidth;
 						// Sort order is stored as the numeric enum value written by SaveState.
-						System.Windows.Forms.SortOrder sortOrder = (SortOrder)int.Parse(columnMemempto.GetAttribute("sort-order"));
+						System.Windows.Forms.SortOrder sortOrder = (SortOrder)int.Parse(columnMemento.GetAttribute("sort-order"));
 						if (sortOrder != System.Windows.Forms.SortOrder.None)
 							logViewer.Table.Sort(columnIndex, sortOrder);
 					}
@@ -183,12 +183,12 @@ namespace LANRITEC.GUI.Log
 				for (int columnIndex = 0; columnIndex < count; columnIndex++)
 				{
 					XPTable.Models.Column column = logViewer.Table.ColumnModel.Columns[columnIndex];
-					XmlElement columnMemempto = tableNode.OwnerDocument.CreateElement("column");
-					columnMemempto.SetAttribute("index", columnIndex.ToString());
-					columnMemempto.SetAttribute("width", column.Width.ToString());
+					XmlElement columnMemento = tableNode.OwnerDocument.CreateElement("column");
+					columnMemento.SetAttribute("index", columnIndex.ToString());
+					columnMemento.SetAttribute("width", column.Width.ToString());
 					// Written as a number so that ApplyInitialSettings can cast it straight back.
-					columnMemempto.SetAttribute("sort-order", ((short)column.SortOrder).ToString());
-					tableNode.AppendChild(columnMemempto);
+					columnMemento.SetAttribute("sort-order", ((short)column.SortOrder).ToString());
+					tableNode.AppendChild(columnMemento);
 				}
 				memento.AppendChild(tableNode);
 			}

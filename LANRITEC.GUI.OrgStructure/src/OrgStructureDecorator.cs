@@ -65,8 +65,8 @@ namespace LANRITEC.GUI.OrgStructure
             int cnt = 0;
 			for(int i = 0, n = organizationUnits.Length; i < n; i++)
             {
-                BPObject priRole = organizationUnits[i] as BPObject;
-				if (priRole != null)
+                BPObject orgUnit = organizationUnits[i] as BPObject;
+				if (orgUnit != null)
 				{
                     // A separator goes before every unit except the first, because the builder has
                     // grown past the start marker only after one unit is written.
@@ -75,11 +75,11 @@ namespace LANRITEC.GUI.OrgStructure
 
                     // Only roles carry a department ID; a role whose department is found is
                     // prefixed with the department name.
-                    string departmentID = priRole is BP_Role ? ((BP_Role)priRole).DepartmentID : null;
+                    string departmentID = orgUnit is BP_Role ? ((BP_Role)orgUnit).DepartmentID : null;
                     BP_Department department = departmentID == null ? null : manager.GetDepartment(departmentID);
                     if (department != null)
                         sb.Append(department.Name).Append(DecorationNamespaceSeparator);
-                    sb.Append(priRole.Name);
+                    sb.Append(orgUnit.Name);
                 }
             }
             sb.Append(DecorationEnd);

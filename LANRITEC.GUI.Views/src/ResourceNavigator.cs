@@ -517,22 +517,22 @@ namespace LANRITEC.GUI.Views.Navigator
                     // node's own file or folder would be deleted.
                     if(!oldPath.Equals(newPath))                        
                     {// we need to remove everything at the target location to allow copy without issue
-                        // Despite its name this holds the target (new) path; everything already
-                        // there is removed recursively before the rename moves the node in.
-                        string osOldPath = newPath.ToOSString();
-                        if( Directory.Exists(osOldPath) )
+                        // Everything already at the target (new) path is removed recursively
+                        // before the rename moves the node in.
+                        string osNewPath = newPath.ToOSString();
+                        if( Directory.Exists(osNewPath) )
                         {// remove existing directory
                             try
                             {
-                                Directory.Delete(osOldPath, true);
+                                Directory.Delete(osNewPath, true);
                             }
                             catch{}
                         }
-                        if( File.Exists(osOldPath) )
+                        if( File.Exists(osNewPath) )
                         {// remove existing file
                             try
                             {
-                                File.Delete(osOldPath);
+                                File.Delete(osNewPath);
                             }
                             catch{}
                         }

@@ -55,7 +55,7 @@ namespace LANRITEC.GUI.Views.Navigator
 				{
 					object[] arr = GetSortedChildren(root);
 					for (int i = 0, n = arr.Length; i < n; i++)
-						AddExpanedChildren(arr[i], memento);
+						AddExpandedChildren(arr[i], memento);
 				}
 			}
 			catch (Exception e)
@@ -95,7 +95,7 @@ namespace LANRITEC.GUI.Views.Navigator
 		/// children under their parent's element so the saved XML mirrors the tree. A collapsed
 		/// node stops the walk, so expanded descendants of a collapsed node are not saved.
 		/// </summary>
-		private void AddExpanedChildren(object parent, XmlElement memento)
+		private void AddExpandedChildren(object parent, XmlElement memento)
 		{
 			if (parent == null || !GetExpandedElement(parent))
 				return;
@@ -113,7 +113,7 @@ namespace LANRITEC.GUI.Views.Navigator
 	
 			object[] arr = GetSortedChildren(parent);
 			for (int i = 0, n = arr.Length; i < n; i++)
-				AddExpanedChildren(arr[i], element);
+				AddExpandedChildren(arr[i], element);
 
 		}
 
@@ -297,8 +297,8 @@ namespace LANRITEC.GUI.Views.Navigator
 		{
 			// Only clears the highlight when no editor remains active; switching between editors
 			// is handled by PartActivated.
-			IEditor test = GUIPlugin.Workbench.WorkbenchLayout.ActiveEditor;
-			if (test == null)
+			IEditor currentEditor = GUIPlugin.Workbench.WorkbenchLayout.ActiveEditor;
+			if (currentEditor == null)
 			{
 				DeactivateEditor(activeEditor);
 				activeEditor = null;

@@ -370,21 +370,21 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                 if (element == null || BPDUtil.IsBoundaryEvent((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object)element))
                     return false;
 
-                bool b = BPMNJoinDialog.CanConnect(sourceObject, element, connectionType);
+                bool connectable = BPMNJoinDialog.CanConnect(sourceObject, element, connectionType);
                
                 ChildrenEnumerator children = new ChildrenEnumerator(element);
                 // The loop stops at the first connectable child; only direct children are checked,
                 // not deeper levels.
-                while (children.MoveNext() && !b)
+                while (children.MoveNext() && !connectable)
                 {
                     LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base item = children.Current as LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Base;
                     if (item == null || BPDUtil.IsBoundaryEvent((LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.BPD_Object)item))
                     {
                         continue;
                     }
-                    b = BPMNJoinDialog.CanConnect(sourceObject, item, connectionType);
+                    connectable = BPMNJoinDialog.CanConnect(sourceObject, item, connectionType);
                 }
-                return b;
+                return connectable;
             }
             #endregion
         }

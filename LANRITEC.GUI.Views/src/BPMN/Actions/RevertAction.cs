@@ -81,13 +81,13 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
                         // button.
                         if (srcFileName.IndexOf(dstFileName) < 0)
                         {
-                            string ss1 = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.TargetFile");
-                            string ss2 = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.ExplainRisk");
-                            string ss3 = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.Warning");
-                            string ss4 = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.AreYouSure");
-                            DialogResult rest = MessageBox.Show(ss1+open.FileName+ss2+Environment.NewLine+Environment.NewLine+ss4, ss3,
+                            string targetFileText = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.TargetFile");
+                            string explainRiskText = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.ExplainRisk");
+                            string warningCaption = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.Warning");
+                            string areYouSureText = ViewsPlugin.Plugin.GetResourceString("Messages.Revert.AreYouSure");
+                            DialogResult answer = MessageBox.Show(targetFileText+open.FileName+explainRiskText+Environment.NewLine+Environment.NewLine+areYouSureText, warningCaption,
                                 MessageBoxButtons.YesNo, MessageBoxIcon.Warning, MessageBoxDefaultButton.Button2);
-                            if (rest == DialogResult.No)
+                            if (answer == DialogResult.No)
                             {
                                 return;
                             }

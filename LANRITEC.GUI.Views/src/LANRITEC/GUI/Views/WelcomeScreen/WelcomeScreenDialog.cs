@@ -45,7 +45,7 @@ namespace LANRITEC.GUI.Views.WelcomeScreen
             base.OnClosed(e);
             // Runs on every close, including the link actions, since each of them calls Close
             // first.
-            WelcomeScreenStartup.SavetShowAtStartup(checkBoxShowAtStartup.Checked);
+            WelcomeScreenStartup.SaveShowAtStartup(checkBoxShowAtStartup.Checked);
         }
 
         private void linkLabelStartObdevo_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)

@@ -25,7 +25,7 @@ namespace LANRITEC.GUI.Views.WelcomeScreen
         private delegate void RunWelcomeDelegate();
 
         public const string Identifier = "LANRITEC.GUI.Views.WelcomeScreen";
-        #region IStarup Members
+        #region IStartup Members
 
         /// <summary>
         /// The welcome dialog must be created on the workbench UI thread, so calls from another
@@ -54,7 +54,7 @@ namespace LANRITEC.GUI.Views.WelcomeScreen
         /// store the preference as to whether the welcome screen show be show at start up or not
         /// </summary>
         /// <param name="bShow"></param>
-        public static void SavetShowAtStartup(bool bShow)
+        public static void SaveShowAtStartup(bool bShow)
         {
             GUIPlugin.Workbench.Preferences.SetValue("LANRITEC.GUI.Workbench.General.Preferences", Identifier, bShow);
         }
