@@ -48,7 +48,7 @@ namespace LANRITEC.Core.AssociatedDocuments
         return adaptable;
       }
     }
-    public IAssociatedDocumentsAdapter BaseReferece
+    public IAssociatedDocumentsAdapter BaseReference
     {
       get
       {

@@ -66,7 +66,7 @@ namespace LANRITEC.Core.AssociatedDocuments
 	{
 		object Target { get; }
 		/// <summary>The documents of the element itself.</summary>
-		IAssociatedDocumentsAdapter BaseReferece { get; }
+		IAssociatedDocumentsAdapter BaseReference { get; }
 		IAssociatedDocumentsAdapter[] ReferenceAdapters { get; }
 		IAssociatedDocumentsAdapter[] InputAdapters { get; }
 		IAssociatedDocumentsAdapter[] OutputAdapters { get; }

@@ -65,7 +65,7 @@ namespace LANRITEC.Core.AssociatedDocuments
         case "attached":
         case "attached.content":
           // this our default behavior - keep the property backwards compatible
-          adapters = new IAssociatedDocumentsAdapter[]{manager.BaseReferece};
+          adapters = new IAssociatedDocumentsAdapter[]{manager.BaseReference};
           break;
         case "reference":
         case "reference.content":
@@ -91,7 +91,7 @@ namespace LANRITEC.Core.AssociatedDocuments
                                                       + resultsArray[1].Length
                                                       + resultsArray[2].Length];
 
-          adapters[0] = manager.BaseReferece;
+          adapters[0] = manager.BaseReference;
           int nArray;
           int end = resultsArray.Length;
           int curPos = 1;
@@ -138,7 +138,7 @@ namespace LANRITEC.Core.AssociatedDocuments
             + resultsArray[1].Length
             + resultsArray[2].Length];
 
-        adapters[0] = manager.BaseReferece;
+        adapters[0] = manager.BaseReference;
         int nArray;
         int end = resultsArray.Length;
         int curPos = 1;

@@ -48,8 +48,8 @@ namespace LANRITEC.GUI.AssociatedDocuments
 			{
 				ArrayList list = new ArrayList();
 				// The base reference is always wrapped in a one-element array, so a null
-				// BaseReferece reaches the loop.
-				AddEntries(list, new IAssociatedDocumentsAdapter[]{manager.BaseReferece}, DocumentTag.BaseReference);
+				// BaseReference reaches the loop.
+				AddEntries(list, new IAssociatedDocumentsAdapter[]{manager.BaseReference}, DocumentTag.BaseReference);
 				AddEntries(list, manager.ReferenceAdapters, DocumentTag.Reference);
 				AddEntries(list, manager.InputAdapters, DocumentTag.Input);
 				AddEntries(list, manager.OutputAdapters, DocumentTag.Output);

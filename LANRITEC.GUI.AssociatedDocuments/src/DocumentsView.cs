@@ -175,7 +175,7 @@ namespace LANRITEC.GUI.AssociatedDocuments
 				// Refreshed before the adapter arrays are read so the lists reflect the manager's
 				// current state.
 				this.documentManager.RefreshAdapters();
-				baseAdapter = documentManager.BaseReferece;
+				baseAdapter = documentManager.BaseReference;
 				if (baseAdapter != null)
 				{
 					AddAdapters(new IAssociatedDocumentsAdapter[] {baseAdapter}, DocumentTag.Base);

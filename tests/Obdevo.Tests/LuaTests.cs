@@ -189,7 +189,7 @@ return table.concat(found, ', '), projects.Length");
 			ResourcesPlugin.StructuredFileTypeManager.GetManager(model).Open(model, null);
 			BPD_Grouping lane = (BPD_Grouping)ModelFileManager.GetTree(model).FindOneByID(m.Lane1.ID);
 			OrgStructureManager manager = OrgStructureManager.GetManager(lane);
-			Assert.True(new ChangeOrganizationTranzaction(lane, new object[] { manager.GetRole(clerk.TargetObject.ID) }).Do());
+			Assert.True(new ChangeOrganizationTransaction(lane, new object[] { manager.GetRole(clerk.TargetObject.ID) }).Do());
 			IFile script = scratch.AddFile("unit.lua", @"
 local files = Project.RootFolder.Files
 for i = 0, files.Length - 1 do

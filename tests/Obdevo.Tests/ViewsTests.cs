@@ -164,7 +164,7 @@ namespace Obdevo.Tests
 				OrgStructureManager manager = OrgStructureManager.GetManager(lane);
 				BP_Department department = manager.GetDepartment(sales.TargetObject.ID);
 
-				ChangeOrganizationTranzaction link = new ChangeOrganizationTranzaction(lane, new object[] { department });
+				ChangeOrganizationTransaction link = new ChangeOrganizationTransaction(lane, new object[] { department });
 				Assert.True(link.Do());
 				Assert.Equal(new object[] { department }, manager.GetOrganizationUnits(lane));
 				Assert.Equal(" [Sales]", new OrgStructureDecorator().DecorateText(string.Empty, lane));

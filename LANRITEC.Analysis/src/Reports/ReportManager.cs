@@ -478,7 +478,7 @@ namespace  LANRITEC.Analysis.Core.Reports
 				// uses.
 				if(des.IsDocumentContainer && des.Tag != ContainerTag.None) continue;
 
-				InternalMatchDocuments(documents,labels,new IAssociatedDocumentsAdapter[]{des.BaseReferece},DocumentTag.Base,adaptable);
+				InternalMatchDocuments(documents,labels,new IAssociatedDocumentsAdapter[]{des.BaseReference},DocumentTag.Base,adaptable);
 				InternalMatchDocuments(documents,labels,des.ReferenceAdapters,DocumentTag.Reference,adaptable);
 				InternalMatchDocuments(documents,labels,des.InputAdapters,DocumentTag.Input,adaptable);
 				InternalMatchDocuments(documents,labels,des.OutputAdapters,DocumentTag.Output,adaptable);

@@ -233,7 +233,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
                 // The base reference is wrapped in a one-element array so it is handled like the
                 // tagged adapter lists; a null base reference is skipped inside.
-                this.InternalMatchDocuments(documents, new IAssociatedDocumentsAdapter [] { manager.BaseReferece }, 
+                this.InternalMatchDocuments(documents, new IAssociatedDocumentsAdapter [] { manager.BaseReference }, 
                     DocumentTag.NONE, adaptable);
 
                 this.InternalMatchDocuments(documents, manager.ReferenceAdapters, DocumentTag.REFERENCE, adaptable);

@@ -45,8 +45,8 @@ namespace LANRITEC.GUI.OrgStructure.Actions
                     object[] newos = sel != null && !sel.IsEmpty 
                         ? sel.ToArray() : EmptyObjects;
                     
-                    ChangeOrganizationTranzaction command
-                        = new ChangeOrganizationTranzaction(source, newos);
+                    ChangeOrganizationTransaction command
+                        = new ChangeOrganizationTransaction(source, newos);
                     if (command != null)
                         command.Do();
                 }

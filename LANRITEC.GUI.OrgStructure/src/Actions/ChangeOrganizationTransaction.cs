@@ -9,13 +9,13 @@ namespace LANRITEC.GUI.OrgStructure.Actions
 	/// project's organisation structure, in place of the units it was linked to; undone, the
 	/// grouping is linked to those again.
 	/// </summary>
-	public class ChangeOrganizationTranzaction : CommandBase
+	public class ChangeOrganizationTransaction : CommandBase
 	{
 		BPD_Grouping target;
 		object[] orgUnits;
 		object[] oldOrgUnits;
 
-		public ChangeOrganizationTranzaction(BPD_Grouping target, object[] orgUnits) : base("change organization")
+		public ChangeOrganizationTransaction(BPD_Grouping target, object[] orgUnits) : base("change organization")
 		{
 			this.target = target;
 			this.orgUnits = orgUnits;
