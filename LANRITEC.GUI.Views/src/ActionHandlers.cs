@@ -47,9 +47,9 @@ namespace LANRITEC.GUI.Views.Navigator
 		public override void Run()
 		{
 			IStructuredSelection selection = Selection;
-			Object seletedElement = null;
+			Object selectedElement = null;
 			if (selection != null && ! selection.IsEmpty)
-				seletedElement = selection.FirstElement;
+				selectedElement = selection.FirstElement;
 			// The wait operation is disposed in the finally block so it ends even when the refresh
 			// throws.
 			WaitOperation wo = new WaitOperation();
@@ -57,12 +57,12 @@ namespace LANRITEC.GUI.Views.Navigator
 			{
 				// A selected file is closed in its viewer before the refresh so the reloaded
 				// content replaces what was shown.
-				if (seletedElement is IFile)
-					ActionUtil.CloseStructuredFile(seletedElement as IFile, Navigator.Viewer);
+				if (selectedElement is IFile)
+					ActionUtil.CloseStructuredFile(selectedElement as IFile, Navigator.Viewer);
 				// Without a selection the whole navigator is refreshed; otherwise only the
 				// selected element is refreshed.
-				if (seletedElement != null)
-					((LANRITEC.GUI.Viewers.StructuredViewer)Navigator.Viewer).Refresh(seletedElement);
+				if (selectedElement != null)
+					((LANRITEC.GUI.Viewers.StructuredViewer)Navigator.Viewer).Refresh(selectedElement);
 				else
 					Navigator.Refresh();
 			}
@@ -76,7 +76,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
 	/// <summary>
 	/// Class to run the "Copy" Action in the popup menu in the navigator
-	/// The adapter class needs to implement the IClipboardAdpater interface
+	/// The adapter class needs to implement the IClipboardAdapter interface
 	/// </summary>
 	public class CopyActionHandler : NavigatorAction 
 	{
@@ -119,10 +119,10 @@ namespace LANRITEC.GUI.Views.Navigator
 			// it.
 			if (Selection.FirstElement is IAdaptable)
 			{
-				IClipboardAdapter adpater = ((IAdaptable)Selection.FirstElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
-				if (adpater != null )
+				IClipboardAdapter adapter = ((IAdaptable)Selection.FirstElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
+				if (adapter != null )
 				{
-					if (adpater.CanCopy(Selection.FirstElement))
+					if (adapter.CanCopy(Selection.FirstElement))
 						Enabled = true;
 				}
 			}
@@ -139,12 +139,12 @@ namespace LANRITEC.GUI.Views.Navigator
 				WaitOperation wo = new WaitOperation();
 				try
 				{
-					Object seletedElement = selection.FirstElement;
-					if (seletedElement is BPObject)
+					Object selectedElement = selection.FirstElement;
+					if (selectedElement is BPObject)
 					{
 						try
 						{
-							BPObject o = seletedElement as BPObject;
+							BPObject o = selectedElement as BPObject;
 							// Keyed by BPObject, so an object that shows up both as the selection
 							// and among its diagrams gets a single entry and at most one saver.
 							Hashtable htDirtyEditors = new Hashtable();
@@ -203,15 +203,15 @@ namespace LANRITEC.GUI.Views.Navigator
                         {
                         }
 					}
-					else if (seletedElement is IWorkspaceNode)
+					else if (selectedElement is IWorkspaceNode)
 					{
                         // Dirty editors on the node are offered for saving first, so the copied
                         // files reflect unsaved work; declining cancels the copy.
-                        ArrayList list = EditorUtil.GetSortedDirtyEditors(seletedElement);
+                        ArrayList list = EditorUtil.GetSortedDirtyEditors(selectedElement);
 						bool ret = EditorUtil.SaveEditors(list, ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Title"), ViewsPlugin.Plugin.GetResourceString("Messages.Actions.Copy.SaveEditors.Description"));
                         if(!ret){return;}
 
-						IWorkspaceNode node = seletedElement as IWorkspaceNode;
+						IWorkspaceNode node = selectedElement as IWorkspaceNode;
 						try
 						{
 							WorkspaceClipboardData clipboardData = new WorkspaceClipboardData(node);
@@ -221,14 +221,14 @@ namespace LANRITEC.GUI.Views.Navigator
 						{
 						}	
 					}
-					else if (seletedElement is IAdaptable)
+					else if (selectedElement is IAdaptable)
 					{
 
 						try
 						{
-							IClipboardAdapter adpater = ((IAdaptable)seletedElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
-							if (adpater != null && adpater.CanCopy(seletedElement))
-								adpater.Copy(seletedElement);
+							IClipboardAdapter adapter = ((IAdaptable)selectedElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
+							if (adapter != null && adapter.CanCopy(selectedElement))
+								adapter.Copy(selectedElement);
 						}
 						catch (Exception)
 						{
@@ -246,7 +246,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
 	/// <summary>
 	/// Class to run the "Cut" Action in the popup menu in the navigator
-	/// The adapter class needs to implement the IClipboardAdpater interface
+	/// The adapter class needs to implement the IClipboardAdapter interface
 	/// </summary>
 	public class CutActionHandler : NavigatorAction 
 	{
@@ -276,10 +276,10 @@ namespace LANRITEC.GUI.Views.Navigator
 			// still apply after it and can switch it back off.
 			if (Selection.FirstElement is IAdaptable)
 			{
-				IClipboardAdapter adpater = ((IAdaptable)Selection.FirstElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
-				if (adpater != null )
+				IClipboardAdapter adapter = ((IAdaptable)Selection.FirstElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
+				if (adapter != null )
 				{
-					if (adpater.CanCut(Selection.FirstElement))
+					if (adapter.CanCut(Selection.FirstElement))
 						Enabled = true;
 				}
 			}
@@ -311,11 +311,11 @@ namespace LANRITEC.GUI.Views.Navigator
 				WaitOperation wo = new WaitOperation();
 				try
 				{
-					Object seletedElement = selection.FirstElement;
+					Object selectedElement = selection.FirstElement;
 
 					// Make sure that all of those BP's that are being cut, or their child BP's are not being
 					// edited in MODIFIED state.
-					IEditor[] openedEditors = EditorUtil.GetOpenedEditors(seletedElement);
+					IEditor[] openedEditors = EditorUtil.GetOpenedEditors(selectedElement);
 					ArrayList list = EditorUtil.GetSortedDirtyEditors(openedEditors);
 					// A false result means the user declined to save, and the cut stops before any
 					// editor is closed or anything is removed.
@@ -327,11 +327,11 @@ namespace LANRITEC.GUI.Views.Navigator
 					for (int i = 0; i < len; ++i)
 						GUIPlugin.Workbench.WorkbenchLayout.CloseEditor(openedEditors[i], false);
 
-					if (seletedElement is BPObject)
+					if (selectedElement is BPObject)
 					{
 						try
 						{
-							BPObject o = seletedElement as BPObject;
+							BPObject o = selectedElement as BPObject;
 							Hashtable htDirtyEditors = new Hashtable();
 							htDirtyEditors[o] = EditorHelper.GetEditor(o) as DiagramEditor;
 							ArrayList diagrams = BP_ClipboardSection.GetAllDiagrams(new Object[] { o });
@@ -380,11 +380,11 @@ namespace LANRITEC.GUI.Views.Navigator
 						{
 						}
 					}
-					else if (seletedElement is IWorkspaceNode)
+					else if (selectedElement is IWorkspaceNode)
 					{
 						try
 						{
-							WorkspaceClipboardData clipboardData = new WorkspaceClipboardData(seletedElement as IWorkspaceNode);
+							WorkspaceClipboardData clipboardData = new WorkspaceClipboardData(selectedElement as IWorkspaceNode);
 							// Workspace nodes are only flagged as Cut here and are not removed
 							// now; the removal is left to whatever reads this clipboard data.
 							clipboardData.ClipboardOperation = ClipboardOperation.Cut;
@@ -394,14 +394,14 @@ namespace LANRITEC.GUI.Views.Navigator
 						{
 						}
 					}
-					else if (seletedElement is IAdaptable)
+					else if (selectedElement is IAdaptable)
 					{
 
 						try
 						{
-							IClipboardAdapter adpater = ((IAdaptable)seletedElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
-							if (adpater != null && adpater.CanCut(seletedElement))
-								adpater.Cut(seletedElement);
+							IClipboardAdapter adapter = ((IAdaptable)selectedElement).GetAdapter(typeof(IClipboardAdapter)) as IClipboardAdapter;
+							if (adapter != null && adapter.CanCut(selectedElement))
+								adapter.Cut(selectedElement);
 						}
 						catch (Exception)
 						{
@@ -418,7 +418,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
 	/// <summary>
 	/// Class to run the "Delete" Action in the popup menu in the navigator
-	/// The adapter class needs to implement the IDeleteAdpater interface
+	/// The adapter class needs to implement the IDeleteAdapter interface
 	/// </summary>
 	public class DeleteActionHandler : NavigatorAction 
 	{
@@ -500,7 +500,7 @@ namespace LANRITEC.GUI.Views.Navigator
 				WaitOperation wo = new WaitOperation();
 				try
 				{
-					Object seletedElement = selection.FirstElement;
+					Object selectedElement = selection.FirstElement;
 					
 					//Close the editor before we do the delete.
 					IEditor[] openedEditors = null;
@@ -508,7 +508,7 @@ namespace LANRITEC.GUI.Views.Navigator
 					{
 						// Editors are gathered before deletion so they can be saved and then
 						// closed, and no editor stays open on a removed element.
-						openedEditors = EditorUtil.GetOpenedEditors(seletedElement);
+						openedEditors = EditorUtil.GetOpenedEditors(selectedElement);
 					}
 					catch(Exception ex)
 					{
@@ -647,18 +647,18 @@ namespace LANRITEC.GUI.Views.Navigator
 			// with ".model"; an empty selection leaves it off.
 			Enabled = false;
 			
-			Object seletedElement = Selection.FirstElement;
-			if(seletedElement == null)
+			Object selectedElement = Selection.FirstElement;
+			if(selectedElement == null)
 				return;
 			
-			if( seletedElement is BPObject )
+			if( selectedElement is BPObject )
 			{
 				Enabled = true;
 			}
-			else if(seletedElement is IFile)
+			else if(selectedElement is IFile)
 			{
 				//enable only for .model
-				Enabled = (seletedElement as IWorkspaceNode).URI.EndsWith(".model");
+				Enabled = (selectedElement as IWorkspaceNode).URI.EndsWith(".model");
 			}
 		}
 
@@ -681,10 +681,10 @@ namespace LANRITEC.GUI.Views.Navigator
 				WaitOperation wo = new WaitOperation();
 				try
 				{
-					Object seletedElement = selection.FirstElement;
+					Object selectedElement = selection.FirstElement;
 					try
 					{
-						DoFind(seletedElement);
+						DoFind(selectedElement);
 					}
 					catch(Exception)
 					{
@@ -736,18 +736,18 @@ namespace LANRITEC.GUI.Views.Navigator
 			// The same rule as Find: only BPObjects and files ending with ".model" can be searched
 			// for replacement.
 			Enabled = false;
-			Object seletedElement = Selection.FirstElement;
-			if (seletedElement == null)
+			Object selectedElement = Selection.FirstElement;
+			if (selectedElement == null)
 				return;
 			
-			if (seletedElement is BPObject)
+			if (selectedElement is BPObject)
 			{
 				Enabled = true;
 			}
-			else if (seletedElement is IFile)
+			else if (selectedElement is IFile)
 			{
 				//enable only for .model
-				Enabled = (seletedElement as IWorkspaceNode).URI.EndsWith(".model");
+				Enabled = (selectedElement as IWorkspaceNode).URI.EndsWith(".model");
 			}
 		}
 
@@ -769,11 +769,11 @@ namespace LANRITEC.GUI.Views.Navigator
 				WaitOperation wo = new WaitOperation();
 				try
 				{
-					Object seletedElement = selection.FirstElement;
+					Object selectedElement = selection.FirstElement;
 					
 					try
 					{
-						DoReplace(seletedElement);
+						DoReplace(selectedElement);
 					}
 					catch (Exception)
 					{
