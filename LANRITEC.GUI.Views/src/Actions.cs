@@ -108,7 +108,7 @@ namespace LANRITEC.GUI.Views.Navigator
 
 				// Sets the two lowest bits of the mask and leaves any other bits unchanged.
 				if ( orgStruct == true )
-					bpt.VisibilityMask			   |= 3L;
+					bpt.VisibilityMask			   |= BPTree.SHOW_ORGANIZATION_TREE;
 				// The model is saved and closed before registration, so the file is complete on
 				// disk when the transaction adds it.
 				bpt.ProcessModel.SaveAs(URI);
@@ -350,14 +350,14 @@ namespace LANRITEC.GUI.Views.Navigator
 			foreach ( DirectoryInfo	folder in infoFol.GetDirectories() )
 				try
 				{
-					string						txt				= new LANRITEC.Core.Runtime.Path(folder.FullName).Append(ProjectFileName).ToOSString();
+					string						projectFile				= new LANRITEC.Core.Runtime.Path(folder.FullName).Append(ProjectFileName).ToOSString();
 					// A folder counts as a project only if it holds the project file. Projects
 					// already in the workspace are skipped, so running the action twice adds
 					// nothing new.
-					if ( File.Exists(txt) == true && workspace.FindProject(txt) == null )
+					if ( File.Exists(projectFile) == true && workspace.FindProject(projectFile) == null )
 					{
-						AbstractWorkspaceNodeTransaction transaction = new AddWorkspaceNodeTransaction("Add project " + txt,
-									   txt, typeof(IProject).FullName, workspace);
+						AbstractWorkspaceNodeTransaction transaction = new AddWorkspaceNodeTransaction("Add project " + projectFile,
+									   projectFile, typeof(IProject).FullName, workspace);
 						if ( transaction != null )
 							transaction.Do();
 					}

@@ -28,15 +28,15 @@ namespace LANRITEC.GUI.Views.Navigator
 			IFile[]						files			= parentFolder.Files;
 
 			int				i			= 0,
-							count		= folders.Length,
-							count2		= files.Length;
-			string[]		children	= new string[count + count2];
+							folderCount		= folders.Length,
+							fileCount		= files.Length;
+			string[]		children	= new string[folderCount + fileCount];
 			//--------------------------------------------------------------------------
-			for ( ; i<count; ++i )
+			for ( ; i<folderCount; ++i )
 				children[i] = folders[i].URI;
 
-			for ( i=0; i<count2; ++i )
-				children[count+i] = files[i].URI;
+			for ( i=0; i<fileCount; ++i )
+				children[folderCount+i] = files[i].URI;
 			return children;
 		}
 		//------------------------------------------------------------------------------

@@ -150,9 +150,9 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN
 			}
 
 			// first look for the exact data type
-			object type = hash[obj.GetType()];
+			object index = hash[obj.GetType()];
 			// Unlisted types get MaxValue (1000), so they follow every indexed type.
-			return type == null ? MaxValue : (int)type;
+			return index == null ? MaxValue : (int)index;
 			
 		}
 		#endregion
