@@ -30,7 +30,7 @@ namespace LANRITEC.GUI.Views.Navigator
             IWorkspace ws = ResourcesPlugin.Workspace;
             foreach (IProject project in ws.Projects)
             {
-                GUIPlugin.Workbench.WorkbenchLayout.OpenEditor(new ObjectEditorInput((object)project),  "LANRITEC.GUI.Views.Navigator.ProjectEditor");
+                GUIPlugin.Workbench.WorkbenchLayout.OpenEditor(new ObjectEditorInput(project),  "LANRITEC.GUI.Views.Navigator.ProjectEditor");
             }
 
             ws.ResourceChange += new WorkspaceEventHandler(Workspace_ResourceChange);
@@ -52,7 +52,7 @@ namespace LANRITEC.GUI.Views.Navigator
                 IWorkbenchLayout layout = GUIPlugin.Workbench.WorkbenchLayout;
 
                 // get the corresponding editor for the project
-                ObjectEditorInput input = new ObjectEditorInput((object)project);
+                ObjectEditorInput input = new ObjectEditorInput(project);
                 IEditor editor = layout.GetEditor((IEditorInput)input);
 
                 // Reopens the project editor if it was closed, so a later change is still recorded

@@ -27,7 +27,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 
 		public ImageContent()
 		{
-			task_name = (string)ViewsPlugin.Message.GetString("Monitor.TaskName.Image");
+			task_name = ViewsPlugin.Message.GetString("Monitor.TaskName.Image");
 			file_type = DiagramEditor.SnapshotFileType.JPG;
 			diagrams = new Hashtable();
 		}
@@ -49,12 +49,12 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 		{
 			// Only diagrams are collected; measure points are walked recursively and all other
 			// children are skipped.
-			foreach (DictionaryEntry de in (selection as BPObject).Children)
+			foreach (DictionaryEntry de in selection.Children)
 			{
 				BPD_Base obj = de.Value as BPD_Base;
 
 				if (obj is BPD_Diagram)
-					diagrams.Add(obj, (obj as BPObject).Name);
+					diagrams.Add(obj, obj.Name);
 				else // process node
 					if (obj is BPD_MeasurePoint)
 						LocalCollect(obj);

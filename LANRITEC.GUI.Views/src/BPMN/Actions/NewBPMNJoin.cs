@@ -46,11 +46,11 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Actions
 			listView1.View = System.Windows.Forms.View.Details;
 
 			// set windows default language
-			columnHeader1.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.ColumnName");
-			columnHeader2.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.ID");
-			columnHeader3.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.Description");
-			buttonCancel.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.Cancel");
-			buttonOK.Text = (string)ViewsPlugin.Message.GetString("NewBPMNJoin.Join");
+			columnHeader1.Text = ViewsPlugin.Message.GetString("NewBPMNJoin.ColumnName");
+			columnHeader2.Text = ViewsPlugin.Message.GetString("NewBPMNJoin.ID");
+			columnHeader3.Text = ViewsPlugin.Message.GetString("NewBPMNJoin.Description");
+			buttonCancel.Text = ViewsPlugin.Message.GetString("NewBPMNJoin.Cancel");
+			buttonOK.Text = ViewsPlugin.Message.GetString("NewBPMNJoin.Join");
 
 			DialogCaption(itsSource,itsType);
 			MakeConnectionList(itsSource,itsType);

@@ -180,7 +180,7 @@ namespace LANRITEC.GUI.Views.Navigator.BPMN.Preferences
                     // moves on to the next setting.
                     try
                     {
-                        switch ((string)setting.ID)
+                        switch (setting.ID)
                         {
                             case "ClassicBPR":
                                 ClassicBPR.Checked = Convert.ToBoolean(setting.Value);
