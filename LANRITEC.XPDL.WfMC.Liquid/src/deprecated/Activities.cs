@@ -95,8 +95,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		static Activities()
 		{
 			// Marked as a defined class named Activities in the XPDL 1.0 namespace.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.DefinedClass, "Activities", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
-			ms_elementInfo = new ElementInfo[] {new ElementInfoSeqClsCol("Activity", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activities).GetProperty("Activity"), XmlElementType.DefinedClass)};
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "Activities", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+			ms_elementInfo = new ElementInfo[] {new ElementInfoSeqClsCol("Activity", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activities).GetProperty("Activity"), XmlElementType.Element)};
 			AttributeInfo[] a = new AttributeInfo[] {};
 			ms_attributeInfo = a;
 		}

@@ -176,8 +176,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		{
 			// A choice group with a fixed name: it is written as its chosen child only, with no
 			// wrapper element of its own.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.FixedName, "Activity_Choice", "http://www.wfmc.org/2002/XPDL1.0", null, false, false);
-			ms_elementInfo = new ElementInfo[] {new ElementInfoChoiceClsOpt("Route", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("Route"), XmlElementType.DefinedClass, typeof(Route)), new ElementInfoChoiceClsOpt("Implementation", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("Implementation"), XmlElementType.DefinedClass, typeof(Implementation)), new ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("BlockActivity"), XmlElementType.DefinedClass, typeof(BlockActivity))};
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Element, "Activity_Choice", "http://www.wfmc.org/2002/XPDL1.0", null, false, false);
+			ms_elementInfo = new ElementInfo[] {new ElementInfoChoiceClsOpt("Route", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("Route"), XmlElementType.Element, typeof(Route)), new ElementInfoChoiceClsOpt("Implementation", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("Implementation"), XmlElementType.Element, typeof(Implementation)), new ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity_Choice).GetProperty("BlockActivity"), XmlElementType.Element, typeof(BlockActivity))};
 			AttributeInfo[] a = new AttributeInfo[] {};
 			ms_attributeInfo = a;
 		}

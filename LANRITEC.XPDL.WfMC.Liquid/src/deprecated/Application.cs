@@ -213,7 +213,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
             ms_elementInfo[0] = new LiquidTechnologies.LtXmlLib5.ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Application).GetProperty("Description"), typeof(Application).GetProperty("IsValidDescription"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1));
             // The choice has no tag of its own (empty namespace, SequenceChoice type); its chosen
             // child is written inline inside Application.
-            ms_elementInfo[1] = new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsMnd("Application_Choice", "", typeof(Application).GetProperty("Application_Choice"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.SequenceChoice, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.Application_Choice), false);
+            ms_elementInfo[1] = new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsMnd("Application_Choice", "", typeof(Application).GetProperty("Application_Choice"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Group, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.Application_Choice), false);
             ms_elementInfo[2] = new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(Application).GetProperty("ExtendedAttributes"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.ExtendedAttributes));
 
             ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[2];
@@ -362,7 +362,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static Application_Choice()
         {
             // Choice group: only one of the listed elements may appear when reading or writing.
-            ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.SequenceChoice, "Application_Choice", "http://www.wfmc.org/2002/XPDL1.0", null, false, false);
+            ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Group, "Application_Choice", "http://www.wfmc.org/2002/XPDL1.0", null, false, false);
             ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[2];
             ms_elementInfo[0] = new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("FormalParameters", "http://www.wfmc.org/2002/XPDL1.0", typeof(Application_Choice).GetProperty("FormalParameters"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.FormalParameters));
             ms_elementInfo[1] = new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("ExternalReference", "http://www.wfmc.org/2002/XPDL1.0", typeof(Application_Choice).GetProperty("ExternalReference"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.ExternalReference));

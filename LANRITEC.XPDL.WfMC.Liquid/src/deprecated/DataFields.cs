@@ -234,11 +234,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
 			// The metadata is built once per type in the static constructor and shared by every
 			// instance.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.ElementCls, "DataFields", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "DataFields", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 
 			ms_elementInfo = new ElementInfo[]
 			{
-				new ElementInfoSeqClsCol("DataField","http://www.wfmc.org/2002/XPDL1.0", typeof(DataFields).GetProperty("DataField"), XmlElementType.ElementCls),
+				new ElementInfoSeqClsCol("DataField","http://www.wfmc.org/2002/XPDL1.0", typeof(DataFields).GetProperty("DataField"), XmlElementType.Element),
 			};
 
 			ms_attributeInfo = new AttributeInfo[]

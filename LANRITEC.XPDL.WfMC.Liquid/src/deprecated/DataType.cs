@@ -308,21 +308,21 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		{
 
 			// Choice grouping marks the entries below as alternatives rather than a sequence.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.ElementCls, "DataType", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Element, "DataType", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 
 			// Each name string must match a public property of this class for GetProperty to find
 			// it. The trailing type is the class used for that member.
 			ms_elementInfo = new ElementInfo[]
 			{
-				new ElementInfoChoiceClsOpt("BasicType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("BasicType"), XmlElementType.ElementCls, typeof(BasicType)),
-				new ElementInfoChoiceClsOpt("DeclaredType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("DeclaredType"), XmlElementType.ElementCls, typeof(DeclaredType)),
-				new ElementInfoChoiceClsOpt("SchemaType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("SchemaType"), XmlElementType.ElementCls, typeof(SchemaType)),
-				new ElementInfoChoiceClsOpt("ExternalReference","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ExternalReference"), XmlElementType.ElementCls, typeof(ExternalReference)),
-				new ElementInfoChoiceClsOpt("RecordType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("RecordType"), XmlElementType.ElementCls, typeof(RecordType)),
-				new ElementInfoChoiceClsOpt("UnionType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("UnionType"), XmlElementType.ElementCls, typeof(UnionType)),
-				new ElementInfoChoiceClsOpt("EnumerationType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("EnumerationType"), XmlElementType.ElementCls, typeof(EnumerationType)),
-				new ElementInfoChoiceClsOpt("ArrayType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ArrayType"), XmlElementType.ElementCls, typeof(ArrayType)),
-				new ElementInfoChoiceClsOpt("ListType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ListType"), XmlElementType.ElementCls, typeof(ListType)),
+				new ElementInfoChoiceClsOpt("BasicType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("BasicType"), XmlElementType.Element, typeof(BasicType)),
+				new ElementInfoChoiceClsOpt("DeclaredType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("DeclaredType"), XmlElementType.Element, typeof(DeclaredType)),
+				new ElementInfoChoiceClsOpt("SchemaType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("SchemaType"), XmlElementType.Element, typeof(SchemaType)),
+				new ElementInfoChoiceClsOpt("ExternalReference","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ExternalReference"), XmlElementType.Element, typeof(ExternalReference)),
+				new ElementInfoChoiceClsOpt("RecordType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("RecordType"), XmlElementType.Element, typeof(RecordType)),
+				new ElementInfoChoiceClsOpt("UnionType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("UnionType"), XmlElementType.Element, typeof(UnionType)),
+				new ElementInfoChoiceClsOpt("EnumerationType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("EnumerationType"), XmlElementType.Element, typeof(EnumerationType)),
+				new ElementInfoChoiceClsOpt("ArrayType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ArrayType"), XmlElementType.Element, typeof(ArrayType)),
+				new ElementInfoChoiceClsOpt("ListType","http://www.wfmc.org/2002/XPDL1.0", typeof(DataType).GetProperty("ListType"), XmlElementType.Element, typeof(ListType)),
 			};
 
 			ms_attributeInfo = new AttributeInfo[]

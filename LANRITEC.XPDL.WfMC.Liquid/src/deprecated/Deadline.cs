@@ -307,7 +307,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		static Deadline()
 		{
 
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.ElementCls, "Deadline", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "Deadline", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 
 			ms_elementInfo = new ElementInfo[]
 			{

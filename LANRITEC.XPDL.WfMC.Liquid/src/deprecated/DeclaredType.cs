@@ -109,7 +109,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		static DeclaredType()
 		{
 
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.ElementCls, "DeclaredType", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "DeclaredType", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 
 			ms_elementInfo = new ElementInfo[]
 			{
@@ -117,7 +117,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
 			ms_attributeInfo = new AttributeInfo[]
 			{
-				new AttributeInfoPrimitive("Id","", typeof(DeclaredType).GetProperty("Id"), Conversions.ConversionType.token, null, WhitespaceUtils.WhitespaceRule.collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("Id","", typeof(DeclaredType).GetProperty("Id"), Conversions.ConversionType.type_token, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 			};
 		}
 	}

@@ -108,7 +108,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
 			// The Text property is passed here, where the other classes pass null, so the
 			// element's character content maps to Text.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.ElementCls, "Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Description).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Description).GetProperty("Text"), true, false);
 
 			ms_elementInfo = new ElementInfo[]
 			{

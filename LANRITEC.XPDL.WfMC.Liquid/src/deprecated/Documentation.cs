@@ -103,8 +103,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static Documentation()
 		{
             ms_parentElementInfo = new ParentElementInfo(
-                XmlObjectBase.XmlElementGroupType.XmlElement, // XML Object Group type
-                XmlObjectBase.XmlElementType.XmlNormal, // Element Ture type
+                XmlObjectBase.XmlElementGroupType.None, // XML Object Group type
+                XmlObjectBase.XmlElementType.Element, // Element Ture type
                 "Documentation",
                 "http://www.wfmc.org/2002/XPDL1.0",  // target namespace
                 typeof(Documentation).GetProperty("Text"), // LtXmlObject Property on ParentClass
@@ -202,8 +202,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
       // Text is named by string through reflection, so renaming that property without updating
       // this string would break the binding to the element's content.
       ms_parentElementInfo = new ParentElementInfo(
-          XmlObjectBase.XmlElementGroupType.XmlElement, // XML Object Group type
-          XmlObjectBase.XmlElementType.XmlNormal, // Element Ture type
+          XmlObjectBase.XmlElementGroupType.None, // XML Object Group type
+          XmlObjectBase.XmlElementType.Element, // Element Ture type
           "Duration",
           "http://www.wfmc.org/2002/XPDL1.0",  // target namespace
           typeof(Duration).GetProperty("Text"), // LtXmlObject Property on ParentClass
@@ -299,8 +299,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static EnumerationType()
 		{
 			ms_parentElementInfo = new ParentElementInfo(
-				XmlObjectBase.XmlElementGroupType.XmlElement,  // XML Object Group type
-				XmlObjectBase.XmlElementType.XmlNormal,  // Element false type
+				XmlObjectBase.XmlElementGroupType.None,  // XML Object Group type
+				XmlObjectBase.XmlElementType.Element,  // Element false type
 				"EnumerationType",
 				"http://www.wfmc.org/2002/XPDL1.0",  // target namespace
 					null,  // LtXmlObject Property on ParentClass
@@ -309,7 +309,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
             // The collection is found through the EnumerationValue property, so that property name
             // and this string must stay in step.
-            ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsCol("EnumerationValue", "http://www.wfmc.org/2002/XPDL1.0", typeof(EnumerationType).GetProperty("EnumerationValue"), XmlObjectBase.XmlElementType.XmlNormal) };
+            ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsCol("EnumerationValue", "http://www.wfmc.org/2002/XPDL1.0", typeof(EnumerationType).GetProperty("EnumerationValue"), XmlObjectBase.XmlElementType.Element) };
 			AttributeInfo[] attributeInfo = new AttributeInfo[] {  };
 			ms_attributeInfo = attributeInfo;
 

@@ -16,7 +16,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         
         // Parent element information for class
         private static Ltxml.ParentElementInfo ms_parentElementInfo = new Ltxml.ParentElementInfo (XmlElementGroupType.None, 
-                          XmlElementType.None, "EnumerationValue", "http://www.wfmc.org/2002/XPDL1.0", null, 
+                          XmlElementType.Element, "EnumerationValue", "http://www.wfmc.org/2002/XPDL1.0", null, 
                           true, false);
         // Element information for all child elements
         private static Ltxml.ElementInfo[] ms_elementInfo = {
@@ -24,7 +24,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
         // Attribute information
         private static Ltxml.AttributeInfo[] ms_attributeInfo = {
-            new Ltxml.AttributeInfoPrimitive ("Name", "", typeof(EnumerationValue).GetProperty("Name"), Ltxml.Conversions.ConversionType.StringType, null, Ltxml.WhitespaceUtils.WhitespaceRule.Collapse,
+            new Ltxml.AttributeInfoPrimitive ("Name", "", typeof(EnumerationValue).GetProperty("Name"), Ltxml.Conversions.ConversionType.type_string, null, Ltxml.WhitespaceUtils.WhitespaceRule.Collapse,
                 new Ltxml.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)
         };
 

@@ -151,8 +151,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static ExtendedAttribute()
 		{
 			ms_parentElementInfo = new ParentElementInfo(
-				XmlObjectBase.XmlElementGroupType.XmlElement,  // XML Object Group type
-				XmlObjectBase.XmlElementType.XmlNormal,  // Element Ture type
+				XmlObjectBase.XmlElementGroupType.None,  // XML Object Group type
+				XmlObjectBase.XmlElementType.Element,  // Element Ture type
 				"ExtendedAttribute",
 				"http://www.wfmc.org/2002/XPDL1.0",  // target namespace
 					typeof(ExtendedAttribute).GetProperty("Text"),  // LtXmlObject Property on ParentClass
@@ -164,7 +164,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 			// Value is paired with IsValidValue, which marks it as optional: the attribute is
 			// written only while the flag is true, and reading a document sets the flag when the
 			// attribute is present. Value keeps its whitespace, while Name is collapsed.
-			AttributeInfo[] attributeInfo = new AttributeInfo[] {new AttributeInfoPrimitive("Name", "", typeof(ExtendedAttribute).GetProperty("Name"), Conversions.ConversionType.LtString, null, WhitespaceUtils.WhitespaceRule.LT_COLLAPSE, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),new AttributeInfoPrimitive("Value", "", typeof(ExtendedAttribute).GetProperty("Value"),	typeof(ExtendedAttribute).GetProperty("IsValidValue"),  Conversions.ConversionType.LtString, null, WhitespaceUtils.WhitespaceRule.LT_PRESERVE, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)};
+			AttributeInfo[] attributeInfo = new AttributeInfo[] {new AttributeInfoPrimitive("Name", "", typeof(ExtendedAttribute).GetProperty("Name"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),new AttributeInfoPrimitive("Value", "", typeof(ExtendedAttribute).GetProperty("Value"),	typeof(ExtendedAttribute).GetProperty("IsValidValue"),  Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)};
 			ms_attributeInfo = attributeInfo;
         }
 	#endregion

@@ -81,8 +81,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
     static ExtendedAttributes()
     {
       ms_parentElementInfo = new ParentElementInfo(
-        XmlObjectBase.XmlElementGroupType.XmlElement, // XML Object Group type
-        XmlObjectBase.XmlElementType.XmlNormal, // Element false type
+        XmlObjectBase.XmlElementGroupType.None, // XML Object Group type
+        XmlObjectBase.XmlElementType.Element, // Element false type
         "ExtendedAttributes",
         "http://www.wfmc.org/2002/XPDL1.0",  // target namespace
         null,  // LtXmlObject Property on ParentClass
@@ -91,7 +91,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 
         // The collection is bound through the ExtendedAttribute property name, so that name must
         // stay in step with this string.
-        ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsCol("ExtendedAttribute", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExtendedAttributes).GetProperty("ExtendedAttribute"), XmlObjectBase.XmlElementType.XmlNormal) };
+        ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsCol("ExtendedAttribute", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExtendedAttributes).GetProperty("ExtendedAttribute"), XmlObjectBase.XmlElementType.Element) };
       AttributeInfo[] attributeInfo = new AttributeInfo[] { };
       ms_attributeInfo = attributeInfo;
 

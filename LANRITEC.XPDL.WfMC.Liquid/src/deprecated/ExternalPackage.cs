@@ -124,17 +124,17 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
     static ExternalPackage()
     {
       ms_parentElementInfo = new ParentElementInfo(
-        XmlObjectBase.XmlElementGroupType.XmlElement, // XML Object Group type
-        XmlObjectBase.XmlElementType.XmlNormal, // Element Ture type
+        XmlObjectBase.XmlElementGroupType.None, // XML Object Group type
+        XmlObjectBase.XmlElementType.Element, // Element Ture type
         "ExternalPackage",
         "http://www.wfmc.org/2002/XPDL1.0",  // target namespace
         null, // LtXmlObject Property on ParentClass
         true,	// IsSchemaStandard
         false); // is inTargetNamespace
-        ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExternalPackage).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.XmlNormal, typeof(ExtendedAttributes))};
+        ms_elementInfo = new ElementInfo[] { new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExternalPackage).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes))};
       // The XML attribute name is lower-case "href" even though the property is Href. The
       // IsValidHref flag decides whether the attribute is written.
-      ms_attributeInfo = new AttributeInfo[] { new AttributeInfoPrimitive("href", "", typeof(ExternalPackage).GetProperty("Href"), typeof(ExternalPackage).GetProperty("IsValidHref"), Conversions.ConversionType.LtString, null, WhitespaceUtils.WhitespaceRule.LT_PRESERVE, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null) };
+      ms_attributeInfo = new AttributeInfo[] { new AttributeInfoPrimitive("href", "", typeof(ExternalPackage).GetProperty("Href"), typeof(ExternalPackage).GetProperty("IsValidHref"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null) };
     }
     #endregion
 

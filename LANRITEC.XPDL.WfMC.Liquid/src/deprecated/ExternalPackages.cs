@@ -10,9 +10,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 	public class ExternalPackages : LANRITEC.XPDL.WfMC.Liquid.XPDL2.XmlCommonBase
 	{
 		protected ExternalPackageCol m_ExternalPackage;
-		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Unknown, "ExternalPackages", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "ExternalPackages", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 		private static readonly ElementInfo [] ms_elementInfo = {
-			new ElementInfoSeqClsCol("ExternalPackage", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExternalPackages).GetProperty("ExternalPackage"), XmlElementType.Unknown)
+			new ElementInfoSeqClsCol("ExternalPackage", "http://www.wfmc.org/2002/XPDL1.0", typeof(ExternalPackages).GetProperty("ExternalPackage"), XmlElementType.Element)
 		 };
 		private static readonly AttributeInfo [] ms_attributeInfo = {};
 

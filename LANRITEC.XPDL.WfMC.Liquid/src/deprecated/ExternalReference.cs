@@ -14,7 +14,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		protected string m_Location;
 		protected bool m_IsValidNamespace;
 		protected string m_Namespace;
-		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Unknown, "ExternalReference", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "ExternalReference", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 		private static readonly ElementInfo [] ms_elementInfo = {};
 		private static readonly AttributeInfo [] ms_attributeInfo = {
 			new AttributeInfoPrimitive("xref", "", typeof(ExternalReference).GetProperty("Xref"), typeof(ExternalReference).GetProperty("IsValidXref"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions( "",-1, -1, "", "", "", "", -1), null),

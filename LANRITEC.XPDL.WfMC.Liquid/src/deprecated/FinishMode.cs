@@ -9,10 +9,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		protected Automatic m_Automatic;
 		protected Manual m_Manual;
 		protected string _validElement;
-		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Unknown, "FinishMode", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Element, "FinishMode", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 		private static readonly ElementInfo [] ms_elementInfo = {
-			new ElementInfoChoiceClsOpt("Automatic", "http://www.wfmc.org/2002/XPDL1.0", typeof(FinishMode).GetProperty("Automatic"), XmlElementType.Unknown, typeof(Automatic)),
-			new ElementInfoChoiceClsOpt("Manual", "http://www.wfmc.org/2002/XPDL1.0", typeof(FinishMode).GetProperty("Manual"), XmlElementType.Unknown, typeof(Manual))
+			new ElementInfoChoiceClsOpt("Automatic", "http://www.wfmc.org/2002/XPDL1.0", typeof(FinishMode).GetProperty("Automatic"), XmlElementType.Element, typeof(Automatic)),
+			new ElementInfoChoiceClsOpt("Manual", "http://www.wfmc.org/2002/XPDL1.0", typeof(FinishMode).GetProperty("Manual"), XmlElementType.Element, typeof(Manual))
 		 };
 		private static readonly AttributeInfo [] ms_attributeInfo = {};
 

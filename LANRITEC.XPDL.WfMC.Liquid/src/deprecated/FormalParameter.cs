@@ -19,9 +19,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		protected DataType m_DataType;
 		protected bool m_IsValidDescription;
 		protected string m_Description;
-		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Unknown, "FormalParameter", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "FormalParameter", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 		private static readonly ElementInfo [] ms_elementInfo = {
-			new ElementInfoSeqClsMnd("DataType", "http://www.wfmc.org/2002/XPDL1.0", typeof(FormalParameter).GetProperty("DataType"), XmlElementType.Unknown, typeof(DataType), false),
+			new ElementInfoSeqClsMnd("DataType", "http://www.wfmc.org/2002/XPDL1.0", typeof(FormalParameter).GetProperty("DataType"), XmlElementType.Element, typeof(DataType), false),
 			new ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(FormalParameter).GetProperty("Description"), typeof(FormalParameter).GetProperty("IsValidDescription"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions( "",-1, -1, "", "", "", "", -1))
 		 };
 		private static readonly AttributeInfo [] ms_attributeInfo = {

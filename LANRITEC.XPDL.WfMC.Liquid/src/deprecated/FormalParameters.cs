@@ -9,9 +9,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 	public class FormalParameters : LANRITEC.XPDL.WfMC.Liquid.XPDL2.XmlCommonBase
 	{
 		protected FormalParameterCol m_FormalParameter;
-		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Unknown, "FormalParameters", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
+		private static readonly ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "FormalParameters", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
 		private static readonly ElementInfo [] ms_elementInfo = {
-			new ElementInfoSeqClsCol("FormalParameter", "http://www.wfmc.org/2002/XPDL1.0", typeof(FormalParameters).GetProperty("FormalParameter"), XmlElementType.Unknown)
+			new ElementInfoSeqClsCol("FormalParameter", "http://www.wfmc.org/2002/XPDL1.0", typeof(FormalParameters).GetProperty("FormalParameter"), XmlElementType.Element)
 		 };
 		private static readonly AttributeInfo [] ms_attributeInfo = {};
 

@@ -188,18 +188,18 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated {
         /// namespace), and Name is written only while IsValidName is true.
         /// </summary>
         static Participant() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Normal,
-                XmlObjectBase.XmlElementType.Normal, "Participant", "http://www.wfmc.org/2002/XPDL1.0", null,
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None,
+                XmlObjectBase.XmlElementType.Element, "Participant", "http://www.wfmc.org/2002/XPDL1.0", null,
                 true, false);
             ms_elementInfo = new ElementInfo[] {
-                    new ElementInfoSeqClsMnd("ParticipantType", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ParticipantType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Normal, typeof(ParticipantType), false),
-                    new ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("Description", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), typeof(Participant).GetProperty("IsValidDescription", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.String,  null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1)),
-                    new ElementInfoSeqClsOpt("ExternalReference", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ExternalReference", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Normal, typeof(ExternalReference)),
-                    new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ExtendedAttributes", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Normal, typeof(ExtendedAttributes))};
+                    new ElementInfoSeqClsMnd("ParticipantType", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ParticipantType", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Element, typeof(ParticipantType), false),
+                    new ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("Description", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), typeof(Participant).GetProperty("IsValidDescription", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.type_string,  null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1)),
+                    new ElementInfoSeqClsOpt("ExternalReference", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ExternalReference", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Element, typeof(ExternalReference)),
+                    new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participant).GetProperty("ExtendedAttributes", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes))};
             // End Ordered Element Info
             AttributeInfo[] attInfoArray = new AttributeInfo[] {
-                    new AttributeInfoPrimitive("Id", "", typeof(Participant).GetProperty("Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.String,  null, WhitespaceUtils.WhitespaceRule.CollapseXmlNames, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
-                    new AttributeInfoPrimitive("Name", "", typeof(Participant).GetProperty("Name", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), typeof(Participant).GetProperty("IsValidName", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.String,  null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)};
+                    new AttributeInfoPrimitive("Id", "", typeof(Participant).GetProperty("Id", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.type_string,  null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+                    new AttributeInfoPrimitive("Name", "", typeof(Participant).GetProperty("Name", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), typeof(Participant).GetProperty("IsValidName", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), Conversions.ConversionType.type_string,  null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)};
             ms_attributeInfo = attInfoArray;
         }
     }

@@ -65,8 +65,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated {
         /// methods breaks serialization.
         /// </summary>
         static ParticipantType() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Normal,
-                XmlObjectBase.XmlElementType.Normal, "ParticipantType", "http://www.wfmc.org/2002/XPDL1.0", null,
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None,
+                XmlObjectBase.XmlElementType.Element, "ParticipantType", "http://www.wfmc.org/2002/XPDL1.0", null,
                 true, false);
             ElementInfo[] elemInfoArray = new ElementInfo[] {};
             // End Ordered Element Info

@@ -64,11 +64,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated {
             get { return Participants.ms_attributeInfo; }
         }
         static Participants() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Normal,
-                XmlObjectBase.XmlElementType.Normal, "Participants", "http://www.wfmc.org/2002/XPDL1.0", null,
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None,
+                XmlObjectBase.XmlElementType.Element, "Participants", "http://www.wfmc.org/2002/XPDL1.0", null,
                 true, false);
             ms_elementInfo = new ElementInfo[] {
-                    new ElementInfoSeqClsCol("Participant", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participants).GetProperty("Participant", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Normal)};
+                    new ElementInfoSeqClsCol("Participant", "http://www.wfmc.org/2002/XPDL1.0", typeof(Participants).GetProperty("Participant", System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance), XmlObjectBase.XmlElementType.Element)};
             // End Ordered Element Info
             AttributeInfo[] attInfoArray = new AttributeInfo[] {};
             ms_attributeInfo = attInfoArray;

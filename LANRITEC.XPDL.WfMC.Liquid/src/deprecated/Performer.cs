@@ -64,8 +64,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated {
         /// content.
         /// </summary>
         static Performer() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Normal,
-                XmlObjectBase.XmlElementType.Normal, "Performer", "http://www.wfmc.org/2002/XPDL1.0", typeof(Performer).GetProperty("Text",
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None,
+                XmlObjectBase.XmlElementType.Element, "Performer", "http://www.wfmc.org/2002/XPDL1.0", typeof(Performer).GetProperty("Text",
                 System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance),
                 true, false);
             ElementInfo[] elemInfoArray = new ElementInfo[] {};

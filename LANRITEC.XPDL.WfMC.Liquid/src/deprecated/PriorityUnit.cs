@@ -15,7 +15,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
     protected string _elementText;
 
     private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-      XmlElementGroupType.NoGroup,
+      XmlElementGroupType.None,
       0,
       "PriorityUnit",
       "http://www.wfmc.org/2002/XPDL1.0",

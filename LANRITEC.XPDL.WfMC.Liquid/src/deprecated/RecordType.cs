@@ -14,7 +14,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
     protected MemberCol m_Member;
 
     private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-      XmlElementGroupType.NoGroup,
+      XmlElementGroupType.None,
       0,
       "RecordType",
       "http://www.wfmc.org/2002/XPDL1.0",
@@ -31,7 +31,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         "Member", 
         "http://www.wfmc.org/2002/XPDL1.0", 
         typeof(RecordType).GetProperty("Member"), 
-        XmlElementType.Normal)
+        XmlElementType.Element)
     };
 
     private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[0] {

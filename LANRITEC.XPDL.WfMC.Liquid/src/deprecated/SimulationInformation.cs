@@ -28,8 +28,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, 0, "SimulationInformation", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
         static ElementInfo[] ms_elementInfo = new ElementInfo[] 
             {
-                new ElementInfoSeqPrimMnd("Cost", "http://www.wfmc.org/2002/XPDL1.0", typeof(SimulationInformation).GetProperty("Cost"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.StringType, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.PreserveWhitespace, new PrimitiveRestrictions("",-1,-1,"","","","",-1)),
-                new ElementInfoSeqClsMnd("TimeEstimation", "http://www.wfmc.org/2002/XPDL1.0", typeof(SimulationInformation).GetProperty("TimeEstimation"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.DefaultElement, typeof(TimeEstimation), false)
+                new ElementInfoSeqPrimMnd("Cost", "http://www.wfmc.org/2002/XPDL1.0", typeof(SimulationInformation).GetProperty("Cost"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1)),
+                new ElementInfoSeqClsMnd("TimeEstimation", "http://www.wfmc.org/2002/XPDL1.0", typeof(SimulationInformation).GetProperty("TimeEstimation"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(TimeEstimation), false)
             };
         /// <summary>
         /// The attribute is written only while IsValidInstantiation is true; the enum converters

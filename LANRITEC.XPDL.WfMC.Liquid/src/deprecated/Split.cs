@@ -24,7 +24,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, 0, "Split", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
         static ElementInfo[] ms_elementInfo = new ElementInfo[] 
             {
-                new ElementInfoSeqClsOpt("TransitionRefs", "http://www.wfmc.org/2002/XPDL1.0", typeof(Split).GetProperty("TransitionRefs"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.DefaultElement, typeof(TransitionRefs))
+                new ElementInfoSeqClsOpt("TransitionRefs", "http://www.wfmc.org/2002/XPDL1.0", typeof(Split).GetProperty("TransitionRefs"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(TransitionRefs))
             };
         /// <summary>
         /// Type is written only while IsValidType is true; the converter methods are found by name.

@@ -17,8 +17,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, 0, "StartMode", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
         static ElementInfo[] ms_elementInfo = new ElementInfo[] 
             {
-                new ElementInfoChoiceClsOpt("Automatic", "http://www.wfmc.org/2002/XPDL1.0", typeof(StartMode).GetProperty("Automatic"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.DefaultElement, typeof(Automatic)),
-                new ElementInfoChoiceClsOpt("Manual", "http://www.wfmc.org/2002/XPDL1.0", typeof(StartMode).GetProperty("Manual"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.DefaultElement, typeof(Manual))
+                new ElementInfoChoiceClsOpt("Automatic", "http://www.wfmc.org/2002/XPDL1.0", typeof(StartMode).GetProperty("Automatic"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(Automatic)),
+                new ElementInfoChoiceClsOpt("Manual", "http://www.wfmc.org/2002/XPDL1.0", typeof(StartMode).GetProperty("Manual"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(Manual))
             };
         /// <summary>
         /// The element has no attributes.

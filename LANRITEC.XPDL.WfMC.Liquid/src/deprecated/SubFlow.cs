@@ -26,7 +26,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, 0, "SubFlow", "http://www.wfmc.org/2002/XPDL1.0", null, true, false);
         static ElementInfo[] ms_elementInfo = new ElementInfo[] 
             {
-                new ElementInfoSeqClsOpt("ActualParameters", "http://www.wfmc.org/2002/XPDL1.0", typeof(SubFlow).GetProperty("ActualParameters"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.DefaultElement, typeof(ActualParameters))
+                new ElementInfoSeqClsOpt("ActualParameters", "http://www.wfmc.org/2002/XPDL1.0", typeof(SubFlow).GetProperty("ActualParameters"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(ActualParameters))
             };
         /// <summary>
         /// Id has no validity flag, so it is always written, as empty text when unset; Execution is
@@ -34,7 +34,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
         /// </summary>
         static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] 
             {
-                new AttributeInfoPrimitive("Id","",typeof(SubFlow).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.StringType, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.PreserveWhitespace, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive("Id","",typeof(SubFlow).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
                 new AttributeInfoEnum("Execution","",typeof(SubFlow).GetProperty("Execution"),typeof(SubFlow).GetProperty("IsValidExecution"), typeof(Enumerations).GetMethod("SubFlow_ExecutionFromString"), typeof(Enumerations).GetMethod("SubFlow_ExecutionToString"),null)
             };
 

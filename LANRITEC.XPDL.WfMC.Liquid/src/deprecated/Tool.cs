@@ -25,11 +25,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// elements in the order of ms_elementInfo, so reordering the entries changes the sequence
 		/// expected in the XML.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.nonGroupMember, XmlElementType.Normal, "Tool", "http://www.wfmc.org/2002/XPDL1.0", null/* All Mixed Items should be added to propertyInfo of element(s) of type string*/, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Tool", "http://www.wfmc.org/2002/XPDL1.0", null/* All Mixed Items should be added to propertyInfo of element(s) of type string*/, true, false);
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] {
-			new ElementInfoSeqClsOpt("ActualParameters", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("ActualParameters"), XmlElementType.Normal, typeof(ActualParameters))
-			, new ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("Description"), typeof(Tool).GetProperty("IsValidDescription"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1))
-			, new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("ExtendedAttributes"), XmlElementType.Normal, typeof(ExtendedAttributes))
+			new ElementInfoSeqClsOpt("ActualParameters", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("ActualParameters"), XmlElementType.Element, typeof(ActualParameters))
+			, new ElementInfoSeqPrimOpt("Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("Description"), typeof(Tool).GetProperty("IsValidDescription"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1))
+			, new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(Tool).GetProperty("ExtendedAttributes"), XmlElementType.Element, typeof(ExtendedAttributes))
 		};
 		/// <summary>
 		/// Id is mapped as a plain string attribute with whitespace collapse. Type is mapped as an
@@ -37,7 +37,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// records whether the attribute is present.
 		/// </summary>
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] {
-			new AttributeInfoPrimitive("Id", "", typeof(Tool).GetProperty("Id"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)
+			new AttributeInfoPrimitive("Id", "", typeof(Tool).GetProperty("Id"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)
 			, new AttributeInfoEnum("Type", "", typeof(Tool).GetProperty("Type"), typeof(Tool).GetProperty("IsValidType"), typeof(Enumerations).GetMethod("Tool_TypeFromString"), typeof(Enumerations).GetMethod("Tool_TypeToString"), null)
 		};
 

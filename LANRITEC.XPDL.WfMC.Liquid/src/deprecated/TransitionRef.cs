@@ -14,14 +14,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 	{
 		protected string m_Id;
 	
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.nonGroupMember, XmlElementType.Normal, "TransitionRef", "http://www.wfmc.org/2002/XPDL1.0", null/* All Mixed Items should be added to propertyInfo of element(s) of type string*/, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "TransitionRef", "http://www.wfmc.org/2002/XPDL1.0", null/* All Mixed Items should be added to propertyInfo of element(s) of type string*/, true, false);
 		/// <summary>
 		/// The element has no child elements, only the Id attribute.
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] {
 		};
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] {
-			new AttributeInfoPrimitive("Id", "", typeof(TransitionRef).GetProperty("Id"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)
+			new AttributeInfoPrimitive("Id", "", typeof(TransitionRef).GetProperty("Id"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null)
 		};
 
 		public TransitionRef() { Init ();}

@@ -607,8 +607,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] 
 		{
-			new ElementInfoSeqClsMnd( "TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlElementType.Both, typeof(TypeDeclaration_Choice), false),
-			new ElementInfoSeqPrimOpt( "Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(TypeDeclaration).GetProperty("Description"), typeof(TypeDeclaration).GetProperty("IsValidDescription"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.PreserveWhitespace, new PrimitiveRestrictions("",-1,-1,"","","","",-1)),
+			new ElementInfoSeqClsMnd( "TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlElementType.Element, typeof(TypeDeclaration_Choice), false),
+			new ElementInfoSeqPrimOpt( "Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(TypeDeclaration).GetProperty("Description"), typeof(TypeDeclaration).GetProperty("IsValidDescription"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1)),
 			new ElementInfoSeqClsOpt( "ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(TypeDeclaration).GetProperty("ExtendedAttributes"), XmlElementType.Element, typeof(ExtendedAttributes))
 		 };
 
@@ -618,8 +618,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// emitted when set.
 		/// </summary>
 		private static AttributeInfo[]  ms_attributeInfo = new AttributeInfo[] { 
-			new AttributeInfoPrimitive( "Id", "", typeof(TypeDeclaration).GetProperty("Id"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.CollapseWhitespace, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoPrimitive( "Name", "", typeof(TypeDeclaration).GetProperty("Name"), typeof(TypeDeclaration).GetProperty("IsValidName"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.PreserveWhitespace, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null)};
+			new AttributeInfoPrimitive( "Id", "", typeof(TypeDeclaration).GetProperty("Id"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive( "Name", "", typeof(TypeDeclaration).GetProperty("Name"), typeof(TypeDeclaration).GetProperty("IsValidName"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null)};
 
 		#endregion
 	}

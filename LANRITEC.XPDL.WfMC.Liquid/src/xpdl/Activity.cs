@@ -95,12 +95,12 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		m_IsValidFinishMode = false;
 		// The default is parsed from the same "1" string that the StartQuantity attribute
 		// declares, so the field and the schema default stay in step.
-		m_StartQuantity = Conversions.integerFromString(("1"), WhitespaceUtils.WhitespaceRule.eCollapse);
+		m_StartQuantity = Conversions.integerFromString(("1"), WhitespaceUtils.WhitespaceRule.Collapse);
 		// StartQuantity and IsATransaction start valid because they carry schema defaults, and
 		// their IsValid setters refuse to clear them.
 		m_IsValidStartQuantity = true;
 		// This parses "false", the same string declared as the IsATransaction attribute default.
-		m_IsATransaction = Conversions.booleanFromString(("false"), WhitespaceUtils.WhitespaceRule.eCollapse);
+		m_IsATransaction = Conversions.booleanFromString(("false"), WhitespaceUtils.WhitespaceRule.Collapse);
 		m_IsValidIsATransaction = true;
 		m_Description = null;
 		m_Limit = null;
@@ -761,59 +761,59 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		{
 			// The element content is a sequence, so the order of ms_elementInfo below is the order
 			// in which child elements are read and written.
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.eSequence, XmlObjectBase.XmlElementType.eClass, "Activity", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Activity", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 			// Reordering these entries changes the child order in the XML. Entries with an empty
 			// namespace and eChoice are choice groups, not elements with their own tag.
 			ms_elementInfo = new ElementInfo[] {
-					new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Description"), XmlObjectBase.XmlElementType.eClass, typeof(Description)),
-					new ElementInfoSeqClsOpt("Limit", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Limit"), XmlObjectBase.XmlElementType.eClass, typeof(Limit)),
-					new ElementInfoSeqClsOpt("Activity_Choice", "", typeof(Activity).GetProperty("Activity_Choice"), XmlObjectBase.XmlElementType.eChoice, typeof(Activity_Choice)),
-					new ElementInfoSeqClsOpt("Transaction", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Transaction"), XmlObjectBase.XmlElementType.eClass, typeof(Transaction)),
-					new ElementInfoSeqClsOpt("Performer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Performer"), XmlObjectBase.XmlElementType.eClass, typeof(Performer)),
-					new ElementInfoSeqClsOpt("Performers", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Performers"), XmlObjectBase.XmlElementType.eClass, typeof(Performers)),
-					new ElementInfoSeqClsOpt("StartMode", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity).GetProperty("StartModeA"), XmlObjectBase.XmlElementType.eClass, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.StartMode)),
-					new ElementInfoSeqClsOpt("FinishMode", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity).GetProperty("FinishModeA"), XmlObjectBase.XmlElementType.eClass, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.FinishMode)),
-					new ElementInfoSeqClsOpt("Priority", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Priority"), XmlObjectBase.XmlElementType.eClass, typeof(Priority)),
-					new ElementInfoSeqClsOpt("Activity_ChoiceA", "", typeof(Activity).GetProperty("Activity_ChoiceA"), XmlObjectBase.XmlElementType.eChoice, typeof(Activity_ChoiceA)),
-					new ElementInfoSeqClsOpt("SimulationInformation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("SimulationInformation"), XmlObjectBase.XmlElementType.eClass, typeof(SimulationInformation)),
-					new ElementInfoSeqClsOpt("Icon", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Icon"), XmlObjectBase.XmlElementType.eClass, typeof(Icon)),
-					new ElementInfoSeqClsOpt("Documentation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Documentation"), XmlObjectBase.XmlElementType.eClass, typeof(Documentation)),
-					new ElementInfoSeqClsOpt("TransitionRestrictions", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("TransitionRestrictions"), XmlObjectBase.XmlElementType.eClass, typeof(TransitionRestrictions)),
-					new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.eClass, typeof(ExtendedAttributes)),
-					new ElementInfoSeqClsOpt("DataFields", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("DataFields"), XmlObjectBase.XmlElementType.eClass, typeof(DataFields)),
-					new ElementInfoSeqClsOpt("InputSets", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("InputSets"), XmlObjectBase.XmlElementType.eClass, typeof(InputSets)),
-					new ElementInfoSeqClsOpt("OutputSets", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("OutputSets"), XmlObjectBase.XmlElementType.eClass, typeof(OutputSets)),
-					new ElementInfoSeqClsOpt("IORules", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("IORules"), XmlObjectBase.XmlElementType.eClass, typeof(IORules)),
-					new ElementInfoSeqClsOpt("Loop", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Loop"), XmlObjectBase.XmlElementType.eClass, typeof(Loop)),
-					new ElementInfoSeqClsOpt("Assignments", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Assignments"), XmlObjectBase.XmlElementType.eClass, typeof(Assignments)),
-					new ElementInfoSeqClsOpt("Object", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("object_"), XmlObjectBase.XmlElementType.eClass, typeof(object_)),
-					new ElementInfoSeqClsOpt("NodeGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("NodeGraphicsInfos"), XmlObjectBase.XmlElementType.eClass, typeof(NodeGraphicsInfos)),
-					new ElementInfoSeqClsOpt("Activity_ChoiceB", "", typeof(Activity).GetProperty("Activity_ChoiceB"), XmlObjectBase.XmlElementType.eChoice, typeof(Activity_ChoiceB)),	};
+					new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Description"), XmlObjectBase.XmlElementType.Element, typeof(Description)),
+					new ElementInfoSeqClsOpt("Limit", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Limit"), XmlObjectBase.XmlElementType.Element, typeof(Limit)),
+					new ElementInfoSeqClsOpt("Activity_Choice", "", typeof(Activity).GetProperty("Activity_Choice"), XmlObjectBase.XmlElementType.Group, typeof(Activity_Choice)),
+					new ElementInfoSeqClsOpt("Transaction", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Transaction"), XmlObjectBase.XmlElementType.Element, typeof(Transaction)),
+					new ElementInfoSeqClsOpt("Performer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Performer"), XmlObjectBase.XmlElementType.Element, typeof(Performer)),
+					new ElementInfoSeqClsOpt("Performers", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Performers"), XmlObjectBase.XmlElementType.Element, typeof(Performers)),
+					new ElementInfoSeqClsOpt("StartMode", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity).GetProperty("StartModeA"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.StartMode)),
+					new ElementInfoSeqClsOpt("FinishMode", "http://www.wfmc.org/2002/XPDL1.0", typeof(Activity).GetProperty("FinishModeA"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.FinishMode)),
+					new ElementInfoSeqClsOpt("Priority", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Priority"), XmlObjectBase.XmlElementType.Element, typeof(Priority)),
+					new ElementInfoSeqClsOpt("Activity_ChoiceA", "", typeof(Activity).GetProperty("Activity_ChoiceA"), XmlObjectBase.XmlElementType.Group, typeof(Activity_ChoiceA)),
+					new ElementInfoSeqClsOpt("SimulationInformation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("SimulationInformation"), XmlObjectBase.XmlElementType.Element, typeof(SimulationInformation)),
+					new ElementInfoSeqClsOpt("Icon", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Icon"), XmlObjectBase.XmlElementType.Element, typeof(Icon)),
+					new ElementInfoSeqClsOpt("Documentation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Documentation"), XmlObjectBase.XmlElementType.Element, typeof(Documentation)),
+					new ElementInfoSeqClsOpt("TransitionRestrictions", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("TransitionRestrictions"), XmlObjectBase.XmlElementType.Element, typeof(TransitionRestrictions)),
+					new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes)),
+					new ElementInfoSeqClsOpt("DataFields", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("DataFields"), XmlObjectBase.XmlElementType.Element, typeof(DataFields)),
+					new ElementInfoSeqClsOpt("InputSets", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("InputSets"), XmlObjectBase.XmlElementType.Element, typeof(InputSets)),
+					new ElementInfoSeqClsOpt("OutputSets", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("OutputSets"), XmlObjectBase.XmlElementType.Element, typeof(OutputSets)),
+					new ElementInfoSeqClsOpt("IORules", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("IORules"), XmlObjectBase.XmlElementType.Element, typeof(IORules)),
+					new ElementInfoSeqClsOpt("Loop", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Loop"), XmlObjectBase.XmlElementType.Element, typeof(Loop)),
+					new ElementInfoSeqClsOpt("Assignments", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("Assignments"), XmlObjectBase.XmlElementType.Element, typeof(Assignments)),
+					new ElementInfoSeqClsOpt("Object", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("object_"), XmlObjectBase.XmlElementType.Element, typeof(object_)),
+					new ElementInfoSeqClsOpt("NodeGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("NodeGraphicsInfos"), XmlObjectBase.XmlElementType.Element, typeof(NodeGraphicsInfos)),
+					new ElementInfoSeqClsOpt("Activity_ChoiceB", "", typeof(Activity).GetProperty("Activity_ChoiceB"), XmlObjectBase.XmlElementType.Group, typeof(Activity_ChoiceB)),	};
 
 			// Attributes with an IsValid property are written only when valid. Id has none, so it
 			// is always written. StartQuantity and IsATransaction also carry their default strings
 			// ("1" and "false") here.
 			ms_attributeInfo = new AttributeInfo[] {
-				new AttributeInfoPrimitive("Id", "", typeof(Activity).GetProperty("Id"), Conversions.ConversionType.eString, null,
-									WhitespaceUtils.WhitespaceRule.eCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("Id", "", typeof(Activity).GetProperty("Id"), Conversions.ConversionType.type_string, null,
+									WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				new AttributeInfoPrimitive("Name", "", typeof(Activity).GetProperty("Name"), typeof(Activity).GetProperty("IsValidName"), 
-									Conversions.ConversionType.eString, null, WhitespaceUtils.WhitespaceRule.ePreserve, 
+									Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, 
 									new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				new AttributeInfoPrimitive("StartActivity", "", typeof(Activity).GetProperty("StartActivity"), typeof(Activity).GetProperty("IsValidStartActivity"), 
-									Conversions.ConversionType.eBool, null, WhitespaceUtils.WhitespaceRule.eCollapse, 
+									Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, 
 									new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				new AttributeInfoEnum("Status", "", typeof(Activity).GetProperty("Status"), typeof(Activity).GetProperty("IsValidStatus"), 
-									typeof(XPDL2.Enumerations).GetMethod("Activity_StatusFromString"), typeof(XPDL2.Enumerations).GetMethod("Activity_StatusToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.eCollapse,("None"))),
+									typeof(XPDL2.Enumerations).GetMethod("Activity_StatusFromString"), typeof(XPDL2.Enumerations).GetMethod("Activity_StatusToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,("None"))),
 				new AttributeInfoEnum("StartMode", "", typeof(Activity).GetProperty("StartMode"), typeof(Activity).GetProperty("IsValidStartMode"), 
 									typeof(XPDL2.Enumerations).GetMethod("Activity_StartModeFromString"), typeof(XPDL2.Enumerations).GetMethod("Activity_StartModeToString"), null),
 				new AttributeInfoEnum("FinishMode", "", typeof(Activity).GetProperty("FinishMode"), typeof(Activity).GetProperty("IsValidFinishMode"), 
 									typeof(XPDL2.Enumerations).GetMethod("Activity_FinishModeFromString"), typeof(XPDL2.Enumerations).GetMethod("Activity_FinishModeToString"), null),
 				new AttributeInfoPrimitive("StartQuantity", "", typeof(Activity).GetProperty("StartQuantity"), typeof(Activity).GetProperty("IsValidStartQuantity"), 
-									Conversions.ConversionType.eInteger, null, WhitespaceUtils.WhitespaceRule.eCollapse, 
-									new PrimitiveRestrictions("",-1,-1,"","","","",-1), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.eCollapse,("1"))),
+									Conversions.ConversionType.type_integer, null, WhitespaceUtils.WhitespaceRule.Collapse, 
+									new PrimitiveRestrictions("",-1,-1,"","","","",-1), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,("1"))),
 				new AttributeInfoPrimitive("IsATransaction", "", typeof(Activity).GetProperty("IsATransaction"), typeof(Activity).GetProperty("IsValidIsATransaction"), 
-									Conversions.ConversionType.eBool, null, WhitespaceUtils.WhitespaceRule.eCollapse, 
-									new PrimitiveRestrictions("",-1,-1,"","","","",-1), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.eCollapse,("false"))),
+									Conversions.ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, 
+									new PrimitiveRestrictions("",-1,-1,"","","","",-1), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,("false"))),
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Activity).GetProperty("AnyAttributes"), true,
 									"##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null),   };
 		}

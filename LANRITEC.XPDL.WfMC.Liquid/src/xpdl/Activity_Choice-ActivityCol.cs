@@ -234,7 +234,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// Declares a choice group of kind ClassOpt. This namespace string must stay the same as
 		/// the one returned by TargetNamespace and Namespace.
 		/// </summary>
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.ChoiceElements, XmlObjectBase.XmlElementType.ClassOpt, "Activity_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "Activity_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		/// <summary>
 		/// Entry order follows the Order values on the properties, 0 to 3. The nested choice is
@@ -244,13 +244,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = {
 		// Element Route of choice Activity_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Route", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Route"), XmlObjectBase.XmlElementType.Class, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Route)),
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Route", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Route"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Route)),
 		// Element Implementation of choice Activity_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Implementation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Implementation"), XmlObjectBase.XmlElementType.Class, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Implementation)),
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Implementation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Implementation"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Implementation)),
 		// Element Activity_Choice_Choice of choice Activity_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Activity_Choice_Choice", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Activity_Choice_Choice"), XmlObjectBase.XmlElementType.ClassOpt, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice)),
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Activity_Choice_Choice", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("Activity_Choice_Choice"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice)),
 		// Element Event of choice Activity_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Event", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("event_"), XmlObjectBase.XmlElementType.Class, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.event_))
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Event", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice).GetProperty("event_"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.event_))
 		};
 
 		private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = {
@@ -461,7 +461,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 #region ClassInfo
 		#region Class/ElementInfo
 
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.ChoiceElements, XmlObjectBase.XmlElementType.ClassOpt, "Activity_Choice_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "Activity_Choice_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		/// <summary>
 		/// Both entries use the XML name BlockActivity. The namespace tells them apart: XPDL 1.0
@@ -470,9 +470,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = {
 		// Element BlockActivity of choice Activity_Choice_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2002/XPDL1.0", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice).GetProperty("BlockActivity"), XmlObjectBase.XmlElementType.Class, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.BlockActivity)),
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2002/XPDL1.0", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice).GetProperty("BlockActivity"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.deprecated.BlockActivity)),
 		// Element BlockActivityA of choice Activity_Choice_Choice
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice).GetProperty("BlockActivityA"), XmlObjectBase.XmlElementType.Class, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BlockActivity))
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("BlockActivity", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_Choice_Choice).GetProperty("BlockActivityA"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BlockActivity))
 		};
 
 		private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = {
@@ -719,7 +719,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 #region ClassInfo
 		#region Class/ElementInfo
 
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.ChoiceElements, XmlObjectBase.XmlElementType.ClassOpt, "Activity_ChoiceA", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "Activity_ChoiceA", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		/// <summary>
 		/// Both entries read and write an element named Deadline, and only the namespace decides
@@ -728,9 +728,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = {
 		// Element Deadline of choice Activity_ChoiceA
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsCol("Deadline", "http://www.wfmc.org/2002/XPDL1.0", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceA).GetProperty("Deadline"), XmlObjectBase.XmlElementType.Class),
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsCol("Deadline", "http://www.wfmc.org/2002/XPDL1.0", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceA).GetProperty("Deadline"), XmlObjectBase.XmlElementType.Element),
 		// Element Deadline of choice Activity_ChoiceA
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsCol("Deadline", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceA).GetProperty("DeadlineA"), XmlObjectBase.XmlElementType.Class)
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsCol("Deadline", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceA).GetProperty("DeadlineA"), XmlObjectBase.XmlElementType.Element)
 		};
 
 		private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = {
@@ -913,11 +913,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 #region ClassInfo
 		#region Class/ElementInfo
 
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.ChoiceElements, XmlObjectBase.XmlElementType.ClassOpt, "Activity_ChoiceB", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "Activity_ChoiceB", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = {
 		// Element Activity_ChoiceB_Seq of choice Activity_ChoiceB
-		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Activity_ChoiceB_Seq", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceB).GetProperty("Activity_ChoiceB_Seq"), XmlObjectBase.XmlElementType.ClassOpt, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceB_Seq))
+		new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Activity_ChoiceB_Seq", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceB).GetProperty("Activity_ChoiceB_Seq"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Activity_ChoiceB_Seq))
 		};
 
 		private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = {
@@ -1106,7 +1106,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// A sequence, not a choice. Extensions and the wildcard elements may both be present, and
 		/// neither setter clears the other.
 		/// </summary>
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.SequenceElements, XmlObjectBase.XmlElementType.ClassOpt, "Activity_ChoiceB_Seq", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Activity_ChoiceB_Seq", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		/// <summary>
 		/// This order, Extensions before the other elements, is the order a sequence expects and

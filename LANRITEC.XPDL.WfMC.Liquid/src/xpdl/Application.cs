@@ -223,7 +223,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         /// renaming either property breaks this lookup. No attributes belong to the choice group.
         /// </summary>
         static Application_Choice() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.ChoiceGroup, XmlObjectBase.XmlElementType.ChoiceGroup, "Application_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Group, "Application_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
             ElementInfo[] elementInfoArray1 = new ElementInfo[] {
                     new ElementInfoChoiceClsOpt("FormalParameters", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application_Choice).GetProperty("FormalParameters"), XmlObjectBase.XmlElementType.Element, typeof(FormalParameters)),
                     new ElementInfoChoiceClsOpt("ExternalReference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application_Choice).GetProperty("ExternalReference"), XmlObjectBase.XmlElementType.Element, typeof(ExternalReference))};
@@ -594,19 +594,19 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         /// in the order Description, Type, choice, ExtendedAttributes, then any other elements.
         /// </summary>
         static Application() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.SequenceGroup, XmlObjectBase.XmlElementType.Element, "Application", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Application", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
             ElementInfo[] elementInfoArray1 = new ElementInfo[] {
                     new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application).GetProperty("Description"), XmlObjectBase.XmlElementType.Element, typeof(Description)), 
                     new ElementInfoSeqClsOpt("Type", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application).GetProperty("Type"), XmlObjectBase.XmlElementType.Element, typeof(ApplicationType)),
-                    new ElementInfoSeqClsMnd("Application_Choice", "", typeof(Application).GetProperty("Application_Choice"), XmlObjectBase.XmlElementType.ChoiceGroup, typeof(Application_Choice), false), 
+                    new ElementInfoSeqClsMnd("Application_Choice", "", typeof(Application).GetProperty("Application_Choice"), XmlObjectBase.XmlElementType.Group, typeof(Application_Choice), false), 
                     new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes)), 
                     new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Application).GetProperty("AnyElement"))};
             ms_elementInfo = elementInfoArray1;
             // Name is paired with IsValidName, so the flag reports whether the attribute is
             // present. Id has no such flag and is always treated as a plain string.
             AttributeInfo[] attributeInfoArray1 = new AttributeInfo[] {
-                    new AttributeInfoPrimitive("Id", "", typeof(Application).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.ConvString, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
-                    new AttributeInfoPrimitive("Name", "", typeof(Application).GetProperty("Name"), typeof(Application).GetProperty("IsValidName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.ConvString, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+                    new AttributeInfoPrimitive("Id", "", typeof(Application).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+                    new AttributeInfoPrimitive("Name", "", typeof(Application).GetProperty("Name"), typeof(Application).GetProperty("IsValidName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
                     new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Application).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)};
             ms_attributeInfo = attributeInfoArray1;
         }
@@ -906,7 +906,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         /// AnyAttributes breaks this table.
         /// </summary>
         static Applications() {
-            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.SequenceGroup, XmlObjectBase.XmlElementType.Element, "Applications", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Applications", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
             ElementInfo[] elementInfoArray1 = new ElementInfo[] {
                     new ElementInfoSeqClsCol("Application", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Applications).GetProperty("Application"), XmlObjectBase.XmlElementType.Element), 
                     new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Applications).GetProperty("AnyElement"))};

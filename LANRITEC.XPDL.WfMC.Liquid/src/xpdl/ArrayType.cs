@@ -379,10 +379,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /////////////////////////////////////////////////////////////////////////////////////////////////////////////
         {
             new AttributeInfoPrimitive("LowerIndex", "", typeof(ArrayType).GetProperty("LowerIndex"), 
-                ConversionType.type_string , null, WhitespaceUtils.WhitespaceRule.collapse,
+                ConversionType.type_string , null, WhitespaceUtils.WhitespaceRule.Collapse,
                 new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
             new AttributeInfoPrimitive("UpperIndex", "", typeof(ArrayType).GetProperty("UpperIndex"), 
-                ConversionType.type_string , null, WhitespaceUtils.WhitespaceRule.collapse,
+                ConversionType.type_string , null, WhitespaceUtils.WhitespaceRule.Collapse,
                 new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
             new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ArrayType).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null),
         };

@@ -33,8 +33,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         //Used to hold mappings of Xml to class properties
         //Parent information
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-            XmlObjectBase.XmlElementGroupType.NONE,
-            XmlObjectBase.XmlElementType.CLASS,
+            XmlObjectBase.XmlElementGroupType.None,
+            XmlObjectBase.XmlElementType.Element,
             "Assignment",
             "http://www.wfmc.org/2004/XPDL2.0alpha",
             null, true, false);
@@ -42,8 +42,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         //Elements infomation
         static ElementInfo[] ms_elementInfo = new ElementInfo[] {
-			new ElementInfoSeqClsMnd("Target", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignment).GetProperty("Target"), XmlObjectBase.XmlElementType.CLASS, typeof(ExpressionType), false),
-			new ElementInfoSeqClsMnd("Expression", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignment).GetProperty("Expression"), XmlObjectBase.XmlElementType.CLASS, typeof(ExpressionType), false),
+			new ElementInfoSeqClsMnd("Target", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignment).GetProperty("Target"), XmlObjectBase.XmlElementType.Element, typeof(ExpressionType), false),
+			new ElementInfoSeqClsMnd("Expression", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignment).GetProperty("Expression"), XmlObjectBase.XmlElementType.Element, typeof(ExpressionType), false),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Assignment).GetProperty("AnyElement"))
 			};
 
@@ -391,8 +391,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         //Used to hold mappings of Xml to class properties
         //Parent information
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-            XmlObjectBase.XmlElementGroupType.NONE,
-            XmlObjectBase.XmlElementType.CLASS,
+            XmlObjectBase.XmlElementGroupType.None,
+            XmlObjectBase.XmlElementType.Element,
             "Assignments",
             "http://www.wfmc.org/2004/XPDL2.0alpha",
             null, true, false);
@@ -400,7 +400,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         //Elements infomation
         static ElementInfo[] ms_elementInfo = new ElementInfo[] { 
-			new ElementInfoSeqClsCol("Assignment", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignments).GetProperty("Assignment"), XmlObjectBase.XmlElementType.CLASS),
+			new ElementInfoSeqClsCol("Assignment", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Assignments).GetProperty("Assignment"), XmlObjectBase.XmlElementType.Element),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Assignments).GetProperty("AnyElement"))
 			};
 

@@ -37,8 +37,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         //Used to hold mappings of Xml to class properties
         //Parent information
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-            XmlObjectBase.XmlElementGroupType.NONE,
-            XmlObjectBase.XmlElementType.CLASS,
+            XmlObjectBase.XmlElementGroupType.None,
+            XmlObjectBase.XmlElementType.Element,
             "Association",
             "http://www.wfmc.org/2004/XPDL2.0alpha",
             null, false, false);
@@ -46,7 +46,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         //Elements infomation
         static ElementInfo[] ms_elementInfo = new ElementInfo[] {
-			new ElementInfoSeqClsOpt("Association_Group", "", typeof(Association).GetProperty("Association_Group"), XmlObjectBase.XmlElementType.GROUP, typeof(Association_Group))
+			new ElementInfoSeqClsOpt("Association_Group", "", typeof(Association).GetProperty("Association_Group"), XmlObjectBase.XmlElementType.Group, typeof(Association_Group))
 			};
 
         //Attribute information
@@ -328,8 +328,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         //Used to hold mappings of Xml to class properties
         //Parent information
         static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
-            XmlObjectBase.XmlElementGroupType.NONE,
-            XmlObjectBase.XmlElementType.GROUP,
+            XmlObjectBase.XmlElementGroupType.None,
+            XmlObjectBase.XmlElementType.Group,
             "Association_Group",
             "http://www.wfmc.org/2004/XPDL2.0alpha",
             null, false, false);
@@ -337,8 +337,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         //Elements infomation
         static ElementInfo[] ms_elementInfo = new ElementInfo[] { 
-			new ElementInfoSeqClsMnd("Object", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Association_Group).GetProperty("object_"), XmlObjectBase.XmlElementType.CLASS, typeof(object_), false),
-			new ElementInfoSeqClsOpt("ConnectorGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Association_Group).GetProperty("ConnectorGraphicsInfos"), XmlObjectBase.XmlElementType.CLASS, typeof(ConnectorGraphicsInfos)),
+			new ElementInfoSeqClsMnd("Object", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Association_Group).GetProperty("object_"), XmlObjectBase.XmlElementType.Element, typeof(object_), false),
+			new ElementInfoSeqClsOpt("ConnectorGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Association_Group).GetProperty("ConnectorGraphicsInfos"), XmlObjectBase.XmlElementType.Element, typeof(ConnectorGraphicsInfos)),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Association_Group).GetProperty("AnyElement"))
 			};
 

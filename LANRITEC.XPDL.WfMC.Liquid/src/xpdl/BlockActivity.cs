@@ -108,12 +108,12 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			ms_attributeInfo = new AttributeInfo[]
 			{
 				new AttributeInfoPrimitive("ActivitySetId","",typeof(BlockActivity).GetProperty("ActivitySetId")
-					,ConversionType.STRING,null
+					,ConversionType.type_string,null
 					,WhitespaceUtils.WhitespaceRule.Collapse,new PrimitiveRestrictions(""
 					,-1,-1,"","","","",-1),null)
 				,
 				new AttributeInfoPrimitive("StartActivityId","",typeof(BlockActivity).GetProperty("StartActivityId"), typeof(BlockActivity).GetProperty("IsValidStartActivityId")
-					,ConversionType.STRING,null
+					,ConversionType.type_string,null
 					,WhitespaceUtils.WhitespaceRule.Collapse,new PrimitiveRestrictions(""
 					,-1,-1,"","","","",-1),null)
 				,

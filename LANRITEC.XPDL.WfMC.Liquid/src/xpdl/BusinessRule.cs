@@ -206,7 +206,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		{
 			ms_parentElementInfo = new ParentElementInfo(
 				XmlElementGroupType.Sequence,
-				XmlElementType.XmlElement,
+				XmlElementType.Element,
 				"BusinessRule",
 				"http://www.wfmc.org/2004/XPDL2.0alpha",
 				null,
@@ -216,8 +216,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			 // The order of this array follows the schema sequence RuleName, Location, then
 			 // foreign elements; parsing and writing follow it, so it must not be reordered.
 			 ms_elementInfo = new ElementInfo[]{
-				new ElementInfoSeqClsMnd("RuleName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BusinessRule).GetProperty("RuleName"), XmlElementType.XmlElement, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.RuleName), false ),
-				new ElementInfoSeqClsMnd("Location", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BusinessRule).GetProperty("Location"), XmlElementType.XmlElement, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Location), false ),
+				new ElementInfoSeqClsMnd("RuleName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BusinessRule).GetProperty("RuleName"), XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.RuleName), false ),
+				new ElementInfoSeqClsMnd("Location", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BusinessRule).GetProperty("Location"), XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Location), false ),
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.BusinessRule).GetProperty("AnyElement"))};
 
 			ms_attributeInfo = new AttributeInfo[]{

@@ -149,7 +149,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		{
 			ms_parentElementInfo = new ParentElementInfo(
 				XmlElementGroupType.Sequence,
-				XmlElementType.XmlElement,
+				XmlElementType.Element,
 				"Categories",
 				"http://www.wfmc.org/2004/XPDL2.0alpha",
 				null,
@@ -159,7 +159,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			 // The schema sequence is the Category list followed by foreign elements; keep this
 			 // order in step with the schema.
 			 ms_elementInfo = new ElementInfo[]{
-				new ElementInfoSeqClsCol("Category", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Categories).GetProperty("Category"), XmlElementType.XmlElement),
+				new ElementInfoSeqClsCol("Category", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Categories).GetProperty("Category"), XmlElementType.Element),
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Categories).GetProperty("AnyElement"))};
 
 			ms_attributeInfo = new AttributeInfo[]{

@@ -181,7 +181,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		{
 			ms_parentElementInfo = new ParentElementInfo(
 				XmlElementGroupType.Sequence,
-				XmlElementType.XmlElement,
+				XmlElementType.Element,
 				"Category",
 				"http://www.wfmc.org/2004/XPDL2.0alpha",
 				null,
@@ -194,8 +194,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			// Name is linked to IsValidName, so the attribute is written only when set and the
 			// flag is raised when it is parsed; Id has no such flag and is always handled.
 			ms_attributeInfo = new AttributeInfo[]{
-				new AttributeInfoPrimitive("Id", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("Id"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.CollapseWhitespace, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
-				new AttributeInfoPrimitive("Name", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("Name"), typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("IsValidName"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.PreserveWhitespace, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+				new AttributeInfoPrimitive("Id", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("Id"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+				new AttributeInfoPrimitive("Name", "", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("Name"), typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("IsValidName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Category).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };
 
 		}

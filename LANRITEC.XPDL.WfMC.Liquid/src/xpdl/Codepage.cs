@@ -131,7 +131,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			// as element text, not as an attribute.
 			ms_parentElementInfo = new ParentElementInfo(
 				XmlElementGroupType.Sequence,
-				XmlElementType.XmlElement,
+				XmlElementType.Element,
 				"Codepage",
 				"http://www.wfmc.org/2004/XPDL2.0alpha",
 				 typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.Codepage).GetProperty("Text"),

@@ -111,14 +111,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         static ConnectorGraphicsInfo_Group() {
             // Registered as a sequence group with no attributes, so only child elements are read
             // and written.
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Sequence, "ConnectorGraphicsInfo_Group", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Group, "ConnectorGraphicsInfo_Group", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
             ms_elementInfo = new ElementInfo[2];
             ElementInfo[] childInfo = ms_elementInfo;
             // Array order is sequence order: Coordinates elements are expected before any foreign
             // element. The property is found by the string "Coordinates", so renaming it breaks
             // the binding silently.
-            childInfo[0] = new ElementInfoSeqClsCol("Coordinates", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ConnectorGraphicsInfo_Group).GetProperty("Coordinates"), XmlElementType.Class);
+            childInfo[0] = new ElementInfoSeqClsCol("Coordinates", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ConnectorGraphicsInfo_Group).GetProperty("Coordinates"), XmlElementType.Element);
             // Foreign-namespace elements after the coordinates are kept in AnyElement for
             // round-tripping.
             childInfo[1] = new ElementInfoSeqUntpdCol("AnyElement", "", typeof(ConnectorGraphicsInfo_Group).GetProperty("AnyElement"));
@@ -324,13 +324,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         }
 
         static ConnectorGraphicsInfos() {
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Class, "ConnectorGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "ConnectorGraphicsInfos", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
             ms_elementInfo = new ElementInfo[2];
             ElementInfo[] childInfo = ms_elementInfo;
             // Order here fixes the read and write order: all ConnectorGraphicsInfo elements come
             // first, then foreign elements. The property is bound by its string name.
-            childInfo[0] = new ElementInfoSeqClsCol("ConnectorGraphicsInfo", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ConnectorGraphicsInfos).GetProperty("ConnectorGraphicsInfo"), XmlElementType.Class);
+            childInfo[0] = new ElementInfoSeqClsCol("ConnectorGraphicsInfo", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ConnectorGraphicsInfos).GetProperty("ConnectorGraphicsInfo"), XmlElementType.Element);
             childInfo[1] = new ElementInfoSeqUntpdCol("AnyElement", "", typeof(ConnectorGraphicsInfos).GetProperty("AnyElement"));
 
             ms_attributeInfo = new AttributeInfo[1];
@@ -484,7 +484,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         }
 
         static Coordinates() {
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Class, "Coordinates", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Coordinates", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
             ms_elementInfo = new ElementInfo[1];
             ElementInfo[] childInfo = ms_elementInfo;
@@ -695,7 +695,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
             // The Text property is bound by name as the element's text content, and no child
             // elements are declared. Renaming Text breaks reading and writing without a compile
             // error.
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Class, "Cost", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Cost).GetProperty("Text"), true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Cost", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Cost).GetProperty("Text"), true, false);
 
             // An empty array, so Cost reads no child elements, only text and attributes.
             ms_elementInfo = new ElementInfo[0];
@@ -798,7 +798,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
         static CostUnit() {
             // Same text-content binding as Cost: the value lives in Text, and only foreign
             // attributes go alongside it.
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Class, "CostUnit", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(CostUnit).GetProperty("Text"), true, false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "CostUnit", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(CostUnit).GetProperty("Text"), true, false);
 
             ms_elementInfo = new ElementInfo[0];
 

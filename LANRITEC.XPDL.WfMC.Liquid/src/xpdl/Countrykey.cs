@@ -79,8 +79,8 @@ public class Countrykey : XmlCommonBase {
   /// breaks serialization.
   /// </summary>
   private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(
-      XmlElementGroupType.XmlElement //Standard XML elememnt
-      ,XmlElementType.NormalClass//element is a complex type
+      XmlElementGroupType.None //Standard XML elememnt
+      ,XmlElementType.Element//element is a complex type
       ,"Countrykey"//XML Element Name
       ,"http://www.wfmc.org/2004/XPDL2.0alpha"////Namespace           
       ,typeof(Countrykey).GetProperty("Text")////Property 

@@ -318,8 +318,8 @@ protected bool m_Correlation;
     get{return ms_attributeInfo;}
   }
   private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(
-      XmlElementGroupType.XmlElement //Standard XML elememnt
-      ,XmlElementType.NormalClass//element is a complex type
+      XmlElementGroupType.None //Standard XML elememnt
+      ,XmlElementType.Element//element is a complex type
       ,"DataField"//XML Element Name
       ,"http://www.wfmc.org/2004/XPDL2.0alpha"////Namespace           
       ,null////Property 
@@ -334,29 +334,29 @@ protected bool m_Correlation;
   /* 0 */new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsMnd("DataType"
             ,"http://www.wfmc.org/2004/XPDL2.0alpha"
             ,typeof(DataField).GetProperty("DataType")
-            ,XmlObjectBase.XmlElementType.NormalClass
+            ,XmlObjectBase.XmlElementType.Element
             ,typeof(DataType)
             ,false// isOptionalChoice
             )
   /* 1 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("InitialValue"
             ,"http://www.wfmc.org/2004/XPDL2.0alpha"
             ,typeof(DataField).GetProperty("InitialValue")
-            ,XmlObjectBase.XmlElementType.NormalClass
+            ,XmlObjectBase.XmlElementType.Element
             ,typeof(ExpressionType))
   /* 2 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("Length"
             ,"http://www.wfmc.org/2004/XPDL2.0alpha"
             ,typeof(DataField).GetProperty("Length")
-            ,XmlObjectBase.XmlElementType.NormalClass
+            ,XmlObjectBase.XmlElementType.Element
             ,typeof(Length))
   /* 3 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("Description"
             ,"http://www.wfmc.org/2004/XPDL2.0alpha"
             ,typeof(DataField).GetProperty("Description")
-            ,XmlObjectBase.XmlElementType.NormalClass
+            ,XmlObjectBase.XmlElementType.Element
             ,typeof(Description))
   /* 4 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ExtendedAttributes"
             ,"http://www.wfmc.org/2004/XPDL2.0alpha"
             ,typeof(DataField).GetProperty("ExtendedAttributes")
-            ,XmlObjectBase.XmlElementType.NormalClass
+            ,XmlObjectBase.XmlElementType.Element
             ,typeof(ExtendedAttributes))
    /* 5 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement"
               ,""
@@ -367,7 +367,7 @@ protected bool m_Correlation;
   /* 0 */   new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Id"
             ,""//Namespace
             ,typeof(DataField).GetProperty("Id")
-            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.stringType
+            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string
             ,null//validEnum
             ,LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse
             ,new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1)//primitiveRestrictions
@@ -377,7 +377,7 @@ protected bool m_Correlation;
             ,""//Namespace
             ,typeof(DataField).GetProperty("Name")
             ,typeof(DataField).GetProperty("IsValidName")
-            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.stringType
+            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string
             ,null//validEnum
             ,LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve
             ,new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1)//primitiveRestrictions
@@ -397,7 +397,7 @@ protected bool m_Correlation;
             ,""//Namespace
             ,typeof(DataField).GetProperty("Correlation")
             ,typeof(DataField).GetProperty("IsValidCorrelation")
-            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.booleanType
+            ,LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_boolean
             ,null//validEnum
             ,LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse
             ,new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1)//primitiveRestrictions

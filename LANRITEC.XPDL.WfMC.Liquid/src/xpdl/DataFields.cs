@@ -89,8 +89,8 @@ public class DataFields : XmlCommonBase {
     get{return ms_attributeInfo;}
   }
   private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(
-      XmlElementGroupType.XmlElement //Standard XML elememnt
-      ,XmlElementType.NormalClass//element is a complex type
+      XmlElementGroupType.None //Standard XML elememnt
+      ,XmlElementType.Element//element is a complex type
       ,"DataFields"//XML Element Name
       ,"http://www.wfmc.org/2004/XPDL2.0alpha"////Namespace           
       ,null////Property 
@@ -104,7 +104,7 @@ public class DataFields : XmlCommonBase {
   private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = {
   /* 0 */new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsCol("DataField"
               ,"http://www.wfmc.org/2004/XPDL2.0alpha",typeof(DataFields).GetProperty("DataField")
-              ,XmlObjectBase.XmlElementType.NormalClass)
+              ,XmlObjectBase.XmlElementType.Element)
   /* 1 */,new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement"
               ,""
               ,typeof(DataFields).GetProperty("AnyElement"))

@@ -228,14 +228,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl{
 		/// </summary>
 		static DataMapping()
 		{
-			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.NotAGroup, XmlElementType.ClassType, "DataMapping", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
+			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "DataMapping", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
 			ms_elementInfo = new ElementInfo[2];
 			// Mandatory single child Actual comes first in the sequence, then any number of
 			// foreign-namespace elements.
-			ms_elementInfo[0] = new ElementInfoSeqClsMnd( "Actual", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataMapping).GetProperty("Actual"), XmlElementType.ClassType, typeof(ExpressionType), false);
+			ms_elementInfo[0] = new ElementInfoSeqClsMnd( "Actual", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataMapping).GetProperty("Actual"), XmlElementType.Element, typeof(ExpressionType), false);
 			ms_elementInfo[1] = new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(DataMapping).GetProperty("AnyElement") );
 			ms_attributeInfo = new AttributeInfo[3];
-			ms_attributeInfo[0] = new AttributeInfoPrimitive( "Formal", "", typeof(DataMapping).GetProperty("Formal"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[0] = new AttributeInfoPrimitive( "Formal", "", typeof(DataMapping).GetProperty("Formal"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
 			// Absence is tracked through IsValidDirection; the last argument gives "IN" as the
 			// collapsed default text.
 			ms_attributeInfo[1] = new AttributeInfoEnum( "Direction", "", typeof(DataMapping).GetProperty("Direction"), typeof(DataMapping).GetProperty("IsValidDirection"), typeof(Enumerations).GetMethod("DataMapping_DirectionFromString"), typeof(Enumerations).GetMethod("DataMapping_DirectionToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,"IN"));

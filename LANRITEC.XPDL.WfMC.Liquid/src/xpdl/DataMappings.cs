@@ -128,11 +128,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl{
 		
 		static DataMappings()
 		{
-			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.NotAGroup, XmlElementType.ClassType, "DataMappings", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
+			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "DataMappings", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
 			ms_elementInfo = new ElementInfo[2];
 			// The collection comes first, then foreign-namespace elements; only one wildcard
 			// attribute entry is registered, since the element has no attributes of its own.
-			ms_elementInfo[0] = new ElementInfoSeqClsCol( "DataMapping", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataMappings).GetProperty("DataMapping"), XmlElementType.ClassType );
+			ms_elementInfo[0] = new ElementInfoSeqClsCol( "DataMapping", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataMappings).GetProperty("DataMapping"), XmlElementType.Element );
 			ms_elementInfo[1] = new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(DataMappings).GetProperty("AnyElement") );
 			ms_attributeInfo = new AttributeInfo[1];
 			ms_attributeInfo[0] = new AttributeInfoAny( "Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataMappings).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null);

@@ -297,22 +297,22 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl{
 		
 		static DataObject()
 		{
-			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.NotAGroup, XmlElementType.ClassType, "DataObject", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
+			ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "DataObject", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false );
 			ms_elementInfo = new ElementInfo[2];
 			// DataFields is an optional single child, read and written through the nullable
 			// property.
-			ms_elementInfo[0] = new ElementInfoSeqClsOpt( "DataFields", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataObject).GetProperty("DataFields"), XmlElementType.ClassType, typeof(DataFields));
+			ms_elementInfo[0] = new ElementInfoSeqClsOpt( "DataFields", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataObject).GetProperty("DataFields"), XmlElementType.Element, typeof(DataFields));
 			ms_elementInfo[1] = new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(DataObject).GetProperty("AnyElement") );
 			ms_attributeInfo = new AttributeInfo[6];
-			ms_attributeInfo[0] = new AttributeInfoPrimitive( "Id", "", typeof(DataObject).GetProperty("Id"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[0] = new AttributeInfoPrimitive( "Id", "", typeof(DataObject).GetProperty("Id"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
 			// Name and State carry their IsValid properties so the serializer can skip unset
 			// values and set the flag on reading.
-			ms_attributeInfo[1] = new AttributeInfoPrimitive( "Name", "", typeof(DataObject).GetProperty("Name"), typeof(DataObject).GetProperty("IsValidName"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
-			ms_attributeInfo[2] = new AttributeInfoPrimitive( "State", "", typeof(DataObject).GetProperty("State"), typeof(DataObject).GetProperty("IsValidState"), ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[1] = new AttributeInfoPrimitive( "Name", "", typeof(DataObject).GetProperty("Name"), typeof(DataObject).GetProperty("IsValidName"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[2] = new AttributeInfoPrimitive( "State", "", typeof(DataObject).GetProperty("State"), typeof(DataObject).GetProperty("IsValidState"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
 			// Booleans are collapsed before conversion, so surrounding whitespace in "true" is
 			// accepted.
-			ms_attributeInfo[3] = new AttributeInfoPrimitive( "RequiredForStart", "", typeof(DataObject).GetProperty("RequiredForStart"), ConversionType.Boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
-			ms_attributeInfo[4] = new AttributeInfoPrimitive( "ProducedAtCompletion", "", typeof(DataObject).GetProperty("ProducedAtCompletion"), ConversionType.Boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[3] = new AttributeInfoPrimitive( "RequiredForStart", "", typeof(DataObject).GetProperty("RequiredForStart"), ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
+			ms_attributeInfo[4] = new AttributeInfoPrimitive( "ProducedAtCompletion", "", typeof(DataObject).GetProperty("ProducedAtCompletion"), ConversionType.type_boolean, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1,-1,"","","","",-1), null );
 			ms_attributeInfo[5] = new AttributeInfoAny( "Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(DataObject).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null);
 		}
 	}

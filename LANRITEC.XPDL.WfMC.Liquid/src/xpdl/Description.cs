@@ -126,7 +126,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static Description(){
 			
 			// Metadata for content element
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Default,  "Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Description).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Element,  "Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Description).GetProperty("Text"), true, false);
 
 			//Element/property metadata
 			ms_elementInfo = new ElementInfo[]{};

@@ -126,7 +126,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static Documentation(){
 			
 			// Metadata for content element
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Default,  "Documentation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Documentation).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Element,  "Documentation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Documentation).GetProperty("Text"), true, false);
 
 			//Element/property metadata
 			ms_elementInfo = new ElementInfo[]{};

@@ -127,7 +127,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static Duration(){
 			
 			// Metadata for content element
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Default,  "Duration", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Duration).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Element,  "Duration", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Duration).GetProperty("Text"), true, false);
 
 			//Element/property metadata
 			ms_elementInfo = new ElementInfo[]{};

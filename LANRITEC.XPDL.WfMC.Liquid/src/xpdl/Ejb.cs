@@ -214,13 +214,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static Ejb(){
 			
 			// Metadata for complex content.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Default,  "Ejb", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,  XmlObjectBase.XmlElementType.Element,  "Ejb", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 			// Element metadata
 			ms_elementInfo = new ElementInfo[] {
-				new ElementInfoSeqClsMnd("JndiName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("JndiName"), XmlObjectBase.XmlElementType.Default, typeof(JndiName), false),
-				new ElementInfoSeqClsMnd("HomeClass", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("HomeClass"), XmlObjectBase.XmlElementType.Default, typeof(HomeClass), false),
-				new ElementInfoSeqClsMnd("Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("Method"), XmlObjectBase.XmlElementType.Default, typeof(Method), false),
+				new ElementInfoSeqClsMnd("JndiName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("JndiName"), XmlObjectBase.XmlElementType.Element, typeof(JndiName), false),
+				new ElementInfoSeqClsMnd("HomeClass", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("HomeClass"), XmlObjectBase.XmlElementType.Element, typeof(HomeClass), false),
+				new ElementInfoSeqClsMnd("Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Ejb).GetProperty("Method"), XmlObjectBase.XmlElementType.Element, typeof(Method), false),
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Ejb).GetProperty("AnyElement")),
 			};
 

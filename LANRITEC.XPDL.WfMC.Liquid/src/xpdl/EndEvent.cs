@@ -396,15 +396,15 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static EndEvent(){
 			
 			// Metadata for complex content.
-			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice,  XmlObjectBase.XmlElementType.Default,  "EndEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice,  XmlObjectBase.XmlElementType.Element,  "EndEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 			// Element metadata
 			ms_elementInfo = new ElementInfo[] {
-				new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Default, typeof(TriggerResultMessage)),
-				new ElementInfoChoiceClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultError"), XmlObjectBase.XmlElementType.Default, typeof(ResultError)),
-				new ElementInfoChoiceClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultCompensation"), XmlObjectBase.XmlElementType.Default, typeof(ResultCompensation)),
-				new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Default, typeof(TriggerResultLink)),
-				new ElementInfoChoiceClsOpt("ResultMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultMultiple"), XmlObjectBase.XmlElementType.Default, typeof(ResultMultiple)),
+				new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultMessage)),
+				new ElementInfoChoiceClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultError"), XmlObjectBase.XmlElementType.Element, typeof(ResultError)),
+				new ElementInfoChoiceClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultCompensation"), XmlObjectBase.XmlElementType.Element, typeof(ResultCompensation)),
+				new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultLink)),
+				new ElementInfoChoiceClsOpt("ResultMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndEvent).GetProperty("ResultMultiple"), XmlObjectBase.XmlElementType.Element, typeof(ResultMultiple)),
 			};
 
 			// Attribute metadata

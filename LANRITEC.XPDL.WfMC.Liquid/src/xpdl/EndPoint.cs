@@ -117,7 +117,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected override ElementInfo[] ClassElementInfo { get {return ms_elementInfo;} }
 		protected override AttributeInfo[] ClassAttributeInfo { get {return ms_attributeInfo;} }
 				
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.XElement, XmlObjectBase.XmlElementType.COMPLEX, "EndPoint", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "EndPoint", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		
 
 		
@@ -126,7 +126,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// ExternalReference first, then the extension elements.
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] 
-		{ new ElementInfoSeqClsMnd("ExternalReference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndPoint).GetProperty("ExternalReference"), XmlObjectBase.XmlElementType.COMPLEX,typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .ExternalReference),false),			 new ElementInfoSeqUntpdCol("AnyElement", "", typeof(EndPoint).GetProperty("AnyElement")) };
+		{ new ElementInfoSeqClsMnd("ExternalReference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EndPoint).GetProperty("ExternalReference"), XmlObjectBase.XmlElementType.Element,typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .ExternalReference),false),			 new ElementInfoSeqUntpdCol("AnyElement", "", typeof(EndPoint).GetProperty("AnyElement")) };
 		
 		/// <summary>
 		/// The attribute defaults to "WSDL" after whitespace collapse, and the From/To string

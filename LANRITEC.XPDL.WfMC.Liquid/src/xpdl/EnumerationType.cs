@@ -73,7 +73,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected override ElementInfo[] ClassElementInfo { get {return ms_elementInfo;} }
 		protected override AttributeInfo[] ClassAttributeInfo { get {return ms_attributeInfo;} }
 				
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.XElement, XmlObjectBase.XmlElementType.COMPLEX, "EnumerationType", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "EnumerationType", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		
 
 		
@@ -82,7 +82,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// collection at the first child whose name does not match.
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] 
-		{ new ElementInfoSeqClsCol("EnumerationValue", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EnumerationType).GetProperty("EnumerationValue"), XmlObjectBase.XmlElementType.COMPLEX),			 new ElementInfoSeqUntpdCol("AnyElement", "", typeof(EnumerationType).GetProperty("AnyElement")) };
+		{ new ElementInfoSeqClsCol("EnumerationValue", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EnumerationType).GetProperty("EnumerationValue"), XmlObjectBase.XmlElementType.Element),			 new ElementInfoSeqUntpdCol("AnyElement", "", typeof(EnumerationType).GetProperty("AnyElement")) };
 		
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] 
 		{ new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(EnumerationType).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };

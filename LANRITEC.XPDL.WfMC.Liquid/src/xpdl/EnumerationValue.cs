@@ -77,7 +77,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected override ElementInfo[] ClassElementInfo { get {return ms_elementInfo;} }
 		protected override AttributeInfo[] ClassAttributeInfo { get {return ms_attributeInfo;} }
 				
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.XElement, XmlObjectBase.XmlElementType.COMPLEX, "EnumerationValue", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "EnumerationValue", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		
 
 		

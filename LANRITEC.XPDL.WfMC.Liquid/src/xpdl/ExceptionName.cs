@@ -65,7 +65,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// Passing the Text property here maps the element's text content to it; the element list
 		/// below is empty because no child elements exist.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.XElement, XmlObjectBase.XmlElementType.COMPLEX, "ExceptionName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExceptionName).GetProperty("Text"), true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "ExceptionName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExceptionName).GetProperty("Text"), true, false);
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] { };
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] { new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExceptionName).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };
 		#endregion

@@ -251,19 +251,19 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /// </summary>
         static ExternalPackage()
         {
-            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.XmlElementSingle, XmlElementType.XmlElementTypeClass, "ExternalPackage", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "ExternalPackage", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
             // Children in sequence order: optional ExtendedAttributes, then any extension
             // elements.
             ms_elementInfo = new ElementInfo[] {
-                new ElementInfoSeqClsOpt( "ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalPackage).GetProperty("ExtendedAttributes"), XmlElementType.XmlElementTypeClass, typeof(ExtendedAttributes)),
+                new ElementInfoSeqClsOpt( "ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalPackage).GetProperty("ExtendedAttributes"), XmlElementType.Element, typeof(ExtendedAttributes)),
                 new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(ExternalPackage).GetProperty("AnyElement"))
             };
             // Each attribute binds its value property and its IsValid property; the final entry
             // accepts attributes from other namespaces into AnyAttributes.
             ms_attributeInfo = new AttributeInfo[] {
-                new AttributeInfoPrimitive( "href", "", typeof(ExternalPackage).GetProperty("Href"), typeof(ExternalPackage).GetProperty("IsValidHref"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespacePreserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-                new AttributeInfoPrimitive( "Id", "", typeof(ExternalPackage).GetProperty("Id"), typeof(ExternalPackage).GetProperty("IsValidId"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespaceCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-                new AttributeInfoPrimitive( "Name", "", typeof(ExternalPackage).GetProperty("Name"), typeof(ExternalPackage).GetProperty("IsValidName"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespacePreserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "href", "", typeof(ExternalPackage).GetProperty("Href"), typeof(ExternalPackage).GetProperty("IsValidHref"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "Id", "", typeof(ExternalPackage).GetProperty("Id"), typeof(ExternalPackage).GetProperty("IsValidId"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "Name", "", typeof(ExternalPackage).GetProperty("Name"), typeof(ExternalPackage).GetProperty("IsValidName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
                 new AttributeInfoAny( "Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalPackage).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
             };
         }

@@ -104,10 +104,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		
         static ExternalPackages()
         {
-            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.XmlElementSingle, XmlElementType.XmlElementTypeClass, "ExternalPackages", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "ExternalPackages", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
             // Children in sequence order: the ExternalPackage list, then extension elements.
             ms_elementInfo = new ElementInfo[] {
-                new ElementInfoSeqClsCol( "ExternalPackage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalPackages).GetProperty("ExternalPackage"), XmlElementType.XmlElementTypeClass),
+                new ElementInfoSeqClsCol( "ExternalPackage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalPackages).GetProperty("ExternalPackage"), XmlElementType.Element),
                 new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(ExternalPackages).GetProperty("AnyElement"))
             };
             ms_attributeInfo = new AttributeInfo[] {

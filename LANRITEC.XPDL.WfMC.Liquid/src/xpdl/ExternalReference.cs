@@ -194,16 +194,16 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		
         static ExternalReference()
         {
-            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.XmlElementSingle, XmlElementType.XmlElementTypeClass, "ExternalReference", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "ExternalReference", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
             ms_elementInfo = new ElementInfo[] {
                 new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(ExternalReference).GetProperty("AnyElement"))
             };
             // Location is bound without a validity property, unlike xref and namespace, so it is
             // always handled as present.
             ms_attributeInfo = new AttributeInfo[] {
-                new AttributeInfoPrimitive( "xref", "", typeof(ExternalReference).GetProperty("Xref"), typeof(ExternalReference).GetProperty("IsValidXref"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespaceCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-                new AttributeInfoPrimitive( "location", "", typeof(ExternalReference).GetProperty("Location"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespaceCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-                new AttributeInfoPrimitive( "namespace", "", typeof(ExternalReference).GetProperty("namespace_"), typeof(ExternalReference).GetProperty("IsValidNamespace"), Conversions.ConversionType.CT_STRING, null, WhitespaceUtils.WhitespaceRule.XmlWhitespaceCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "xref", "", typeof(ExternalReference).GetProperty("Xref"), typeof(ExternalReference).GetProperty("IsValidXref"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "location", "", typeof(ExternalReference).GetProperty("Location"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+                new AttributeInfoPrimitive( "namespace", "", typeof(ExternalReference).GetProperty("namespace_"), typeof(ExternalReference).GetProperty("IsValidNamespace"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
                 new AttributeInfoAny( "Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ExternalReference).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
             };
         }

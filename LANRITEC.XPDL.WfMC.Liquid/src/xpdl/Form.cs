@@ -117,10 +117,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		
         static Form()
         {
-            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.XmlElementSingle, XmlElementType.XmlElementTypeClass, "Form", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+            ms_parentElementInfo = new ParentElementInfo( XmlElementGroupType.None, XmlElementType.Element, "Form", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
             // Children in sequence order: optional FormLayout, then any extension elements.
             ms_elementInfo = new ElementInfo[] {
-                new ElementInfoSeqClsOpt( "FormLayout", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Form).GetProperty("FormLayout"), XmlElementType.XmlElementTypeClass, typeof(FormLayout)),
+                new ElementInfoSeqClsOpt( "FormLayout", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Form).GetProperty("FormLayout"), XmlElementType.Element, typeof(FormLayout)),
                 new ElementInfoSeqUntpdCol( "AnyElement", "", typeof(Form).GetProperty("AnyElement"))
             };
             ms_attributeInfo = new AttributeInfo[] {

@@ -25,7 +25,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			m_IsValidName = false;
 			// This parses the literal through the same boolean conversion used for the attribute,
 			// so the starting value matches the schema default written in ms_attributeInfo.
-			m_IsArray = Conversions.booleanFromString("false",WhitespaceUtils.WhitespaceRule.collapse);
+			m_IsArray = Conversions.booleanFromString("false",WhitespaceUtils.WhitespaceRule.Collapse);
 			m_IsValidIsArray = true;
 			// DataType is a mandatory child element, so it is created up front instead of being
 			// left null. Its setter rejects null as well.
@@ -223,10 +223,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected AttributeCol _anyAttributes;
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] 
 			{
-			new AttributeInfoPrimitive("Id","",typeof(FormalParameter).GetProperty("Id"),Conversions.ConversionType.XmlToken,null,WhitespaceUtils.WhitespaceRule.collapse,new PrimitiveRestrictions("",-1,-1,"","","","",-1),null),
-            new AttributeInfoEnum("Mode","",typeof(FormalParameter).GetProperty("Mode"),typeof(FormalParameter).GetProperty("IsValidMode"),typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("FormalParameter_ModeAFromString"),typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("FormalParameter_ModeAToString"),WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.collapse,"IN")),
-            new AttributeInfoPrimitive("Name","",typeof(FormalParameter).GetProperty("Name"),typeof(FormalParameter).GetProperty("IsValidName"),Conversions.ConversionType.XmlToken,null,WhitespaceUtils.WhitespaceRule.preserve,new PrimitiveRestrictions("",-1,-1,"","","","",-1),null),
-            new AttributeInfoPrimitive("IsArray","",typeof(FormalParameter).GetProperty("IsArray"),typeof(FormalParameter).GetProperty("IsValidIsArray"),Conversions.ConversionType.Boolean,null,WhitespaceUtils.WhitespaceRule.collapse,new PrimitiveRestrictions("",-1,-1,"","","","",-1),WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.collapse,"false")),
+			new AttributeInfoPrimitive("Id","",typeof(FormalParameter).GetProperty("Id"),Conversions.ConversionType.type_token,null,WhitespaceUtils.WhitespaceRule.Collapse,new PrimitiveRestrictions("",-1,-1,"","","","",-1),null),
+            new AttributeInfoEnum("Mode","",typeof(FormalParameter).GetProperty("Mode"),typeof(FormalParameter).GetProperty("IsValidMode"),typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("FormalParameter_ModeAFromString"),typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("FormalParameter_ModeAToString"),WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,"IN")),
+            new AttributeInfoPrimitive("Name","",typeof(FormalParameter).GetProperty("Name"),typeof(FormalParameter).GetProperty("IsValidName"),Conversions.ConversionType.type_token,null,WhitespaceUtils.WhitespaceRule.Preserve,new PrimitiveRestrictions("",-1,-1,"","","","",-1),null),
+            new AttributeInfoPrimitive("IsArray","",typeof(FormalParameter).GetProperty("IsArray"),typeof(FormalParameter).GetProperty("IsValidIsArray"),Conversions.ConversionType.type_boolean,null,WhitespaceUtils.WhitespaceRule.Collapse,new PrimitiveRestrictions("",-1,-1,"","","","",-1),WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse,"false")),
 			new AttributeInfoAny("Any","http://www.wfmc.org/2004/XPDL2.0alpha",typeof(FormalParameter).GetProperty("AnyAttributes"),true,"##other","http://www.wfmc.org/2004/XPDL2.0alpha",null)
 			};
 		

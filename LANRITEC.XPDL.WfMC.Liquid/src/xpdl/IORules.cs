@@ -164,12 +164,12 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     {
       // The Sequence group means that on output the Expression elements come before any extra
       // elements, following the order of ms_elementInfo below.
-      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Normal, "IORules", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "IORules", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
       // The entries are looked up by property name, so renaming Expression or AnyElement breaks
       // serialisation.
       ms_elementInfo = new ElementInfo[]
       {
-        new ElementInfoSeqClsCol("Expression", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IORules).GetProperty("Expression"), XmlObjectBase.XmlElementType.Normal),
+        new ElementInfoSeqClsCol("Expression", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IORules).GetProperty("Expression"), XmlObjectBase.XmlElementType.Element),
         new ElementInfoSeqUntpdCol("AnyElement", "", typeof(IORules).GetProperty("AnyElement"))
       };
       ms_attributeInfo = new AttributeInfo[]

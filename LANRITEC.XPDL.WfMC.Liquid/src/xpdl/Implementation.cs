@@ -211,26 +211,26 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
       static Implementation()
       {
-          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.COMPOSITOR_CHOICE, 
-            XmlObjectBase.XmlElementType.NORMAL, "Implementation", 
+          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, 
+            XmlObjectBase.XmlElementType.Element, "Implementation", 
             "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
           ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[]
           {
               
               new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("No", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Implementation).GetProperty("No"),
-            XmlObjectBase.XmlElementType.NORMAL, typeof(No)),
+            XmlObjectBase.XmlElementType.Element, typeof(No)),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsCol("Tool", "http://www.wfmc.org/2002/XPDL1.0", typeof(Implementation).GetProperty("Tool"),
-            XmlObjectBase.XmlElementType.NORMAL),
+            XmlObjectBase.XmlElementType.Element),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Task", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Implementation).GetProperty("Task"),
-            XmlObjectBase.XmlElementType.NORMAL, typeof(Task)),
+            XmlObjectBase.XmlElementType.Element, typeof(Task)),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("SubFlow", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Implementation).GetProperty("SubFlow"),
-            XmlObjectBase.XmlElementType.NORMAL, typeof(SubFlow)),
+            XmlObjectBase.XmlElementType.Element, typeof(SubFlow)),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("Reference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Implementation).GetProperty("Reference"),
-            XmlObjectBase.XmlElementType.NORMAL, typeof(Reference))
+            XmlObjectBase.XmlElementType.Element, typeof(Reference))
           };
 
           ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[]

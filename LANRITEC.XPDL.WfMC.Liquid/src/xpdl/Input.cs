@@ -114,8 +114,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
       static Input()
       {
-          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.SEQUENCE, 
-            XmlObjectBase.XmlElementType.NORMAL, "Input", 
+          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, 
+            XmlObjectBase.XmlElementType.Element, "Input", 
             "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
           ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[]
           {
@@ -125,8 +125,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
           ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[]
           {
               new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("ArtifactId", "", typeof(Input).GetProperty("ArtifactId"),
-              LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.STRING_TYPE, null, 
-              WhitespaceUtils.WhitespaceRule.COLLAPSE,
+              LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, 
+              WhitespaceUtils.WhitespaceRule.Collapse,
               new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), 
               null),
 

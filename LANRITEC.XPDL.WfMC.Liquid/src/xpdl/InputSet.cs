@@ -106,13 +106,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
       static InputSet()
       {
-          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.SEQUENCE, 
-            XmlObjectBase.XmlElementType.NORMAL, "InputSet", 
+          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, 
+            XmlObjectBase.XmlElementType.Element, "InputSet", 
             "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
           ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[]
           {
               new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsCol("Input", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(InputSet).GetProperty("Input"),
-            XmlObjectBase.XmlElementType.NORMAL),
+            XmlObjectBase.XmlElementType.Element),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(InputSet).GetProperty("AnyElement"))
           };

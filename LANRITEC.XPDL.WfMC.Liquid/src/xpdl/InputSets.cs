@@ -106,13 +106,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
       static InputSets()
       {
-          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.SEQUENCE, 
-            XmlObjectBase.XmlElementType.NORMAL, "InputSets", 
+          ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, 
+            XmlObjectBase.XmlElementType.Element, "InputSets", 
             "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
           ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[]
           {
               new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsCol("InputSet", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(InputSets).GetProperty("InputSet"),
-            XmlObjectBase.XmlElementType.NORMAL),
+            XmlObjectBase.XmlElementType.Element),
 
               new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(InputSets).GetProperty("AnyElement"))
           };

@@ -508,18 +508,18 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     {
       // The Choice group type tells the runtime that the child elements are mutually exclusive,
       // which matches ClearChoice.
-      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Normal, "IntermediateEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "IntermediateEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
       // These entries are looked up by property name through reflection. Renaming a property makes
       // GetProperty return null here, which breaks reading and writing of that element.
       ms_elementInfo = new ElementInfo[]
       {
-        new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Normal, typeof(TriggerResultMessage)), 
-        new ElementInfoChoiceClsOpt("TriggerTimer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerTimer"), XmlObjectBase.XmlElementType.Normal, typeof(TriggerTimer)), 
-        new ElementInfoChoiceClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("ResultError"), XmlObjectBase.XmlElementType.Normal, typeof(ResultError)), 
-        new ElementInfoChoiceClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("ResultCompensation"), XmlObjectBase.XmlElementType.Normal, typeof(ResultCompensation)), 
-        new ElementInfoChoiceClsOpt("TriggerRule", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerRule"), XmlObjectBase.XmlElementType.Normal, typeof(TriggerRule)), 
-        new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Normal, typeof(TriggerResultLink)), 
-        new ElementInfoChoiceClsOpt("TriggerIntermediateMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerIntermediateMultiple"), XmlObjectBase.XmlElementType.Normal, typeof(TriggerIntermediateMultiple))
+        new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultMessage)), 
+        new ElementInfoChoiceClsOpt("TriggerTimer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerTimer"), XmlObjectBase.XmlElementType.Element, typeof(TriggerTimer)), 
+        new ElementInfoChoiceClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("ResultError"), XmlObjectBase.XmlElementType.Element, typeof(ResultError)), 
+        new ElementInfoChoiceClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("ResultCompensation"), XmlObjectBase.XmlElementType.Element, typeof(ResultCompensation)), 
+        new ElementInfoChoiceClsOpt("TriggerRule", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerRule"), XmlObjectBase.XmlElementType.Element, typeof(TriggerRule)), 
+        new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultLink)), 
+        new ElementInfoChoiceClsOpt("TriggerIntermediateMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("TriggerIntermediateMultiple"), XmlObjectBase.XmlElementType.Element, typeof(TriggerIntermediateMultiple))
       };
       // Trigger has no validity property and no default, so it is always written. Implementation
       // and Target are written only while their IsValid flags are true.
@@ -527,7 +527,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       {
         new AttributeInfoEnum("Trigger", "", typeof(IntermediateEvent).GetProperty("Trigger"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("IntermediateEvent_TriggerFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("IntermediateEvent_TriggerToString"), null),
         new AttributeInfoEnum("Implementation", "", typeof(IntermediateEvent).GetProperty("Implementation"), typeof(IntermediateEvent).GetProperty("IsValidImplementation"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("IntermediateEvent_ImplementationFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("IntermediateEvent_ImplementationToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse, "WebService")),
-        new AttributeInfoPrimitive("Target", "", typeof(IntermediateEvent).GetProperty("Target"), typeof(IntermediateEvent).GetProperty("IsValidTarget"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+        new AttributeInfoPrimitive("Target", "", typeof(IntermediateEvent).GetProperty("Target"), typeof(IntermediateEvent).GetProperty("IsValidTarget"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
         new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(IntermediateEvent).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
       };
     }

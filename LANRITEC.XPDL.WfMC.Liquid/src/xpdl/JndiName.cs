@@ -147,7 +147,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     {
       // The Text property passed here tells the runtime that this element's text content is read
       // and written through Text.
-      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Normal, "JndiName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(JndiName).GetProperty("Text"), true, false);
+      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "JndiName", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(JndiName).GetProperty("Text"), true, false);
       // The element has no child elements, only text and extra attributes, so the element table is
       // empty rather than null.
       ElementInfo[] el = new ElementInfo[0];

@@ -257,7 +257,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     /// </summary>
     static Join()
     {
-      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Normal, "Join", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+      ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "Join", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
       // The only child entry holds elements from other namespaces. Type and IncomingCondtion are
       // attributes.
       ms_elementInfo = new ElementInfo[]
@@ -269,7 +269,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       ms_attributeInfo = new AttributeInfo[]
       {
         new AttributeInfoEnum("Type", "", typeof(Join).GetProperty("Type"), typeof(Join).GetProperty("IsValidType"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Join_TypeAFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Join_TypeAToString"), null),
-        new AttributeInfoPrimitive("IncomingCondtion", "", typeof(Join).GetProperty("IncomingCondtion"), typeof(Join).GetProperty("IsValidIncomingCondtion"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+        new AttributeInfoPrimitive("IncomingCondtion", "", typeof(Join).GetProperty("IncomingCondtion"), typeof(Join).GetProperty("IsValidIncomingCondtion"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
         new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Join).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
       };
     }

@@ -109,7 +109,7 @@ public class MessageFlows : XmlCommonBase  {
 	static private ParentElementInfo ms_parentElementInfo = 
 		new ParentElementInfo(
 		XmlElementGroupType.Sequence,
-		XmlElementType.Standard,
+		XmlElementType.Element,
 		"MessageFlows",
 		"http://www.wfmc.org/2004/XPDL2.0alpha",
 		null,
@@ -268,7 +268,7 @@ public class MessageFlows_Group : XmlCommonBase  {
 			new ElementInfoSeqClsMnd("MessageFlow",
 										 "http://www.wfmc.org/2004/XPDL2.0alpha", 
 										 typeof(MessageFlows_Group).GetProperty("MessageFlow"), 
-										 XmlElementType.Standard ,
+										 XmlElementType.Element ,
 										 typeof(MessageFlow),
 										 false),
 			new ElementInfoSeqUntpdCol("AnyElement", 

@@ -248,7 +248,7 @@ public class MessageType : XmlCommonBase  {
 	static private ParentElementInfo ms_parentElementInfo = 
 		new ParentElementInfo(
 		XmlElementGroupType.Sequence,
-		XmlElementType.Standard,
+		XmlElementType.Element,
 		"MessageType",
 		"http://www.wfmc.org/2004/XPDL2.0alpha",
 		null,
@@ -610,12 +610,12 @@ public class MessageType_Group_Choice : XmlCommonBase  {
 			new ElementInfoChoiceClsOpt("ActualParameters", 
 										 "http://www.wfmc.org/2004/XPDL2.0alpha",
 										 typeof(MessageType_Group_Choice).GetProperty("ActualParameters"), 
-										 XmlElementType.Standard,
+										 XmlElementType.Element,
 										typeof(ActualParameters)),
 			new ElementInfoChoiceClsOpt("DataMappings", 
 										 "http://www.wfmc.org/2004/XPDL2.0alpha",
 										 typeof(MessageType_Group_Choice).GetProperty("DataMappings"), 
-										 XmlElementType.Standard,
+										 XmlElementType.Element,
 										typeof(DataMappings)),
 		};
 

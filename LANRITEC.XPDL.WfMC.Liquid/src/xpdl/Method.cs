@@ -51,7 +51,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static	Method() {  
 			// The Text property is found by its name as a string. Renaming it without updating
 			// this string gives a null property here.
-			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.UnGrouped, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Unknown, "Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Method).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.None, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, "Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Method).GetProperty("Text"), true, false);
 			// Empty because this element holds text and no child elements.
 			LiquidTechnologies.LtXmlLib5.ElementInfo[] einfo = {};
 			ms_elementInfo = einfo;

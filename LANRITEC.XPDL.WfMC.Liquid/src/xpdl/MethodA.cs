@@ -51,7 +51,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		static	MethodA() {  
 			// "Text", and "AnyAttributes" below, are looked up by reflection on MethodA. A rename
 			// that misses these strings leaves a null property.
-			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.UnGrouped, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Unknown, "Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(MethodA).GetProperty("Text"), true, false);
+			ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.None, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, "Method", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(MethodA).GetProperty("Text"), true, false);
 			LiquidTechnologies.LtXmlLib5.ElementInfo[] einfo = {};
 			ms_elementInfo = einfo;
 			LiquidTechnologies.LtXmlLib5.AttributeInfo[] ainfo = { new LiquidTechnologies.LtXmlLib5.AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(MethodA).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) }; ms_attributeInfo = ainfo; }

@@ -156,7 +156,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			// which keeps the value's whitespace as given.
 			ms_attributeInfo = new AttributeInfo[] {
 				// Attribute: RoleName
-				new AttributeInfoPrimitive("RoleName", "", (PropertyInfo) typeof(MyRole).GetProperty("RoleName"), Conversions.ConversionType.PrimitiveTypeString, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+				new AttributeInfoPrimitive("RoleName", "", (PropertyInfo) typeof(MyRole).GetProperty("RoleName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
 				// Attribute: Any,
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", (PropertyInfo) typeof(MyRole).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
 			};

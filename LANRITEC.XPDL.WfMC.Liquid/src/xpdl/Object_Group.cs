@@ -119,7 +119,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
     }
 
     // Provides reflection type information on the class itself
-    static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Sequence, 
+    static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Group, 
       "Object_Group", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
     /// <summary>
     /// Internal use only. Array that describes all the XmlElements of the class.

@@ -188,7 +188,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 									"PartnerLinkId",
 									"",
 									(System.Reflection.PropertyInfo) typeof(Partner).GetProperty("PartnerLinkId"),
-				 					LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.SString, 
+				 					LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, 
 				                    null,
 				                    LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse,
 									new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1

@@ -211,8 +211,8 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         {
             ms_parentElementInfo = new ParentElementInfo
                (
-                    XmlElementGroupType.NotAGroup // Element group type
-                    , XmlElementType.Normal                 // Element type
+                    XmlElementGroupType.None // Element group type
+                    , XmlElementType.Element                 // Element type
                     , "PartnerLink"                        // Name in the XML
                     , "http://www.wfmc.org/2004/XPDL2.0alpha"                        // Namespace of the XML element
                     , null                                  // PropertyInfo for 'parent', NULL if none
@@ -226,14 +226,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
                     ("MyRole"
                         , "http://www.wfmc.org/2004/XPDL2.0alpha"
                         , typeof(PartnerLink).GetProperty("MyRole")
-                        , XmlElementType.Normal
+                        , XmlElementType.Element
                         , typeof(MyRole)
                     ),
                 new ElementInfoSeqClsOpt
                     ("PartnerRole"
                         , "http://www.wfmc.org/2004/XPDL2.0alpha"
                         , typeof(PartnerLink).GetProperty("PartnerRole")
-                        , XmlElementType.Normal
+                        , XmlElementType.Element
                         , typeof(PartnerRole)
                     ),
                 new ElementInfoSeqUntpdCol

@@ -246,13 +246,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
 		static PartnerRole()
 		{
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.None, "PartnerRole", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "PartnerRole", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 			// The array order is the sequence order used for reading and writing: the mandatory
 			// EndPoint element first, then any foreign elements. Reordering changes the XML
 			// produced and accepted.
 			ms_elementInfo = new ElementInfo[] {
-				new ElementInfoSeqClsMnd("EndPoint", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(PartnerRole).GetProperty("EndPoint"), XmlObjectBase.XmlElementType.None, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.EndPoint), true), 
+				new ElementInfoSeqClsMnd("EndPoint", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(PartnerRole).GetProperty("EndPoint"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.EndPoint), true), 
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(PartnerRole).GetProperty("AnyElement"))
 				};
 
@@ -261,9 +261,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			// handled.
 			ms_attributeInfo = new AttributeInfo[]
 			{
-				new AttributeInfoPrimitive("RoleName", "", typeof(PartnerRole).GetProperty("RoleName"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
-				new AttributeInfoPrimitive("ServiceName", "", typeof(PartnerRole).GetProperty("ServiceName"), typeof(PartnerRole).GetProperty("IsValidServiceName"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
-				new AttributeInfoPrimitive("PortName", "", typeof(PartnerRole).GetProperty("PortName"), typeof(PartnerRole).GetProperty("IsValidPortName"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+				new AttributeInfoPrimitive("RoleName", "", typeof(PartnerRole).GetProperty("RoleName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+				new AttributeInfoPrimitive("ServiceName", "", typeof(PartnerRole).GetProperty("ServiceName"), typeof(PartnerRole).GetProperty("IsValidServiceName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+				new AttributeInfoPrimitive("PortName", "", typeof(PartnerRole).GetProperty("PortName"), typeof(PartnerRole).GetProperty("IsValidPortName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(PartnerRole).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) 
 
 			};

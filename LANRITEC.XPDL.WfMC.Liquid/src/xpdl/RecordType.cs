@@ -75,10 +75,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         {
             // Static metadata built once per type; the reader and writer use it to map XML onto
             // the properties below.
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,XmlElementType.Standard, "RecordType","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence,XmlElementType.Element, "RecordType","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
 
             ElementInfo[]	xelementInfo = {
-                    new ElementInfoSeqClsCol("Member","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RecordType).GetProperty("Member"), XmlElementType.Standard)
+                    new ElementInfoSeqClsCol("Member","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RecordType).GetProperty("Member"), XmlElementType.Element)
 ,
                     new ElementInfoSeqUntpdCol("AnyElement","", typeof(RecordType).GetProperty("AnyElement"))
 

@@ -175,18 +175,18 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         static RedefinableHeader()
         {
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.No_Group,XmlElementType.Standard, "RedefinableHeader","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None,XmlElementType.Element, "RedefinableHeader","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
 
             ElementInfo[]	xelementInfo = {
-                    new ElementInfoSeqClsOpt("Author","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Author"), XmlElementType.Standard, typeof(Author))
+                    new ElementInfoSeqClsOpt("Author","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Author"), XmlElementType.Element, typeof(Author))
 ,
-                    new ElementInfoSeqClsOpt("Version","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Version"), XmlElementType.Standard, typeof(Version))
+                    new ElementInfoSeqClsOpt("Version","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Version"), XmlElementType.Element, typeof(Version))
 ,
-                    new ElementInfoSeqClsOpt("Codepage","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Codepage"), XmlElementType.Standard, typeof(Codepage))
+                    new ElementInfoSeqClsOpt("Codepage","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Codepage"), XmlElementType.Element, typeof(Codepage))
 ,
-                    new ElementInfoSeqClsOpt("Countrykey","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Countrykey"), XmlElementType.Standard, typeof(Countrykey))
+                    new ElementInfoSeqClsOpt("Countrykey","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Countrykey"), XmlElementType.Element, typeof(Countrykey))
 ,
-                    new ElementInfoSeqClsOpt("Responsibles","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Responsibles"), XmlElementType.Standard, typeof(Responsibles))
+                    new ElementInfoSeqClsOpt("Responsibles","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(RedefinableHeader).GetProperty("Responsibles"), XmlElementType.Element, typeof(Responsibles))
 ,
                     new ElementInfoSeqUntpdCol("AnyElement","", typeof(RedefinableHeader).GetProperty("AnyElement"))
 

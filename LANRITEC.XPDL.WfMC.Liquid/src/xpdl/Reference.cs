@@ -81,7 +81,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         static Reference()
         {
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.No_Group,XmlElementType.Standard, "Reference","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None,XmlElementType.Element, "Reference","http://www.wfmc.org/2004/XPDL2.0alpha", null, true,false);
 
             ElementInfo[]	xelementInfo = {
                     new ElementInfoSeqUntpdCol("AnyElement","", typeof(Reference).GetProperty("AnyElement"))
@@ -89,7 +89,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			    };
             ms_elementInfo = xelementInfo;
             AttributeInfo[] xattributeInfo = { 
-                    new AttributeInfoPrimitive("ActivityId", "", typeof(Reference).GetProperty("ActivityId"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"", "","", "",-1), null)
+                    new AttributeInfoPrimitive("ActivityId", "", typeof(Reference).GetProperty("ActivityId"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"", "","", "",-1), null)
 ,
                     new AttributeInfoAny("Any","http://www.wfmc.org/2004/XPDL2.0alpha",typeof(Reference).GetProperty("AnyAttributes")
                       , true

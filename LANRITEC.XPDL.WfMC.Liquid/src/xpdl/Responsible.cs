@@ -66,7 +66,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         static Responsible()
         {
             // Naming the Text property here binds the element's text content to it.
-            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.No_Group,XmlElementType.Standard, "Responsible","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Responsible).GetProperty("Text"), true,false);
+            ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.None,XmlElementType.Element, "Responsible","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Responsible).GetProperty("Text"), true,false);
 
             // Empty on purpose: this element has no typed child elements.
             ElementInfo[]	xelementInfo = { };

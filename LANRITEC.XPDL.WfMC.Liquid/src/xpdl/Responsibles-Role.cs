@@ -10,7 +10,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected ResponsibleCol m_Responsible;
 		protected LiquidTechnologies.LtXmlLib5.ElementCol m_AnyElement;
 		protected LiquidTechnologies.LtXmlLib5.AttributeCol _anyAttributes;
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Normal, "Responsibles", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Responsibles", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		/// <summary>
 		/// Binder metadata for child elements, read in this order. Each entry reaches its property
 		/// by reflection using the name string, so renaming the Responsible or AnyElement property
@@ -18,7 +18,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] 
 		{
-			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsCol("Responsible", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Responsibles).GetProperty("Responsible"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal),
+			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsCol("Responsible", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Responsibles).GetProperty("Responsible"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element),
 			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(Responsibles).GetProperty("AnyElement"))
 		};
 		/// <summary>
@@ -115,7 +115,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected string m_ActivityId;
 		protected LiquidTechnologies.LtXmlLib5.ElementCol m_AnyElement;
 		protected LiquidTechnologies.LtXmlLib5.AttributeCol _anyAttributes;
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Normal, "ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] 
 		{
 			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(ResultCompensation).GetProperty("AnyElement"))
@@ -228,7 +228,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected string m_ErrorCode;
 		protected LiquidTechnologies.LtXmlLib5.ElementCol m_AnyElement;
 		protected LiquidTechnologies.LtXmlLib5.AttributeCol _anyAttributes;
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Normal, "ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] 
 		{
 			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(ResultError).GetProperty("AnyElement"))
@@ -311,17 +311,17 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected ResultError m_ResultError;
 		protected LiquidTechnologies.LtXmlLib5.ElementCol m_AnyElement;
 		protected LiquidTechnologies.LtXmlLib5.AttributeCol _anyAttributes;
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Normal, "ResultMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "ResultMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		/// <summary>
 		/// ClsOpt entries skip a child whose property is null when writing and leave it null when
 		/// it is missing on reading.
 		/// </summary>
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] 
 		{
-			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("TriggerResultMessage"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal, typeof(TriggerResultMessage)),
-			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("TriggerResultLink"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal, typeof(TriggerResultLink)),
-			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("ResultCompensation"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal, typeof(ResultCompensation)),
-			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("ResultError"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Normal, typeof(ResultError)),
+			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("TriggerResultMessage"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(TriggerResultMessage)),
+			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("TriggerResultLink"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(TriggerResultLink)),
+			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ResultCompensation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("ResultCompensation"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(ResultCompensation)),
+			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsOpt("ResultError", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ResultMultiple).GetProperty("ResultError"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(ResultError)),
 			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(ResultMultiple).GetProperty("AnyElement"))
 		};
 		private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[] 
@@ -420,7 +420,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected string m_Name;
 		protected LiquidTechnologies.LtXmlLib5.ElementCol m_AnyElement;
 		protected LiquidTechnologies.LtXmlLib5.AttributeCol _anyAttributes;
-		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Normal, "Role", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(XmlElementGroupType.None, XmlElementType.Element, "Role", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] 
 		{
 			new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(Role).GetProperty("AnyElement"))

@@ -34,11 +34,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       this.m_IsValidGatewayType = true;
       
       
-      this.m_Instantiate = LiquidTechnologies.LtXmlLib5.Conversions.booleanFromString("false",LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE);
+      this.m_Instantiate = LiquidTechnologies.LtXmlLib5.Conversions.booleanFromString("false",LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse);
       this.m_IsValidInstantiate = true;
     
       
-      this.m_MarkerVisible = LiquidTechnologies.LtXmlLib5.Conversions.booleanFromString("false",LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE);
+      this.m_MarkerVisible = LiquidTechnologies.LtXmlLib5.Conversions.booleanFromString("false",LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse);
       this.m_IsValidMarkerVisible = true;
     
       
@@ -219,7 +219,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       get { return ms_attributeInfo;}
     }
 
-    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.NONE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"Route", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.None, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, @"Route", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
     private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[1] 
     {
@@ -234,11 +234,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     /// </summary>
     private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[4] 
     {
-      new LiquidTechnologies.LtXmlLib5.AttributeInfoEnum("GatewayType", "" , typeof(Route).GetProperty("GatewayType"), typeof(Route).GetProperty("IsValidGatewayType"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Route_GatewayTypeFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Route_GatewayTypeToString"), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, "XOR")),
+      new LiquidTechnologies.LtXmlLib5.AttributeInfoEnum("GatewayType", "" , typeof(Route).GetProperty("GatewayType"), typeof(Route).GetProperty("IsValidGatewayType"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Route_GatewayTypeFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Route_GatewayTypeToString"), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, "XOR")),
      
-      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Instantiate", "" , typeof(Route).GetProperty("Instantiate"), typeof(Route).GetProperty("IsValidInstantiate"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.CONV_BOOL, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, "false")),
+      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Instantiate", "" , typeof(Route).GetProperty("Instantiate"), typeof(Route).GetProperty("IsValidInstantiate"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_boolean, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, "false")),
 
-      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("MarkerVisible", "" , typeof(Route).GetProperty("MarkerVisible"), typeof(Route).GetProperty("IsValidMarkerVisible"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.CONV_BOOL, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, "false")),
+      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("MarkerVisible", "" , typeof(Route).GetProperty("MarkerVisible"), typeof(Route).GetProperty("IsValidMarkerVisible"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_boolean, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), LiquidTechnologies.LtXmlLib5.WhitespaceUtils.ApplyRule(LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, "false")),
 
       new LiquidTechnologies.LtXmlLib5.AttributeInfoAny("Any", @"http://www.wfmc.org/2004/XPDL2.0alpha" , typeof(Route).GetProperty("AnyAttributes"), true, @"##other", @"http://www.wfmc.org/2004/XPDL2.0alpha", null)
     };

@@ -186,14 +186,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       get { return ms_attributeInfo;}
     }
 
-    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.SEQUENCE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"Rule", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, @"Rule", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
     /// <summary>
     /// Expression is the mandatory first child and the extension elements come after it.
     /// </summary>
     private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[2] 
     {
-        new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsMnd(@"Expression", @"http://www.wfmc.org/2004/XPDL2.0alpha" , typeof(Rule).GetProperty("Expression"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, typeof(ExpressionType), false ),
+        new LiquidTechnologies.LtXmlLib5.ElementInfoSeqClsMnd(@"Expression", @"http://www.wfmc.org/2004/XPDL2.0alpha" , typeof(Rule).GetProperty("Expression"), LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, typeof(ExpressionType), false ),
 
         new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol(@"AnyElement", @"" ,  typeof(Rule).GetProperty("AnyElement"))
 
@@ -202,9 +202,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     
     private static LiquidTechnologies.LtXmlLib5.AttributeInfo[] ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[3] 
     {
-      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Id", "" , typeof(Rule).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.CONV_STRING, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.COLLAPSE, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Id", "" , typeof(Rule).GetProperty("Id"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Collapse, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
 
-      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Name", "" , typeof(Rule).GetProperty("Name"), typeof(Rule).GetProperty("IsValidName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.CONV_STRING, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.PRESERVE, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+      new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("Name", "" , typeof(Rule).GetProperty("Name"), typeof(Rule).GetProperty("IsValidName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
 
       new LiquidTechnologies.LtXmlLib5.AttributeInfoAny("Any", @"http://www.wfmc.org/2004/XPDL2.0alpha" , typeof(Rule).GetProperty("AnyAttributes"), true, @"##other", @"http://www.wfmc.org/2004/XPDL2.0alpha", null)
     };

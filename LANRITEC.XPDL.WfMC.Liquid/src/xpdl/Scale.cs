@@ -93,7 +93,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
     /// The Text property is registered as the element's text content, so it is read and written as
     /// the element body.
     /// </summary>
-    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.NONE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"Scale", @"http://www.wfmc.org/2004/XPDL2.0alpha",typeof(Scale).GetProperty("Text"), true, false);
+    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.None, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, @"Scale", @"http://www.wfmc.org/2004/XPDL2.0alpha",typeof(Scale).GetProperty("Text"), true, false);
 
     private static LiquidTechnologies.LtXmlLib5.ElementInfo[] ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[0] 
     {

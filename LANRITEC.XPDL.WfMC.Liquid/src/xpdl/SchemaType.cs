@@ -103,7 +103,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
       get { return ms_attributeInfo;}
     }
 
-    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.NONE, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.XMLELETYPE_ELEMENT, @"SchemaType", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+    private static LiquidTechnologies.LtXmlLib5.ParentElementInfo ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.None, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, @"SchemaType", @"http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
     /// <summary>
     /// The single entry takes any number of child elements from other namespaces.

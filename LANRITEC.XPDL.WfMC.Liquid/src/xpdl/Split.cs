@@ -36,11 +36,11 @@ using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 		{
 			// Sequence group with class type: children are written in the order of the element
 			// table below.
-			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Class, "Split", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Sequence, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, "Split", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 			ElementInfo[] ai = new ElementInfo[2];
 			// The order of this table is the order children are read and written; TransitionRefs
 			// must stay before the wildcard elements.
-			ai[0] =  new ElementInfoSeqClsOpt("TransitionRefs", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Split).GetProperty("TransitionRefs"), XmlObjectBase.XmlElementType.Class, typeof(TransitionRefs));
+			ai[0] =  new ElementInfoSeqClsOpt("TransitionRefs", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Split).GetProperty("TransitionRefs"), XmlObjectBase.XmlElementType.Element, typeof(TransitionRefs));
 			// Collects elements from other namespaces that have no typed property.
 			ai[1] =  new ElementInfoSeqUntpdCol("AnyElement", "", typeof(Split).GetProperty("AnyElement"));
 			ms_elementInfo = ai;
@@ -48,7 +48,7 @@ using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 			// Type carries a validity flag, so an unset Type is left out on write rather than
 			// written as its default.
 			d[0] = new AttributeInfoEnum("Type", "", typeof(Split).GetProperty("Type"), typeof(Split).GetProperty("IsValidType"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Split_TypeFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations).GetMethod("Split_TypeToString"), null);
-			d[1] = new AttributeInfoPrimitive("OutgoingCondition", "", typeof(Split).GetProperty("OutgoingCondition"), typeof(Split).GetProperty("IsValidOutgoingCondition"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null);
+			d[1] = new AttributeInfoPrimitive("OutgoingCondition", "", typeof(Split).GetProperty("OutgoingCondition"), typeof(Split).GetProperty("IsValidOutgoingCondition"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null);
 			// Accepts attributes from any namespace other than the target namespace and keeps them
 			// in AnyAttributes.
 			d[2] = new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Split).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null);

@@ -40,13 +40,13 @@ using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 		{
 			// Choice group: at most one trigger child is expected, and the ClearChoice calls in
 			// the setters enforce that.
-			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Class, "StartEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Element, "StartEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 			ElementInfo[] ai = new ElementInfo[5];
-			ai[0] =  new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Class, typeof(TriggerResultMessage));
-			ai[1] =  new ElementInfoChoiceClsOpt("TriggerTimer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerTimer"), XmlObjectBase.XmlElementType.Class, typeof(TriggerTimer));
-			ai[2] =  new ElementInfoChoiceClsOpt("TriggerRule", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerRule"), XmlObjectBase.XmlElementType.Class, typeof(TriggerRule));
-			ai[3] =  new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Class, typeof(TriggerResultLink));
-			ai[4] =  new ElementInfoChoiceClsOpt("TriggerMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerMultiple"), XmlObjectBase.XmlElementType.Class, typeof(TriggerMultiple));
+			ai[0] =  new ElementInfoChoiceClsOpt("TriggerResultMessage", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerResultMessage"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultMessage));
+			ai[1] =  new ElementInfoChoiceClsOpt("TriggerTimer", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerTimer"), XmlObjectBase.XmlElementType.Element, typeof(TriggerTimer));
+			ai[2] =  new ElementInfoChoiceClsOpt("TriggerRule", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerRule"), XmlObjectBase.XmlElementType.Element, typeof(TriggerRule));
+			ai[3] =  new ElementInfoChoiceClsOpt("TriggerResultLink", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerResultLink"), XmlObjectBase.XmlElementType.Element, typeof(TriggerResultLink));
+			ai[4] =  new ElementInfoChoiceClsOpt("TriggerMultiple", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(StartEvent).GetProperty("TriggerMultiple"), XmlObjectBase.XmlElementType.Element, typeof(TriggerMultiple));
 			ms_elementInfo = ai;
 			AttributeInfo[] d = new AttributeInfo[3];
 			// Trigger has no validity flag, so it is always present and defaults to None.

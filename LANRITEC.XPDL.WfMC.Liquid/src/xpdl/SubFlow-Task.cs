@@ -37,10 +37,10 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// These static tables drive reading and writing by reflection over the public property
 		/// names. Renaming a property without changing its string here breaks serialization.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Normal, "SubFlow", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Sequence, XmlElementType.Element, "SubFlow", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[]
 		{
-			new ElementInfoSeqClsOpt("SubFlow_Choice", "", typeof(SubFlow).GetProperty("SubFlow_Choice"), XmlElementType.Embedded, typeof(SubFlow_Choice)),
+			new ElementInfoSeqClsOpt("SubFlow_Choice", "", typeof(SubFlow).GetProperty("SubFlow_Choice"), XmlElementType.PseudoElement, typeof(SubFlow_Choice)),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(SubFlow).GetProperty("AnyElement"))
 		};
 		/// <summary>
@@ -50,13 +50,13 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[]
 		{
-			new AttributeInfoPrimitive("Id", "", typeof(SubFlow).GetProperty("Id"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrPreserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoPrimitive("Name", "", typeof(SubFlow).GetProperty("Name"), typeof(SubFlow).GetProperty("IsValidName"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrPreserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoEnum("Execution", "", typeof(SubFlow).GetProperty("Execution"), typeof(SubFlow).GetProperty("IsValidExecution"), typeof( LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ).GetMethod("SubFlow_ExecutionAFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ).GetMethod("SubFlow_ExecutionAToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.wrCollapse, "SYNCHR")),
-			new AttributeInfoPrimitive("PackageRef", "", typeof(SubFlow).GetProperty("PackageRef"), typeof(SubFlow).GetProperty("IsValidPackageRef"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoPrimitive("InstanceDataField", "", typeof(SubFlow).GetProperty("InstanceDataField"), typeof(SubFlow).GetProperty("IsValidInstanceDataField"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrPreserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoPrimitive("StartActivitySetId", "", typeof(SubFlow).GetProperty("StartActivitySetId"), typeof(SubFlow).GetProperty("IsValidStartActivitySetId"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
-			new AttributeInfoPrimitive("StartActivityId", "", typeof(SubFlow).GetProperty("StartActivityId"), typeof(SubFlow).GetProperty("IsValidStartActivityId"), Conversions.ConversionType.cfString, null, WhitespaceUtils.WhitespaceRule.wrCollapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive("Id", "", typeof(SubFlow).GetProperty("Id"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive("Name", "", typeof(SubFlow).GetProperty("Name"), typeof(SubFlow).GetProperty("IsValidName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoEnum("Execution", "", typeof(SubFlow).GetProperty("Execution"), typeof(SubFlow).GetProperty("IsValidExecution"), typeof( LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ).GetMethod("SubFlow_ExecutionAFromString"), typeof(LANRITEC.XPDL.WfMC.Liquid.XPDL2.Enumerations ).GetMethod("SubFlow_ExecutionAToString"), WhitespaceUtils.ApplyRule(WhitespaceUtils.WhitespaceRule.Collapse, "SYNCHR")),
+			new AttributeInfoPrimitive("PackageRef", "", typeof(SubFlow).GetProperty("PackageRef"), typeof(SubFlow).GetProperty("IsValidPackageRef"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive("InstanceDataField", "", typeof(SubFlow).GetProperty("InstanceDataField"), typeof(SubFlow).GetProperty("IsValidInstanceDataField"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive("StartActivitySetId", "", typeof(SubFlow).GetProperty("StartActivitySetId"), typeof(SubFlow).GetProperty("IsValidStartActivitySetId"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+			new AttributeInfoPrimitive("StartActivityId", "", typeof(SubFlow).GetProperty("StartActivityId"), typeof(SubFlow).GetProperty("IsValidStartActivityId"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 			new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(SubFlow).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
 		};
 		// Methods
@@ -376,17 +376,17 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// The group type is Choice, so on read and write the library takes exactly one of the
 		/// listed task elements.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Normal, "Task", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlElementGroupType.Choice, XmlElementType.Element, "Task", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[]
 		{
-			new ElementInfoChoiceClsOpt("TaskService", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskService"), XmlElementType.Normal, typeof(TaskService)),
-			new ElementInfoChoiceClsOpt("TaskReceive", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskReceive"), XmlElementType.Normal, typeof(TaskReceive)),
-			new ElementInfoChoiceClsOpt("TaskManual", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskManual"), XmlElementType.Normal, typeof(TaskManual)),
-			new ElementInfoChoiceClsOpt("TaskReference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskReference"), XmlElementType.Normal, typeof(TaskReference)),
-			new ElementInfoChoiceClsOpt("TaskScript", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskScript"), XmlElementType.Normal, typeof(TaskScript)),
-			new ElementInfoChoiceClsOpt("TaskSend", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskSend"), XmlElementType.Normal, typeof(TaskSend)),
-			new ElementInfoChoiceClsOpt("TaskUser", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskUser"), XmlElementType.Normal, typeof(TaskUser)),
-			new ElementInfoChoiceClsOpt("TaskApplication", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskApplication"), XmlElementType.Normal, typeof(TaskApplication))
+			new ElementInfoChoiceClsOpt("TaskService", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskService"), XmlElementType.Element, typeof(TaskService)),
+			new ElementInfoChoiceClsOpt("TaskReceive", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskReceive"), XmlElementType.Element, typeof(TaskReceive)),
+			new ElementInfoChoiceClsOpt("TaskManual", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskManual"), XmlElementType.Element, typeof(TaskManual)),
+			new ElementInfoChoiceClsOpt("TaskReference", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskReference"), XmlElementType.Element, typeof(TaskReference)),
+			new ElementInfoChoiceClsOpt("TaskScript", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskScript"), XmlElementType.Element, typeof(TaskScript)),
+			new ElementInfoChoiceClsOpt("TaskSend", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskSend"), XmlElementType.Element, typeof(TaskSend)),
+			new ElementInfoChoiceClsOpt("TaskUser", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskUser"), XmlElementType.Element, typeof(TaskUser)),
+			new ElementInfoChoiceClsOpt("TaskApplication", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(Task).GetProperty("TaskApplication"), XmlElementType.Element, typeof(TaskApplication))
 		};
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[]
 		{

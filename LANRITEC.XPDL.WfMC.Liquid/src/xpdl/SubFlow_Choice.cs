@@ -26,10 +26,10 @@ using LANRITEC.XPDL.WfMC.Liquid.XPDL2;
 		{
 			// ClassNoTag: this class writes no element of its own; its children go straight into
 			// the enclosing element.
-			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.ClassNoTag, "SubFlow_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+			ms_parentElementInfo = new ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.PseudoElement, "SubFlow_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 			ElementInfo[] ai = new ElementInfo[2];
-			ai[0] =  new ElementInfoChoiceClsOpt("ActualParameters", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(SubFlow_Choice).GetProperty("ActualParameters"), XmlObjectBase.XmlElementType.Class, typeof(ActualParameters));
-			ai[1] =  new ElementInfoChoiceClsOpt("DataMappings", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(SubFlow_Choice).GetProperty("DataMappings"), XmlObjectBase.XmlElementType.Class, typeof(DataMappings));
+			ai[0] =  new ElementInfoChoiceClsOpt("ActualParameters", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(SubFlow_Choice).GetProperty("ActualParameters"), XmlObjectBase.XmlElementType.Element, typeof(ActualParameters));
+			ai[1] =  new ElementInfoChoiceClsOpt("DataMappings", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(SubFlow_Choice).GetProperty("DataMappings"), XmlObjectBase.XmlElementType.Element, typeof(DataMappings));
 			ms_elementInfo = ai;
 			// This choice has no attributes, so the table is empty.
 			AttributeInfo[] d = new AttributeInfo[0];

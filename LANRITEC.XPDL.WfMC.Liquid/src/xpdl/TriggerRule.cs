@@ -132,7 +132,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
             ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] {
             new LiquidTechnologies.LtXmlLib5.ElementInfoSeqUntpdCol("AnyElement", "", typeof(TriggerRule).GetProperty("AnyElement"))};
             ms_attributeInfo = new LiquidTechnologies.LtXmlLib5.AttributeInfo[] {
-            new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("RuleName", "", typeof(TriggerRule).GetProperty("RuleName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.preserve, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
+            new LiquidTechnologies.LtXmlLib5.AttributeInfoPrimitive("RuleName", "", typeof(TriggerRule).GetProperty("RuleName"), LiquidTechnologies.LtXmlLib5.Conversions.ConversionType.type_string, null, LiquidTechnologies.LtXmlLib5.WhitespaceUtils.WhitespaceRule.Preserve, new LiquidTechnologies.LtXmlLib5.PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null), 
             new LiquidTechnologies.LtXmlLib5.AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TriggerRule).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)};
         }
 

@@ -24,7 +24,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected ElementCol m_AnyElement;
 		protected AttributeCol _anyAttributes;
 
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.None, "TypeDeclaration", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "TypeDeclaration", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 
 		/// <summary>
 		/// This table lists elements in the order they are read and written: the choice, then
@@ -33,16 +33,16 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = 
 		{
-			new ElementInfoSeqClsMnd("TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlObjectBase.XmlElementType.Cls, typeof(TypeDeclaration_Choice), false),
-			new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("Description"), XmlObjectBase.XmlElementType.None, typeof(Description)),
-			new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.None, typeof(ExtendedAttributes)),
+			new ElementInfoSeqClsMnd("TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlObjectBase.XmlElementType.Element, typeof(TypeDeclaration_Choice), false),
+			new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("Description"), XmlObjectBase.XmlElementType.Element, typeof(Description)),
+			new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes)),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(TypeDeclaration).GetProperty("AnyElement")),
 		};
 
 		private static AttributeInfo[] ms_attributeInfo = 
 		{
-			new AttributeInfoPrimitive("Id", "", typeof(TypeDeclaration).GetProperty("Id"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
-			new AttributeInfoPrimitive("Name", "", typeof(TypeDeclaration).GetProperty("Name"), typeof(TypeDeclaration).GetProperty("IsValidName"), Conversions.ConversionType.String, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+			new AttributeInfoPrimitive("Id", "", typeof(TypeDeclaration).GetProperty("Id"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
+			new AttributeInfoPrimitive("Name", "", typeof(TypeDeclaration).GetProperty("Name"), typeof(TypeDeclaration).GetProperty("IsValidName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1), null),
 			new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null),
 		};
 
@@ -390,11 +390,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected ElementCol m_AnyElement;
 		protected AttributeCol _anyAttributes;
 
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.None, "TypeDeclarations", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "TypeDeclarations", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 		private static ElementInfo[] ms_elementInfo = 
 		{
-			new ElementInfoSeqClsCol("TypeDeclaration", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclarations).GetProperty("TypeDeclaration"), XmlObjectBase.XmlElementType.None),
+			new ElementInfoSeqClsCol("TypeDeclaration", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclarations).GetProperty("TypeDeclaration"), XmlObjectBase.XmlElementType.Element),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(TypeDeclarations).GetProperty("AnyElement")),
 		};
 
@@ -520,11 +520,11 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		protected ElementCol m_AnyElement;
 		protected AttributeCol _anyAttributes;
 
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.None, "UnionType", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "UnionType", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 
 		private static ElementInfo[] ms_elementInfo = 
 		{
-			new ElementInfoSeqClsCol("Member", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(UnionType).GetProperty("Member"), XmlObjectBase.XmlElementType.None),
+			new ElementInfoSeqClsCol("Member", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(UnionType).GetProperty("Member"), XmlObjectBase.XmlElementType.Element),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(UnionType).GetProperty("AnyElement")),
 		};
 
@@ -653,7 +653,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// written as the body of the element, not as an attribute or a child element. Its text is
 		/// stored as given, with no date parsing or whitespace handling.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.None, "ValidFrom", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ValidFrom).GetProperty("Text"), true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "ValidFrom", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ValidFrom).GetProperty("Text"), true, false);
 
 		/// <summary>
 		/// The table is empty because this element has text content and no child elements.
@@ -776,7 +776,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// Like ValidFrom, the value is held as raw element text bound to Text, and it is never
 		/// checked as a date.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.None, "ValidTo", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ValidTo).GetProperty("Text"), true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.None, XmlObjectBase.XmlElementType.Element, "ValidTo", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(ValidTo).GetProperty("Text"), true, false);
 
 		private static ElementInfo[] ms_elementInfo = 
 		{

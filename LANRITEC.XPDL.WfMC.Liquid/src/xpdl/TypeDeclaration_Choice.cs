@@ -275,7 +275,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /// find them.
         /// </summary>
         static TypeDeclaration_Choice() {
-            ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.Pseudo, "TypeDeclaration_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+            ms_parentElementInfo = new LiquidTechnologies.LtXmlLib5.ParentElementInfo(LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementGroupType.Choice, LiquidTechnologies.LtXmlLib5.XmlObjectBase.XmlElementType.PseudoElement, "TypeDeclaration_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
             ms_elementInfo = new LiquidTechnologies.LtXmlLib5.ElementInfo[] {
             new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("BasicType", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration_Choice).GetProperty("BasicType"), XmlObjectBase.XmlElementType.Element, typeof(BasicType)), 
             new LiquidTechnologies.LtXmlLib5.ElementInfoChoiceClsOpt("DeclaredType", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration_Choice).GetProperty("DeclaredType"), XmlObjectBase.XmlElementType.Element, typeof(DeclaredType)), 

@@ -112,7 +112,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /// </summary>
         private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
 							XmlElementGroupType.None, 
-							XmlElementType.None, 
+							XmlElementType.Element, 
 							"Vendor", 
 							"http://www.wfmc.org/2004/XPDL2.0alpha", 
 							typeof(Vendor).GetProperty("Text"),		// Text Element

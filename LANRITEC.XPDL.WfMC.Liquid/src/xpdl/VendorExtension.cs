@@ -185,7 +185,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
 							XmlElementGroupType.None, 
-							XmlElementType.None, 
+							XmlElementType.Element, 
 							"VendorExtension", 
 							"http://www.wfmc.org/2004/XPDL2.0alpha", 
 							null,												// No Text Element
@@ -207,7 +207,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 																  "ToolId",
 																  "",
 																  typeof(VendorExtension).GetProperty("ToolId"),
-																  Conversions.ConversionType.toString,
+																  Conversions.ConversionType.type_string,
 																  null, 
 																  WhitespaceUtils.WhitespaceRule.Preserve,
 																  new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1),
@@ -216,7 +216,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 																  "schemaLocation",
 																  "",
 																  typeof(VendorExtension).GetProperty("SchemaLocation"),
-																  Conversions.ConversionType.toString,
+																  Conversions.ConversionType.type_string,
 																  null, 
 																  WhitespaceUtils.WhitespaceRule.Collapse,
 																  new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1),
@@ -226,7 +226,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 																  "",
 																  typeof(VendorExtension).GetProperty("ExtensionDescription"),
 																  typeof(VendorExtension).GetProperty("IsValidExtensionDescription"), 
-																  Conversions.ConversionType.toString,
+																  Conversions.ConversionType.type_string,
 																  null, 
 																  WhitespaceUtils.WhitespaceRule.Collapse,
 																  new PrimitiveRestrictions("", -1, -1, "", "", "", "", -1),

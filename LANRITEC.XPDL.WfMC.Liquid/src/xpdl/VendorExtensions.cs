@@ -121,7 +121,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 
         private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
 							XmlElementGroupType.None, 
-							XmlElementType.None, 
+							XmlElementType.Element, 
 							"VendorExtensions", 
 							"http://www.wfmc.org/2004/XPDL2.0alpha", 
 							null,												// No Text Element
@@ -136,7 +136,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 															"VendorExtension",
 															"http://www.wfmc.org/2004/XPDL2.0alpha",
 															typeof(VendorExtensions).GetProperty("VendorExtension"),
-															XmlElementType.None),
+															XmlElementType.Element),
 														new ElementInfoSeqUntpdCol(
 															"AnyElement",
 															"",

@@ -108,7 +108,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
         /// </summary>
         private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(
 							XmlElementGroupType.None, 
-							XmlElementType.None, 
+							XmlElementType.Element, 
 							"Version", 
 							"http://www.wfmc.org/2004/XPDL2.0alpha", 
 							typeof(Version).GetProperty("Text"),		// Text Element

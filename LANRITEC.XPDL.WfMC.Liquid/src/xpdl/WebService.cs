@@ -183,14 +183,14 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 		// meta-data for this object.
 		static WebService() {
 			// Set meta data about this class
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Cls, "WebService", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "WebService", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 			// The entries follow the order of the Sequence group: operation, then fault catches,
 			// then extension elements.
 			ms_elementInfo = new ElementInfo[] { 
 				// Sequence/Class/Required
-				new ElementInfoSeqClsMnd("WebServiceOperation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebService).GetProperty("WebServiceOperation"), XmlObjectBase.XmlElementType.Cls, typeof(WebServiceOperation), true),
+				new ElementInfoSeqClsMnd("WebServiceOperation", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebService).GetProperty("WebServiceOperation"), XmlObjectBase.XmlElementType.Element, typeof(WebServiceOperation), true),
 				// Sequence/Class/Collection
-				new ElementInfoSeqClsCol("WebServiceFaultCatch","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebService).GetProperty("WebServiceFaultCatch"), XmlObjectBase.XmlElementType.Cls),
+				new ElementInfoSeqClsCol("WebServiceFaultCatch","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebService).GetProperty("WebServiceFaultCatch"), XmlObjectBase.XmlElementType.Element),
 				// Sequence/Untyped/Collection
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(WebService).GetProperty("AnyElement"))
 				};
@@ -198,9 +198,9 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 			// InputMsgName has none, so it carries only its string, empty by default.
 			ms_attributeInfo = new AttributeInfo[] { 
 				// Primitive/Optional
-				new AttributeInfoPrimitive("InputMsgName", "", typeof(WebService).GetProperty("InputMsgName"), Conversions.ConversionType.StringDatatype, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("InputMsgName", "", typeof(WebService).GetProperty("InputMsgName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				// Primitive/Optional
-				new AttributeInfoPrimitive("OutputMsgName", "", typeof(WebService).GetProperty("OutputMsgName"), typeof(WebService).GetProperty("IsValidOutputMsgName"), Conversions.ConversionType.StringDatatype, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("OutputMsgName", "", typeof(WebService).GetProperty("OutputMsgName"), typeof(WebService).GetProperty("IsValidOutputMsgName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				// Any
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebService).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
 				};
@@ -378,20 +378,20 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 		// meta-data for this object.
 		static WebServiceFaultCatch() {
 			// Set meta data about this class
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Cls, "WebServiceFaultCatch", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "WebServiceFaultCatch", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 			// The choice is described as a Choice type with an empty namespace rather than as a
 			// named class element of its own.
 			ms_elementInfo = new ElementInfo[] { 
 				// Sequence/Class/Optional
-				new ElementInfoSeqClsOpt("Message","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch).GetProperty("Message"), XmlObjectBase.XmlElementType.Cls, typeof(MessageType)),
+				new ElementInfoSeqClsOpt("Message","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch).GetProperty("Message"), XmlObjectBase.XmlElementType.Element, typeof(MessageType)),
 				// Sequence/Class/Required
-				new ElementInfoSeqClsMnd("WebServiceFaultCatch_Choice", "", typeof(WebServiceFaultCatch).GetProperty("WebServiceFaultCatch_Choice"), XmlObjectBase.XmlElementType.Choice, typeof(WebServiceFaultCatch_Choice), false),
+				new ElementInfoSeqClsMnd("WebServiceFaultCatch_Choice", "", typeof(WebServiceFaultCatch).GetProperty("WebServiceFaultCatch_Choice"), XmlObjectBase.XmlElementType.Group, typeof(WebServiceFaultCatch_Choice), false),
 				// Sequence/Untyped/Collection
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(WebServiceFaultCatch).GetProperty("AnyElement"))
 				};
 			ms_attributeInfo = new AttributeInfo[] { 
 				// Primitive/Optional
-				new AttributeInfoPrimitive("FaultName", "", typeof(WebServiceFaultCatch).GetProperty("FaultName"), typeof(WebServiceFaultCatch).GetProperty("IsValidFaultName"), Conversions.ConversionType.StringDatatype, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("FaultName", "", typeof(WebServiceFaultCatch).GetProperty("FaultName"), typeof(WebServiceFaultCatch).GetProperty("IsValidFaultName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Collapse, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				// Any
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
 				};
@@ -534,12 +534,12 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 		// meta-data for this object.
 		static WebServiceFaultCatch_Choice() {
 			// Set meta data about this class
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Choice, "WebServiceFaultCatch_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Group, "WebServiceFaultCatch_Choice", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 			ms_elementInfo = new ElementInfo[] { 
 				// Choice/Class/Optional
-				new ElementInfoChoiceClsOpt("BlockActivity","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch_Choice).GetProperty("BlockActivity"), XmlObjectBase.XmlElementType.Cls, typeof(BlockActivity)),
+				new ElementInfoChoiceClsOpt("BlockActivity","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch_Choice).GetProperty("BlockActivity"), XmlObjectBase.XmlElementType.Element, typeof(BlockActivity)),
 				// Choice/Class/Optional
-				new ElementInfoChoiceClsOpt("TransitionRef","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch_Choice).GetProperty("TransitionRef"), XmlObjectBase.XmlElementType.Cls, typeof(TransitionRef))
+				new ElementInfoChoiceClsOpt("TransitionRef","http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceFaultCatch_Choice).GetProperty("TransitionRef"), XmlObjectBase.XmlElementType.Element, typeof(TransitionRef))
 				};
 			// The choice carries no attributes, so an empty array is given.
 			AttributeInfo[] ms_attributeInfo2 = new AttributeInfo[] { 
@@ -772,16 +772,16 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
 		// meta-data for this object.
 		static WebServiceOperation() {
 			// Set meta data about this class
-			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Cls, "WebServiceOperation", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
+			ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Sequence, XmlObjectBase.XmlElementType.Element, "WebServiceOperation", "http://www.wfmc.org/2004/XPDL2.0alpha", null, false, false);
 			ms_elementInfo = new ElementInfo[] { 
 				// Sequence/Class/Required
-				new ElementInfoSeqClsMnd("WebServiceOperation_Choice", "", typeof(WebServiceOperation).GetProperty("WebServiceOperation_Choice"), XmlObjectBase.XmlElementType.Choice, typeof(WebServiceOperation_Choice), false),
+				new ElementInfoSeqClsMnd("WebServiceOperation_Choice", "", typeof(WebServiceOperation).GetProperty("WebServiceOperation_Choice"), XmlObjectBase.XmlElementType.Group, typeof(WebServiceOperation_Choice), false),
 				// Sequence/Untyped/Collection
 				new ElementInfoSeqUntpdCol("AnyElement", "", typeof(WebServiceOperation).GetProperty("AnyElement"))
 				};
 			ms_attributeInfo = new AttributeInfo[] { 
 				// Primitive/Optional
-				new AttributeInfoPrimitive("OperationName", "", typeof(WebServiceOperation).GetProperty("OperationName"), Conversions.ConversionType.StringDatatype, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
+				new AttributeInfoPrimitive("OperationName", "", typeof(WebServiceOperation).GetProperty("OperationName"), Conversions.ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1), null),
 				// Any
 				new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(WebServiceOperation).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null)
 				};

@@ -132,7 +132,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 			// is read from and written to the element body.
 			ms_parentElementInfo = new ParentElementInfo(
 				XmlElementGroupType.Sequence,
-				XmlElementType.XmlElement,
+				XmlElementType.Element,
 				"Class",
 				"http://www.wfmc.org/2004/XPDL2.0alpha",
 				 typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl.class_).GetProperty("Text"),

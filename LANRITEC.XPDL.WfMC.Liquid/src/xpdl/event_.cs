@@ -94,12 +94,12 @@ public LANRITEC.XPDL.WfMC.Liquid.xpdl .EndEvent  EndEvent
 		/// XChoice makes the serializer treat the three child elements as mutually exclusive
 		/// options rather than a sequence.
 		/// </summary>
-		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.XChoice, XmlObjectBase.XmlElementType.COMPLEX, "Event", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
+		private static ParentElementInfo ms_parentElementInfo = new ParentElementInfo(XmlObjectBase.XmlElementGroupType.Choice, XmlObjectBase.XmlElementType.Element, "Event", "http://www.wfmc.org/2004/XPDL2.0alpha", null, true, false);
 		
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] 
-		{ new ElementInfoChoiceClsOpt("StartEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("StartEvent"), XmlObjectBase.XmlElementType.COMPLEX, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .StartEvent)),
-	new ElementInfoChoiceClsOpt("IntermediateEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("IntermediateEvent"), XmlObjectBase.XmlElementType.COMPLEX, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .IntermediateEvent)),
-	new ElementInfoChoiceClsOpt("EndEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("EndEvent"), XmlObjectBase.XmlElementType.COMPLEX, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .EndEvent)) };
+		{ new ElementInfoChoiceClsOpt("StartEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("StartEvent"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .StartEvent)),
+	new ElementInfoChoiceClsOpt("IntermediateEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("IntermediateEvent"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .IntermediateEvent)),
+	new ElementInfoChoiceClsOpt("EndEvent", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("EndEvent"), XmlObjectBase.XmlElementType.Element, typeof(LANRITEC.XPDL.WfMC.Liquid.xpdl .EndEvent)) };
 		
 		private static AttributeInfo[] ms_attributeInfo = new AttributeInfo[] 
 		{ new AttributeInfoAny("Any", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(event_).GetProperty("AnyAttributes"), true, "##other", "http://www.wfmc.org/2004/XPDL2.0alpha", null) };

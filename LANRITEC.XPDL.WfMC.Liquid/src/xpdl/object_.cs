@@ -167,7 +167,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl {
     /// written inline inside Object.
     /// </summary>
     static ElementInfo[] ms_elementInfo = {
-        new ElementInfoSeqClsOpt( "Object_Group", "", typeof(object_).GetProperty("Object_Group"), XmlObjectBase.XmlElementType.Sequence, typeof(Object_Group))
+        new ElementInfoSeqClsOpt( "Object_Group", "", typeof(object_).GetProperty("Object_Group"), XmlObjectBase.XmlElementType.Group, typeof(Object_Group))
       };
 
     /// <summary>

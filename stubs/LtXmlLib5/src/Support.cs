@@ -81,15 +81,13 @@ namespace LiquidTechnologies.LtXmlLib5
 	{
 		/// <summary>
 		/// Preserve keeps text as it is, Replace turns tabs and line breaks into spaces, Collapse also trims and folds
-		/// runs of spaces. The other names are spellings of the same three rules.
+		/// runs of spaces.
 		/// </summary>
 		public enum WhitespaceRule
 		{
-			Preserve = 0, PreserveWhitespace = 0, preserve = 0, ePreserve = 0, PRESERVE = 0, wrPreserve = 0, WS_preserve = 0,
-			LT_PRESERVE = 0, XmlWhitespacePreserve = 0,
+			Preserve = 0,
 			Replace = 1,
-			Collapse = 2, collapse = 2, eCollapse = 2, COLLAPSE = 2, WS_COLLAPSE = 2, WS_collapse = 2, wrCollapse = 2,
-			LT_COLLAPSE = 2, XmlWhitespaceCollapse = 2, CollapseWhitespace = 2, CollapseXmlNames = 2
+			Collapse = 2
 		}
 
 		public static string Preserve(string value)
@@ -125,18 +123,16 @@ namespace LiquidTechnologies.LtXmlLib5
 	{
 		/// <summary>
 		/// The XSD type of a simple value. The reader and writer convert by the bound property's type, so these names
-		/// only document the schema; the many spellings are the ones the generated files use.
+		/// only document the schema.
 		/// </summary>
 		public enum ConversionType
 		{
-			type_string = 0, String = 0, cfString = 0, TypeString = 0, StringType = 0, PrimString = 0, CT_STRING = 0, CT_Text = 0,
-			StringDatatype = 0, toString = 0, LtString = 0, stringType = 0, eString = 0, STRING = 0, ConvString = 0, CONV_STRING = 0,
-			STRING_TYPE = 0, SString = 0, PrimitiveTypeString = 0,
-			type_token = 1, token = 1, XmlToken = 1,
+			type_string = 0,
+			type_token = 1,
 			type_anyURI = 2,
-			type_integer = 3, eInteger = 3,
-			type_boolean = 4, Boolean = 4, eBool = 4, CONV_BOOL = 4, booleanType = 4, TypeBoolean = 4,
-			type_double = 5, TypeDouble = 5
+			type_integer = 3,
+			type_boolean = 4,
+			type_double = 5
 		}
 
 		public static bool booleanFromString(string value)

@@ -14,29 +14,25 @@ namespace LiquidTechnologies.LtXmlLib5
 	{
 		#region Enumerations
 		/// <summary>
-		/// How the children of a class are grouped. The runtime tells choices from their entries, so the many
-		/// spellings the generated files use are kept only as names of three kinds.
+		/// How the children of a class are grouped. The runtime tells choices from their entries, so these are only
+		/// names of three kinds.
 		/// </summary>
 		public enum XmlElementGroupType
 		{
-			Sequence = 0, SEQUENCE = 0, eSequence = 0, SequenceGroup = 0, SequenceElements = 0,
-			Choice = 1, XChoice = 1, ChoiceGroup = 1, ChoiceElements = 1, COMPOSITOR_CHOICE = 1,
-			None = 2, NONE = 2, XmlElement = 2, SimpleTypeContent = 2, Normal = 2, XmlElementSingle = 2, XElement = 2, NotAGroup = 2,
-			No_Group = 2, NoGroup = 2, UnGrouped = 2, nonGroupMember = 2, Plain = 2, Nothing = 2, ELEMENT_GROUP_CLASS = 2
+			Sequence = 0,
+			Choice = 1,
+			None = 2
 		}
 
 		/// <summary>
 		/// Whether a class stands for an element with a tag of its own or for a group of elements. The runtime tells
-		/// groups by their entries' empty namespace; the spellings are kept as names of three kinds.
+		/// groups by their entries' empty namespace; these are only names of three kinds.
 		/// </summary>
 		public enum XmlElementType
 		{
-			Element = 0, Normal = 0, Class = 0, eClass = 0, Required = 0, None = 0, Standard = 0, ElementCls = 0, Unknown = 0,
-			Default = 0, DefinedClass = 0, NORMAL = 0, NormalClass = 0, COMPLEX = 0, XmlNormal = 0, Cls = 0, XmlElement = 0,
-			CLASS = 0, XmlElementTypeClass = 0, ClassOpt = 0, XMLELETYPE_ELEMENT = 0, ClassType = 0, DefaultElement = 0,
-			ELEMENT_TYPE_CLASS = 0, FixedName = 0, Both = 0, Nothing = 0,
-			PseudoElement = 1, Pseudo = 1, Embedded = 1, ClassNoTag = 1,
-			Group = 2, GROUP = 2, eChoice = 2, Sequence = 2, Choice = 2, SequenceChoice = 2, ChoiceGroup = 2
+			Element = 0,
+			PseudoElement = 1,
+			Group = 2
 		}
 		#endregion
 
