@@ -678,8 +678,8 @@ namespace LANRITEC.GUI.Views.Navigator
 					macro.AddCommand(cst);
 				}
 
-				BPD_DeleteGateWayTransaction gwt =  
-					new BPD_DeleteGateWayTransaction("delete gateway", tree as BPMNTree, old_gateway, old_gateway.ParentDiagram);
+				BPD_DeleteGatewayTransaction gwt =  
+					new BPD_DeleteGatewayTransaction("delete gateway", tree as BPMNTree, old_gateway, old_gateway.ParentDiagram);
 
 				// The delete is added last so it runs after every connection has been moved off
 				// the old gateway.

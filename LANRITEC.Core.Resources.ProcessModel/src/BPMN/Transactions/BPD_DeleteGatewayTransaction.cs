@@ -12,14 +12,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
     /// 
     /// Delete Gateway
     /// 
-    public class BPD_DeleteGateWayTransaction : BPTreeTransactionBase
+    public class BPD_DeleteGatewayTransaction : BPTreeTransactionBase
     {
         BPD_Gateway fObj = null;
         DeleteConnectableObjectHelper linkHelper;
 
         /// 
         /// <param name="theGateway"></param>
-        public BPD_DeleteGateWayTransaction(string CmdName, BPMNTree itsTree, BPD_Gateway theGateway, object itsContext)
+        public BPD_DeleteGatewayTransaction(string CmdName, BPMNTree itsTree, BPD_Gateway theGateway, object itsContext)
             : base(CmdName, itsTree, itsContext)
         {
             fObj = theGateway;

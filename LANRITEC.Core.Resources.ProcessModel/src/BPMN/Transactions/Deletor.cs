@@ -73,7 +73,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 			else if (o is BPD_Gateway)
 				{
 				sCmdName = ProcessModelPlugin.Plugin.GetResourceString("Messages.Transactions.Deletor.BPD_Gateway");
-				transaction = new BPD_DeleteGateWayTransaction(sCmdName,o.Tree as BPMNTree, o as BPD_Gateway, (o as BPD_Base).ParentDiagram);
+				transaction = new BPD_DeleteGatewayTransaction(sCmdName,o.Tree as BPMNTree, o as BPD_Gateway, (o as BPD_Base).ParentDiagram);
 				}
 			else if (o is BPD_MeasurePoint)
 				{
