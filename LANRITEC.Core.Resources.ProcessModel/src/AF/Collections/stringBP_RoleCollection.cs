@@ -1,3 +1,0 @@
-namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Collections
-{
-}
