@@ -340,8 +340,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
             AddLinkedDiagrams();
 
             MemoryStream stream = new MemoryStream();
-            BPTreeSerializer zzs = new BPTreeSerializer();
-            XmlData = zzs.Serialize(stream, SourceTree, Members) ;
+            BPTreeSerializer serializer = new BPTreeSerializer();
+            XmlData = serializer.Serialize(stream, SourceTree, Members) ;
             
             // The trailing newline keeps the XML block terminated when it is appended after the
             // type line.
@@ -357,14 +357,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
         {
             SourceTree = new BPMNTree();
             SourceTree.Clear();
-            BPTreeSerializer qqs = new BPTreeSerializer();
-            bool retVal = qqs.DeSerialize(xmlArchivePath, SourceTree, null);
+            BPTreeSerializer serializer = new BPTreeSerializer();
+            bool retVal = serializer.DeSerialize(xmlArchivePath, SourceTree, null);
             if (retVal)
             {
                 RootObject = (SourceTree as BPMNTree).SectionRoot;
                 // A copy of the serializer's object list is taken so normalization can remove
                 // entries from it.
-                bpItems = qqs.BPTreeObjects.Clone() as ArrayList;
+                bpItems = serializer.BPTreeObjects.Clone() as ArrayList;
                 NormalizeAfterDeSerialize();
             }
             return retVal;
@@ -570,16 +570,16 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 
             string[] typeAndInterfaces = GetBaseTypesAndInterfaces(parent);
 
-            bool vv = false;
+            bool allowed = false;
 
             // Pasting is allowed when any full type or interface name of the target parent appears
             // as a substring of the stored type list; the first match ends the loop.
-            for (int iIndex = 0, count = typeAndInterfaces.Length; iIndex < count && !vv; iIndex++)
+            for (int iIndex = 0, count = typeAndInterfaces.Length; iIndex < count && !allowed; iIndex++)
             {
-                vv = (types.IndexOf(typeAndInterfaces[iIndex]) >= 0);
+                allowed = (types.IndexOf(typeAndInterfaces[iIndex]) >= 0);
             }
 
-            return vv;
+            return allowed;
 
         }
 
@@ -598,25 +598,25 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
             HashedSet hsColl = new HashedSet(collection);
             HashedSet hsRet = new HashedSet();
 
-            IEnumerator lusy = collection.GetEnumerator();
+            IEnumerator enumerator = collection.GetEnumerator();
             BPObject bpo = null;
             BPObject parent = null;
-            bool kick = false;
+            bool ancestorSelected = false;
 
-            while (lusy.MoveNext())
+            while (enumerator.MoveNext())
             {
-                bpo = lusy.Current as BPObject;
+                bpo = enumerator.Current as BPObject;
                 if (bpo == null)
                     continue;
-                kick = false;
+                ancestorSelected = false;
                 parent = bpo.Parent;
 
-                for ( ; parent != null && !kick; parent = parent.Parent)
+                for ( ; parent != null && !ancestorSelected; parent = parent.Parent)
                 {
-                    kick = hsColl.Contains(parent);
+                    ancestorSelected = hsColl.Contains(parent);
                 }
 
-                if (!kick)
+                if (!ancestorSelected)
                     hsRet.Add(bpo);
             }
             return hsRet;

@@ -113,11 +113,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			Mappings.Clear();
 			// Copy first, then retarget: connections can only be rewired once every original has a
 			// recorded clone.
-			BPObject C = TreeCopyEx(destinationTree, destinationTargetParent, RootObject);
-			if (C != null)
+			BPObject clonedRoot = TreeCopyEx(destinationTree, destinationTargetParent, RootObject);
+			if (clonedRoot != null)
 			{
-				RetargetConnections(destinationTree, C);
-				NormalizeConnections(destinationTree, C);
+				RetargetConnections(destinationTree, clonedRoot);
+				NormalizeConnections(destinationTree, clonedRoot);
 			}
 			destinationTree.PostChanges();
 		}
@@ -135,10 +135,10 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			{
 				System.Collections.DictionaryEntry ObjectEntry =
 					(System.Collections.DictionaryEntry) e;
-				BPObject C = ObjectEntry.Value as BPObject;
-				if (C is BPD_Connection)
+				BPObject child = ObjectEntry.Value as BPObject;
+				if (child is BPD_Connection)
 				{
-					Mapping con = FindMappingByClone(C);
+					Mapping con = FindMappingByClone(child);
 					if (con != null)
 					{
 						BPD_Connection oc = con.original as BPD_Connection;
@@ -149,12 +149,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 						// An endpoint outside the copied section has no mapping, so that end keeps
 						// its original object.
 						if (newSourceMapping != null)
-							((BPD_Connection) C).Source = newSourceMapping.cloned as BPD_Base;
+							((BPD_Connection) child).Source = newSourceMapping.cloned as BPD_Base;
 						if (newTargetMapping != null)
-							((BPD_Connection) C).Target = newTargetMapping.cloned as BPD_Base;
+							((BPD_Connection) child).Target = newTargetMapping.cloned as BPD_Base;
 					}
 				}
-				RetargetConnections(destinationTree, C);
+				RetargetConnections(destinationTree, child);
 			}
 		}
 
@@ -165,26 +165,26 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			{
 				System.Collections.DictionaryEntry ObjectEntry =
 					(System.Collections.DictionaryEntry) e;
-				BPObject C = ObjectEntry.Value as BPObject;
-				if (C is BPD_Connection)
+				BPObject child = ObjectEntry.Value as BPObject;
+				if (child is BPD_Connection)
 				{
 					// Connections missing either end are collected and detached after the loop so
 					// the children collection is not changed while it is enumerated.
-					if ((((BPD_Connection) C).Source == null) ||
-						(((BPD_Connection) C).Target == null))
-						foundConnections.Add(C);
+					if ((((BPD_Connection) child).Source == null) ||
+						(((BPD_Connection) child).Target == null))
+						foundConnections.Add(child);
 					else
 					{
-						destinationTree.EnqueueAddition(C);
+						destinationTree.EnqueueAddition(child);
 					}
 				}
 				else
 				{
-					NormalizeConnections(destinationTree, C);
+					NormalizeConnections(destinationTree, child);
 				}
 			}
-			foreach (BPObject C in foundConnections)
-				C.DeepDetachFromParent(true);
+			foreach (BPObject child in foundConnections)
+				child.DeepDetachFromParent(true);
 		}
 
 		protected BPObject TreeCopyEx(BPTree destinationTree,
@@ -207,33 +207,33 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			{
 				BPObjectCollection theirchildren =
 					itssourceObject.Children;
-				BPObject D = null;
-				D = itssourceObject.DeeperClone();
+				BPObject clone = null;
+				clone = itssourceObject.DeeperClone();
 				// Recorded before children are copied so RetargetConnections can find every
 				// original later.
-				AddMapping(itssourceObject, D);
-				D.Tree = destinationTree;
+				AddMapping(itssourceObject, clone);
+				clone.Tree = destinationTree;
 				// On an ID clash the copy gets a fresh ID and a name that is distinct under the
 				// target parent.
-				if (IDClashes(destinationTree, D.ID))
+				if (IDClashes(destinationTree, clone.ID))
 				{
-					D.ID = D.UniqueID();
-					D.Name = D.DuplicatedLabel(destinationTargetParent);
+					clone.ID = clone.UniqueID();
+					clone.Name = clone.DuplicatedLabel(destinationTargetParent);
 				}
-				D.SetParentEx(destinationTargetParent);
-				D.OnCollect();
+				clone.SetParentEx(destinationTargetParent);
+				clone.OnCollect();
 				// Connections are not queued here; they are added only after their ends are
 				// resolved.
-				if (!(D is BPD_Connection))
-					destinationTree.EnqueueAddition(D);
+				if (!(clone is BPD_Connection))
+					destinationTree.EnqueueAddition(clone);
 				foreach (stringBPObjectEntry e in theirchildren)
 				{
 					System.Collections.DictionaryEntry ObjectEntry =
 						(System.Collections.DictionaryEntry) e;
 					BPObject c = ObjectEntry.Value as BPObject;
-					if (c != null) TreeCopyEx(destinationTree, D, c);
+					if (c != null) TreeCopyEx(destinationTree, clone, c);
 				}
-				return D;
+				return clone;
 			}
 			catch (Exception ex)
 			{

@@ -105,7 +105,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
     {
       // A null id reloads every workflow; any other value reloads just that one.
       bool all  = (id == null);
-      string my = "";
+      string sql = "";
       Recordset rset = new Recordset();
       try
       {
@@ -116,15 +116,15 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
           // Cleared before the query runs, so if the query fails the tree is left with no
           // workflows.
           Tree.Workflows.Clear();
-          my = "SELECT"+rsfields+"FROM AF_Workflows";
+          sql = "SELECT"+rsfields+"FROM AF_Workflows";
         }
         else
         {
           Tree.Workflows.Remove(id);
           // Single quotes are doubled to keep the id inside the SQL string literal.
-          my = "SELECT"+rsfields+"FROM AF_Workflows WHERE WkfID ='"+id.Replace("'","''")+"'";
+          sql = "SELECT"+rsfields+"FROM AF_Workflows WHERE WkfID ='"+id.Replace("'","''")+"'";
         }
-        rset.Open(my,Tree.Settings.ConnectionString,
+        rset.Open(sql,Tree.Settings.ConnectionString,
         CursorTypeEnum.adOpenDynamic,LockTypeEnum.adLockOptimistic,(int)ADODB.CommandTypeEnum.adCmdText);
         BP_Workflow x;
         while (!rset.EOF)
@@ -176,8 +176,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
       fields.Add("SuperWkfID"); 
       values.Add(this.SuperWorkflowID);
       // fields and values must stay in the same order, since they are paired by position.
-      string my = GenerateUpdateSQL("AF_Workflows","WkfID",ID,fields,values);
-      ExecuteSQL(my);
+      string sql = GenerateUpdateSQL("AF_Workflows","WkfID",ID,fields,values);
+      ExecuteSQL(sql);
       base.PersistToDatabase();
       return true;
     }
