@@ -1243,15 +1243,14 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			for (int i = 0 ; i < fieldsInNames ; i += 1)
             {
                 string aFieldName = (string) FieldNames[i];
-                Object aFieldValue = (Object) FieldValues[i];
+                Object aFieldValue = FieldValues[i];
                 backstop += aFieldName +" ='" + EscapeSqlValue(aFieldValue) + "' ";
 
                 if (fieldsInNames - i != 1)
                     backstop = backstop + ",";
             }
 
-			string complete = "UPDATE " + TableName + " SET " + backstop + "WHERE " + keyName + "='" + EscapeSqlValue(keyValue) + "'";
-			return complete;
+			return "UPDATE " + TableName + " SET " + backstop + "WHERE " + keyName + "='" + EscapeSqlValue(keyValue) + "'";
 		}
 
 		/// <summary>
@@ -1267,7 +1266,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 			for (int i = 0 ; i < fieldsInNames ; i += 1)
             {
                 string aFieldName = (string) FieldNames[i];
-                Object aFieldValue = (Object) FieldValues[i];
+                Object aFieldValue = FieldValues[i];
                 names = names + aFieldName;
 
                 if (fieldsInNames - i != 1)
@@ -1466,7 +1465,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 				object result = null;
 
 				if (Dictionary.Contains(key))
-					result = (object) Dictionary[key];
+					result = Dictionary[key];
 				return result;
 			}
 

@@ -103,8 +103,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects
 		{
 			// Assumes dest is a BPMNTree; any other tree type makes the cast null.
 			ArrayList list = (dest as BPMNTree).FindByID(id);
-			bool status = ((list != null) && (list.Count > 0));
-			return status;
+			return (list != null) && (list.Count > 0);
 		}
 
 		public virtual void TreeCopyTo(BPTree destinationTree, BPObject destinationTargetParent)

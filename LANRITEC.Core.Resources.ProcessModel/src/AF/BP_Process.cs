@@ -200,8 +200,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 					p.AverageTime=(double)rsField(itsRs, "AvgTime");
 					p.BindID=(string)rsField(itsRs, "BindID");
 					p.BPPeriod=(double)rsField(itsRs, "BPPeriod");
-					p.ConformIndex=(double)Convert.ToDouble(rsField(itsRs, "ConformIndex"));
-					p.Cost=(double)Convert.ToDouble(rsField(itsRs, "Cost"));
+					p.ConformIndex=Convert.ToDouble(rsField(itsRs, "ConformIndex"));
+					p.Cost=Convert.ToDouble(rsField(itsRs, "Cost"));
 					p.Description=(string)rsField(itsRs, "Description");
 					p.MapID=(string)rsField(itsRs, "MapID");
 					p.Kind=Convert.ToInt16(rsField(itsRs, "Kind"));

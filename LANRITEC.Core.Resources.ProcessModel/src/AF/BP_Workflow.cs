@@ -189,7 +189,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 
     public override BPTree.TreeIconIndex IconIndex()
     {
-      return (BPTree.TreeIconIndex)BPTree.TreeIconIndex.ToBeMapSeries;
+      return BPTree.TreeIconIndex.ToBeMapSeries;
     }
 
     public BP_Workflow() : base()

@@ -189,8 +189,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Document
 				// Text is therefore not what is read back while a template is set.
 				if ( Template.Length > 0 )
 				{
-					string Expanded = Expand(Template);
-					return Expanded;
+					return Expand(Template);
 				}
 				else
 					return fAnnotation;	

@@ -18,8 +18,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property
 
     public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType)
     {
-      bool x = (base.CanConvertTo(context, destinationType));
-      return x;
+      return base.CanConvertTo(context, destinationType);
     }
 
     public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
