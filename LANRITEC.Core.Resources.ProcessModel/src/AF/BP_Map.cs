@@ -454,8 +454,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF
 				if (t == typeof(BP_Process))
 				{
 					BP_Process itsParent = (BP_Process)Parent;
-					// A process of Kind 2 that has a map hides that map in the tree.
-					if (itsParent.MapID != null && itsParent.Kind == 2)
+					// A process of Kind kProcItemMapSetMember that has a map hides that map in the tree.
+					if (itsParent.MapID != null && itsParent.Kind == (short)BP_Process.ProcItemKind.kProcItemMapSetMember)
 						return false;
 				}
 			}

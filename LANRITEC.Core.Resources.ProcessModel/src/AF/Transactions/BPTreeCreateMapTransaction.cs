@@ -60,7 +60,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions
 			fNewProcess = new BP_Process(fTree, "");
 			fNewProcess.ID = fNewProcess.UniqueID();
 			fNewProcess.Description = fNewMap.Path;
-			fNewProcess.Kind = 1;
+			fNewProcess.Kind = (short)BP_Process.ProcItemKind.kProcItemMap;
 			// parentProcess must not be null.
 			fNewProcess.SuperID = fParentProcess.ID;
 			fNewProcess.Parent = fParentProcess;
