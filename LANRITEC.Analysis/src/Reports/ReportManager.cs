@@ -168,7 +168,7 @@ namespace  LANRITEC.Analysis.Core.Reports
 						JobCMPV.Table=null;
 						JobCMPV.Recalculate = true;
 						JobCMPV.ManagerMetrics = null;
-						JobCMPV.JobType = 4;						
+						JobCMPV.JobType = JobCalculate.JobType_REFRESH_DIAGRAM;						
 						JobCMPV.Schedule();
 						
 						rt=new ReportVolumeCosts_DiagramNativeXL(selectedObject,JobCMPV);
@@ -186,7 +186,7 @@ namespace  LANRITEC.Analysis.Core.Reports
 						JobCMPC.Table=null;
 						JobCMPC.Recalculate = true;
 						JobCMPC.ManagerMetrics = null;						
-						JobCMPC.JobType = 4;
+						JobCMPC.JobType = JobCalculate.JobType_REFRESH_DIAGRAM;
 						JobCMPC.Schedule();
 						
 						rt=new Categories_DiagramNativeXL(selectedObject,JobCMPC);

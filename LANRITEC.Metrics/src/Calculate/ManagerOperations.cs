@@ -461,7 +461,7 @@ namespace LANRITEC.Metrics.Calculate
 				job.Table = null;
 				job.Recalculate = false;
 				job.ManagerMetrics = null;
-				job.JobType = 5;
+				job.JobType = JobCalculate.JobType_RATE_CALCULATE;
 				job.Schedule();
 			}
 			return result;

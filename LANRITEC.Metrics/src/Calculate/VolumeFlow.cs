@@ -110,7 +110,7 @@ namespace LANRITEC.Metrics.Calculate
 				// The first time calculation depends on how the element was last accessed. The
 				// remaining derived metrics follow in a fixed order, and each may read the values
 				// written by the step before.
-				if(managerOperations.GetLastAccessed(objValue) == 2)
+				if(managerOperations.GetLastAccessed(objValue) == ManagerOperations.LAST__TOTAL_TIME)
 					managerOperations.Execute(table, new UT());
 				else
 					managerOperations.Execute(table, new TT());

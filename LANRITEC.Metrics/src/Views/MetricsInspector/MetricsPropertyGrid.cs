@@ -215,7 +215,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                         job.Grid = this.grid;
                         job.Table = table;
                         job.ManagerMetrics = MetricsManagerHash.Instance.GetMetricsManager(selectedObj);
-                        job.JobType = 0;
+                        job.JobType = JobCalculate.JobType_INSPECTOR_CHANGE;
                         job.SelectedLabel = e.ChangedItem.Label;
                         job.Schedule();
                         
@@ -434,7 +434,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                                 job.ManagerMetrics = manager;
                                 job.SelectedObject = selection;
                                 job.Table = table;
-                                job.JobType = 1;
+                                job.JobType = JobCalculate.JobType_CALCULATE;
                                 job.Schedule();
                                 
 							}
@@ -519,7 +519,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                     job.Grid = null;
                     job.Table = table;
                     job.ManagerMetrics = null;
-                    job.JobType = 2;
+                    job.JobType = JobCalculate.JobType_FLOW;
                     job.Schedule();
 				}
 			}
@@ -551,7 +551,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                     job.Grid = null;
                     job.Table = table;
                     job.ManagerMetrics = null;
-                    job.JobType = 3;
+                    job.JobType = JobCalculate.JobType_CONNECTION_CHANGE;
                     job.Schedule();
 				}
 			}
@@ -585,7 +585,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
                 job.ManagerMetrics = null;
                 job.Recalculate = true;
                 job.RedistributeFlow = true;
-                job.JobType = 2;
+                job.JobType = JobCalculate.JobType_FLOW;
                 job.Table = null;
                 job.Schedule();
 			}
