@@ -249,22 +249,22 @@ namespace LANRITEC.Analysis.Core.Reports
 			// SelectedObject to be a BPD_Base.
 			Worksheet.Name = SafeName( (SelectedObject as BPD_Base).Name);
 			GetDefaultSettings();
-			SetCellText(nRow, 1, "ID", HeaderStyle);
+			SetCellText(nRow, (int)Cols.ID, "ID", HeaderStyle);
 			/// No
-			SetCellText(nRow, 2, "No.", HeaderStyle);
-			SetColumnWidth(2, 5); 
-			SetCellText(nRow, 3, AnalysisPlugin.Message.GetString("Analysis.Caption.Name"), HeaderStyle); 
-			SetColumnWidth(3, 30);  
-			SetCellText(nRow, 4, AnalysisPlugin.Message.GetString("Analysis.Diagram.Name"), HeaderStyle); 
-			SetColumnWidth(4, 16); 
-			SetCellText(nRow, 5, AnalysisPlugin.Message.GetString("Analysis.Pool.Name"), HeaderStyle); 
-			SetColumnWidth(5, 16); 
-			SetCellText(nRow, 6, AnalysisPlugin.Message.GetString("Analysis.Lane.Name"), HeaderStyle); 
-			SetColumnWidth(6, 16);  
-			SetCellText(nRow, 7, AnalysisPlugin.Message.GetString("Analysis.Subprocess.Name"), HeaderStyle);  
-			SetColumnWidth(7, 16);
+			SetCellText(nRow, (int)Cols.No, "No.", HeaderStyle);
+			SetColumnWidth((int)Cols.No, 5); 
+			SetCellText(nRow, (int)Cols.Caption, AnalysisPlugin.Message.GetString("Analysis.Caption.Name"), HeaderStyle); 
+			SetColumnWidth((int)Cols.Caption, 30);  
+			SetCellText(nRow, (int)Cols.Diagram, AnalysisPlugin.Message.GetString("Analysis.Diagram.Name"), HeaderStyle); 
+			SetColumnWidth((int)Cols.Diagram, 16); 
+			SetCellText(nRow, (int)Cols.Pool, AnalysisPlugin.Message.GetString("Analysis.Pool.Name"), HeaderStyle); 
+			SetColumnWidth((int)Cols.Pool, 16); 
+			SetCellText(nRow, (int)Cols.Swimlane, AnalysisPlugin.Message.GetString("Analysis.Lane.Name"), HeaderStyle); 
+			SetColumnWidth((int)Cols.Swimlane, 16);  
+			SetCellText(nRow, (int)Cols.Subprocess, AnalysisPlugin.Message.GetString("Analysis.Subprocess.Name"), HeaderStyle);  
+			SetColumnWidth((int)Cols.Subprocess, 16);
 			// Fixed columns 1 to 7 match the Cols enum; category and metric columns follow.
-			ColumnCount = 7;
+			ColumnCount = (int)Cols.Subprocess;
 
 			// insert category names here
 			ColumnCount = AddCategoriesColumns(ColumnCount, nRow);
@@ -280,7 +280,7 @@ namespace LANRITEC.Analysis.Core.Reports
 			}
 
 			// Hide 1st column
-			HideColumn(1, true);
+			HideColumn((int)Cols.ID, true);
 
 			// Align + Set Row height
 			SetRowAlignment(1, xlsgen.enumVerticalAlignment.valign_center, xlsgen.enumHorizontalAlignment.halign_center, this.headerrowheight, this.wraptext);

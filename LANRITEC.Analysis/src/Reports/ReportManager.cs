@@ -404,13 +404,13 @@ namespace  LANRITEC.Analysis.Core.Reports
 
 		public void SetColumnAttributes()
 		{	
-			SetColumnWidth(1, 30);  //Documents Path
-			SetColumnWidth(2, 10);  //Tag
-			SetColumnWidth(5, 25);  //Lane
-			SetColumnWidth(4, 25);  //Pool
-			SetColumnWidth(6, 20);  //Flow Object
+			SetColumnWidth((int)Cols.DocumentPath, 30);
+			SetColumnWidth((int)Cols.Tag, 10);
+			SetColumnWidth((int)Cols.Lane, 25);
+			SetColumnWidth((int)Cols.Pool, 25);
+			SetColumnWidth((int)Cols.FlowObject, 20);
 
-			SetColumnWidth(3, 15);  //Diagram
+			SetColumnWidth((int)Cols.Diagram, 15);
 
 			// Row 1 holds the headers.
 			ColorFill(1, 1, ColumnCount, headercellcolor);
@@ -423,38 +423,38 @@ namespace  LANRITEC.Analysis.Core.Reports
 		private void CreateColumns()
 		{
 			ColumnCount = 0;      
-			int column = 1;			
+			int row = 1;			
 			string columnName;
 
 			columnName = AnalysisPlugin.Message.GetString("DocumentPath.Name");
-			SetCellText(column, 1, columnName, HeaderStyle);			
+			SetCellText(row, (int)Cols.DocumentPath, columnName, HeaderStyle);			
 			ColumnCount ++;
 
 			HeaderStyle.Alignment.Wrap = 0;
 			columnName = AnalysisPlugin.Message.GetString("Tag.Name");
-			SetCellText(column, 2, columnName, HeaderStyle);			
+			SetCellText(row, (int)Cols.Tag, columnName, HeaderStyle);			
 			ColumnCount ++;
 
 			if(ReportObject is BPD_MeasurePoint || ReportObject == null)
 			{
 				columnName = AnalysisPlugin.Message.GetString("Analysis.Diagram.Name");
-				SetCellText(column, 3, columnName, HeaderStyle);				
+				SetCellText(row, (int)Cols.Diagram, columnName, HeaderStyle);				
 			}
 			else
-				HideColumn(3, true);
+				HideColumn((int)Cols.Diagram, true);
 
 			ColumnCount ++;
 
 			columnName = AnalysisPlugin.Message.GetString("Analysis.Pool.Name");
-			SetCellText(column, 4, columnName, HeaderStyle);			
+			SetCellText(row, (int)Cols.Pool, columnName, HeaderStyle);			
 			ColumnCount ++;
 
 			columnName = AnalysisPlugin.Message.GetString("Analysis.Lane.Name");
-			SetCellText(column, 5, columnName, HeaderStyle);			
+			SetCellText(row, (int)Cols.Lane, columnName, HeaderStyle);			
 			ColumnCount ++;
 
 			columnName = AnalysisPlugin.Message.GetString("FlowObject.Name");
-			SetCellText(column, 6, columnName, HeaderStyle);			
+			SetCellText(row, (int)Cols.FlowObject, columnName, HeaderStyle);			
 			ColumnCount ++;
 		
 			SetColumnAttributes();

@@ -130,7 +130,7 @@ namespace LANRITEC.Analysis.Core.Reports
 					SetCellText(this.CurrentRow, (int)Cols.ID, bpdBaseObj.ID, DefaultStyle);
 					SetCellInt(this.CurrentRow, (int)Cols.No, ord.ToString(), NumberStyle);
 					SetCellText(this.CurrentRow, (int)Cols.Caption, bpdBaseObj.Name, DefaultStyle);
-					SetTextWrap(this.CurrentRow, 3);
+					SetTextWrap(this.CurrentRow, (int)Cols.Caption);
 
 					if (obj is BPD_SubProcess)
 					{
@@ -144,7 +144,7 @@ namespace LANRITEC.Analysis.Core.Reports
 							link.Label = bpdBaseObj.Name;
 							link.RenderAsHyperlink = 1;
 							link.CellAnchor(SafeName(sheet.Name), 1, 1);
-							Worksheet.set_Hyperlink(this.CurrentRow, 3, link);
+							Worksheet.set_Hyperlink(this.CurrentRow, (int)Cols.Caption, link);
 						}
 					}
 					// starting from the 4th column
@@ -284,7 +284,7 @@ namespace LANRITEC.Analysis.Core.Reports
 					// the subtotal row, because LaneBreakStyle is shared.
 					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignLeft;
 					SetCellText(this.CurrentRow, (int)Cols.Caption, OrgHelper.GetMappedOrgUnitName(lane), this.LaneBreakStyle);
-					SetTextWrap(this.CurrentRow, 3);
+					SetTextWrap(this.CurrentRow, (int)Cols.Caption);
 
 					ArrayList tasksInLane = lane.VisualObjects;
 					// A lane with no objects keeps its heading row but gets no subtotal row.
@@ -366,7 +366,7 @@ namespace LANRITEC.Analysis.Core.Reports
 					SetCellInt(this.CurrentRow, (int)Cols.No, ord.ToString(), this.PoolBreakStyle);
 					this.PoolBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignLeft;
 					SetCellText(this.CurrentRow, (int)Cols.Caption, OrgHelper.GetMappedOrgUnitName(pool), this.PoolBreakStyle);
-					SetTextWrap(this.CurrentRow, 3);
+					SetTextWrap(this.CurrentRow, (int)Cols.Caption);
 					SetCellText(this.CurrentRow, (int)Cols.ID, pool.ID, this.PoolBreakStyle);
 				
 					ArrayList objs = pool.VisualObjects;
