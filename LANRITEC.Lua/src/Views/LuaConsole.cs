@@ -22,10 +22,10 @@ namespace LANRITEC.Lua.Views
 
         protected override bool ProcessCmdKey(ref System.Windows.Forms.Message msg, Keys keyData)
         {
-            // 131072 is Keys.Alt. Only Alt combinations go through normal command-key handling.
+            // Only Control combinations go through normal command-key handling.
             // Every other key returns false, so the text box receives it as input instead of it
             // being taken as a shortcut.
-            if((((int)keyData) & 131072) > 0)
+            if((((int)keyData) & (int)Keys.Control) > 0)
                 return base.ProcessCmdKey(ref msg, keyData);
             return false;// Do not stop the character from being entered into the control.
         }
