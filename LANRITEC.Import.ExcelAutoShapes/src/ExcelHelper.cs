@@ -264,11 +264,11 @@ namespace LANRITEC.Import.ExcelAutoShapes
 		{
 			try
 			{
-				Excel.Shape shape=( Excel.Shape) Worksheet.Shapes.AddTextEffect(
+				Excel.Shape shape=Worksheet.Shapes.AddTextEffect(
 					Microsoft.Office.Core.MsoPresetTextEffect.msoTextEffect1,mark,"Arial",90.0f,Microsoft.Office.Core.MsoTriState.msoTrue,Microsoft.Office.Core.MsoTriState.msoTrue, left,top);
 				shape.Fill.Transparency = .85f;
 				shape.Line.Transparency = .85f;
-				shape.Fill.ForeColor.SchemeColor= (int) 22;
+				shape.Fill.ForeColor.SchemeColor= 22;
 				shape.Locked=true;
 				ProtectContents(true);
 			}
@@ -417,7 +417,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 				object[] oa = new object[] { 
                     Worksheet.get_Range(ColLeter(startCol)+row,
 				ColLeter(startCol+numberOfCols-1)+row).Value2};
-				text=(object[]) oa;
+				text=oa;
 			}
 			else
 			{  

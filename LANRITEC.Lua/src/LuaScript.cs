@@ -497,7 +497,7 @@ namespace LANRITEC.Lua
                         // OutputWindow.lua runs before the user script on every Execute, so
                         // whatever it defines is available to the script.
                         lua.DoFile(Path.Combine(LuaLibFolder(), "OutputWindow.lua"));
-                        ret = (object[])lua.DoFile(file.URI);
+                        ret = lua.DoFile(file.URI);
                     }
                 }
             }

@@ -110,16 +110,16 @@ namespace LANRITEC.Analysis.Core.Reports
 					for (Int32 i=0; i<cat.Length; i++)
 					{
 						// Categories whose set has no column are skipped.
-						if (categoryHash.ContainsKey(((Category)cat[i]).CategorySet.Name))
+						if (categoryHash.ContainsKey(cat[i].CategorySet.Name))
 						{
-							SetCellText(this.CurrentRow, (Int32)categoryHash[((Category)cat[i]).CategorySet.Name], ((Category)cat[i]).Name, this.DefaultStyle);
-							Color colorClr = ((Category)cat[i]).CategorySet.Definition.GetAttribute("backgroundColor") != null ?
-								((Category)cat[i]).GetAttributeValue("backgroundColor", Color.Empty) : Color.Empty;
+							SetCellText(this.CurrentRow, (Int32)categoryHash[cat[i].CategorySet.Name], cat[i].Name, this.DefaultStyle);
+							Color colorClr = cat[i].CategorySet.Definition.GetAttribute("backgroundColor") != null ?
+								cat[i].GetAttributeValue("backgroundColor", Color.Empty) : Color.Empty;
 							// Cells are only coloured when the category defines a background
 							// colour.
 							if (colorClr != Color.Empty)
-								SetCellColor(this.CurrentRow, (Int32)categoryHash[((Category)cat[i]).CategorySet.Name], colorClr);
-							SetTextWrap(this.CurrentRow, (Int32)categoryHash[((Category)cat[i]).CategorySet.Name]);
+								SetCellColor(this.CurrentRow, (Int32)categoryHash[cat[i].CategorySet.Name], colorClr);
+							SetTextWrap(this.CurrentRow, (Int32)categoryHash[cat[i].CategorySet.Name]);
 						} 
 					}
 				}

@@ -1064,7 +1064,7 @@ namespace LANRITEC.Analysis.Core.Reports
 		protected void GetDefaultSettings ()
 		{
 			//Get User settings
-			string setting = ( string )GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "DiagramBreakColor", "LightSteelBlue" ) ;
+			string setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "DiagramBreakColor", "LightSteelBlue" ) ;
 			if ( setting != "" && null != setting ) diagrambreakcolor = LANRITEC.Analysis.Core.Preferences.ReportPreferencesPage.ColorFromName ( setting ) ;
 
 			setting = GUIPlugin.Workbench.Preferences.GetValue ( ExcelPreferencesSection, "HeaderCellColor", "Gray" ) ;

@@ -167,7 +167,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
                     nRow = AddTasks(clist, taskManager, nRow);
 
-                    PropertyTable table = laneManager.GetPropertyTable((BPD_Base)lane);
+                    PropertyTable table = laneManager.GetPropertyTable(lane);
 
                     row = this.CreateEmptyRow();
 

@@ -89,7 +89,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			// For all shapes on the worksheet
 			foreach(Microsoft.Office.Interop.Excel.Shape s in ExcelHelper.FastShapes)
 			{
-				sh = s as Microsoft.Office.Interop.Excel.Shape;
+				sh = s;
 
 				if(sh == null)
 				{

@@ -33,7 +33,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 					if (monitor != null) monitor.SubTaskName = "Executing " + scriptFile.Name;
 					script.lua["Monitor"] = monitor;
 					script.lua["Convertor"] = convertor;
-					res = (object[])script.lua.DoFile (scriptFile.URI);
+					res = script.lua.DoFile (scriptFile.URI);
 					if (monitor != null) monitor.AddWorked(1);
 				}
 			} 

@@ -37,7 +37,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
                     if (table.TableModel.Selections.IsCellSelected(r, c))
                     {
                         rowSelect = true;
-                        s.AppendFormat("{0}\t",(string)table.TableModel.Rows[r].Cells[c].Text);
+                        s.AppendFormat("{0}\t",table.TableModel.Rows[r].Cells[c].Text);
                     }
                 }
                 // The second condition always holds inside the loop, so every row with a selection

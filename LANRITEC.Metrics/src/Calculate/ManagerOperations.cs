@@ -161,7 +161,7 @@ namespace LANRITEC.Metrics.Calculate
 			manager = MetricsManagerHash.Instance.GetMetricsManager(inputObject);
 			bag = manager.GetPropertyTable(inputObject);
 
-			if (sumPercent + (double)newPercent  > 100) 
+			if (sumPercent + newPercent  > 100) 
 				return (2);
 
 			return (0);

@@ -160,7 +160,7 @@ namespace LANRITEC.Metrics.Calculate
 				double vol = (double)new Volume.ExternVolume().FromStoredData(table["LANRITEC.Metrics.Properties.Volume.ExternVolume"].ToString(), null);
 				vol += (double)new Volume.InternVolume().FromStoredData(table["LANRITEC.Metrics.Properties.Volume.InternVolume"].ToString(), null);
 				double percent = (double)new Volume.Percent().FromStoredData(tableLink["LANRITEC.Metrics.Properties.Volume.Percent"].ToString(), null);
-				extValue = (double)(vol*percent)/100.0;
+				extValue = (vol*percent)/100.0;
 			}
 			else
 				if(source is BPD_Task)
@@ -168,7 +168,7 @@ namespace LANRITEC.Metrics.Calculate
 					double vol = (double)new Volume.ExternVolume().FromStoredData(table["LANRITEC.Metrics.Properties.Volume.ExternVolume"].ToString(), null);
 					vol += (double)new Volume.InternVolume().FromStoredData(table["LANRITEC.Metrics.Properties.Volume.InternVolume"].ToString(), null);
 					double percent = (double)new Volume.Percent().FromStoredData(tableLink["LANRITEC.Metrics.Properties.Volume.Percent"].ToString(), null);
-					extValue = (double)(vol*percent)/100.0;
+					extValue = (vol*percent)/100.0;
 				}
 				else
 					if(source is BPD_Gateway)
@@ -177,7 +177,7 @@ namespace LANRITEC.Metrics.Calculate
 						// value is what gets split by the link's percent.
 						double vol = (double)new Volume.ExternVolume().FromStoredData(table["LANRITEC.Metrics.Properties.Volume.FlowVolume"].ToString(), null);
 						double percent = (double)new Volume.Percent().FromStoredData(tableLink["LANRITEC.Metrics.Properties.Volume.Percent"].ToString(), null);
-						extValue = (double)(vol*percent)/100.0;
+						extValue = (vol*percent)/100.0;
 					}
 					else
 						if(source is BPD_SubProcess)
@@ -233,7 +233,7 @@ namespace LANRITEC.Metrics.Calculate
 							// The link carries volume × percent / 100. For example, a source
 							// volume of 200 at 25 % gives 50.
 							double percent = (double)new Volume.Percent().FromStoredData(tableLink["LANRITEC.Metrics.Properties.Volume.Percent"].ToString(), null);
-							extValue = (double)(volume*percent)/100.0;
+							extValue = (volume*percent)/100.0;
 						}
 			return extValue;
 		}

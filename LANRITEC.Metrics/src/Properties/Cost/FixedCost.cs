@@ -50,8 +50,8 @@ namespace LANRITEC.Metrics.Properties.Cost
 		public override object FromStoredData(string data, CultureInfo cultureInfo)
 		{
 			return (cultureInfo != null)
-				? double.Parse((String)data, cultureInfo)
-				: double.Parse((String)data);
+				? double.Parse(data, cultureInfo)
+				: double.Parse(data);
 		}
 
 		public override string ToStoredData(CultureInfo cultureInfo)
