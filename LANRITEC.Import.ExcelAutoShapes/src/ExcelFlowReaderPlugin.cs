@@ -37,8 +37,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 		public LANRITEC.Core.Resources.Workspace.IFile GetdefaultStrategy(
 			LANRITEC.Core.Resources.Workspace.IProject project)
 		{
-			IFile ret = DefaultStrategyFileManager.GetDefault(project);
-			return ret;
+			return DefaultStrategyFileManager.GetDefault(project);
 		}
 
 		/// <summary>
@@ -58,8 +57,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 		public LANRITEC.Core.Resources.Workspace.IFile GetDefaultLua(
 			LANRITEC.Core.Resources.Workspace.IProject project)
 		{
-			IFile ret = DefaultLuaManager.GetDefault(project);
-			return ret;
+			return DefaultLuaManager.GetDefault(project);
 		}
 
 		/// <summary>
@@ -96,15 +94,13 @@ namespace LANRITEC.Import.ExcelAutoShapes
 			byte[] characters)
 		{
 			System.Text.UTF8Encoding utf8Encoding = new System.Text.UTF8Encoding();
-			string constructedString = utf8Encoding.GetString(characters);
-			return constructedString;
+			return utf8Encoding.GetString(characters);
 		} 
 
 		public static byte[] StringToUTF8ByteArray(String xmlstring)
 		{
 			System.Text.UTF8Encoding utf8Encoding = new System.Text.UTF8Encoding();
-			byte[] encodedBytes = utf8Encoding.GetBytes(xmlstring);
-			return encodedBytes;			
+			return utf8Encoding.GetBytes(xmlstring);
 		}
 		public static ExcelFlowReaderPlugin Instance
 		{

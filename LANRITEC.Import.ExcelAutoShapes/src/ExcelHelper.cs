@@ -374,8 +374,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 			{
                 Range rg2 = Worksheet.Cells[endrow, endcol] as Range;
                 Range rg1 = Worksheet.Cells[startrow, startcol] as Range;
-                Range rg = Worksheet.get_Range(rg1, rg2);
-				return rg;
+                return Worksheet.get_Range(rg1, rg2);
 			}
 			catch(Exception)
 			{}
@@ -462,8 +461,7 @@ namespace LANRITEC.Import.ExcelAutoShapes
 		{
 			int x=Convert.ToInt32(rg.Left) + (Convert.ToInt32(rg.Width) / 2);
 
-			System.Drawing.Point p=new System.Drawing.Point(x,0);
-			return p;
+			return new System.Drawing.Point(x,0);
 		}
 
                    
@@ -471,11 +469,10 @@ namespace LANRITEC.Import.ExcelAutoShapes
 		{
              
 			// Convert.ToInt32 rounds the point values to the nearest integer.
-			System.Drawing.Rectangle tbounds = new System.Drawing.Rectangle(Convert.ToInt32(shape.Left),
+			return new System.Drawing.Rectangle(Convert.ToInt32(shape.Left),
 				Convert.ToInt32(shape.Top),
 				Convert.ToInt32(shape.Width),
 				Convert.ToInt32(shape.Height));
-			return tbounds;
 		}
 
 		/// <summary>

@@ -63,8 +63,7 @@ namespace LANRITEC.Lua
             get
             {
 
-                IFile file = DefaultLuaFileManager.GetDefault(null);
-                return file;
+                return DefaultLuaFileManager.GetDefault(null);
             }
         }
 		/// <summary>

@@ -317,8 +317,7 @@ namespace LANRITEC.Lua
         }
         public string PersonalFolder()
         {
-            string personaldir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-            return personaldir;
+            return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
         }
         public string ProjectFolder()
         {
@@ -332,8 +331,7 @@ namespace LANRITEC.Lua
         }
         public string PluginFolder()
         {
-            string folder = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
-            return folder;
+            return Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
         }
         public string LuaLibFolder()
         {

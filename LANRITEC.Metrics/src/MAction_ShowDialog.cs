@@ -42,7 +42,7 @@ namespace LANRITEC.Metrics
 						{
 							Forms.MPropertyBrowser oPropertyBrowserForm = new Forms.MPropertyBrowser(bpObj as BPD_Base, typeof(BPD_Association), sel);
 							// The dialog is modal to the workbench; its result is not used.
-							DialogResult result = oPropertyBrowserForm.ShowDialog(GUIPlugin.Workbench);
+							oPropertyBrowserForm.ShowDialog(GUIPlugin.Workbench);
 						}
 						catch(Exception)
 						{

@@ -103,9 +103,7 @@ namespace LANRITEC.Metrics
     {
       // obj must not be null.
       Type t = obj.GetType();
-      ArrayList contribs = AddContributorsFor(t);
-
-      return contribs;
+      return AddContributorsFor(t);
     }
 
     public bool HasContributorsFor(object obj)

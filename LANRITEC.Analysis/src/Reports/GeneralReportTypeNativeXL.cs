@@ -504,8 +504,7 @@ namespace LANRITEC.Analysis.Core.Reports
 		protected xlsgen.IXlsWorksheet FindExistingSheet ( BPObject obj )
 		{
 			//exact name match
-			xlsgen.IXlsWorksheet result = sheets [ SafeName ( obj.Name ) ] as xlsgen.IXlsWorksheet ;
-			return result ;
+			return sheets [ SafeName ( obj.Name ) ] as xlsgen.IXlsWorksheet ;
 		}
 
 		#region Column and Row Access

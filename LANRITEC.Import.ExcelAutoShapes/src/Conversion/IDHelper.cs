@@ -109,8 +109,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
         /// </summary>
         public static BPD_Swimlane FindExcelLane(string name)
         {
-            BPD_Swimlane s = idmap[name] as BPD_Swimlane;
-            return (s);
+            return (idmap[name] as BPD_Swimlane);
         }
         /// <summary>
         /// Pools take precedence: if the same key is in both tables, the pool is returned. A

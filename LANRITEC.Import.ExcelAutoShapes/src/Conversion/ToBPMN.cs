@@ -353,8 +353,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 		public object RunPostConversionScript(IProgressMonitor monitor) 
 		{
 			LuaHelper h = new LuaHelper();
-			object o = h.ExecutePostConversionScript(this, monitor);
-			return o;
+			return h.ExecutePostConversionScript(this, monitor);
 		}
 		/// <summary>
 		/// Makes a new ExcelHelper for each file and replaces the field. On failure it returns null

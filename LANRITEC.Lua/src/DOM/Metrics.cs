@@ -35,14 +35,12 @@ namespace LANRITEC.Lua.DOM
 
         public MetricsManager GetMetricsManager(object bpo)
         {
-            var mgr = MetricsManagerHash.Instance.GetMetricsManager(bpo);
-            return mgr;
+            return MetricsManagerHash.Instance.GetMetricsManager(bpo);
         }
 
         public PropertyTable GetProperties(MetricsManager mgr, object bpo)
         {
-            var table = mgr.GetPropertyTable(bpo);
-            return table;
+            return mgr.GetPropertyTable(bpo);
         }
 
 

@@ -19,8 +19,7 @@ namespace LANRITEC.Lua.DOM
 
         public OrgStructureManager Manager(BPObject act)
         {
-            OrgStructureManager mgr = OrgStructureManager.GetManager(act);
-            return mgr;
+            return OrgStructureManager.GetManager(act);
         }
 
         /// <summary>

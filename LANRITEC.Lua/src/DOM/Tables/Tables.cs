@@ -32,8 +32,7 @@ namespace LANRITEC.Lua.DOM.Tables
        /// <returns></returns>
         public IReportType NewExcelReport(object reportObject, string title )
         {
-            XlsFile xf = new XlsFile(reportObject, title);
-            return xf;
+            return new XlsFile(reportObject, title);
         }
         /// <summary>
         /// Create an extended form of the input editor. This method allows for a prefix
