@@ -5,7 +5,6 @@ using LANRITEC.Metrics;
 
 using LANRITEC.Core.Runtime;
 using LANRITEC.Core.Runtime.Jobs;
-using Semaphore = System.Threading.SemaphoreSlim;
 
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.Workspace;
@@ -61,7 +60,7 @@ namespace LANRITEC.Metrics.Calculate
 		public const int JobType_RATE_CALCULATE = 5;
 
 		// Mutex's
-		private static Semaphore m_semaphore = null;
+		private static System.Threading.SemaphoreSlim m_semaphore = null;
 		
 		public string SelectedLabel
 		{
@@ -194,7 +193,7 @@ namespace LANRITEC.Metrics.Calculate
 					{
 						// A new semaphore of count 1 replaces any earlier one, so threads waiting
 						// on the old instance are not freed by the Release below.
-						m_semaphore = new Semaphore(1);
+						m_semaphore = new System.Threading.SemaphoreSlim(1);
 					}
 					if (managerOperations == null)
 						managerOperations = new ManagerOperations();
