@@ -42,7 +42,7 @@ namespace LANRITEC.Analysis.Core
 		/// XPTable without interupting the standard menu (use of MouseDown event)
 		/// respectively the context menu's appearance at the same mouse bouton down
 		/// </summary>
-        internal class MyTable : Table
+        internal class ContextMenuTable : Table
 		{
 			/// <summary>
 			/// A right click never reaches the table's own mouse-down handling, so the row
@@ -64,7 +64,7 @@ namespace LANRITEC.Analysis.Core
 		{
 			// The table needs column and table models before any rows can be added, so both are
 			// created here, ahead of Init.
-			reporterTable   = new MyTable();
+			reporterTable   = new ContextMenuTable();
 			reporterTable.ColumnModel = new ColumnModel();
 			reporterTable.TableModel  = new TableModel();
 		}

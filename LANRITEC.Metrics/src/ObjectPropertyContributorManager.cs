@@ -45,7 +45,7 @@ namespace LANRITEC.Metrics
 		private void LoadContributors ()
 		{
 			ObjectPropertyContributorReader reader = new ObjectPropertyContributorReader();
-			reader.ReadPopupContributors(this);
+			reader.ReadPropertyContributors(this);
 		}
 
 		/// <summary>

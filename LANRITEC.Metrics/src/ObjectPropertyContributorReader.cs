@@ -62,7 +62,7 @@ namespace LANRITEC.Metrics
 		/// The manager must be stored before ReadRegistry runs, because the Process methods
 		/// register through it.
 		/// </summary>
-		public void ReadPopupContributors(ObjectPropertyContributorManager manager)
+		public void ReadPropertyContributors(ObjectPropertyContributorManager manager)
 		{
 			this.manager = manager;
 

@@ -198,7 +198,7 @@ namespace LANRITEC.Analysis.Core.Reports
         /// The selected object is assumed to be a BPD_Diagram; any other object makes diagram null
         /// and the next line throws.
         /// </summary>
-        public override void Do(IProgressMonitor montior)
+        public override void Do(IProgressMonitor monitor)
         {
             if (this.selectedObject == null) return;
 
