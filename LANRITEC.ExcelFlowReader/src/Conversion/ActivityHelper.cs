@@ -13,7 +13,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.ExcelFlowReader;
 using LANRITEC.ExcelFlowReader.Utils;
 
-using VisEvtMod = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 
 
 using LANRITEC.Core.Runtime.Command;
@@ -36,7 +36,7 @@ namespace LANRITEC.ExcelFlowReader.Conversion
 		/// AlternativeText becomes Documentation. Otherwise the name is shape.Name. Returns null
 		/// when the transaction yields no object.
 		/// </summary>
-		public static BPD_Task MakeTask(BPD_Base parent,VisEvtMod.Shape shape)
+		public static BPD_Task MakeTask(BPD_Base parent,Excel.Shape shape)
 		{
 			BPD_CreateTaskTransaction transaction
 				= new BPD_CreateTaskTransaction("create task",parent.Tree as BPMNTree, parent, "",parent.ParentDiagram);
@@ -61,7 +61,7 @@ namespace LANRITEC.ExcelFlowReader.Conversion
 			return null;
 		}
 
-		public static BPD_Gateway MakeXOR(BPD_Base parent, VisEvtMod.Shape shape)
+		public static BPD_Gateway MakeXOR(BPD_Base parent, Excel.Shape shape)
 		{
 			BPD_Gateway gateway = null;
 					

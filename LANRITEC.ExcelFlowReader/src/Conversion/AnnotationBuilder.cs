@@ -13,7 +13,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.ExcelFlowReader;
 using LANRITEC.ExcelFlowReader.Utils;
 
-using VisEvtMod = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Core;
 
 using LANRITEC.Core.Runtime.Command;
@@ -30,7 +30,7 @@ namespace LANRITEC.ExcelFlowReader.Conversion
 		/// back to the name otherwise. Returns null, with nothing registered, when no artifact is
 		/// created.
 		/// </summary>
-		public static BPD_Artifact MakeAnnotation(BPD_Base parent, VisEvtMod.Shape shape)
+		public static BPD_Artifact MakeAnnotation(BPD_Base parent, Excel.Shape shape)
 		{
 			BPD_CreateAnnotationTransaction transaction 
 				= new BPD_CreateAnnotationTransaction("Create Annotation",parent.Tree as BPMNTree, parent, "","", parent.ParentDiagram);
@@ -57,7 +57,7 @@ namespace LANRITEC.ExcelFlowReader.Conversion
 		/// Unlike MakeAnnotation, this also copies the raw AlternativeText into Documentation when
 		/// alternative text is present.
 		/// </summary>
-		public static BPD_Artifact MakeAnnotationWithAssociation(BPD_Base parent, VisEvtMod.Shape shape,VisEvtMod.Shape tethering )
+		public static BPD_Artifact MakeAnnotationWithAssociation(BPD_Base parent, Excel.Shape shape,Excel.Shape tethering )
 		{
 			BPD_CreateAnnotationTransaction transaction
 				= new BPD_CreateAnnotationTransaction("Create Annotation", parent.Tree as BPMNTree, parent, "", "", parent.ParentDiagram);
