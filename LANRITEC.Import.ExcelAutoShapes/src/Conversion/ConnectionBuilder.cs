@@ -44,7 +44,6 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			// Get a handle on the object
 			BPD_SequenceFlow obj = transaction.TargetObject as BPD_SequenceFlow;
 			if (obj != null) {
-                //Import Area 2
                 if (ExcelHelper.AlternativeText(linkShape).Length > 0)
                 {
                     obj.Documentation = linkShape.AlternativeText;
@@ -71,7 +70,6 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
             BPD_Association obj = (n as Transactions.BPD_CreateAssociationTransaction).TargetObject as BPD_Association;
             if (obj != null)
             {
-                //Import Area 2
                 if (ExcelHelper.AlternativeText(linkShape).Length > 0)
                 {
                     obj.Documentation = linkShape.AlternativeText;
