@@ -1,6 +1,5 @@
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using Table = LANRITEC.Metrics;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Metrics.Calculate;
 using LANRITEC.Metrics.Properties.Cost;

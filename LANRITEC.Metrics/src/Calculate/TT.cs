@@ -1,7 +1,6 @@
 using System;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN;
-using Table = LANRITEC.Metrics;
 using LANRITEC.Core.Resources.ProcessModel;
 using LANRITEC.Metrics.Properties.Time;
 using LANRITEC.Metrics.Calculate;
