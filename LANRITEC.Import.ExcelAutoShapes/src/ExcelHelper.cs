@@ -11,7 +11,6 @@ using Excel = Microsoft.Office.Interop.Excel;
 using System.Text;
 using LANRITEC.Import.ExcelAutoShapes.Preferences;
 
-using VA = LANRITEC.Import.ExcelAutoShapes.Conversion;
 
 namespace LANRITEC.Import.ExcelAutoShapes
 {
@@ -440,10 +439,10 @@ namespace LANRITEC.Import.ExcelAutoShapes
 			int rtn=1;
 			switch (Conversion.Preferences.Strategy)
 			{
-				case VA.Preferences.FlowChartStrategy.AutoShapeType_msoShapeFlowchart:	
+				case Conversion.Preferences.FlowChartStrategy.AutoShapeType_msoShapeFlowchart:	
 					rtn=10;
 					break;
-				case VA.Preferences.FlowChartStrategy.ABeam:
+				case Conversion.Preferences.FlowChartStrategy.ABeam:
 					rtn= 1;
 					break;
 				default:

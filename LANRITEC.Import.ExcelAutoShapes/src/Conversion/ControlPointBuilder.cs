@@ -1,4 +1,3 @@
-using VA=LANRITEC.Import.ExcelAutoShapes.Conversion;
 using LANRITEC.Import.ExcelAutoShapes.Preferences;
 
 namespace LANRITEC.Import.ExcelAutoShapes.Conversion
