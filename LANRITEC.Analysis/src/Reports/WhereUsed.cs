@@ -133,17 +133,15 @@ namespace LANRITEC.Analysis.Core.Reports
                         if (this.ReportObject is BPD_MeasurePoint)
                         {
                             row.Cells[nColumn++].Text = 
-                                ((BPD_Object)bpd).ParentDiagram != null ? 
-                                ((BPD_Object)bpd).ParentDiagram.Name : string.Empty;
+                                bpd.ParentDiagram != null ? 
+                                bpd.ParentDiagram.Name : string.Empty;
                         }
 
-                        // The cast assumes every matched element is a BPD_Object; a BPD_Base of
-                        // another kind would throw here.
-                        row.Cells[nColumn++].Text = ((BPD_Object)bpd).EnclosingPool != null ?
-                            OrgHelper.GetMappedOrgUnitName(((BPD_Object)bpd).EnclosingPool) : string.Empty;
+                        row.Cells[nColumn++].Text = bpd.EnclosingPool != null ?
+                            OrgHelper.GetMappedOrgUnitName(bpd.EnclosingPool) : string.Empty;
 
-                        row.Cells[nColumn++].Text = ((BPD_Object)bpd).EnclosingLane != null ?
-                            OrgHelper.GetMappedOrgUnitName(((BPD_Object)bpd).EnclosingLane) : string.Empty;
+                        row.Cells[nColumn++].Text = bpd.EnclosingLane != null ?
+                            OrgHelper.GetMappedOrgUnitName(bpd.EnclosingLane) : string.Empty;
                         
                         row.Cells[nColumn++].Text = bpd.Name;
 

@@ -147,7 +147,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 			property.TargetObject.VisibleInTree = false;
 			parent.Tree.EnqueueModification(parent);
 			parent.Tree.Dirty = true;
-			((BPObject)parent).Tree.PostChanges();			
+			parent.Tree.PostChanges();			
 		}
 		public void MakeDiagram(string fname) 
 		{

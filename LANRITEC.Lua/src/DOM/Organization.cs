@@ -40,29 +40,29 @@ namespace LANRITEC.Lua.DOM
                     if (act.EnclosingLane != null)
                     {
                         // Org units are looked up for the lane when the object lies in one.
-                        ous = (Array)mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingLane);
+                        ous = mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingLane);
                         if (ous.Length > 0)
                             name = ((BPObject)ous.GetValue(0)).CanonicalName;
                         else
-                            name = ((BPD_Object)act.EnclosingLane).CanonicalName;
+                            name = act.EnclosingLane.CanonicalName;
 
                     }
                     else
                     {
-                        ous = (Array)mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingPool);
+                        ous = mgr.GetOrganizationUnits((BPD_Grouping)act.EnclosingPool);
                         if (ous.Length > 0)
                             name = ((BPObject)ous.GetValue(0)).CanonicalName;
                         else
-                            name = ((BPD_Object)act.EnclosingPool).CanonicalName;
+                            name = act.EnclosingPool.CanonicalName;
                     }
                 }
                 else
                 {
                     // Without a manager, the lane name is preferred over the pool name.
                     if (act.EnclosingLane != null)
-                        name = ((BPD_Object)act.EnclosingLane).CanonicalName;
+                        name = act.EnclosingLane.CanonicalName;
                     else
-                        name = ((BPD_Object)act.EnclosingPool).CanonicalName;
+                        name = act.EnclosingPool.CanonicalName;
                 }            
             }
             catch (Exception e)

@@ -57,7 +57,7 @@ namespace LANRITEC.Metrics.Calculate
 					// referenced process, falling back to the referenced diagram.
 					if ( modelObject is BPD_SubProcess && 
 						((modelObject as BPD_SubProcess).SubProcessType==BPD_SubProcess.SubProcessTypes.Embedded ) )
-						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
+						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized((modelObject as BPD_Base).Children).GetEnumerator();
 					else if ( modelObject is BPD_SubProcess )
 					{
 						BPObject bpo = ( modelObject as BPD_SubProcess ).ProcessRef;
@@ -67,7 +67,7 @@ namespace LANRITEC.Metrics.Calculate
 							ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(bpo.Children).GetEnumerator();
 					}
 					else
-						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized(((BPObject)(modelObject as BPD_Base)).Children).GetEnumerator();
+						ide = (System.Collections.IEnumerator)BPObjectCollection.Synchronized((modelObject as BPD_Base).Children).GetEnumerator();
 
 					// A collapsed sub-process with neither reference is left unsaved.
 					if ( ide==null )

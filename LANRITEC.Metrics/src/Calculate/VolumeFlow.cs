@@ -243,7 +243,7 @@ namespace LANRITEC.Metrics.Calculate
 			double extValue = 0.0;
 
 			if(objBase == null) return extValue;
-			ArrayList supplierList = ((BPD_Object)objBase).GetSupplierList();
+			ArrayList supplierList = objBase.GetSupplierList();
 
 			if(supplierList == null) return extValue;
 			if(supplierList.Count == 0) return extValue;
@@ -270,7 +270,7 @@ namespace LANRITEC.Metrics.Calculate
 			// MaxValue, while a null node or an empty supplier list gives 0.
 			double extValue = double.MaxValue;
 			if(objBase == null) return 0.0;
-			ArrayList supplierList = ((BPD_Object)objBase).GetSupplierList();
+			ArrayList supplierList = objBase.GetSupplierList();
 
 			if(supplierList == null) return 0.0;
 			if(supplierList.Count == 0) return 0.0;
@@ -453,7 +453,7 @@ namespace LANRITEC.Metrics.Calculate
 					if(task != null)
 					{
 						int countOutputLinks = 0;
-						ArrayList arlLink = ((BPD_Object)task).GetSupplierList();
+						ArrayList arlLink = task.GetSupplierList();
 						if(arlLink != null)
 						{
 							foreach(BPD_Object link in arlLink )
