@@ -283,7 +283,7 @@ namespace LANRITEC.Analysis.Core.Reports
 			HideColumn((int)Cols.ID, true);
 
 			// Align + Set Row height
-			SetRowAlignment(1, xlsgen.enumVerticalAlignment.valign_center, xlsgen.enumHorizontalAlignment.halign_center, this.headerrowheight, this.wraptext);
+			SetRowAlignment(1, xlsgen.enumVerticalAlignment.vaCenter, xlsgen.enumHorizontalAlignment.haCenter, this.headerrowheight, this.wraptext);
 			return ColumnCount;
 		}
 
@@ -474,8 +474,8 @@ namespace LANRITEC.Analysis.Core.Reports
 		public override void CreateDefaultStyles()
 		{
 			base.CreateDefaultStyles();
-			SubtotalsStyle.Alignment.Horizontal = xlsgen.enumHorizontalAlignment.halign_left;
-			TotalsStyle.Alignment.Horizontal = xlsgen.enumHorizontalAlignment.halign_left;
+			SubtotalsStyle.Alignment.Horizontal = xlsgen.enumHorizontalAlignment.haLeft;
+			TotalsStyle.Alignment.Horizontal = xlsgen.enumHorizontalAlignment.haLeft;
 		}
 	} // class Categories_DiagramNativeXL
 }

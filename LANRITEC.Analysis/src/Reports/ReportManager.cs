@@ -414,7 +414,7 @@ namespace  LANRITEC.Analysis.Core.Reports
 
 			// Row 1 holds the headers.
 			ColorFill(1, 1, ColumnCount, headercellcolor);
-			SetRowAlignment(1, enumVerticalAlignment.valign_center, enumHorizontalAlignment.halign_center, headerrowheight, wraptext);	
+			SetRowAlignment(1, enumVerticalAlignment.vaCenter, enumHorizontalAlignment.haCenter, headerrowheight, wraptext);	
 		}
 		/// <summary>
 		/// ColumnCount is incremented for the diagram column even when it is hidden, so the column

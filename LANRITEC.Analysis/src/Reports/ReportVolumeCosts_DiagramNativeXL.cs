@@ -154,7 +154,7 @@ namespace LANRITEC.Analysis.Core.Reports
 					{
 						// LaneBreakStyle is shared and its alignment is changed by other rows, so
 						// it is set again before each use.
-						this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignRight;
+						this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haRight;
 
 						// A sub-process takes its figures from its own metrics manager rather than
 						// the task manager, and only the fixed metric columns are filled.
@@ -282,7 +282,7 @@ namespace LANRITEC.Analysis.Core.Reports
 					SetCellText(this.CurrentRow, (int)Cols.ID, lane.ID, this.DefaultStyle);
 					// The alignment is set to left before the caption and to right again before
 					// the subtotal row, because LaneBreakStyle is shared.
-					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignLeft;
+					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haLeft;
 					SetCellText(this.CurrentRow, (int)Cols.Caption, OrgHelper.GetMappedOrgUnitName(lane), this.LaneBreakStyle);
 					SetTextWrap(this.CurrentRow, (int)Cols.Caption);
 
@@ -298,7 +298,7 @@ namespace LANRITEC.Analysis.Core.Reports
 
 					// This is the lane subtotal row, written after all of the lane's tasks.
 					ord = this.CurrentRow - 1;
-					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignRight;
+					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haRight;
 
 					SetCellInt(this.CurrentRow, (int)Cols.No, ord.ToString(), this.LaneBreakStyle);
 
@@ -362,9 +362,9 @@ namespace LANRITEC.Analysis.Core.Reports
 					CreateEmptyRow();
 
 					int ord = this.CurrentRow - 1;
-					this.PoolBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignRight;
+					this.PoolBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haRight;
 					SetCellInt(this.CurrentRow, (int)Cols.No, ord.ToString(), this.PoolBreakStyle);
-					this.PoolBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignLeft;
+					this.PoolBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haLeft;
 					SetCellText(this.CurrentRow, (int)Cols.Caption, OrgHelper.GetMappedOrgUnitName(pool), this.PoolBreakStyle);
 					SetTextWrap(this.CurrentRow, (int)Cols.Caption);
 					SetCellText(this.CurrentRow, (int)Cols.ID, pool.ID, this.PoolBreakStyle);
@@ -385,13 +385,13 @@ namespace LANRITEC.Analysis.Core.Reports
 					// This is the pool subtotal row, written after its lanes and tasks.
 					SetCellInt(this.CurrentRow, (int)Cols.No, ord.ToString(), this.SubtotalsStyle);
 
-					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignRight;
+					this.LaneBreakStyle.Alignment.Horizontal = enumHorizontalAlignment.haRight;
 					SetCellFloat(this.CurrentRow, wttcColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.Cost.TotalCost.WaitTime"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellFloat(this.CurrentRow, tbtcColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.Cost.TotalCost.TimeBased"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellFloat(this.CurrentRow, vtcColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.TotalCost.Variable"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellFloat(this.CurrentRow, tfcColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.Cost.TotalFixedCost"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellText(this.CurrentRow, twtColumn, poolTable["LANRITEC.Metrics.Properties.Time.TotalWaitTime"].ToString(), this.SubtotalsStyle);
-					this.SubtotalsStyle.Alignment.Horizontal = enumHorizontalAlignment.enumHAlignRight;
+					this.SubtotalsStyle.Alignment.Horizontal = enumHorizontalAlignment.haRight;
 					SetCellFloat(this.CurrentRow, TotalCostColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.Cost.TotalCost"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellFloat(this.CurrentRow, UnitCostColumn, Convert.ToDouble(poolTable["LANRITEC.Metrics.Properties.Cost.UnitCost"]).ToString("0.##", System.Globalization.CultureInfo.CurrentCulture), this.SubtotalsStyle);
 					SetCellFloat(this.CurrentRow, MaxVolumeColumn, poolTable["LANRITEC.Metrics.Properties.Volume.MaxVolume"].ToString(), this.SubtotalsStyle);

@@ -17,14 +17,9 @@ namespace xlsgen
 
 	public enum enumUnderline { ulNone, ulSingle }
 
-	/// <summary>The library names some members twice; the second names are aliases.</summary>
-	public enum enumHorizontalAlignment
-	{
-		haGeneral, haLeft, haCenter, haRight,
-		enumHAlignLeft = haLeft, enumHAlignRight = haRight, halign_left = haLeft, halign_center = haCenter
-	}
+	public enum enumHorizontalAlignment { haGeneral, haLeft, haCenter, haRight }
 
-	public enum enumVerticalAlignment { vaTop, vaCenter, vaBottom, valign_center = vaCenter }
+	public enum enumVerticalAlignment { vaTop, vaCenter, vaBottom }
 
 	/// <summary>
 	/// Starts the engine (the library's exported Start function).
