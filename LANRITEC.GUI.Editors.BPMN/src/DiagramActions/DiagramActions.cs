@@ -4,7 +4,6 @@ using System.Collections;
 using System.Resources;
 using System.Drawing;
 using System.Drawing.Printing;
-using Wrappers = LANRITEC.Core.Runtime;
 using Resources=LANRITEC.Core.Resources;
 using LANRITEC.GUI.Editors.BPMN.FlatModel;
 using LANRITEC.GUI.Viewers;
