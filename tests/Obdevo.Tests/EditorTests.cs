@@ -67,6 +67,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void PreferencePageOkWithAnEmptyDistanceAndAWordAsPercentageKeepsTheirStoredValuesAndSavesTheRest()
+		{
+			EditorCase.PreferencePageNoNumbers();
+		}
+
+		[Fact]
 		public void ColorSchemePageFromTheRegistryKeepsTheSchemeMadeDefaultThereAndItColoursNewShapes()
 		{
 			EditorCase.ColorSchemePage();
@@ -217,6 +223,35 @@ namespace Obdevo.Tests
 			finally
 			{
 				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+		}
+
+		/// <summary>
+		/// The page's distance box emptied, a word typed as the percentage and Gateways ticked, then
+		/// OK: the page saves, both numbers keep their stored values and Gateways is stored.
+		/// </summary>
+		public static void PreferencePageNoNumbers()
+		{
+			GuiWorkbench.EnsureOpen();
+			IPreferences prefs = DefaultWorkbench.Instance.Preferences;
+			prefs.SetValue(DiagramEditor.PreferencesSection, "txtDistanceFromLine", 35);
+			prefs.SetValue(DiagramEditor.PreferencesSection, "txtPercentageAlongLine", 60);
+			prefs.SetValue(DiagramEditor.PreferencesSection, "chckGateways", 0);
+			try
+			{
+				IWorkbenchPreferencePage page = Page("LANRITEC.GUI.Editors.Preferences");
+				page.Control.Controls.Find("txtDistanceFromLine", true)[0].Text = "";
+				page.Control.Controls.Find("txtPercentageAlongLine", true)[0].Text = "half";
+				((CheckBox)page.Control.Controls.Find("chckGateways", true)[0]).Checked = true;
+				Assert.True(page.PerformOK());
+				IReadOnlyPreferences stored = prefs;
+				Assert.Equal(35, stored.GetValue(DiagramEditor.PreferencesSection, "txtDistanceFromLine", 0));
+				Assert.Equal(60, stored.GetValue(DiagramEditor.PreferencesSection, "txtPercentageAlongLine", 0));
+				Assert.Equal(1, stored.GetValue(DiagramEditor.PreferencesSection, "chckGateways", 0));
+			}
+			finally
+			{
+				prefs.SetValue(DiagramEditor.PreferencesSection, "chckGateways", 0);
 			}
 		}
 

@@ -16,8 +16,8 @@ namespace LANRITEC.GUI.Editors.PreferencePages
 		/// </summary>
         private System.Windows.Forms.TextBox txtDistanceFromLine;
         /// <summary>
-        /// The text box values are parsed with Convert.ToInt32 both here at construction and when
-        /// saving, so non-numeric or empty text throws instead of being ignored.
+        /// The text box values are parsed with Convert.ToInt32 at construction; when saving, text
+        /// that is no integer (empty, non-numeric, out of range) keeps the previous value.
         /// </summary>
         private System.Windows.Forms.Label lbDistanceFromLine;
         private System.Windows.Forms.TextBox txtPercentageAlongLine;
@@ -201,13 +201,17 @@ namespace LANRITEC.GUI.Editors.PreferencePages
 
                 else if (dfcd.ID == "txtPercentageAlongLine")
                 {
-                    // Throws FormatException or OverflowException on non-integer or out-of-range
-                    // text, leaving earlier descriptors in the list already updated.
-                    dfcd.Value = Convert.ToInt32(txtPercentageAlongLine.Text);
+                    // Text that is no integer (empty, non-numeric or out of range) keeps the
+                    // previous value.
+                    int value;
+                    if (Int32.TryParse(txtPercentageAlongLine.Text, out value))
+                        dfcd.Value = value;
                 }
                 else if (dfcd.ID == "txtDistanceFromLine")
                 {
-                    dfcd.Value = Convert.ToInt32(txtDistanceFromLine.Text);
+                    int value;
+                    if (Int32.TryParse(txtDistanceFromLine.Text, out value))
+                        dfcd.Value = value;
                 }
                 else if (dfcd.ID == "chckTategaki")
                 {
