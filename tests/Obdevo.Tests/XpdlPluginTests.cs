@@ -61,6 +61,12 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void ExceptionTransitionImportedAndExportedKeepsItsTypeAndCondition()
+		{
+			XpdlCase.ExceptionRoundTrip(Path.Combine(root, "late.xpdl"), Path.Combine(root, "late-out.xpdl"));
+		}
+
+		[Fact]
 		public void Xpdl10ImportGivesOnePoolAProcess()
 		{
 			XpdlCase.Import10();
@@ -237,6 +243,28 @@ namespace Obdevo.Tests
 			Assert.Equal(new[] { "Failed" }, Names<BPD_IntermediateEvent>(store));
 			Assert.Equal(Links<BPD_SequenceFlow>(m.Diagram), Links<BPD_SequenceFlow>(back));
 			Assert.Equal(5, Links<BPD_SequenceFlow>(back).Length);
+		}
+
+		public static void ExceptionRoundTrip(string file, string exported)
+		{
+			Start();
+			File.WriteAllText(file, "<Package xmlns=\"http://www.wfmc.org/2004/XPDL2.0alpha\" Id=\"late\" Name=\"Late\">"
+				+ "<PackageHeader><XPDLVersion>2.0</XPDLVersion><Vendor>v</Vendor><Created>today</Created></PackageHeader>"
+				+ "<Pools><Pool Id=\"P1\" Name=\"Shop\" Process=\"WP1\" BoundaryVisible=\"true\"/></Pools>"
+				+ "<WorkflowProcesses><WorkflowProcess Id=\"WP1\" Name=\"Deliver\"><Activities>"
+				+ "<Activity Id=\"A1\" Name=\"Pack\"><Implementation><No/></Implementation></Activity>"
+				+ "<Activity Id=\"A2\" Name=\"Apologise\"><Implementation><No/></Implementation></Activity></Activities>"
+				+ "<Transitions><Transition Id=\"T1\" From=\"A1\" To=\"A2\" Name=\"too late\"><Condition Type=\"EXCEPTION\"><Expression>late</Expression></Condition></Transition></Transitions>"
+				+ "</WorkflowProcess></WorkflowProcesses></Package>");
+			BPD_Diagram diagram = Import(new BPMNTree(), file, false, "Converted from XPDL 2.0");
+			BPD_SequenceFlow late = All<BPD_SequenceFlow>(diagram).Single(f => f.Name == "too late");
+			Assert.True(late.IsExceptionFlow);
+			Assert.Equal(BPD_SequenceFlow.FlowCondition.Expression, late.ConditionType);
+
+			new FromBPMN(diagram).WriteXPDL(exported);
+			string written = File.ReadAllText(exported);
+			Assert.Contains("<xpdl:Condition Type=\"EXCEPTION\">", written);
+			Assert.DoesNotContain("DEFAULTEXCEPTION", written);
 		}
 
 		public static void Import10()

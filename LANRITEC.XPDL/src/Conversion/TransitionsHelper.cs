@@ -63,11 +63,10 @@ namespace LANRITEC.XPDL.Conversion
 				case Condition_Type.CONDITION:
 					retCondition = BPD_SequenceFlow.FlowCondition.Expression;
 					break;
-				// A plain EXCEPTION carries no condition here, so its expression text is not
-				// imported; export writes it back as EXCEPTION only when the flow's type is
-				// EXPRESSION.
+				// A plain EXCEPTION becomes an Expression exception flow, as CONDITION becomes an
+				// Expression flow; export writes it back as EXCEPTION.
 				case Condition_Type.EXCEPTION:
-					retCondition = BPD_SequenceFlow.FlowCondition.None;
+					retCondition = BPD_SequenceFlow.FlowCondition.Expression;
 					IsExceptionFlow = true;
 					break;
 				case Condition_Type.DEFAULTEXCEPTION:
