@@ -607,7 +607,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.deprecated
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = new ElementInfo[] 
 		{
-			new ElementInfoSeqClsMnd( "TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlElementType.Element, typeof(TypeDeclaration_Choice), false),
+			new ElementInfoSeqClsMnd( "TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlElementType.PseudoElement, typeof(TypeDeclaration_Choice), false),
 			new ElementInfoSeqPrimOpt( "Description", "http://www.wfmc.org/2002/XPDL1.0", typeof(TypeDeclaration).GetProperty("Description"), typeof(TypeDeclaration).GetProperty("IsValidDescription"), ConversionType.type_string, null, WhitespaceUtils.WhitespaceRule.Preserve, new PrimitiveRestrictions("",-1,-1,"","","","",-1)),
 			new ElementInfoSeqClsOpt( "ExtendedAttributes", "http://www.wfmc.org/2002/XPDL1.0", typeof(TypeDeclaration).GetProperty("ExtendedAttributes"), XmlElementType.Element, typeof(ExtendedAttributes))
 		 };

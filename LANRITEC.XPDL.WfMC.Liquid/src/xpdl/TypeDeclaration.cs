@@ -33,7 +33,7 @@ namespace LANRITEC.XPDL.WfMC.Liquid.xpdl
 		/// </summary>
 		private static ElementInfo[] ms_elementInfo = 
 		{
-			new ElementInfoSeqClsMnd("TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlObjectBase.XmlElementType.Element, typeof(TypeDeclaration_Choice), false),
+			new ElementInfoSeqClsMnd("TypeDeclaration_Choice", "", typeof(TypeDeclaration).GetProperty("TypeDeclaration_Choice"), XmlObjectBase.XmlElementType.PseudoElement, typeof(TypeDeclaration_Choice), false),
 			new ElementInfoSeqClsOpt("Description", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("Description"), XmlObjectBase.XmlElementType.Element, typeof(Description)),
 			new ElementInfoSeqClsOpt("ExtendedAttributes", "http://www.wfmc.org/2004/XPDL2.0alpha", typeof(TypeDeclaration).GetProperty("ExtendedAttributes"), XmlObjectBase.XmlElementType.Element, typeof(ExtendedAttributes)),
 			new ElementInfoSeqUntpdCol("AnyElement", "", typeof(TypeDeclaration).GetProperty("AnyElement")),
