@@ -608,6 +608,11 @@ namespace Obdevo.Tests
 				string.Empty, entries.Add, delegate { });
 			Assert.Equal(new[] { "Alpha/", "Alpha/.amproject 1.1", "Alpha/sub/", "Alpha/sub/c.txt 1.2" },
 				entries.Select(e => e + (e.IsDirectory ? "/" : " " + e.Version)));
+			// A listing of the older form names each folder on a "Directory" line, below the module.
+			entries.Clear();
+			CvsParser.ParseList(Lines("Listing module: Alpha", "Directory Alpha/sub", "/c.txt/1.2/Mon Dec 14 03:41:17 2026//"),
+				"Alpha", entries.Add, delegate { });
+			Assert.Equal(new[] { "sub/", "sub/c.txt 1.2" }, entries.Select(e => e + (e.IsDirectory ? "/" : " " + e.Version)));
 
 			List<CvsLogEntry> log = new List<CvsLogEntry>();
 			CvsParser.ParseLogEntry(Lines("", "RCS file: /repo/Alpha/a.txt,v", "Working file: a.txt", "head: 1.2", "branch:",

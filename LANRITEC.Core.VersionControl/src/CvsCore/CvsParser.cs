@@ -307,7 +307,7 @@ namespace LANRITEC.Core.VersionControl.CvsCore
 				{
 					currentRemotePath = line.Substring("Directory ".Length);
 					if (!string.IsNullOrEmpty(currentModule))
-						currentRemotePath = line.Substring(currentModule.Length + 1);
+						currentRemotePath = currentRemotePath.Substring(currentModule.Length + 1);
 					int lastPathSeperator = currentRemotePath.LastIndexOf("/");
 					string rname = lastPathSeperator < 0 ? currentRemotePath : currentRemotePath.Substring(lastPathSeperator + 1);
 					string rpath = lastPathSeperator < 0 ? string.Empty : currentRemotePath.Substring(0, lastPathSeperator);
