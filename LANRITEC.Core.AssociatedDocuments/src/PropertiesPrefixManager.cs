@@ -112,9 +112,10 @@ namespace LANRITEC.Core.AssociatedDocuments
       {
         if (docAda == null)
           continue;
-        // Each adapter is reloaded from its stored property, so unsaved changes are replaced by
-        // the saved list before names are read.
-        docAda.Load();
+        // An adapter not loaded yet is read from its stored property; a loaded one keeps its
+        // unsaved changes.
+        if (!docAda.IsInitialized)
+          docAda.Load();
         int nItem;
         // just in case the reference is to an empty, unusuable object
         int itemCount = docAda.Count;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -160,6 +161,25 @@ namespace Obdevo.Tests
 			IAssociatedDocumentsAdapter read = (IAssociatedDocumentsAdapter)((IAdaptable)check).GetAdapter(typeof(IAssociatedDocumentsAdapter));
 			read.Load();
 			Assert.Equal(new[] { "http://example.org/checklist" }, Enumerable.Range(0, read.Count).Select(i => read[i].Name));
+		}
+
+		[Fact]
+		public void ReadingTheDocumentsPropertyKeepsUnsavedDocuments()
+		{
+			LANRITEC.Core.AssociatedDocuments.PropertiesPrefixManager documents = new LANRITEC.Core.AssociatedDocuments.PropertiesPrefixManager();
+			// An adapter not loaded yet is read from its stored list.
+			Assert.Empty((KeyValuePair<string, string>[])documents.GetValue(new Dictionary<string, object>(), "AssociatedDocuments.Attached", project));
+
+			ModelTests.Sample m = new ModelTests.Sample();
+			IAssociatedDocumentsAdapter docs = (IAssociatedDocumentsAdapter)m.Check.GetAdapter(typeof(IAssociatedDocumentsAdapter));
+			docs.Load();
+			docs.CreateNew("http://example.org/saved");
+			docs.Save();
+			docs.CreateNew("http://example.org/unsaved");
+			KeyValuePair<string, string>[] names = (KeyValuePair<string, string>[])documents.GetValue(new Dictionary<string, object>(), "AssociatedDocuments.Attached", m.Check);
+			Assert.Equal(new[] { "http://example.org/saved", "http://example.org/unsaved" }, names.Select(n => n.Value));
+			Assert.Equal(2, docs.Count);
+			Assert.True(docs.IsDirty);
 		}
 
 		[Fact]
