@@ -312,6 +312,9 @@ namespace LANRITEC.Core.Categories
                         {
                             catStatus.Add(new Status(StatusSeverities.Warning, CategoriesPlugin.PluginId, 0,
                                     CategoriesPlugin.Message.GetString("CategsReader.UnkownException"), e));
+                            // A value that cannot be parsed leaves the reader on the category; it is
+                            // skipped so the loop goes on with the next one.
+                            reader.Skip();
                         }
 
                         if (!catStatus.IsOK)
@@ -498,8 +501,9 @@ namespace LANRITEC.Core.Categories
                                     status.Add(new Status(StatusSeverities.Warning, CategoriesPlugin.PluginId, 0,
                                     CategoriesPlugin.Message.GetString("CategsReader.UnkownException"), e));
                                 
-                                    // An exception may leave the reader on the same node; the loop
-                                    // then retries from wherever the reader now is.
+                                    // The attribute element is skipped, so the loop goes on with the
+                                    // next node instead of reading this one again.
+                                    reader.Skip();
                                     continue;
                                 }
 

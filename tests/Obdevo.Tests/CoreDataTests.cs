@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using LANRITEC.Core.AssociatedDocuments;
 using LANRITEC.Core.Categories;
 using LANRITEC.Core.OrgStructure;
@@ -232,6 +233,27 @@ namespace Obdevo.Tests
 			Assert.Equal(new[] { "id", "name", "size" }, a.Definition.Attributes.Select(x => x.Id));
 			Assert.Equal(new[] { "ok" }, a.Categories.Select(c => c.Id));
 			Assert.Equal(3m, a.Categories[0].GetAttributeValue("size", 0m));
+		}
+
+		[Fact]
+		public void CategoriesReaderSkipsAnAttributeOrACategoryWhoseNumberItCannotRead()
+		{
+			Assert.IsType<CategoriesPlugin>(Platform.GetPlugin(CategoriesPlugin.PluginId));
+			string xml = "<categorySets><categorySet id='A' name='Set A'><xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='category'>"
+				+ "<xs:attribute name='id' type='xs:string'/><xs:attribute name='name' type='xs:string'/><xs:attribute name='cost' type='xs:decimal' default='abc'/>"
+				+ "</xs:element></xs:schema><category id='ok' name='Fine'/></categorySet>"
+				+ "<categorySet id='B' name='Set B'><xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='category'>"
+				+ "<xs:attribute name='id' type='xs:string'/><xs:attribute name='name' type='xs:string'/><xs:attribute name='cost' type='xs:decimal' default='1'/>"
+				+ "</xs:element></xs:schema><category id='comma' name='Comma' cost='1,5'/><category id='ok' name='Fine' cost='2'/></categorySet></categorySets>";
+			CategoriesManager manager = new CategoriesManager();
+			Task<CoreException> read = Task.Run(() => Assert.Throws<CoreException>(() => new CategoriesReader(manager).Read(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(xml)), null)));
+			Assert.True(read.Wait(5000), "the read ends");
+			Assert.False(read.Result.Status.Matches((int)StatusSeverities.Error));
+			CategorySet a = manager.GetCategorySet("A"), b = manager.GetCategorySet("B");
+			Assert.Equal(new[] { "id", "name" }, a.Definition.Attributes.Select(x => x.Id));
+			Assert.Equal(new[] { "ok" }, a.Categories.Select(c => c.Id));
+			Assert.Equal(new[] { "ok" }, b.Categories.Select(c => c.Id));
+			Assert.Equal(2m, b.Categories[0].GetAttributeValue("cost", 0m));
 		}
 
 		[Fact]
