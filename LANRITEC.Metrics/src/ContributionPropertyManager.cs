@@ -49,8 +49,8 @@ namespace LANRITEC.Metrics {
 		}
 		
 		/// <summary>
-		/// Inserts after the group marker; with append it moves to the end of the list, since the
-		/// scan stops only at the count. Returns false if no marker matches.
+		/// Inserts after the group marker; with append it moves to the end of the group, before the
+		/// next group marker. Returns false if no marker matches.
 		/// </summary>
 		private bool AddToGroup(string groupId,IContributionPropertyItem item, bool append) {
 			int i, n = contributions.Count;
@@ -64,6 +64,8 @@ namespace LANRITEC.Metrics {
 					if(append)
 						while(i < n) {
 							cpi = contributions[i] as IContributionPropertyItem;
+							if(cpi is GroupMarkerPropertyItem)
+								break;
 							i++;
 						}
 
@@ -101,8 +103,8 @@ namespace LANRITEC.Metrics {
 		}
 
 		public virtual void Add(IContributionPropertyItem item) {
-			// New items go at the end after the "Additions" marker, or at the end of the list if
-			// that marker is absent.
+			// New items go at the end of the "Additions" group, or at the end of the list if that
+			// marker is absent.
 			if(!this.AddToGroup(additionsGroupName, item, true)) {
 				item.Parent = this;
 				contributions.Add(item);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -58,6 +59,18 @@ namespace Obdevo.Tests
 		public void InspectorShowsAndKeepsAValueSetInTheDialog()
 		{
 			MetricsCase.InspectorAfterDialog();
+		}
+
+		[Fact]
+		public void AnItemAppendedToAGroupStaysBeforeTheNextGroup()
+		{
+			ContributionPropertyManager manager = new ContributionPropertyManager();
+			manager.Add(new GroupMarkerPropertyItem("Cost"));
+			manager.Add(new GroupMarkerPropertyItem("Time"));
+			manager.AppendToGroup("Cost", new ContributionPropertyItem("Unit cost"));
+			manager.AppendToGroup("Cost", new ContributionPropertyItem("Fixed cost"));
+			manager.AppendToGroup("Time", new ContributionPropertyItem("Unit time"));
+			Assert.Equal(new[] { "Cost", "Unit cost", "Fixed cost", "Time", "Unit time" }, manager.Items.Select(i => i.Identifier));
 		}
 	}
 
