@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Connection;
 using LANRITEC.Core.Runtime;
 using LANRITEC.GUI;
@@ -59,6 +60,12 @@ namespace Obdevo.Tests
 		public void InspectorShowsAndKeepsAValueSetInTheDialog()
 		{
 			MetricsCase.InspectorAfterDialog();
+		}
+
+		[Fact]
+		public void AClosedInspectorNoLongerFollowsTheEditorsTree()
+		{
+			MetricsCase.ClosedInspector();
 		}
 
 		[Fact]
@@ -318,6 +325,32 @@ namespace Obdevo.Tests
 			{
 				GuiWorkbench.Layout.HideView(view);
 				view.Dispose();
+			}
+		}
+
+		/// <summary>
+		/// A closed (disposed) inspector leaves the part events: the diagram editor activated after
+		/// it gets no handler of its viewer on its tree.
+		/// </summary>
+		public static void ClosedInspector()
+		{
+			GuiWorkbench.EnsureOpen();
+			const string id = "LANRITEC.Metrics.Views.MetricsInspector.MetricsInspector";
+			GuiWorkbench.Layout.ShowView(id);
+			MetricsInspector view = (MetricsInspector)GuiWorkbench.Layout.GetView(id);
+			GuiWorkbench.Layout.HideView(view);
+			view.Dispose();
+			ModelTests.Sample m = new ModelTests.Sample();
+			DiagramEditor editor = (DiagramEditor)EditorHelper.OpenEditor(m.Diagram);
+			try
+			{
+				GuiWorkbench.Layout.Activate(editor);
+				Delegate added = (Delegate)typeof(BPTree).GetField("AddEvent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(m.Tree);
+				Assert.DoesNotContain(view.viewer, added == null ? new object[0] : added.GetInvocationList().Select(d => d.Target));
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
 			}
 		}
 	}

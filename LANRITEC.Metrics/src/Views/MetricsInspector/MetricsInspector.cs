@@ -58,8 +58,7 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 		{
 			base.Init(viewSite, memento);
 			
-			// The listener is given the layout and this view. Nothing in this class ever releases
-			// it.
+			// The listener is given the layout and this view; Dispose releases it.
 			treeEventListener = new TreeEventListener(viewSite.WorkbenchLayout, this);
 			
 			viewSite.WorkbenchLayout.SelectionChanged += new PartSelectionChangedEventHandler(WorkbenchLayout_SelectionChanged);
@@ -77,12 +76,13 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
         }
         
         /// <summary>
-        /// Removes the selection handler added in Init. Without this the layout keeps the view
-        /// alive and keeps updating a disposed grid.
+        /// Removes the selection handler and releases the tree event listener added in Init.
+        /// Without this the layout keeps the view alive and keeps updating a disposed grid.
         /// </summary>
         public override void Dispose()
         {
             this.Site.WorkbenchLayout.SelectionChanged -= new PartSelectionChangedEventHandler(WorkbenchLayout_SelectionChanged);
+            treeEventListener.Dispose();
             base.Dispose();
         }
         #endregion

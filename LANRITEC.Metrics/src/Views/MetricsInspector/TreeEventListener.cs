@@ -64,15 +64,14 @@ namespace LANRITEC.Metrics.Views.MetricsInspector
 		}
 
 		/// <summary>
-		/// Destructor.
+		/// Releases the listener.
 		/// </summary>
 		/// <remarks>
-		/// The destructor unsubscribes from part events.
+		/// Unsubscribes the viewer from the followed tree and the listener from part events; the
+		/// inspector calls it when it is disposed.
 		/// </remarks>
-		~TreeEventListener()
+		public void Dispose()
 		{
-			// Runs on the finalizer thread, so it may run at any point after the listener becomes
-			// unreachable.
 			if(tree != null && parent != null)
 				tree.AddEvent -= parent.viewer.BPTree_AddEvent;
 
