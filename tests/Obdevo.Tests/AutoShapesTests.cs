@@ -51,6 +51,9 @@ namespace Obdevo.Tests
 		public void WorkbookBecomesADiagramWithLanesTasksEventsAndFlowsThenTheDefaultScriptRuns() { AutoShapesCase.Import(scratch); }
 
 		[Fact]
+		public void TwoWorkbooksWithTheSameShapeIdsAndLanesBothBecomeDiagrams() { AutoShapesCase.TwoWorkbooks(scratch); }
+
+		[Fact]
 		public void StrategySavedInTheEditorDecidesTheTypesOfTheNextImport() { AutoShapesCase.Strategy(scratch); }
 	}
 
@@ -138,6 +141,27 @@ namespace Obdevo.Tests
 			BPD_Diagram bare = RunImport(mp, empty, scratch.Project);
 			Assert.Empty(All(bare).OfType<BPD_Task>());
 			Assert.Equal("Sales", ((BPObject)bare.MainPool.Lanes[0]).Name);
+		}
+
+		/// <summary>
+		/// Excel numbers the shapes of every sheet from 2, so two workbooks of one import share shape IDs (and here lane names).
+		/// </summary>
+		public static void TwoWorkbooks(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin(ExcelFlowReaderPlugin.Identifier);
+			BPD_MeasurePoint mp = MeasurePoint(scratch);
+			string orders = OrdersWorkbook(scratch.Root), returns = Path.Combine(scratch.Root, "returns.xlsx");
+			File.Copy(orders, returns);
+
+			new ToBPMN(mp, new ArrayList { orders, returns }, scratch.Project).Convert((IProgressMonitor)null);
+
+			foreach (BPD_Diagram diagram in ((ICollection)mp.Children.Values).OfType<BPD_Diagram>())
+			{
+				Assert.Equal(new[] { "Check order", "Ship goods" }, All(diagram).OfType<BPD_Task>().Select(t => t.Name).OrderBy(n => n));
+				Assert.Equal(3, All(diagram).OfType<BPD_SequenceFlow>().Count());
+			}
+			Assert.Equal(2, ((ICollection)mp.Children.Values).OfType<BPD_Diagram>().Count());
 		}
 
 		public static void Strategy(ScratchProject scratch)

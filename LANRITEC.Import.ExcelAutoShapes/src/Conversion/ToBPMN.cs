@@ -185,6 +185,8 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 		{
 			monitor = ProgressMonitor.MonitorFor(monitor);
 			Preferences.Load();
+			// Shape IDs and lane names repeat from workbook to workbook, so each one maps its own.
+			IDHelper.Clear();
 			this.MakeDiagram(fname);
 			int shcount = excel.Shapes.Count;
 			// One unit per shape in each pass; 40 shapes give 80.
