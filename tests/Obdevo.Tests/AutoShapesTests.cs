@@ -54,6 +54,9 @@ namespace Obdevo.Tests
 		public void TwoWorkbooksWithTheSameShapeIdsAndLanesBothBecomeDiagrams() { AutoShapesCase.TwoWorkbooks(scratch); }
 
 		[Fact]
+		public void WorkbookThatFailsIsLoggedAndTheNextOneIsStillImported() { AutoShapesCase.FailingWorkbook(scratch); }
+
+		[Fact]
 		public void StrategySavedInTheEditorDecidesTheTypesOfTheNextImport() { AutoShapesCase.Strategy(scratch); }
 	}
 
@@ -162,6 +165,33 @@ namespace Obdevo.Tests
 				Assert.Equal(3, All(diagram).OfType<BPD_SequenceFlow>().Count());
 			}
 			Assert.Equal(2, ((ICollection)mp.Children.Values).OfType<BPD_Diagram>().Count());
+		}
+
+		/// <summary>
+		/// A workbook whose conversion throws (two lanes of one name) is logged as an error; the next workbook is imported.
+		/// </summary>
+		public static void FailingWorkbook(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin(ExcelFlowReaderPlugin.Identifier);
+			BPD_MeasurePoint mp = MeasurePoint(scratch);
+			string twice = Path.Combine(scratch.Root, "twice.xlsx");
+			WriteWorkbook(twice, new[] { "B:Sales", "F:Sales" }, new string[0], new string[0]);
+			ArrayList errors = new ArrayList();
+			LoggingEventHandler listener = delegate(object sender, LoggingEventArgs e) { if (e.Status.Severity == StatusSeverities.Error) errors.Add(e.Status.Message); };
+			Platform.Logging += listener;
+			try
+			{
+				new ToBPMN(mp, new ArrayList { twice, OrdersWorkbook(scratch.Root) }, scratch.Project).Convert((IProgressMonitor)null);
+			}
+			finally
+			{
+				Platform.Logging -= listener;
+			}
+
+			Assert.Single(errors);
+			BPD_Diagram orders = ((ICollection)mp.Children.Values).OfType<BPD_Diagram>().Single(d => d.Name == "orders");
+			Assert.Equal(2, All(orders).OfType<BPD_Task>().Count());
 		}
 
 		public static void Strategy(ScratchProject scratch)

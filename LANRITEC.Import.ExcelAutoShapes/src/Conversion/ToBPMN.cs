@@ -292,8 +292,8 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 	    }
 
 		/// <summary>
-		/// The first exception stops the loop, so the remaining files are skipped, but the monitor
-		/// is still marked done.
+		/// A workbook that does not open or whose conversion throws is logged and skipped; the
+		/// remaining files are still converted, and the monitor is marked done.
 		/// </summary>
 		public void Convert(IProgressMonitor monitor) 
 		{
@@ -317,7 +317,14 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 						LogHelper.Error(errors);
 						continue;
 					}
-					ConvertBook(monitor, fname);
+					try
+					{
+						ConvertBook(monitor, fname);
+					}
+					catch (Exception x)
+					{
+						LogHelper.Error(Path.GetFileName(fname) + ": " + x.Message);
+					}
 					CloseWorkbook();
 					converted++;
 				}
