@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using LANRITEC.Core.Resources;
 using LANRITEC.Core.Resources.ProcessModel;
@@ -58,6 +59,9 @@ namespace Obdevo.Tests
 
 		[Fact]
 		public void StrategySavedInTheEditorDecidesTheTypesOfTheNextImport() { AutoShapesCase.Strategy(scratch); }
+
+		[Fact]
+		public void StrategyFileHoldingAnotherTypeIsRefused() { AutoShapesCase.ForeignStrategy(scratch); }
 	}
 
 	internal static class AutoShapesCase
@@ -224,6 +228,36 @@ namespace Obdevo.Tests
 			ExcelFlowReaderPlugin.DefaultStrategyFileManager.SetDefault(scratch.Project, null);
 			Decoder.Project = null;
 			Decoder.InitializeLookups();
+		}
+
+		/// <summary>
+		/// A strategy file holding another serializable type than a strategy's is not read: the editor and the
+		/// import keep the strategy they had.
+		/// </summary>
+		public static void ForeignStrategy(ScratchProject scratch)
+		{
+			GuiWorkbench.EnsureOpen();
+			Platform.GetPlugin(ExcelFlowReaderPlugin.Identifier);
+			IFile file = scratch.AddFile("foreign.autoshapes", "");
+			Hashtable foreign = new Hashtable();
+			foreign[Microsoft.Office.Core.MsoAutoShapeType.msoShapeRectangle] = new ArrayList { "Check order" };
+			using (FileStream stream = File.Create(file.URI))
+				new BinaryFormatter().Serialize(stream, foreign);
+			Decoder.Project = null;
+			Decoder.InitializeLookups();
+
+			Assert.Null(StrategyEditor.LoadStrategyFile(file));
+			StrategyEditor editor = Assert.IsType<StrategyEditor>(GuiWorkbench.Layout.OpenEditor(new FileEditorInput(file), "LANRITEC.Import.ExcelAutoShapes.Editors.StrategyEditor"));
+			try
+			{
+				XPTable.Models.Row rectangle = editor.Table.TableModel.Rows.Cast<XPTable.Models.Row>().Single(r => r.Cells[0].Text == "msoShapeRectangle");
+				Assert.Equal(typeof(BPD_Task).FullName, rectangle.Cells[1].Text);
+			}
+			finally
+			{
+				GuiWorkbench.Layout.CloseEditor(editor, false);
+			}
+			Assert.Same(typeof(BPD_Task), Decoder.Lookups[Microsoft.Office.Core.MsoAutoShapeType.msoShapeRectangle]);
 		}
 
 		const string Main = "http://schemas.openxmlformats.org/spreadsheetml/2006/main";

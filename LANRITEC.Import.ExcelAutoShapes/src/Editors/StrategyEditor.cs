@@ -191,6 +191,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 					fs = new FileStream(uri,FileMode.Open);
 					
 					BinaryFormatter bf = new BinaryFormatter();
+					bf.Binder = new StrategyBinder();
 					
 					obj=(Hashtable) bf.Deserialize(fs);
 
@@ -200,7 +201,8 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 				}
 				catch(Exception)
 				{
-					// A file that is no strategy (a new, empty one) is closed again, so it can be saved.
+					// A file that is no strategy (a new, empty one, or one holding other types) is closed
+					// again, so it can be saved.
 					if (fs != null)
 						fs.Close();
 				}
@@ -225,6 +227,7 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 				{
 					fs = new FileStream(uri,FileMode.Open);
 					BinaryFormatter bf = new BinaryFormatter();
+					bf.Binder = new StrategyBinder();
 					
 					Decoder.Lookups=(Hashtable) bf.Deserialize(fs);
 					fs.Close();
@@ -232,7 +235,8 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 				}
 				catch(Exception)
 				{
-					// A file that is no strategy (a new, empty one) is closed again, so it can be saved.
+					// A file that is no strategy (a new, empty one, or one holding other types) is closed
+					// again, so it can be saved.
 					if (fs != null)
 						fs.Close();
 				}
@@ -382,5 +386,23 @@ namespace LANRITEC.Import.ExcelAutoShapes.Editors
 
             manager.AppendToGroup("Clipboard", new ActionItem(actionMap["copy"] as IAction));
         }
+
+		/// <summary>
+		/// Admits only the types a strategy file holds: the Hashtable, its AutoShape type keys and the
+		/// types they map to, which BinaryFormatter writes as UnitySerializationHolder. Any other type
+		/// is refused before an object of it is made.
+		/// </summary>
+		private class StrategyBinder : System.Runtime.Serialization.SerializationBinder
+		{
+			public override Type BindToType( string assemblyName, string typeName ) {
+				if (typeName == typeof(Hashtable).FullName)
+					return typeof(Hashtable);
+				if (typeName == typeof(Microsoft.Office.Core.MsoAutoShapeType).FullName)
+					return typeof(Microsoft.Office.Core.MsoAutoShapeType);
+				if (typeName == "System.UnitySerializationHolder")
+					return typeof(object).Assembly.GetType(typeName);
+				throw new System.Runtime.Serialization.SerializationException(typeName);
+			}
+		}
 	}
 }	
