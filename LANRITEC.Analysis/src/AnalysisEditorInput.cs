@@ -40,17 +40,15 @@ namespace LANRITEC.Analysis.Core
             switch (analysisType)
             {
                 case BaseAnalysisType.VolumesAndCosts:
-                // The pairing of types to resource keys here is not one-to-one by name, so check
-                // each case label before editing a key.
-                case BaseAnalysisType.GroupsAndCostsXL:
+                case BaseAnalysisType.VolumesAndCostsXL:
                     nAnalysisTypeName = AnalysisPlugin.Message.GetString("AnalysisType.VolumesAndCosts");
                     break;
                 case BaseAnalysisType.WhereUsed:
                 case BaseAnalysisType.WhereUsedXL:
                     nAnalysisTypeName = AnalysisPlugin.Message.GetString("AnalysisType.WhereUsed");
                     break;
-                case BaseAnalysisType.VolumesAndCostsXL:
                 case BaseAnalysisType.GroupsAndCosts:
+                case BaseAnalysisType.GroupsAndCostsXL:
                     nAnalysisTypeName = AnalysisPlugin.Message.GetString("AnalysisType.GroupsAndCosts");
                     break;
                 case BaseAnalysisType.CategoriesXL:
