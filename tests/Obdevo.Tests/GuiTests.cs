@@ -320,6 +320,31 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void BrowseWithAnEmptyProjectsLocationOpensTheFolderDialog()
+		{
+			GuiWorkbench.EnsureOpen();
+			LANRITEC.GUI.PreferencePages.WorkbenchGeneralPreferencePage page = new LANRITEC.GUI.PreferencePages.WorkbenchGeneralPreferencePage();
+			Form form = new Form();
+			form.Controls.Add(page.Control);
+			try
+			{
+				form.Show();
+				Control location = page.Control.Controls.Find("textProjectsLocation", true)[0];
+				location.Text = "";
+				using (ModalAnswer dialog = new ModalAnswer(delegate(Form shown) { shown.DialogResult = DialogResult.Cancel; return true; }))
+				{
+					((Button)page.Control.Controls.Find("buttonBrowse", true)[0]).PerformClick();
+					Assert.Single(dialog.Captions);
+				}
+				Assert.Equal("", location.Text);
+			}
+			finally
+			{
+				form.Close();
+			}
+		}
+
+		[Fact]
 		public void UpdateCheckOffersTheNewerInstallerAndReportsThePublisherThatDoesNotAnswer()
 		{
 			GuiWorkbench.EnsureOpen();

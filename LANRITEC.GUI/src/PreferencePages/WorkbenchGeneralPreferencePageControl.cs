@@ -202,9 +202,18 @@ namespace LANRITEC.GUI.PreferencePages
 		{
 			string path = ProjectsLocation;
 			// The folder is created first so the dialog can open on it; an empty or invalid path
-			// makes CreateDirectory throw.
+			// that cannot be created leaves the dialog at its default folder.
 			if (!Directory.Exists(path))
-				Directory.CreateDirectory(path);
+			{
+				try
+				{
+					Directory.CreateDirectory(path);
+				}
+				catch (Exception)
+				{
+					path = string.Empty;
+				}
+			}
 			
 			FolderBrowserDialog folderDialog = new FolderBrowserDialog()
 				   {
