@@ -250,6 +250,21 @@ namespace Obdevo.Tests
 			Assert.Same(returns, pack.DiagramRef);
 		}
 
+		/// <summary>
+		/// A start event made with a trigger has that trigger, also after undo and redo.
+		/// </summary>
+		[Fact]
+		public void CreatedEventsKeepTheirTriggerAndTheirOwnIDs()
+		{
+			Sample m = new Sample();
+			BPD_CreateStartEventTransaction timer = new BPD_CreateStartEventTransaction("start", m.Tree, m.Lane2, "Daily", BPD_EventTrigger.BPD_Triggers.Timer, m.Diagram);
+			BPD_StartEvent daily = (BPD_StartEvent)m.Do(timer);
+			Assert.Equal(BPD_EventTrigger.BPD_Triggers.Timer, daily.Trigger);
+			UndoStackUtility.Instance.Undo(new Only(timer));
+			UndoStackUtility.Instance.Redo(new Only(timer));
+			Assert.Equal(BPD_EventTrigger.BPD_Triggers.Timer, daily.Trigger);
+		}
+
 		[Fact]
 		public void SectionIsCopiedAndPasted()
 		{

@@ -40,6 +40,16 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 			}
 			fEvent.Tree = fTree;
 			fEvent.SetParentEx(fParent);
+			// The requested trigger is added on the first run; a redo finds it still on the event.
+			if (fTrigger != BPD_EventTrigger.BPD_Triggers.None && fEvent.Triggers.Count == 0)
+			{
+				BPD_EventTrigger trigger = fEvent.CreateTrigger(fTrigger, null, null);
+				if (trigger != null)
+				{
+					trigger.SetParentEx(fEvent);
+					fTree.EnqueueAddition(trigger);
+				}
+			}
 			// An empty name keeps the event's default name.
 			if(fName != "") fEvent.Name = fName;
 			TargetObject = fEvent;
