@@ -251,7 +251,8 @@ namespace Obdevo.Tests
 		}
 
 		/// <summary>
-		/// A start event made with a trigger has that trigger, also after undo and redo.
+		/// A start event made with a trigger has that trigger, also after undo and redo; a link
+		/// event has its link trigger.
 		/// </summary>
 		[Fact]
 		public void CreatedEventsKeepTheirTriggerAndTheirOwnIDs()
@@ -263,6 +264,9 @@ namespace Obdevo.Tests
 			UndoStackUtility.Instance.Undo(new Only(timer));
 			UndoStackUtility.Instance.Redo(new Only(timer));
 			Assert.Equal(BPD_EventTrigger.BPD_Triggers.Timer, daily.Trigger);
+
+			BPD_CreateLinkEventTransaction link = new BPD_CreateLinkEventTransaction("link", m.Tree, m.Lane1, "Go on", m.Diagram, "l1");
+			Assert.Equal(BPD_EventTrigger.BPD_Triggers.Link, ((BPD_Event)m.Do(link)).Trigger);
 		}
 
 		[Fact]

@@ -206,7 +206,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 			// redo re-binds and re-queues only the event, and the trigger stays its child.
 			if ( fEvent == null )
 			{
-				fEvent = new BPD_IntermediateEvent();
+				// Built with the tree, which its link trigger takes over when it is attached below.
+				fEvent = new BPD_IntermediateEvent( fTree as BPMNTree, "" );
 				if ( fid == null )
 					fEvent.ID = fEvent.UniqueID();
 				else
