@@ -252,7 +252,8 @@ namespace Obdevo.Tests
 
 		/// <summary>
 		/// A start event made with a trigger has that trigger, also after undo and redo; a link
-		/// event has its link trigger.
+		/// event has its link trigger; an id given to a link event or an exception flow names the
+		/// event or the flow alone.
 		/// </summary>
 		[Fact]
 		public void CreatedEventsKeepTheirTriggerAndTheirOwnIDs()
@@ -267,6 +268,12 @@ namespace Obdevo.Tests
 
 			BPD_CreateLinkEventTransaction link = new BPD_CreateLinkEventTransaction("link", m.Tree, m.Lane1, "Go on", m.Diagram, "l1");
 			Assert.Equal(BPD_EventTrigger.BPD_Triggers.Link, ((BPD_Event)m.Do(link)).Trigger);
+			Assert.Single(m.Tree.FindByID("l1"));
+
+			BPD_CreateExceptionFlowTransaction exception = new BPD_CreateExceptionFlowTransaction("exception", m.Tree, m.Check, "", m.End, m.Diagram, "t1");
+			m.Do(exception);
+			Assert.Equal("t1", exception.SequenceFlow.ID);
+			Assert.Single(m.Tree.FindByID("t1"));
 		}
 
 		[Fact]

@@ -47,11 +47,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
       if (newEvent == null)
       {
         newEvent = new BPD_IntermediateEvent(fTree as BPMNTree, "");
-        // When an id is supplied, the event, the flow and the trigger are all given that same ID.
-        if (fid == null)
-          newEvent.ID = newEvent.UniqueID();
-        else
-          newEvent.ID = fid;
+        // A supplied id names the sequence flow; the event and the trigger get their own IDs.
+        newEvent.ID = newEvent.UniqueID();
       }
 
       newEvent.Name = "Exception flow";
@@ -87,10 +84,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
       {
         // Always an exception trigger, created through the event itself.
         trigger = newEvent.CreateTrigger(BPD_EventTrigger.BPD_Triggers.Exception, "1", "");
-        if (fid == null)
-          trigger.ID = trigger.UniqueID();
-        else
-          trigger.ID = fid;
+        trigger.ID = trigger.UniqueID();
       }
 
       trigger.SetParentEx(newEvent);

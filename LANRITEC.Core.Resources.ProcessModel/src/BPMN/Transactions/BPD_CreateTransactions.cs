@@ -219,12 +219,8 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
 				// is queued.
 				if (tmpTrigger != null)
 				{
-					// With a given id the trigger receives the same ID as the event. Otherwise
-					// each gets its own unique ID.
-					if (fid == null)
-						tmpTrigger.ID = tmpTrigger.UniqueID();
-					else
-						tmpTrigger.ID = fid;
+					// A given id names the event; the trigger gets its own unique ID.
+					tmpTrigger.ID = tmpTrigger.UniqueID();
 					tmpTrigger.SetParentEx(fEvent);
 					tmpTrigger.Tree = fTree;
 					tmpTrigger.OnCollect();
