@@ -276,6 +276,19 @@ namespace Obdevo.Tests
 			Assert.Single(m.Tree.FindByID("t1"));
 		}
 
+		/// <summary>
+		/// A reference task finds the task it refers to in its model.
+		/// </summary>
+		[Fact]
+		public void ReferenceTaskFindsTheTaskItRefersTo()
+		{
+			Sample m = new Sample();
+			BPD_Task invoice = (BPD_Task)m.Do(new BPD_CreateTaskTransaction("task", m.Tree, m.Lane2, "Invoice", m.Diagram));
+			invoice.TaskType = BPD_Task.TaskTypes.Reference;
+			invoice.ReferenceTask.TaskRefID = m.Check.ID;
+			Assert.Same(m.Check, invoice.ReferenceTask.TaskRef);
+		}
+
 		[Fact]
 		public void SectionIsCopiedAndPasted()
 		{

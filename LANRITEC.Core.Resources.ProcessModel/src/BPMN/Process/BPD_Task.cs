@@ -47,21 +47,20 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process {
         #region public constructors
 
         /// <summary>
-        /// The order matters: XBPD_Task runs first and reads Tree, which is only assigned on the
-        /// last line.
+        /// The order matters: Tree is assigned first, because XBPD_Task reads it and hands it to
+        /// the task-kind holders.
         /// </summary>
         public BPD_Task(BPTree itsTree, string itsID) {
+            Tree = itsTree;
             XBPD_Task();
             ID = itsID;
-            Tree = itsTree;
         }
 
         #endregion
         /// <summary>
         /// Builds one holder for each task kind up front, so the typed getters can return a holder
-        /// as soon as TaskType is switched. Tree is copied into each holder at this point; in the
-        /// two-argument constructor this runs before Tree is assigned, so the holders get whatever
-        /// Tree held then and not itsTree.
+        /// as soon as TaskType is switched. Tree is copied into each holder at this point; the
+        /// two-argument constructor assigns itsTree before, so the holders get that tree.
         /// </summary>
         private void XBPD_Task() {
             TaskType = TaskTypes.None;
