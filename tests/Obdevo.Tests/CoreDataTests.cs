@@ -218,6 +218,15 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
+		public void DepartmentMadeWithoutACodeGetsAGeneratedOne()
+		{
+			BPMNTree org = new BPMNTree();
+			BPTreeCreateDepartmentTransaction sales = new BPTreeCreateDepartmentTransaction("dept", org, "Sales", "", null, "", org.OrganizationRoot);
+			Assert.True(sales.Do());
+			Assert.StartsWith("D", ((BP_Department)sales.TargetObject).Code);
+		}
+
+		[Fact]
 		public void CategoriesReaderDropsWhatItCannotUse()
 		{
 			Assert.IsType<CategoriesPlugin>(Platform.GetPlugin(CategoriesPlugin.PluginId));

@@ -42,12 +42,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.AF.Transactions
 			if( fDept == null )
 			{
 				fDept = new BP_Department();
+				fDept.Code = fDeptCode;
 				if( fDeptCode== null )
 					fDept.Code = fDept.UniqueID();
 				fDept.Tree = fTree;
 				fDept.Name = fDeptName;
 				fDept.ID = fDeptID;
-				fDept.Code = fDeptCode;
 				// A null name and an empty name are treated alike, and both get the default name.
 				if( fDeptName == "" || fDeptName == null )
 					fDept.Name = fDept.DefaultName();
