@@ -251,6 +251,24 @@ namespace Obdevo.Tests
 		}
 
 		/// <summary>
+		/// An activity deleted through BPD_DeleteActivityTransaction leaves its lane and takes its
+		/// sequence flows along; undo brings both back.
+		/// </summary>
+		[Fact]
+		public void DeletedActivityTakesItsFlowsAlong()
+		{
+			Sample m = new Sample();
+			int flows = m.Tree.BPMN_Connections.Count;
+			BPD_DeleteActivityTransaction delete = new BPD_DeleteActivityTransaction("delete", m.Tree, m.Ship, m.Diagram);
+			Assert.True(delete.Do());
+			Assert.DoesNotContain("Ship", Sample.Names(m.Lane2));
+			Assert.Equal(flows - 2, m.Tree.BPMN_Connections.Count);
+			UndoStackUtility.Instance.Undo(new Only(delete));
+			Assert.Contains("Ship", Sample.Names(m.Lane2));
+			Assert.Equal(flows, m.Tree.BPMN_Connections.Count);
+		}
+
+		/// <summary>
 		/// A start event made with a trigger has that trigger, also after undo and redo; a link
 		/// event has its link trigger; an id given to a link event or an exception flow names the
 		/// event or the flow alone.

@@ -10,6 +10,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
     public class BPD_DeleteActivityTransaction : BPTreeTransactionBase
     {
         BPObject fObj = null;
+        DeleteConnectableObjectHelper linkHelper;
         /// <summary>
         /// Creates a new <code>BPD_DeleteActivityTransaction</code> instance.
         /// 
@@ -39,6 +40,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
         {
             fObj = theObj;
             fTree = itsTree;
+            linkHelper = new DeleteConnectableObjectHelper(fObj as BPD_Base, this);
         }
 
         /**
@@ -47,10 +49,12 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
         */
         public override bool Execute()
         {
-            // Only the removal is queued; the object is not detached here. The same object can
-            // therefore be queued for addition again on undo.
+            // Links are removed before the activity is detached, while its supplier and target
+            // lists still point to them.
             if (fObj != null)
             {
+                linkHelper.Do();
+                fObj.DetachFromParent();
                 fTree.EnqueueRemoval(fObj);
             }
 
@@ -61,8 +65,11 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions
         {
             if (fObj != null)
             {
-                // Undo re-adds the very instance that was removed, keeping its ID and settings.
+                // Undo re-attaches the very instance that was removed, keeping its ID and
+                // settings, to the Parent it still records; its links come back after it.
+                fObj.SetParentEx(fObj.Parent);
                 fTree.EnqueueAddition(fObj);
+                linkHelper.Undo();
             }
 
             return base.Unexecute();
