@@ -14,6 +14,7 @@ using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Event;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Gateway;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Grouping;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Process;
+using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property;
 using LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Transactions;
 using LANRITEC.Core.Resources.StructuredFile;
 using LANRITEC.Core.Resources.Workspace;
@@ -305,6 +306,21 @@ namespace Obdevo.Tests
 			invoice.TaskType = BPD_Task.TaskTypes.Reference;
 			invoice.ReferenceTask.TaskRefID = m.Check.ID;
 			Assert.Same(m.Check, invoice.ReferenceTask.TaskRef);
+		}
+
+		/// <summary>
+		/// A property renamed before its parent link is resolved (as it is read from a file) is
+		/// filed under its new name by the element it belongs to.
+		/// </summary>
+		[Fact]
+		public void RenamedPropertyIsFiledUnderItsNewName()
+		{
+			Sample m = new Sample();
+			BPD_Property cost = new BPD_Property { Name = "Cost", ParentID = m.Check.ID, Tree = m.Tree };
+			m.Check.Property.Add("Cost", cost);
+			cost.Name = "Unit cost";
+			Assert.Same(cost, m.Check.Property["Unit cost"]);
+			Assert.Null(m.Check.Property["Cost"]);
 		}
 
 		[Fact]

@@ -189,7 +189,7 @@ namespace LANRITEC.Core.Resources.ProcessModel.BPObjects.BPMN.Property
                 }
 
                 if (this.Parent == null)
-                    this.Parent = (Tree as BPMNTree).BPMN_Properties[this.ParentID];
+                    this.Parent = (Tree as BPMNTree).FindOneByID(this.ParentID);
 
                 BPD_Base owner = (this.Parent as BPD_Base);
 
