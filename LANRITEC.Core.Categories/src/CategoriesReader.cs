@@ -85,8 +85,10 @@ namespace LANRITEC.Core.Categories
                 reader.ReadStartElement(XmlElemCategorySets);
 
                 ArrayList categorySets = new ArrayList();
-                // reads as much documents as possible
-                while(reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategorySets)
+                // reads as much documents as possible; a reader that failed on broken XML (a cut-off
+                // file) stays on its last node, so this loop and the inner ones end once it is no
+                // longer interactive
+                while(reader.ReadState == ReadState.Interactive && (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategorySets))
                 {
                     if(!reader.IsStartElement(XmlElemCategorySet))
                         reader.Skip();
@@ -216,7 +218,7 @@ namespace LANRITEC.Core.Categories
 
                     // Only consecutive category elements are read; any other element ends the
                     // category list.
-                    while (reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == XmlElemCategory)
+                    while (reader.ReadState == ReadState.Interactive && reader.MoveToContent() == XmlNodeType.Element && reader.LocalName == XmlElemCategory)
                     {
                         // create a new category
                         Category category = new Category(categorySet);
@@ -291,7 +293,7 @@ namespace LANRITEC.Core.Categories
                             if (!reader.IsEmptyElement)
                             {
                                 reader.ReadStartElement(XmlElemCategory);
-                                while (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategory)
+                                while (reader.ReadState == ReadState.Interactive && (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategory))
                                 {
                                     if (reader.IsStartElement(XmlElemProperties))
                                         new PersistentPropertiesReader(category).Read(reader, null);
@@ -347,7 +349,7 @@ namespace LANRITEC.Core.Categories
                 ProgressMonitor.CheckCancelled(monitor);
 
                 // ignores everything which cant be parsed
-                while (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategorySet)
+                while (reader.ReadState == ReadState.Interactive && (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemCategorySet))
                 {
                     reader.Skip();   
                 }
@@ -424,7 +426,7 @@ namespace LANRITEC.Core.Categories
                 ArrayList attributes = new ArrayList();
 
                 // iterate elements
-                while (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemSchema)
+                while (reader.ReadState == ReadState.Interactive && (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemSchema))
                 {
                     // parse the element named category
                     if (!foundElement && reader.IsStartElement(XmlElemElement, XmlSchemaNamespace) &&
@@ -438,7 +440,7 @@ namespace LANRITEC.Core.Categories
                         foundElement = true;
 
                         // iterate elements
-                        while (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemElement)
+                        while (reader.ReadState == ReadState.Interactive && (reader.MoveToContent() != XmlNodeType.EndElement || reader.LocalName != XmlElemElement))
                         {
                             if (reader.IsStartElement(XmlElemAttribute, XmlSchemaNamespace))
                             {

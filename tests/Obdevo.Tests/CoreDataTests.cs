@@ -245,7 +245,7 @@ namespace Obdevo.Tests
 		}
 
 		[Fact]
-		public void CategoriesReaderSkipsAnAttributeOrACategoryWhoseNumberItCannotRead()
+		public void CategoriesReaderSkipsNumbersItCannotReadAndEndsOnACutOffFile()
 		{
 			Assert.IsType<CategoriesPlugin>(Platform.GetPlugin(CategoriesPlugin.PluginId));
 			string xml = "<categorySets><categorySet id='A' name='Set A'><xs:schema xmlns:xs='http://www.w3.org/2001/XMLSchema'><xs:element name='category'>"
@@ -263,6 +263,11 @@ namespace Obdevo.Tests
 			Assert.Equal(new[] { "ok" }, a.Categories.Select(c => c.Id));
 			Assert.Equal(new[] { "ok" }, b.Categories.Select(c => c.Id));
 			Assert.Equal(2m, b.Categories[0].GetAttributeValue("cost", 0m));
+
+			string cut = xml.Substring(0, xml.IndexOf("<category id='ok' name='Fine' cost='2'/>") + 20);
+			read = Task.Run(() => Assert.Throws<CoreException>(() => new CategoriesReader(manager).Read(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(cut)), null)));
+			Assert.True(read.Wait(5000), "the read of a cut-off file ends");
+			Assert.True(read.Result.Status.Matches((int)StatusSeverities.Error));
 		}
 
 		[Fact]
