@@ -84,7 +84,7 @@ namespace Obdevo.Tests
 
 		/// <summary>
 		/// Two lanes (header cells with a left border in row 10), a start and an end terminator, two process boxes
-		/// and three glued connectors.
+		/// and three glued connectors, and a document shape glued to each process box.
 		/// </summary>
 		static string OrdersWorkbook(string dir)
 		{
@@ -94,8 +94,10 @@ namespace Obdevo.Tests
 				"2|Start 1|Flow:Order received|flowChartTerminator|1,11,3,13",
 				"3|Process 2|Flow:Check order|flowChartProcess|1,15,4,18",
 				"4|Process 3|Flow:Ship goods|flowChartProcess|6,15,9,18",
-				"5|End 4|Flow:Goods shipped|flowChartTerminator|6,21,8,23"
-			}, new[] { "6|2|3|2,13,3,15", "7|3|4|4,16,6,16", "8|4|5|7,18,7,21" });
+				"5|End 4|Flow:Goods shipped|flowChartTerminator|6,21,8,23",
+				"9|Note 9|Flow:Checked by hand|flowChartDocument|1,20,3,22",
+				"11|Note 11|Flow:Packed in boxes|flowChartDocument|10,15,12,18"
+			}, new[] { "6|2|3|2,13,3,15", "7|3|4|4,16,6,16", "8|4|5|7,18,7,21", "10|3|9|2,18,2,20", "12|11|4|10,16,9,16" });
 			return path;
 		}
 
@@ -140,7 +142,9 @@ namespace Obdevo.Tests
 			Assert.Equal("Start 1", start.Name);
 			string[] flows = all.OfType<BPD_SequenceFlow>().Select(f => f.Source.Name + ">" + f.Target.Name).OrderBy(f => f).ToArray();
 			Assert.Equal(new[] { "Check order>Ship goods", "Ship goods>End 4", "Start 1>Check order" }, flows);
-			Assert.Equal("post-processed 7", diagram.Documentation);
+			string[] notes = all.OfType<BPD_Association>().Select(a => string.Join("-", new[] { a.Source.Name, a.Target.Name }.OrderBy(n => n))).OrderBy(a => a).ToArray();
+			Assert.Equal(new[] { "Check order-Note 9", "Note 11-Ship goods" }, notes);
+			Assert.Equal("post-processed 11", diagram.Documentation);
 
 			// A workbook without shapes still gets its diagram with the lanes of its header row.
 			string empty = Path.Combine(scratch.Root, "empty.xlsx");

@@ -229,11 +229,10 @@ namespace LANRITEC.ExcelFlowReader.Conversion
                             events[toshape.ID] = endevent;
                             LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
                         }
-                        // Connectors into annotations are logged as associations, but both
-                        // branches build them with the same MakeSequenceFlow call.
-                        if (Decoder.BPMN_Equivalent(toshape) == typeof(BPD_Artifact))
+                        // Connectors into or out of annotations become associations.
+                        if (Decoder.BPMN_Equivalent(toshape) == typeof(BPD_Artifact) || Decoder.BPMN_Equivalent(fromshape) == typeof(BPD_Artifact))
                         {
-                            BPD_SequenceFlow cc = ConnectionBuilder.MakeSequenceFlow(parentlane, shape, fromshape, toshape);
+                            BPD_Association cc = ConnectionBuilder.MakeAssociation(parentlane, shape, fromshape, toshape);
                             LogHelper.Info("Association : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
                         }
                         else

@@ -271,11 +271,10 @@ namespace LANRITEC.Import.ExcelAutoShapes.Conversion
 							}
 							LogHelper.Info("Event : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
 						}
-						// Flows ending on an annotation are logged as associations but built the
-						// same way.
-						if (Decoder.BPMN_Equivalent(esh) == typeof(BPD_Artifact)) 
+						// Connectors that begin or end on an annotation become associations.
+						if (Decoder.BPMN_Equivalent(esh) == typeof(BPD_Artifact) || Decoder.BPMN_Equivalent(bsh) == typeof(BPD_Artifact)) 
 						{
-							BPD_SequenceFlow flow = ConnectionBuilder.MakeSequenceFlow(parentlane, shape, bsh, esh);
+							BPD_Association flow = ConnectionBuilder.MakeAssociation(parentlane, shape, bsh, esh);
 							LogHelper.Info("Association : " + shape.Name + "(" + shape.AutoShapeType.ToString() + ")");
 						} 
 						else 
